@@ -1,0 +1,11 @@
+using System;
+
+namespace Share_mc
+{
+    public class ProtobufPairExistException: Exception
+    {
+        public ProtobufPairExistException(string message) : base(message)
+        {
+        }
+    }
+}

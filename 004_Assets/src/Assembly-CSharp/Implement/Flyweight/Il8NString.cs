@@ -1,0 +1,24 @@
+using Velmelor.Il8n;
+using Velmelor.Util;
+using Log = Velmelor.Log;
+using Rycommon.Event;
+using Rycommon.Debug;
+using Rycommon.Util;
+using System.Runtime.Remoting.Contexts;
+using ProtoBuf;
+using Rycommon.FlyWeight;
+using Velmelor.Extend;
+using UnityEngine;
+
+public class Il8nString
+{
+    public Il8nString(string mainString, params string[] paramsString)
+    {
+        MainString = mainString;
+        ParamsString = paramsString;
+    }
+
+    public string MainString { get; private set; }
+
+    public string[] ParamsString { get; private set; }
+}

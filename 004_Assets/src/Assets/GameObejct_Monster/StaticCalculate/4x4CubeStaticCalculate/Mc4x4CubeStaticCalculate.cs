@@ -1,0 +1,11 @@
+using Com.Dorvilio.Model.McProtobufMessage;
+using DG.Tweening;
+using UnityEngine;
+using System.Runtime.CompilerServices;
+using FenviTra.RyGameFrame.PocketBall.Base;
+
+public class Mc4x4CubeStaticCalculate : AbsBallCubeStaticCalculate {
+
+    public Mc4x4CubeStaticCalculate() : base("mc_4x4_cube") {
+    }
+}

@@ -1,0 +1,10 @@
+public class McDoubleCubeStaticCalculate : AbsBallCubeStaticCalculate
+{
+
+
+    public McDoubleCubeStaticCalculate() : base("mc_double_cube")
+    {
+    }
+
+
+}

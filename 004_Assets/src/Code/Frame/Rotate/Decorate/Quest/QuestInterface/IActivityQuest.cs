@@ -1,0 +1,9 @@
+using Com.Dorvilio.Model.McProtobufMessage;
+using UnityEngine;
+
+    public interface IActivityQuest
+    {
+        ActivityType activityType { get; }
+
+        void GoDoQuest(DtoActivityQuestInfo questInfo);
+    }

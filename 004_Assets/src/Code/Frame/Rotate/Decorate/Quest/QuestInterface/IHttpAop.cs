@@ -1,0 +1,7 @@
+using Velmelor.Net;
+
+public interface IHttpAop
+{
+    void AfterDo(RyAbsProtocol protocol);
+    void BeforeDo(RyAbsProtocol protocol);
+}

@@ -1,0 +1,118 @@
+using System;
+using Rycommon;
+using Rycommon.Debug;
+using Rycommon.Event;
+using Velmelor;
+using Velmelor.Scene;
+using Velmelor.Frame;
+using Velmelor.Extend;
+using UnityEngine;
+
+namespace Implement
+{
+    public sealed class McSceneModule : RyAbsSceneModule
+
+    {
+        [ThreadStatic]
+        private static McSceneModule _instance;
+        static McSceneModule() { }
+        private McSceneModule() { }
+
+        private static McSceneModule Instance
+        {
+            get
+            {
+                return _instance ?? (_instance = new McSceneModule());
+            }
+        }
+
+        public static void SetToFrame()
+        {
+            if (RyAbsFrame.IsSetService<RyAbsSceneModule>())
+            {
+                RyDebuger.Log(string.Format("{0} is inited,", Instance));
+                return;
+            }
+
+            RyAbsSceneModule instance = Instance;
+            instance.Init();
+
+            RyAbsFrame.SetRyModule(instance);
+        }
+
+        public override void RegisterCareEvent()
+        {
+            base.RegisterCareEvent();
+            this.ExWatchEvent(EventCode.Scene_EnterMain, OpenSceneMain);
+            this.ExWatchEvent(EventCode.Scene_Enter_Mc_Select, OpenSceneMcSelect);
+            this.ExWatchEvent(EventCode.Scene_EnterPlay, OpenPlay);
+            this.ExWatchEvent(EventCode.Scene_EnterSelectLevel, OpenSelectLevel);
+            this.ExWatchEvent(EventCode.Scene_EnterVrRoom, OpenSceneVrRoom);
+            this.ExWatchEvent(EventCode.Scene_EnterVrRoomForLogin, OpenSceneVrRoomForLogin);
+            this.ExWatchEvent(RyEventCode.App_ReturnInit, OnReturnInit);
+            this.ExWatchEvent(EventCode.Scene_EnterSceneFormulaTranscribe, OpenSceneFormulaTranscribe);
+            this.ExWatchEvent(EventCode.Scene_EnterSceneCustomFormula, OpenSceneCustomFormula);
+            this.ExWatchEvent(EventCode.Scene_EnterSceneItemShow, EnterSceneItemShow);
+            this.ExWatchEvent(EventCode.Scene_EnterEndLess, EnterSceneEndLess);
+        }
+
+        private void OpenSceneMain(RyEventData eventData)
+        {
+            CreateScene((int)McSceneIndex.Main, onLoaded: SceneMain.Instance.Init
+                ,onFinish:
+                ()=> {this.ExIssueEvent(EventCode.View_EnterGame);
+                });
+        }
+
+        private void OpenSceneMcSelect(RyEventData eventData)
+        {
+            CreateScene((int)McSceneIndex.Select, onLoaded: SceneMcSelect.Instance.Init);
+        }
+
+        private void OpenPlay(RyEventData eventData)
+        {
+            CreateScene((int)McSceneIndex.Play, eventData, onLoaded: ScenePyraminx.Instance.Init);
+        }
+
+        private void OpenSelectLevel(RyEventData eventData)
+        {
+            CreateScene((int)McSceneIndex.SelectLevel, eventData.Data, onLoaded: SceneSelectLevel.Instance.Init);
+        }
+       private void OpenSceneVrRoom(RyEventData eventData)
+        {
+            CreateScene((int)McSceneIndex.VrRoom,eventData, onLoaded: SceneVrRoom.Instance.Init,onFinish:
+            ()=> {this.ExIssueEvent(EventCode.View_OpenVrRoom);
+            });
+        }
+
+         private void OpenSceneVrRoomForLogin(RyEventData eventData)
+        {
+            CreateScene((int)McSceneIndex.VrRoomForLogin,eventData, onLoaded: SceneVrRoomForLogin.Instance.Init);
+        }
+
+        private void OnReturnInit(RyEventData eventData)
+        {
+            CreateScene((int)McSceneIndex.VrRoomForLogin, eventData, onLoaded: SceneVrRoomForLogin.Instance.Init);
+        }
+        
+        private void OpenSceneFormulaTranscribe(RyEventData eventData)
+        {
+            CreateScene((int)McSceneIndex.FormulaTranscribe, eventData, onLoaded: SceneFormulaTranscribe.Instance.Init);
+        }
+
+        private void OpenSceneCustomFormula(RyEventData eventData)
+        {
+            CreateScene((int)McSceneIndex.CustomFormulaScene, eventData, onLoaded: SceneCustomFormula.Instance.Init);
+        }
+
+        private void EnterSceneItemShow(RyEventData eventData)
+        {
+            CreateScene((int)McSceneIndex.ItemShow, eventData, onLoaded: SceneItemShow.Instance.Init);
+        }
+        
+        private void EnterSceneEndLess(RyEventData eventData)
+        {
+            CreateScene((int)McSceneIndex.EndlessWorld, eventData, onLoaded: SceneEndLess.Instance.Init);
+        }
+    }
+}

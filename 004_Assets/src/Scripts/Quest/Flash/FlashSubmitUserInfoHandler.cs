@@ -1,0 +1,58 @@
+using Com.Dorvilio.Model.McProtobufMessage;
+using Rycommon;
+using Rycommon.BaseType.InheritEnum;
+using Velmelor;
+using Share_mc;
+using Share_mc.Protocol;
+using Velmelor.Enum;
+using Velmelor.Extend;
+using Velmelor.Frame;
+using Velmelor.Net;
+using UnityEngine;
+
+namespace Assets.mccode.Quest.Flash
+{
+	internal class FlashSubmitUserInfoHandler : AbsFlashQuestBase,IAopQuestAfter
+	{
+		public override QuestTargetType questTargetType
+		{
+			get { return QuestTargetType.FlashSubmitUserInfo; }
+		}
+
+		public override QuestType questType
+		{
+			get { return QuestType.Flash; }
+		}
+
+		public override void OnClickJump()
+		{
+		    RyAbsFrame.GetRyData<ExtraData>().SaveData("FromQuest",true);
+
+		    this.ExIssueEvent(EventCode.View_OpenUserDetail);
+		}
+
+		public override bool CheckProgess()
+		{
+			return true;
+		}
+
+	    public override void AopHandle(RyAbsProtocol protocol)
+	    {
+            if (protocol.ReqLogicCode == McLogicCode.User_InfoSubmit.Value && protocol.ErrorCode == RyErrorCode.Common_Success.Value)
+            {
+                if (questInfo.Status != QuestStatus.Doing)
+                {
+                    return;
+                }
+                questInfo.Status = QuestStatus.Done;
+                SendChange();
+            }
+        }
+
+
+        public override void OnFinish()
+		{
+		   
+		}
+	}
+}

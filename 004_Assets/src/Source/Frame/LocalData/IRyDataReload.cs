@@ -1,0 +1,5 @@
+namespace Velmelor.LocalData {
+    public interface IRyDataReload {
+        void Reload();
+    }
+}

@@ -1,0 +1,7 @@
+using Rycommon.Frame;
+
+namespace Velmelor.Manager {
+    public interface IRyManager {
+        void Init(IRyFrame frame);
+    }
+}
