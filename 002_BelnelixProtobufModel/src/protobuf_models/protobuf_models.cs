@@ -3,7 +3,6 @@ namespace Com.Dorvilio.Model
 {
 
   
-  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"McProtobufMessage")]
   public partial class McProtobufMessage : global::ProtoBuf.IExtensible
   {
     private global::ProtoBuf.IExtension extensionObject;

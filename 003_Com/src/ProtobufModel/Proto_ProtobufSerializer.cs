@@ -76,19 +76,19 @@ namespace Com.Dorvilio {
                         int ___fightacceptstatus12 = source.ReadInt32();
                         switch (___fightacceptstatus12) {
                             case 0: {
-                                AcceptStatus__ = global::Com.Dorvilio.Model.McProtobufMessage.FightAcceptStatus.START;
+                                AcceptStatus__ = global::Com.Dorvilio.Model.McProtobufMessage.FightAcceptStatus.Defualt;
                                 break;
                             }
                             case 1: {
-                                AcceptStatus__ = global::Com.Dorvilio.Model.McProtobufMessage.FightAcceptStatus.TWO_SIDE_ACCEPT;
+                                AcceptStatus__ = global::Com.Dorvilio.Model.McProtobufMessage.FightAcceptStatus.Accept;
                                 break;
                             }
                             case 2: {
-                                AcceptStatus__ = global::Com.Dorvilio.Model.McProtobufMessage.FightAcceptStatus.ONE_SIDE_IGNORE;
+                                AcceptStatus__ = global::Com.Dorvilio.Model.McProtobufMessage.FightAcceptStatus.Refuse;
                                 break;
                             }
                             case 3: {
-                                AcceptStatus__ = global::Com.Dorvilio.Model.McProtobufMessage.FightAcceptStatus.TWO_SIDE_IGNORE;
+                                AcceptStatus__ = global::Com.Dorvilio.Model.McProtobufMessage.FightAcceptStatus.Completed;
                                 break;
                             }
                             default: {
@@ -501,12 +501,12 @@ namespace Com.Dorvilio {
             var __tmp154 = obj.RoomState;
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
             switch (__tmp154) {
-                case global::Com.Dorvilio.Model.McProtobufMessage.DtoRoomState.CANT_READY: {
-                    global::ProtoBuf.ProtoWriter.WriteInt32(((int)global::Com.Dorvilio.Model.McProtobufMessage.DtoRoomState.CANT_READY), dest);
+                case global::Com.Dorvilio.Model.McProtobufMessage.DtoRoomState.Prepare: {
+                    global::ProtoBuf.ProtoWriter.WriteInt32(((int)global::Com.Dorvilio.Model.McProtobufMessage.DtoRoomState.Prepare), dest);
                     break;
                 }
-                case global::Com.Dorvilio.Model.McProtobufMessage.DtoRoomState.CAN_READY: {
-                    global::ProtoBuf.ProtoWriter.WriteInt32(((int)global::Com.Dorvilio.Model.McProtobufMessage.DtoRoomState.CAN_READY), dest);
+                case global::Com.Dorvilio.Model.McProtobufMessage.DtoRoomState.Fighting: {
+                    global::ProtoBuf.ProtoWriter.WriteInt32(((int)global::Com.Dorvilio.Model.McProtobufMessage.DtoRoomState.Fighting), dest);
                     break;
                 }
                 default: {
@@ -635,11 +635,11 @@ namespace Com.Dorvilio {
                         int ___dtoroomstate199 = source.ReadInt32();
                         switch (___dtoroomstate199) {
                             case 0: {
-                                RoomState__ = global::Com.Dorvilio.Model.McProtobufMessage.DtoRoomState.CANT_READY;
+                                RoomState__ = global::Com.Dorvilio.Model.McProtobufMessage.DtoRoomState.Prepare;
                                 break;
                             }
                             case 1: {
-                                RoomState__ = global::Com.Dorvilio.Model.McProtobufMessage.DtoRoomState.CAN_READY;
+                                RoomState__ = global::Com.Dorvilio.Model.McProtobufMessage.DtoRoomState.Fighting;
                                 break;
                             }
                             default: {

@@ -2,7 +2,7 @@ using System;
 using ProtoBuf;
 using ProtoBuf.Meta;
 using System.Diagnostics.CodeAnalysis;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 namespace Com.Dorvilio {
   public sealed partial class ProtobufSerializer : TypeModel {
     static private global::Com.Dorvilio.Model.McProtobufMessage.DtoPass Read(global::Com.Dorvilio.Model.McProtobufMessage.DtoPass obj, ProtoReader reader) {
@@ -35,13 +35,13 @@ namespace Com.Dorvilio {
           switch (passLevelTypeValue)
           {
             case 0:
-              OldPassLevelType = global::Com.Dorvilio.Model.McProtobufMessage.PassLevelType.PASS_LEVEL_TYPE_CLASSIC;
+              OldPassLevelType = global::Com.Dorvilio.Model.McProtobufMessage.PassLevelType.Classisc;
               break;
             case 1:
-              OldPassLevelType = global::Com.Dorvilio.Model.McProtobufMessage.PassLevelType.PASS_LEVEL_TYPE_ADV;
+              OldPassLevelType = global::Com.Dorvilio.Model.McProtobufMessage.PassLevelType.Dare;
               break;
             case 2:
-              OldPassLevelType = global::Com.Dorvilio.Model.McProtobufMessage.PassLevelType.PASS_LEVEL_TYPE_PUZZLE;
+              OldPassLevelType = global::Com.Dorvilio.Model.McProtobufMessage.PassLevelType.Fight;
               break;
             default:
               reader.ThrowEnumException(typeof(global::Com.Dorvilio.Model.McProtobufMessage.PassLevelType), passLevelTypeValue);
@@ -55,10 +55,10 @@ namespace Com.Dorvilio {
           switch (classiscResultValue)
           {
             case 0:
-              OldClassiscResult = global::Com.Dorvilio.Model.McProtobufMessage.ClassiscResult.CLASSISC_RESULT_SUCCESS;
+              OldClassiscResult = global::Com.Dorvilio.Model.McProtobufMessage.ClassiscResult.Succeed;
               break;
             case 1:
-              OldClassiscResult = global::Com.Dorvilio.Model.McProtobufMessage.ClassiscResult.CLASSISC_RESULT_FAIL;
+              OldClassiscResult = global::Com.Dorvilio.Model.McProtobufMessage.ClassiscResult.Fail;
               break;
             default:
               reader.ThrowEnumException(typeof(global::Com.Dorvilio.Model.McProtobufMessage.ClassiscResult), classiscResultValue);
@@ -186,16 +186,16 @@ namespace Com.Dorvilio {
       ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
       switch (obj.Status)
       {
-        case global::Com.Dorvilio.Model.McProtobufMessage.QuestStatus.QUEST_STATUS_INVALID:
+        case global::Com.Dorvilio.Model.McProtobufMessage.QuestStatus.NotFinish:
           ProtoWriter.WriteInt32((int)1, writer);
           break;
-        case global::Com.Dorvilio.Model.McProtobufMessage.QuestStatus.QUEST_STATUS_IN_PROGRESS:
+        case global::Com.Dorvilio.Model.McProtobufMessage.QuestStatus.Finish:
           ProtoWriter.WriteInt32((int)2, writer);
           break;
-        case global::Com.Dorvilio.Model.McProtobufMessage.QuestStatus.QUEST_STATUS_COMPLETED:
+        case global::Com.Dorvilio.Model.McProtobufMessage.QuestStatus.GotAward:
           ProtoWriter.WriteInt32((int)3, writer);
           break;
-        case global::Com.Dorvilio.Model.McProtobufMessage.QuestStatus.QUEST_STATUS_NO_LONGER_UP_TO_DATE:
+        case global::Com.Dorvilio.Model.McProtobufMessage.QuestStatus.Invalid:
           ProtoWriter.WriteInt32((int)4, writer);
           break;
         default:
@@ -227,16 +227,16 @@ namespace Com.Dorvilio {
           switch (statusValue)
           {
             case 1:
-              OldStatus = global::Com.Dorvilio.Model.McProtobufMessage.QuestStatus.QUEST_STATUS_INVALID;
+              OldStatus = global::Com.Dorvilio.Model.McProtobufMessage.QuestStatus.NotFinish;
               break;
             case 2:
-              OldStatus = global::Com.Dorvilio.Model.McProtobufMessage.QuestStatus.QUEST_STATUS_IN_PROGRESS;
+              OldStatus = global::Com.Dorvilio.Model.McProtobufMessage.QuestStatus.Finish;
               break;
             case 3:
-              OldStatus = global::Com.Dorvilio.Model.McProtobufMessage.QuestStatus.QUEST_STATUS_COMPLETED;
+              OldStatus = global::Com.Dorvilio.Model.McProtobufMessage.QuestStatus.GotAward;
               break;
             case 4:
-              OldStatus = global::Com.Dorvilio.Model.McProtobufMessage.QuestStatus.QUEST_STATUS_NO_LONGER_UP_TO_DATE;
+              OldStatus = global::Com.Dorvilio.Model.McProtobufMessage.QuestStatus.Invalid;
               break;
             default:
               reader.ThrowEnumException(typeof(global::Com.Dorvilio.Model.McProtobufMessage.QuestStatus), statusValue);

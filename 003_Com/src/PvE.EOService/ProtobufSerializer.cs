@@ -1,7 +1,7 @@
 using System;
 using ProtoBuf;
 using ProtoBuf.Meta;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 
 namespace Com.Dorvilio
 {

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement;
 using Newtonsoft.Json;
 using Rycommon;
@@ -148,17 +148,17 @@ public static class McUsing
 
         var il8NDic = il8nList.il8nList.ToDictionary(il8n => il8n.il8nVersion,
             il8n =>
-                il8n.translateType == Il8nLocalTranslateType.IL8N
+                il8n.translateType == Il8nLocalTranslateType.NoTranslate
                     ? (il8n.isFormat ? string.Format(il8n.il8nBody, il8n.param.ToArray()) : il8n.il8nBody)
-                    : (il8n.translateType == Il8nLocalTranslateType.WaveII
+                    : (il8n.translateType == Il8nLocalTranslateType.OnlyMainBody
                         ? (il8n.isFormat
                             ? string.Format(GetIl8N(il8n.il8nBody), il8n.param.ToArray())
                             : GetIl8N(il8n.il8nBody))
-                        : (il8n.translateType == Il8nLocalTranslateType.NoneButParamqII
+                        : (il8n.translateType == Il8nLocalTranslateType.OnlyParams
                             ? (il8n.isFormat
                                 ? string.Format(il8n.il8nBody, il8n.param.Select(p => GetIl8N(p)).ToArray())
                                 : GetIl8N(il8n.il8nBody))
-                            : (il8n.translateType == Il8nLocalTranslateType.WaveParamWaveII
+                            : (il8n.translateType == Il8nLocalTranslateType.BothMainBodyAndParams
                                 ? (il8n.isFormat
                                     ? string.Format(GetIl8N(il8n.il8nBody),
                                         il8n.param.Select(p => GetIl8N(p)).ToArray())
@@ -174,17 +174,17 @@ public static class McUsing
 
         var il8NDic = il8nList.il8nList.ToDictionary(il8n => il8n.il8nVersion,
             il8n =>
-                il8n.translateType == Il8nLocalTranslateType.IL8N
+                il8n.translateType == Il8nLocalTranslateType.NoTranslate
                     ? (il8n.isFormat ? string.Format(il8n.il8nBody, il8n.param.ToArray()) : il8n.il8nBody)
-                    : (il8n.translateType == Il8nLocalTranslateType.WaveII
+                    : (il8n.translateType == Il8nLocalTranslateType.OnlyMainBody
                         ? (il8n.isFormat
                             ? string.Format(GetIl8N(il8n.il8nBody), il8n.param.ToArray())
                             : GetIl8N(il8n.il8nBody))
-                        : (il8n.translateType == Il8nLocalTranslateType.NoneButParamqII
+                        : (il8n.translateType == Il8nLocalTranslateType.OnlyParams
                             ? (il8n.isFormat
                                 ? string.Format(il8n.il8nBody, il8n.param.Select(p => GetIl8N(p)).ToArray())
                                 : GetIl8N(il8n.il8nBody))
-                            : (il8n.translateType == Il8nLocalTranslateType.WaveParamWaveII
+                            : (il8n.translateType == Il8nLocalTranslateType.BothMainBodyAndParams
                                 ? (il8n.isFormat
                                     ? string.Format(GetIl8N(il8n.il8nBody),
                                         il8n.param.Select(p => GetIl8N(p)).ToArray())
@@ -208,18 +208,18 @@ public static class McUsing
 
     public static bool IsUseRealityCoin(this ExchangeType type)
     {
-        return type == ExchangeType.ET_IntellectToGold ||
-               type == ExchangeType.ET_IntellectToStamina || type == ExchangeType.ET_MoneyToGold ||
-               type == ExchangeType.ET_MoneyToStamina;
+        return type == ExchangeType.UsdToIntellect ||
+               type == ExchangeType.UsdToStamina || type == ExchangeType.RmbToIntellect ||
+               type == ExchangeType.RmbToStamina;
     }
 
     public static void AddOne(this DtoDailyQuest quest)
     {
-        if (quest.Status != QuestStatus.QS_UnderWay)
+        if (quest.Status != QuestStatus.NotFinish)
             return;
         quest.ProgessNum++;
         if (quest.ProgessNum == quest.TargetNum)
-            quest.Status = QuestStatus.QS_Finished;
+            quest.Status = QuestStatus.Finish;
     }
 
     /// <summary>
@@ -311,7 +311,7 @@ public static class McUsing
     public static void TryGetImg(this LD_StaticItemTable table, UISprite sprite, UITexture texture)
     {
         //这个是1个条件的互斥关系，以前是互相为and的关系
-        if (table.ItemType == ItemType.IT_MasterSkin.ToString())
+        if (table.ItemType == ItemType.HeadRing.ToString())
         {
             texture.gameObject.SetActive(false);
             OnHeadIngImg(table, sprite);
@@ -1005,7 +1005,7 @@ public static class McUsing
         return ChangeToStringTime(intEdge);
     }
 
-    public static string GetIl8N(string main, params string[] paramStrings)
+    public static string GetIl8N(this string main, params string[] paramStrings)
     {
         if (il8NModule == null)
             il8NModule = RyAbsFrame.GetRyModule<RyAbsIl8NModule>();

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Ry.Common.Language;
 using Ryu3d;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Ryu3d.ActionExcution;
 using Ryu3d.Event;
 using Ryu3d.mMouseEvent;

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Velmelor.View;
 using Velmelor.View.Ngui;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.Frame;
 using Velmelor.Extend;

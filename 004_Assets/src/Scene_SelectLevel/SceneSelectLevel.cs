@@ -1,5 +1,5 @@
 using System;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using DG.Tweening;
 using Implement.Mc.AbsBaseClass;
 using Manager;
@@ -194,7 +194,7 @@ namespace Implement
             if (LevelIndex == dtoMcLevel.Current) return;
             var mcName = RyAbsFrame.GetRyManager<McRotateManager>().GetStandardMcName(mcLevelDataInfo.McAssetName);
 
-            var type = mcLevelDataInfo.LevelType == PassLevelType.Classic ? McMode.Classic : McMode.Dare;
+            var type = mcLevelDataInfo.LevelType == PassLevelType.Classisc ? McMode.ClassicsMode : McMode.DareMode;
 
             var Dto = DtoFactory.CreateDtoSelectMc(mcName, (int) type, LevelIndex);
             RyAbsProtocol
@@ -273,7 +273,7 @@ namespace Implement
             if (!isRotating)
             {
                 isRotating = true;
-                if (mcLevelDataInfo.LevelType == PassLevelType.Classic)
+                if (mcLevelDataInfo.LevelType == PassLevelType.Classisc)
                 {
                     SendClassicStamina();
                 }
@@ -380,7 +380,7 @@ namespace Implement
             var dtoPass = new DtoPass
             {
                 McName = ldClassicLevelTable.AssetName,
-                PassLevelType = PassLevelType.Classic,
+                PassLevelType = PassLevelType.Classisc,
                 LevelIndex = ldClassicLevelTable.LevelId
             };
             return dtoPass;
@@ -400,7 +400,7 @@ namespace Implement
         private void AutoRotateEffect()
         {
             if (classicLevelData.isMcClassicLevelOnlyZero(mcRotateManager.GetStandardMcName(mcLevelDataInfo.McAssetName))
-                && mcLevelDataInfo.LevelType == PassLevelType.Classic)
+                && mcLevelDataInfo.LevelType == PassLevelType.Classisc)
             {
                 LevelIndex = LastLevelIndex = 0;
                 return;
@@ -496,7 +496,7 @@ namespace Implement
                 RotationPreLevelDrag = mcDetail.RotationPreLevel;
 
 
-            if (mcLevelDataInfo.LevelType == PassLevelType.Classic)
+            if (mcLevelDataInfo.LevelType == PassLevelType.Classisc)
                 MaxLevelIndex =
                     RyAbsFrame.GetRyData<StaticClassicLevelData>()
                         .GetMaxLevelIndex(mcrotanamager.GetStandardMcName(mcLevelDataInfo.McAssetName));
@@ -587,7 +587,7 @@ namespace Implement
             topPlatformMain.tweenSpeed = 3;
 
             var isIgnoreOpenView = RyAbsFrame.GetRyData<ExtraData>().GetData<bool>("IgnoreClassicDetailAndIntroduce");
-            if (mcLevelDataInfo.LevelType == PassLevelType.Classic)
+            if (mcLevelDataInfo.LevelType == PassLevelType.Classisc)
             {
                 var classicData = RyAbsFrame.GetRyData<StaticClassicLevelData>();
 

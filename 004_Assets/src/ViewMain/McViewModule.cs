@@ -21,6 +21,7 @@ using Velmelor.View.Ngui;
 using UnityEngine;
 using View.ViewData;
 using View.ViewScript;
+using Com.Dorvilio.Game;
 
 
 namespace Implement

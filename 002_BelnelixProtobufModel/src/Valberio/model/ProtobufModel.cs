@@ -4,7 +4,6 @@ namespace Com.Dorvilio.Model
     /// <summary>
     /// 模型动态更新
     /// </summary>
-    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"McProtobufMessage")]
     public partial class McProtobufMessage : global::ProtoBuf.IExtensible
     {
         /// <summary>
@@ -657,7 +656,7 @@ namespace Com.Dorvilio.Model
         /// 系统配方
         /// </summary>
         [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"DtoSystemFormula")]
-        public class DtoSystemFormula : global::ProtoBuf.IExtensible
+        public partial class DtoSystemFormula : global::ProtoBuf.IExtensible
         {
             
             private int _Id;

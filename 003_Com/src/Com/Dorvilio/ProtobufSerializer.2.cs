@@ -12,6 +12,13 @@ namespace Com.Dorvilio {
     public sealed partial class ProtobufSerializer : TypeModel {
         #region 该类型需要涉及的协议类型
 
+        private static readonly Dictionary<Type, int> knownTypes;
+
+        protected override int GetKeyImpl(Type key) {
+            int index;
+            return knownTypes.TryGetValue(key, out index) ? index : -1;
+        }
+
         static ProtobufSerializer() {
 
             knownTypes = new Dictionary<Type, int>(179);

@@ -139,7 +139,7 @@ namespace Com.Dorvilio{
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest); global::ProtoBuf.ProtoWriter.WriteInt32(tmp30, dest);
 			
 			Com.Dorvilio.Model.McProtobufMessage.QuestStatus tmp31 = typedObj.Status;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest); switch (tmp31) { case Com.Dorvilio.Model.McProtobufMessage.QuestStatus.QuestStarted: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break; case Com.Dorvilio.Model.McProtobufMessage.QuestStatus.QuestComplete: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break; case Com.Dorvilio.Model.McProtobufMessage.QuestStatus.QuestAwarded: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break; case Com.Dorvilio.Model.McProtobufMessage.QuestStatus.QuestFinished: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break; default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp31); break; }
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest); switch (tmp31) { case Com.Dorvilio.Model.McProtobufMessage.QuestStatus.NotFinish: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break; case Com.Dorvilio.Model.McProtobufMessage.QuestStatus.Finish: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break; case Com.Dorvilio.Model.McProtobufMessage.QuestStatus.GotAward: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break; case Com.Dorvilio.Model.McProtobufMessage.QuestStatus.Invalid: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break; default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp31); break; }
 			
 			int tmp32 = typedObj.ExpAward;
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest); global::ProtoBuf.ProtoWriter.WriteInt32(tmp32, dest);
@@ -170,7 +170,7 @@ namespace Com.Dorvilio{
 			read.ProgessNum = tmp40;
 			 break; case 6: if(read == null) { read = new Com.Dorvilio.Model.McProtobufMessage.DtoDailyQuest();global::ProtoBuf.ProtoReader.NoteObject(read, source);}int Read41 = source.ReadInt32();
 			Com.Dorvilio.Model.McProtobufMessage.QuestStatus tmp41 = default(Com.Dorvilio.Model.McProtobufMessage.QuestStatus);
-			switch (Read41) { case 1: tmp41 = Com.Dorvilio.Model.McProtobufMessage.QuestStatus.QuestStarted; break; case 2: tmp41 = Com.Dorvilio.Model.McProtobufMessage.QuestStatus.QuestComplete; break; case 3: tmp41 = Com.Dorvilio.Model.McProtobufMessage.QuestStatus.QuestAwarded; break; case 4: tmp41 = Com.Dorvilio.Model.McProtobufMessage.QuestStatus.QuestFinished; break; default: source.ThrowEnumException(typeof(Com.Dorvilio.Model.McProtobufMessage.QuestStatus), Read41); break; }
+			switch (Read41) { case 1: tmp41 = Com.Dorvilio.Model.McProtobufMessage.QuestStatus.NotFinish; break; case 2: tmp41 = Com.Dorvilio.Model.McProtobufMessage.QuestStatus.Finish; break; case 3: tmp41 = Com.Dorvilio.Model.McProtobufMessage.QuestStatus.GotAward; break; case 4: tmp41 = Com.Dorvilio.Model.McProtobufMessage.QuestStatus.Invalid; break; default: source.ThrowEnumException(typeof(Com.Dorvilio.Model.McProtobufMessage.QuestStatus), Read41); break; }
 			read.Status = tmp41;
 			 break; case 7: if(read == null) { read = new Com.Dorvilio.Model.McProtobufMessage.DtoDailyQuest();global::ProtoBuf.ProtoReader.NoteObject(read, source);}int tmp42 = source.ReadInt32();
 			read.ExpAward = tmp42;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 namespace Com.Dorvilio
 {
 	public sealed partial class ProtobufSerializer : global::ProtoBuf.Meta.TypeModel

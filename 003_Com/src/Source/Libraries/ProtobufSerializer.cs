@@ -437,35 +437,35 @@ namespace Com.Dorvilio
       ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
       switch (t_UserLevelType)
       {
-        case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Instance:
-          ProtoWriter.WriteInt32((int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Instance, dest);
+        case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.BronzeLevel:
+          ProtoWriter.WriteInt32((int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.BronzeLevel, dest);
           break;
-        case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Mmo:
-          ProtoWriter.WriteInt32((int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Mmo, dest);
+        case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.SilverLevel:
+          ProtoWriter.WriteInt32((int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.SilverLevel, dest);
           break;
-        case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.GuildMmo:
-          ProtoWriter.WriteInt32((int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.GuildMmo, dest);
+        case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.GoldLevel:
+          ProtoWriter.WriteInt32((int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.GoldLevel, dest);
           break;
-        case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Gold:
-          ProtoWriter.WriteInt32((int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Gold, dest);
+        case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.DiamondLevel:
+          ProtoWriter.WriteInt32((int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.DiamondLevel, dest);
           break;
-        case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Trial:
-          ProtoWriter.WriteInt32((int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Trial, dest);
+        case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.MasterLevel:
+          ProtoWriter.WriteInt32((int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.MasterLevel, dest);
           break;
-        case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Pratice:
-          ProtoWriter.WriteInt32((int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Pratice, dest);
+        case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.KingLevel:
+          ProtoWriter.WriteInt32((int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.KingLevel, dest);
           break;
-        case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Camp:
-          ProtoWriter.WriteInt32((int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Camp, dest);
+        case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.EpicLevel:
+          ProtoWriter.WriteInt32((int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.EpicLevel, dest);
           break;
-        case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.CampAdvanced:
-          ProtoWriter.WriteInt32((int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.CampAdvanced, dest);
+        case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.LegendLevel:
+          ProtoWriter.WriteInt32((int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.LegendLevel, dest);
           break;
-        case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Arena:
-          ProtoWriter.WriteInt32((int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Arena, dest);
+        case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.MythLevel:
+          ProtoWriter.WriteInt32((int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.MythLevel, dest);
           break;
-        case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Garden:
-          ProtoWriter.WriteInt32((int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Garden, dest);
+        case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.SuperGodLevel:
+          ProtoWriter.WriteInt32((int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.SuperGodLevel, dest);
           break;
         default:
           ProtoWriter.ThrowEnumException(dest, (global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType)t_UserLevelType);
@@ -492,16 +492,16 @@ namespace Com.Dorvilio
               parsed = source.ReadInt32();
               switch (parsed)
               {
-                case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Instance: prop = global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Instance; break;
-                case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Mmo: prop = global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Mmo; break;
-                case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.GuildMmo: prop = global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.GuildMmo; break;
-                case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Gold: prop = global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Gold; break;
-                case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Trial: prop = global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Trial; break;
-                case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Pratice: prop = global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Pratice; break;
-                case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Camp: prop = global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Camp; break;
-                case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.CampAdvanced: prop = global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.CampAdvanced; break;
-                case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Arena: prop = global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Arena; break;
-                case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Garden: prop = global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.Garden; break;
+                case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.BronzeLevel: prop = global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.BronzeLevel; break;
+                case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.SilverLevel: prop = global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.SilverLevel; break;
+                case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.GoldLevel: prop = global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.GoldLevel; break;
+                case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.DiamondLevel: prop = global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.DiamondLevel; break;
+                case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.MasterLevel: prop = global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.MasterLevel; break;
+                case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.KingLevel: prop = global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.KingLevel; break;
+                case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.EpicLevel: prop = global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.EpicLevel; break;
+                case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.LegendLevel: prop = global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.LegendLevel; break;
+                case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.MythLevel: prop = global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.MythLevel; break;
+                case (int)global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.SuperGodLevel: prop = global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType.SuperGodLevel; break;
                 default:
                   source.ThrowEnumException(typeof(global::Com.Dorvilio.Model.McProtobufMessage.UserLevelType), parsed);
                 break;

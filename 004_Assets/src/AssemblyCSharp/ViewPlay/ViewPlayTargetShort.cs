@@ -1,5 +1,5 @@
 using System;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement.Manager;
 using Implement.Mc.AbsBaseClass;
 using Implement.View;
@@ -176,13 +176,13 @@ namespace Implement
 
             switch (LevelType)
             {
-                case PassLevelType.ClassicLevel:
+                case PassLevelType.Classisc:
                     DrawClassic();
                     break;
-                case PassLevelType.DareMod:
+                case PassLevelType.Dare:
                     DrawDare();
                     break;
-                case PassLevelType.FightMod:
+                case PassLevelType.Fight:
                     DrawFight();
                     break;
             }

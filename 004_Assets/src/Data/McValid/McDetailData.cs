@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon;
 using Rycommon.Debug;
 using Rycommon.Event;
@@ -81,9 +81,9 @@ namespace Implement
             dareDiffcultyDictionary.Add(3, "困难");
 
             typeDictionary = new Dictionary<PassLevelType, string>();
-            typeDictionary.Add(PassLevelType.ClassicMode, "经典模式");
-            typeDictionary.Add(PassLevelType.ChallengMode, "挑战模式");
-            typeDictionary.Add(PassLevelType.BattleMode, "对战模式");
+            typeDictionary.Add(PassLevelType.Classisc, "经典模式");
+            typeDictionary.Add(PassLevelType.Dare, "挑战模式");
+            typeDictionary.Add(PassLevelType.Fight, "对战模式");
         }
 
         //缓存魔方ID和名字的映射关系

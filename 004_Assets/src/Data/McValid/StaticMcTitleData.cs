@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon;
 using Rycommon.Debug;
 using Rycommon.Event;

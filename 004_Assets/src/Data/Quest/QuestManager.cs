@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.Debug;
 using Velmelor.Manager;
 using System;
@@ -70,13 +70,13 @@ namespace Implement {
 
 
         private void CalRedPoint() {
-            List<DtoDailyQuest> daily = DailyQuestList.FindAll(da => da.Status == QuestStatus.Done);
+            List<DtoDailyQuest> daily = DailyQuestList.FindAll(da => da.Status == QuestStatus.Finish);
             DailyRedPoint = daily.Count;
-            List<DtoGrowUpReachLevelInfo> reach = GrowUpQuestReachLevelList.FindAll(rl => rl.Status == QuestStatus.Done);
-            List<DtoMcGrowUpInfo> mc = GrowUpQuestAboutMcList.FindAll(am => am.Status == QuestStatus.Done);
+            List<DtoGrowUpReachLevelInfo> reach = GrowUpQuestReachLevelList.FindAll(rl => rl.Status == QuestStatus.Finish);
+            List<DtoMcGrowUpInfo> mc = GrowUpQuestAboutMcList.FindAll(am => am.Status == QuestStatus.Finish);
             GrowUpRedPoint = reach.Count + mc.Count;
 
-            List<DtoQuestInfo> flash = FlashQuestList.FindAll(flash1 => flash1.Status == QuestStatus.Done);
+            List<DtoQuestInfo> flash = FlashQuestList.FindAll(flash1 => flash1.Status == QuestStatus.Finish);
             FlashRedPoint = flash.Count;
 
             this.ExIssueEvent(EventCode.RedPoint_TaskUpdate);
@@ -362,7 +362,7 @@ namespace Implement {
                         LD_StaticFlashQuestTable table = staticQuestData.FlashTables.Find((item) => {
                             return item.Id == info.QuestId;
                         });
-                        info.Status = QuestStatus.received;
+                        info.Status = QuestStatus.GotAward;
                         CalRedPoint();
                         this.ExIssueEvent(EventCode.Data_FlashQuestUpdate);
                         RyAbsFrame.GetRyModule<RyAbsHttpModule>().ForceClose();
@@ -384,7 +384,7 @@ namespace Implement {
                     if (protocol.ErrorCode == (ushort)RyErrorCode.Common_Success) {
                         DtoUserExtend dtoUserExtend = protocol.GetMessage<DtoUserExtend>();
                         RyAbsFrame.GetRyData<AbsUserData>().DtoUserExtend = dtoUserExtend;
-                        daily.Status = QuestStatus.received;
+                        daily.Status = QuestStatus.GotAward;
                         CalRedPoint();
                         this.ExIssueEvent(EventCode.Data_DailyQuestUpdate);
                         RyAbsFrame.GetRyModule<RyAbsHttpModule>().ForceClose();
@@ -407,7 +407,7 @@ namespace Implement {
             DtoDailyQuest daily = itemBase.data as DtoDailyQuest;
             McUsing.SendSoundEffect(this, "soundeffect_click_new");
             switch (daily.Status) {
-                case QuestStatus.Doing:
+                case QuestStatus.NotFinish:
                     IAbsAopQuest quest= questAfters.Find(item => item.questType == QuestType.Daily && item.Id == daily.Id);
                     if (quest == null) {
                         quest = questBefores.Find(item => item.questType == QuestType.Daily && item.Id == daily.Id);
@@ -419,10 +419,10 @@ namespace Implement {
                     RyAbsFrame.GetRyData<ExtraData>().SaveData("ComeFrom", ImplViewId.ViewTask.Literals);
                     quest.OnClickJump();
                     break;
-                case QuestStatus.Done:
+                case QuestStatus.Finish:
                     RequestGetDailyAward(daily, OnGetAwardSuccess);
                     break;
-                case QuestStatus.received:
+                case QuestStatus.GotAward:
                     break;
             }
         }
@@ -431,7 +431,7 @@ namespace Implement {
             DtoQuestInfo quest = itemBase.data as DtoQuestInfo;
             McUsing.SendSoundEffect(this, "soundeffect_click_new");
             switch (quest.Status) {
-                case QuestStatus.Doing:
+                case QuestStatus.NotFinish:
                     IAbsAopQuest aop = questAfters.Find(item => item.questType == QuestType.Flash && item.Id == quest.Id);
                     if (aop == null) {
                         aop = questBefores.Find(item => item.questType == QuestType.Flash && item.Id == quest.Id);
@@ -443,10 +443,10 @@ namespace Implement {
                     RyAbsFrame.GetRyData<ExtraData>().SaveData("ComeFrom", ImplViewId.ViewTask.Literals, false);
                     aop.OnClickJump();
                     break;
-                case QuestStatus.Done:
+                case QuestStatus.Finish:
                     RequestGetFlashAward(quest);
                     break;
-                case QuestStatus.received:
+                case QuestStatus.GotAward:
                     break;
             }
         }
@@ -463,13 +463,13 @@ namespace Implement {
                 return;
             }
             switch (dto.Status) {
-                case QuestStatus.Doing:
+                case QuestStatus.NotFinish:
                     this.ExIssueEvent(EventCode.View_CreateFloatTip, "请加油");
                     break;
-                case QuestStatus.Done:
+                case QuestStatus.Finish:
                     RequestGetGrowUpReachLevel(dto);
                     break;
-                case QuestStatus.received:
+                case QuestStatus.GotAward:
                     this.ExIssueEvent(EventCode.View_CreateFloatTip, "已领取");
                     break;
                 default:
@@ -481,12 +481,12 @@ namespace Implement {
             DtoMcGrowUpInfo dto = itemBase.data as DtoMcGrowUpInfo;
             McUsing.SendSoundEffect(this, "soundeffect_click_new");
             switch (dto.Status) {
-                case QuestStatus.Doing:
+                case QuestStatus.NotFinish:
 
                     if (dto.EnumNum == 14) {
                         RyAbsFrame.GetRyData<ExtraData>().SaveData("TaskTab", ViewTaskTab.GrowUp);
                         RyAbsFrame.GetRyData<ExtraData>().SaveData("ComeFrom", ImplViewId.ViewTask.Literals);
-                        McLevelDataInfo mcLevel = new McLevelDataInfo(dto.McName + "_ice_level_select", PassLevelType.ice, -99, McLoadType.Normal);
+                        McLevelDataInfo mcLevel = new McLevelDataInfo(dto.McName + "_ice_level_select", PassLevelType.Classisc, -99, McLoadType.Normal);
                         
                         RyAbsFrame.GetRyManager<global::Manager.McSceneClickManager>()
                                           .SendRequestMcLevel( mcLevel); 
@@ -494,17 +494,17 @@ namespace Implement {
                     else if (dto.EnumNum == 16 || dto.EnumNum == 15) {
                         RyAbsFrame.GetRyData<ExtraData>().SaveData("TaskTab", ViewTaskTab.GrowUp);
                         RyAbsFrame.GetRyData<ExtraData>().SaveData("ComeFrom", ImplViewId.ViewTask.Literals);
-                        McLevelDataInfo mcLevel = new McLevelDataInfo(dto.McName + "_fire_level_select", PassLevelType.fire, -99, McLoadType.Normal);
+                        McLevelDataInfo mcLevel = new McLevelDataInfo(dto.McName + "_fire_level_select", PassLevelType.Dare, -99, McLoadType.Normal);
                        
                         RyAbsFrame.GetRyManager<global::Manager.McSceneClickManager>()
                                           .SendRequestMcLevel( mcLevel); 
                     }
 
                     break;
-                case QuestStatus.Done:
+                case QuestStatus.Finish:
                     RequestGetGrowUpAboutMc(dto);
                     break;
-                case QuestStatus.received:
+                case QuestStatus.GotAward:
                     break;
             }
 
@@ -521,7 +521,7 @@ namespace Implement {
                             this.ExIssueEvent(EventCode.View_CreateFloatTip, "没有这个任务记录");
                         })
                         .Case((ushort)RyErrorCode.Common_Success, s => {
-                            info.Status = QuestStatus.received;
+                            info.Status = QuestStatus.GotAward;
 
                             CalRedPoint();
                             this.ExIssueEvent(EventCode.Quest_GrowUpReachLevelUpdate, info);
@@ -555,7 +555,7 @@ namespace Implement {
                 .SendProtocol(protocol => {
                     protocol.ErrorCode.Swith(protocol)
                         .Case((ushort)RyErrorCode.Common_Success, s => {
-                            info.Status = QuestStatus.received;
+                            info.Status = QuestStatus.GotAward;
                             CalRedPoint();
                             this.ExIssueEvent(EventCode.Quest_GrowUpAboutMcUpdate, info);
                             DtoUserExtend dtoUserExtend = s.GetMessage<DtoUserExtend>();

@@ -18,7 +18,7 @@ using Velmelor.Manager.Socket;
 using Share_mc.McProtobufMessage;
 using UnityEngine;
 using UnityEngine.UI;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement.Mc.ScriptManager;
 using Velmelor.Extra;
 using Share_mc;
@@ -387,15 +387,15 @@ namespace Implement.Mc.AbsBaseClass
             {
                 switch (mcLevelDataInfo.LevelType)
                 {
-                    case PassLevelType.Classical:
+                    case PassLevelType.Classisc:
                         //是经典关卡 这里只用到index就可以了
                         cheakLevelindex = mcLevelDataInfo.LevelIndex;
                         break;
-                    case PassLevelType.Socket:
+                    case PassLevelType.Fight:
                         //是贪塞卡 这里会对对战的赞助开始转换以及非赞助的第一步给放出来
                         cheakLevelindex = RyAbsFrame.GetRyManager<FightManager>().IsSponsor ? 0 : -1;
                         break;
-                    case PassLevelType.Random:
+                    case PassLevelType.Dare:
                         //是随机 这个阶段只有index  = 0 的情况，没有必要写这么多的东西
                         cheakLevelindex = 0;
                         break;
@@ -452,7 +452,7 @@ namespace Implement.Mc.AbsBaseClass
             {
                 //通关判定的强弱
                 var isStrictJudge = RyAbsFrame.GetRyManager<McSkinManager>().isCurrentSkinStrictJudge;
-                if (mcLevelDataInfo.LevelType == PassLevelType.Classical)
+                if (mcLevelDataInfo.LevelType == PassLevelType.Classisc)
                 {
                     var maxIndex = RyAbsFrame.GetRyData<StaticClassicLevelData>().GetMaxLevelIndex(mcLevelDataInfo.McAssetName);
                     if (mcLevelDataInfo.LevelIndex < maxIndex)
@@ -991,7 +991,7 @@ namespace Implement.Mc.AbsBaseClass
                 else
                 {
                     var isCurrentSkinStrictJudge = true;
-                    if (mcLevelDataInfo.LevelType == PassLevelType.Classical)
+                    if (mcLevelDataInfo.LevelType == PassLevelType.Classisc)
                     {
                         var maxIndex = RyAbsFrame.GetRyData<StaticClassicLevelData>().GetMaxLevelIndex(mcLevelDataInfo.McAssetName);
                         if (mcLevelDataInfo.LevelIndex < maxIndex)
@@ -1511,7 +1511,7 @@ namespace Implement.Mc.AbsBaseClass
 
         public void RequestStrictMcFinishJudge()
         {
-            if (mcLevelDataInfo.LevelType == PassLevelType.Classical)
+            if (mcLevelDataInfo.LevelType == PassLevelType.Classisc)
             {
                 var maxIndex = RyAbsFrame.GetRyData<StaticClassicLevelData>().GetMaxLevelIndex(McName);
                 if (mcLevelDataInfo.LevelIndex < maxIndex)

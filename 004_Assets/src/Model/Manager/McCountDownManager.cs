@@ -3,13 +3,13 @@ using Manager;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.Debug;
 using Rycommon.Event;
 using Velmelor.Extend;
 using Velmelor.Frame;
 using Velmelor.Manager;
-using UpdateList;
+using static UpdateList;
 using UnityEngine;
 
 public class McCountDownManager : RyAbsManager

@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using DG.Tweening;
 using Implement;
 using Implement.Mc.AbsBaseClass;
@@ -23,6 +23,7 @@ using Rycommon;
 using Share_mc.Protocol;
 
 using UnityEngine;
+using Com.Dorvilio.Game;
 
 #endregion
 

@@ -20,7 +20,7 @@ using System.Linq;
 using DG.Tweening;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Share_mc.Protocol;
 using Implement;
 using Implement.View;
@@ -365,7 +365,7 @@ public class ViewActivity : RyViewBase
                 item.Init(ViewRoot.name);
             }
         }
-        else if (info.ActivityQuestList.Count == 1 && info.ActivityQuestList[0].ActivityQuestEnumNum == (int)ActivityQuestEnumNum.DareRankMatching) 
+        else if (info.ActivityQuestList.Count == 1 && info.ActivityQuestList[0].ActivityQuestEnumNum == (int)ActivityType.DareRankingMatch) 
         {
             widget_all_activity.gameObject.SetActive(false);
             widget_activity_detail.gameObject.SetActive(true);
@@ -425,11 +425,11 @@ public class ViewActivity : RyViewBase
 
     void SetActivityQuestCell(List<DtoActivityQuestInfo> questList)
     {
-        if (questList.Count(quest => quest.ActivityQuestEnumNum == (int)ActivityQuestEnumNum.CountConsumStone) > 1)
+        if (questList.Count(quest => quest.ActivityQuestEnumNum == (int)ActivityType.AddUpPay) > 1)
         {
-            var item = questList.First(quest => quest.ActivityQuestEnumNum == (int)ActivityQuestEnumNum.CountConsumStone);
+            var item = questList.First(quest => quest.ActivityQuestEnumNum == (int)ActivityType.AddUpPay);
             item.GoldAward = -1;
-            questList.RemoveAll(quest => quest.ActivityQuestEnumNum == (int)ActivityQuestEnumNum.CountConsumStone && quest.GoldAward != -1);
+            questList.RemoveAll(quest => quest.ActivityQuestEnumNum == (int)ActivityType.AddUpPay && quest.GoldAward != -1);
         }
         SortList(ref questList);
         rygrid_activity_quest.SetTemplate(questList, "button_activity_quest_cell", "button_activity_quest_cell");
@@ -455,17 +455,17 @@ public class ViewActivity : RyViewBase
         var taillist = new List<DtoActivityQuestInfo>();
         list.ForEach(item =>
         {
-            if (item.ActivityQuestEnumNum != (int)ActivityQuestEnumNum.RankMatching)
+            if (item.ActivityQuestEnumNum != (int)ActivityType.FinishAllActivityQuest)
             {
-                if (item.Status == QuestStatus.Available)
+                if (item.Status == QuestStatus.Finish)
                 {
                     headlist.Add(item);
                 }
-                else if (item.Status == QuestStatus.Unfinished)
+                else if (item.Status == QuestStatus.NotFinish)
                 {
                     midlist.Add(item);
                 }
-                else if (item.Status == QuestStatus.Finished)
+                else if (item.Status == QuestStatus.GotAward)
                 {
                     taillist.Add(item);
                 }
@@ -535,7 +535,7 @@ public class ViewActivity : RyViewBase
     {
         this.ExIssueEvent(RyEventCode.View_CreateLoading, null);
         RyAbsFrame.GetRyData<ExtraData>().SaveData("ComeFrom", ImplViewId.ViewActivity.Literals, true);
-        var info = new McLevelDataInfo(CurrentActivity.McName + "_fire_level_select", PassLevelType.MainPve, -99, McLoadType.Normal);
+        var info = new McLevelDataInfo(CurrentActivity.McName + "_fire_level_select", PassLevelType.Dare, -99, McLoadType.Normal);
         RyAbsFrame.GetRyManager<Manager.McSceneClickManager>().SendRequestMcLevel(info);
     }
 

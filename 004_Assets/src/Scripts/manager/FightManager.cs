@@ -7,7 +7,7 @@ using Velmelor.Frame;
 using Velmelor.Manager;
 using Implement.Mc;
 using Implement.Mc.View;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Share_mc.Protocol;
 using Rycommon;
 using Rycommon.Debug;
@@ -270,7 +270,7 @@ namespace Implement.Manager
             }
             this.SponsorList_NoneSeen.ForEach(a =>
             {
-                if (a.AcceptStatus == FightAcceptStatus.DontRead)
+                if (a.AcceptStatus == FightAcceptStatus.Defualt)
                 {
                     _num++;
                 }
@@ -291,7 +291,7 @@ namespace Implement.Manager
             }
             this.AcceptList_NoneSeen.ForEach(a =>
             {
-                if (a.AcceptStatus == FightAcceptStatus.DontRead)
+                if (a.AcceptStatus == FightAcceptStatus.Defualt)
                 {
                     _num++;
                 }
@@ -446,7 +446,7 @@ namespace Implement.Manager
             List<DtoFightRecord> newList = new List<DtoFightRecord>();
             tempList.ForEach(t =>
             {
-                if (t.AcceptStatus != FightAcceptStatus.Expired&&t.AcceptStatus!=FightAcceptStatus.Finished)
+                if (t.AcceptStatus != FightAcceptStatus.Refuse&&t.AcceptStatus!=FightAcceptStatus.Completed)
                 {
                     newList.Add(t);
                 }

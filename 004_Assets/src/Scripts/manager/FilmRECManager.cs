@@ -12,7 +12,7 @@ using Rycommon.Event;
 using Rycommon.UI;
 using System;
 using System.Collections;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 
 
 public class FilmRECInfo

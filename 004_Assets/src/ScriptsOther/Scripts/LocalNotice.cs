@@ -3,7 +3,7 @@ using Velmelor.Frame;
 using Velmelor.Il8n;
 using Rycommon;
 using UnityEngine;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 
 /// <summary>
 /// Notice 添油加醋

@@ -10,7 +10,7 @@ using Velmelor.Il8n;
 using Velmelor.Enum;
 using Rycommon;
 using Rycommon.Event;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.LocalData;
 
 namespace Implement

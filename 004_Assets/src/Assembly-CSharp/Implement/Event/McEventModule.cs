@@ -16,7 +16,7 @@ using Rycommon.BaseType.Delegate;
 using DG.Tweening.Plugins.Core;
 using Velmelor.View;
 using Velmelor.Asset;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Manager;
 using Velmelor.Extend;
 using Polyglot;

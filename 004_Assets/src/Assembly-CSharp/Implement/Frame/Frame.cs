@@ -10,7 +10,7 @@ using Velmelor.Data;
 using Velmelor.View;
 using Velmelor.Asset;
 using Velmelor.Video;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement.Manager;
 using Implement.Mc.AbsBaseClass;
 using Manager;

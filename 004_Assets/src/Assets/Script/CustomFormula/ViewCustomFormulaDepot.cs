@@ -10,7 +10,7 @@ using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.View;
 using Velmelor.View.Ngui;
 using Rycommon.Event;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.Net.Command;
 using Velmelor.Net;
 using Share_mc.Protocol;
@@ -844,7 +844,7 @@ public class ViewCustomFormulaDepot : RyViewBase
                     RyUnityExtend.ExIssueEvent(this, EventCode.View_CreateLoading);
 
                     var loadInfo = new McLevelDataInfo(formula.FormulaRecord.FormulaRecord.McName,
-                        PassLevelType.PassLevelNone, 1, McLoadType.CustomFormulaWatcher);
+                        PassLevelType.Classisc, 1, McLoadType.CustomFormulaWatcher);
                     RyUnityExtend.ExIssueEvent(this, EventCode.Scene_EnterSceneCustomFormula, loadInfo);
 
                 }
@@ -879,7 +879,7 @@ public class ViewCustomFormulaDepot : RyViewBase
                     RyUnityExtend.ExIssueEvent(this, EventCode.View_CreateLoading);
 
                     var loadInfo = new McLevelDataInfo(formula.McName,
-                        PassLevelType.PassLevelNone, 1, McLoadType.CustomFormulaWatcher);
+                        PassLevelType.Classisc, 1, McLoadType.CustomFormulaWatcher);
                     RyUnityExtend.ExIssueEvent(this, EventCode.Scene_EnterSceneCustomFormula, loadInfo);
                 }
             });

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using DG.Tweening;
 using Velmelor.UIExtendFrame.Ngui;
 using UnityEngine;

@@ -16,7 +16,7 @@ private UISprite sprite_plurality_background;
 
 
 private ViewPluralityColorCorner()
-		: base("view_plurality_color_corner", false, Velmelor.View.RyViewType.Normal, ImplViewId.ViewPluralityColorCorner, Velmelor.View.ViewHasFixedType.Have)
+		: base("view_plurality_color_corner", false, Velmelor.View.RyViewType.Normal, ImplViewId.ViewPluralityColorCorner, ViewHasFixedType.Have)
 {}
 	public static ViewPluralityColorCorner Instance { get { return _instance ?? (_instance = new ViewPluralityColorCorner()); } }
 

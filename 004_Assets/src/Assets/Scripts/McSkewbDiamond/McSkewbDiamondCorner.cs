@@ -1,5 +1,5 @@
 using UnityEngine;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using System.Collections.Generic;
 using System.Linq; // for Single
 using Rycommon.Event;

@@ -11,7 +11,7 @@ using Velmelor.Extend;
 using Velmelor.Frame;
 using UnityEngine;
 using Velmelor.Net;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.Base;
 using Share_mc.Protocol;
 using System.Collections;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using cn.sharesdk.unity3d;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement;
 using Implement.View;
 using Velmelor.Data;

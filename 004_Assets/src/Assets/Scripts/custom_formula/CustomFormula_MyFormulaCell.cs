@@ -10,7 +10,7 @@ using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.View;
 using Share_mc.Protocol;
 using UnityEngine;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.Extend;
 
 namespace Implement {

@@ -17,7 +17,7 @@ using Velmelor.GamePlay;
 using Implement.View;
 using Rycommon.Debug;
 using Rycommon.Event;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.Audio;
 using UnityEngine;
 using DG.Tweening;

@@ -19,7 +19,7 @@ using Rycommon;
 using Share_mc;
 using Velmelor.UIExtendFrame.Ngui;
 using Rycommon.Resource;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Dorvilio.Socket;
 
 public class ViewSocketFightRoom : RyViewBase

@@ -4,7 +4,7 @@ using TouchScript.Gestures;
 using Velmelor.Rtdb;
 using Share;
 using Velmelor.Report;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.Il8n;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Mc.AbsBaseClass;
 using Implement.Mc.AbsBaseClass;
 using System.Linq;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.Frame;
 using Velmelor.Tween;
 using Com.Dorvilio.View.Constract;

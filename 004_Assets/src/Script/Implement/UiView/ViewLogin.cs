@@ -199,10 +199,10 @@ namespace Implement
                         thirdChanelType =Com.Dorvilio.Model.McProtobufMessage.ThirdChanelType.QQ;
                         break;
                     case "微博":
-                        thirdChanelType=Com.Dorvilio.Model.McProtobufMessage.ThirdChanelType.WEIBO;
+                        thirdChanelType=Com.Dorvilio.Model.McProtobufMessage.ThirdChanelType.SinaWeibo;
                         break;
                     case "微信":
-                        thirdChanelType=Com.Dorvilio.Model.McProtobufMessage.ThirdChanelType.WECHAT;
+                        thirdChanelType=Com.Dorvilio.Model.McProtobufMessage.ThirdChanelType.WeChat;
                         break;
                 }
             });

@@ -1,5 +1,5 @@
 using System;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.BaseType.InheritEnum;
 using Rycommon.Debug;
 using Velmelor.Data;

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Velmelor.Extend;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.BaseType.InheritEnum;
 using Rycommon.Event;
 using Velmelor.Frame;
@@ -82,18 +82,18 @@ public class ViewShowAwards : Velmelor.View.Ngui.RyViewBase
     {
         var dic = RyAbsFrame.GetRyData<Implement.StaticItemData>().ItemDic;
         //判断奖励中是否有道具
-        if(awardInfoList.Any(award => award.ItemAward != null && (dic[award.ItemAward.ItemID].ItemType == ItemType.sence.ToString() || dic[award.ItemAward.ItemID].ItemType == ItemType.skin.ToString())))
+        if(awardInfoList.Any(award => award.ItemAward != null && (dic[award.ItemAward.ItemID].ItemType == ItemType.McItem.ToString() || dic[award.ItemAward.ItemID].ItemType == ItemType.McSkin.ToString())))
         {
-            var sceneId = awardInfoList.First(award => award.ItemAward != null && (dic[award.ItemAward.ItemID].ItemType == ItemType.sence.ToString() || dic[award.ItemAward.ItemID].ItemType == ItemType.skin.ToString())).ItemAward.ItemID;
+            var sceneId = awardInfoList.First(award => award.ItemAward != null && (dic[award.ItemAward.ItemID].ItemType == ItemType.McItem.ToString() || dic[award.ItemAward.ItemID].ItemType == ItemType.McSkin.ToString())).ItemAward.ItemID;
             //把场景置为可使用
             RyAbsFrame.GetRyManager<Implement.ItemManager>().TryShowItemScene(sceneId);
             //弹出将要使用的对话框
             ItemDialogInfo info = new ItemDialogInfo();
 
             var item = dic[sceneId];
-            info.Title = item.ItemType == ItemType.sence.ToString() ? McUsing.GetIl8N("获得新魔方") + "\r\n" + McUsing.GetIl8N(RyAbsFrame.GetRyData<Implement.McDetailData>().GetCHNByAssest(item.Mc)) : McUsing.GetIl8N("获得新皮肤") + "\r\n" + McUsing.TryGetIl8nContentFromJson(item.Desc);
+            info.Title = item.ItemType == ItemType.McItem.ToString() ? McUsing.GetIl8N("获得新魔方") + "\r\n" + McUsing.GetIl8N(RyAbsFrame.GetRyData<Implement.McDetailData>().GetCHNByAssest(item.Mc)) : McUsing.GetIl8N("获得新皮肤") + "\r\n" + McUsing.TryGetIl8nContentFromJson(item.Desc);
             info.SetNeedIl8n(false, false);
-            ExIssueEvent(Implement.EventCode.Logic_ViewItemShowButtonInfo, info);
+            ExIssueEvent(global::EventCode.Logic_ViewItemShowButtonInfo, info);
         } 
     }
     #region private method

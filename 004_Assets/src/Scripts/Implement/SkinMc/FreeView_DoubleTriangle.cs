@@ -1,8 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement.Mc;
+using AbsBaseClass = Implement.Mc.AbsBaseClass;
 using Rycommon.Debug;
 using Rycommon.Event;
 using Velmelor.Extend;

@@ -1,4 +1,4 @@
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.BaseType.InheritEnum;
 using Velmelor.Extend;
 using Velmelor.Net;
@@ -13,7 +13,7 @@ namespace Assets.mccode.Quest.Daily
     {
         public override QuestTargetType questTargetType
         {
-            get { return QuestTargetType.DailyBuyStamina; }
+            get { return QuestTargetType.BuyStamina; }
         }
 
         public override void OnClickJump()

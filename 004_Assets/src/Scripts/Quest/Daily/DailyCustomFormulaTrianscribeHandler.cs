@@ -3,7 +3,7 @@ using Rycommon.BaseType.InheritEnum;
 using Velmelor.Extend;
 using Velmelor.Net;
 using Share_mc.Protocol;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 
 namespace Assets.mccode.Quest.Daily
 {
@@ -14,7 +14,7 @@ namespace Assets.mccode.Quest.Daily
     {
         public override QuestTargetType questTargetType
         {
-            get { return QuestTargetType.DailyCustomFormulaTrianscribe; }
+            get { return QuestTargetType.CustomFormulaTrianscribe; }
         }
 
         public override void OnClickJump()

@@ -1,5 +1,5 @@
 using Assets.mccode.Quest;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using UnityEngine;
 using Rycommon;
 using Rycommon.BaseType.InheritEnum;
@@ -16,7 +16,7 @@ namespace Assets.mccode.Quest.Daily
 	{
 		public override QuestTargetType questTargetType
 		{
-			get { return QuestTargetType.DailyGetGift; }
+			get { return QuestTargetType.GetGifts; }
 		}
 
 		public override void OnClickJump()

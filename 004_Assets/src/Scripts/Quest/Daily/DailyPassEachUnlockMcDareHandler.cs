@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Assets.mccode.Quest;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Manager;
 using Rycommon;
 using Rycommon.Event;
@@ -19,12 +19,12 @@ namespace Assets.mccode.Quest.Daily
     {
 		public override QuestTargetType questTargetType
 		{
-			get { return QuestTargetType.DailyPassEvelyUnlockMcDare; }
+			get { return QuestTargetType.PassEachUnlockMc; }
 		}
 
 		public override void OnClickJump()
 		{
-            RyAbsFrame.GetRyManager<McSceneClickManager>().SelectLevelType=PassLevelType.LevelTypeDare;
+            RyAbsFrame.GetRyManager<McSceneClickManager>().SelectLevelType=PassLevelType.Dare;
 		    RyAbsFrame.StaticStartCoroutine(CreatSceneMcSelect());
 
         }

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Assets.mccode.Quest;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Manager;
 using Rycommon;
 using Rycommon.Event;
@@ -19,12 +19,12 @@ namespace Assets.mccode.Quest.Daily
 	{
 		public override QuestTargetType questTargetType
 		{
-			get { return QuestTargetType.DailyPassNewClassicLevel; }
+			get { return QuestTargetType.PassNewClassicLevel; }
 		}
 
 		public override void OnClickJump()
 		{
-		    RyAbsFrame.GetRyManager<McSceneClickManager>().SelectLevelType = PassLevelType.LevelTypeClassic;
+		    RyAbsFrame.GetRyManager<McSceneClickManager>().SelectLevelType = PassLevelType.Classisc;
 		    RyAbsFrame.StaticStartCoroutine(CreatSceneMcSelect());
         }
 

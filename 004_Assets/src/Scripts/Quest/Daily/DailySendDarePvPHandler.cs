@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Assets.mccode.Quest;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Manager;
 using Rycommon;
 using Rycommon.BaseType.InheritEnum;
@@ -21,12 +21,12 @@ namespace Assets.mccode.Quest.Daily
     {
 		public override QuestTargetType questTargetType
 		{
-			get { return QuestTargetType.DailySendDarePvP; }
+			get { return QuestTargetType.SendDarePvP; }
 		}
 
 		public override void OnClickJump()
 		{
-		    RyAbsFrame.GetRyManager<McSceneClickManager>().SelectLevelType = PassLevelType.LevelTypeDare;
+		    RyAbsFrame.GetRyManager<McSceneClickManager>().SelectLevelType = PassLevelType.Dare;
 		    RyAbsFrame.StaticStartCoroutine(CreatSceneMcSelect());
         }
 

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Assets.mccode.Quest;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Manager;
 using Rycommon;
 using Rycommon.BaseType.InheritEnum;
@@ -19,7 +19,7 @@ namespace Assets.mccode.Quest.Daily
     {
 		public override QuestTargetType questTargetType
 		{
-			get { return QuestTargetType.DailySendFriendApply; }
+			get { return QuestTargetType.SendFriendApply; }
 		}
 
 		public override void OnClickJump()

@@ -1,5 +1,5 @@
 using Assets.mccode.Quest;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon;
 using Rycommon.BaseType.InheritEnum;
 using Share_mc;
@@ -14,7 +14,7 @@ namespace Assets.mccode.Quest.Daily
 	{
 		public override QuestTargetType questTargetType
 		{
-			get { return QuestTargetType.DailySendGift; }
+			get { return QuestTargetType.SendGift; }
 		}
 
 		public override void OnClickJump()

@@ -1,5 +1,5 @@
 using System;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon;
 using Velmelor;
 using Share_mc;
@@ -14,7 +14,7 @@ public class DailyShareGameHandler:AbsDailyQuestBase,IAopQuestAfter
 {
     public override QuestTargetType questTargetType
     {
-        get { return QuestTargetType.DailyShareGameWorld; }
+        get { return QuestTargetType.ShareGame; }
     }
 
     public override void OnClickJump()

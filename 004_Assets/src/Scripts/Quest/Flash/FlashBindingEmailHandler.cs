@@ -1,4 +1,4 @@
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon;
 using Velmelor;
 using Share_mc;
@@ -16,7 +16,7 @@ namespace Assets.mccode.Quest.Flash
 	{
 		public override QuestTargetType questTargetType
 		{
-			get { return QuestTargetType.FlashBindingEmail; }
+			get { return QuestTargetType.BindingEmail; }
 		}
 
 		public override QuestType questType

@@ -1,4 +1,4 @@
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.BaseType.InheritEnum;
 using Velmelor;
 using Share_mc;
@@ -15,7 +15,7 @@ namespace Assets.mccode.Quest.Flash
 	{
 		public override QuestTargetType questTargetType
 		{
-			get { return QuestTargetType.FlashChangeNickName; }
+			get { return QuestTargetType.ChangeNickName; }
 		}
 
 		public override QuestType questType
@@ -39,11 +39,11 @@ namespace Assets.mccode.Quest.Flash
 	    {
 		        if (protocol.ReqLogicCode==McLogicCode.User_NickNameSubmit.Value&&protocol.ErrorCode == RyErrorCode.Common_Success.Value)
 		        {
-                    if (questInfo.Status!=QuestStatus.Doing)
+                    if (questInfo.Status!=QuestStatus.NotFinish)
                     {
                         return;
                     }
-		            questInfo.Status = QuestStatus.Done;
+		            questInfo.Status = QuestStatus.Finish;
                     SendChange();
                 }
 	    }

@@ -1,4 +1,4 @@
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon;
 using Rycommon.BaseType.InheritEnum;
 using Velmelor;
@@ -16,7 +16,7 @@ namespace Assets.mccode.Quest.Flash
 	{
 		public override QuestTargetType questTargetType
 		{
-			get { return QuestTargetType.FlashSubmitUserInfo; }
+			get { return QuestTargetType.ChangeUserInfo; }
 		}
 
 		public override QuestType questType
@@ -40,11 +40,11 @@ namespace Assets.mccode.Quest.Flash
 	    {
             if (protocol.ReqLogicCode == McLogicCode.User_InfoSubmit.Value && protocol.ErrorCode == RyErrorCode.Common_Success.Value)
             {
-                if (questInfo.Status != QuestStatus.Doing)
+                if (questInfo.Status != QuestStatus.NotFinish)
                 {
                     return;
                 }
-                questInfo.Status = QuestStatus.Done;
+                questInfo.Status = QuestStatus.Finish;
                 SendChange();
             }
         }

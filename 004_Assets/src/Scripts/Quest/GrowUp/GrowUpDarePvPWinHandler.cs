@@ -1,5 +1,5 @@
 using Assets.mccode.Quest;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon;
 using Share_mc;
 using Share_mc.Protocol;
@@ -14,7 +14,7 @@ namespace Assets.mccode.Quest.GrowUp
 	{
 		public override QuestTargetType questTargetType
 		{
-			get { return QuestTargetType.GrowUpDarePvPWinNum; }
+			get { return QuestTargetType.DarePvPWin; }
 		}
 
 		public override QuestType questType

@@ -1,4 +1,4 @@
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement;
 using Rycommon;
 using Share_mc;
@@ -14,7 +14,7 @@ namespace Assets.mccode.Quest.GrowUp
 	{
 		public override QuestTargetType questTargetType
 		{
-			get { return QuestTargetType.GrowUpReachLevelNum; }
+			get { return QuestTargetType.ReachExpLevel; }
 		}
 
 		public override QuestType questType

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using DG.Tweening;
 using Velmelor.Enum;
 using Velmelor.ExtraModule;
@@ -289,7 +289,7 @@ public class ViewFight_N : RyViewBase {
         DrawAccepterWidget();
         DrawHistroyWidget();
         RyIl8nVersion version = Ry.GetRyModule<RyAbsIl8NModule>().CurrentVersion;
-        if (version == RyIl8nVersion.CHN) {
+        if (version == RyIl8nVersion.Chinese) {
             SetLabelChnOrEng(true);
         }
         else {
@@ -634,10 +634,10 @@ public class ViewFight_N : RyViewBase {
         DtoFightRecord record = gridItemBase.data as DtoFightRecord;
         fightManager.SelectedRecord = record;
         switch (record.AcceptStatus) {
-            case FightAcceptStatus.UnAccpet:
+            case FightAcceptStatus.Defualt:
                 Ry.StaticIssueEvent(RyEventCode.View_CreateFloatTip, "正在等待对方接受挑战");
                 break;
-            case FightAcceptStatus.UnCompleteMc:
+            case FightAcceptStatus.Accept:
                 Ry.StaticIssueEvent(RyEventCode.View_CreateFloatTip, "正在等待对方完成魔方");
                 break;
             default:
@@ -651,7 +651,7 @@ public class ViewFight_N : RyViewBase {
         //接受对战
 
         Action OnSuccess = () => {
-            if (fightRecord.AcceptStatus == FightAcceptStatus.UnAccpet) {
+            if (fightRecord.AcceptStatus == FightAcceptStatus.Defualt) {
                 // 发送挑战请求 然后关掉 选魔方界面
                 fightManager.SelectedRecord = fightRecord;
                 fightManager.FighterAvatarBox = fightRecord.SponsorAvatarBox;

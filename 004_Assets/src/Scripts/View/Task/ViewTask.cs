@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.Extend;
 using Velmelor.Frame;
 using Velmelor.View;
@@ -195,7 +195,7 @@ namespace Implement
                 float dragAmount = midPos.x / (rygrid_grow_up_reach_level.cellWidth * allCell.Count);
                 scroll_view_grow_up_reach_level.SetDragAmount(dragAmount, 0, false);
             }
-            if (flashQuestList.All(flash => flash.Status == QuestStatus.Complete))
+            if (flashQuestList.All(flash => flash.Status == QuestStatus.GotAward))
             {
                 widget_flash_quest.gameObject.SetActive(false);
                 button_flash.gameObject.SetActive(false);
@@ -288,9 +288,9 @@ namespace Implement
             List<DtoDailyQuest> tailList = new List<DtoDailyQuest>();
 
             dailyQuestList.ForEach(item => {
-                if (item.Status == QuestStatus.Reward) { headList.Add(item); }
-                else if(item.Status == QuestStatus.Unfinish) { midList.Add(item); }
-                else if(item.Status == QuestStatus.Complete) { tailList.Add(item); }
+                if (item.Status == QuestStatus.Finish) { headList.Add(item); }
+                else if(item.Status == QuestStatus.NotFinish) { midList.Add(item); }
+                else if(item.Status == QuestStatus.GotAward) { tailList.Add(item); }
             });
             headList.AddRange(midList);
             headList.AddRange(tailList);
@@ -304,9 +304,9 @@ namespace Implement
             List<DtoQuestInfo> tailList = new List<DtoQuestInfo>();
 
             flashQuestList.ForEach(item => {
-                if (item.Status == QuestStatus.Reward) { headList.Add(item); }
-                else if (item.Status == QuestStatus.Unfinish) { midList.Add(item); }
-                else if (item.Status == QuestStatus.Complete) { tailList.Add(item); }
+                if (item.Status == QuestStatus.Finish) { headList.Add(item); }
+                else if (item.Status == QuestStatus.NotFinish) { midList.Add(item); }
+                else if (item.Status == QuestStatus.GotAward) { tailList.Add(item); }
             });
             headList.AddRange(midList);
             headList.AddRange(tailList);
@@ -358,7 +358,7 @@ namespace Implement
 
         private void SetGrowUpAboutMcCell()
         {
-            List<DtoMcGrowUpInfo> temp = growUpAboutMcList.FindAll(grow => grow.Status != QuestStatus.Complete);
+            List<DtoMcGrowUpInfo> temp = growUpAboutMcList.FindAll(grow => grow.Status != QuestStatus.GotAward);
             if (temp.Count == 0)
             {
                 label_finish_all_mc_quest.gameObject.SetActive(true);

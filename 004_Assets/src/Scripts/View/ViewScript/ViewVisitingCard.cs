@@ -495,7 +495,7 @@ namespace View.ViewScript
             //1.加载二维码到界面上
             var il8n = "chn";
             var curversion = RyAbsFrame.GetRyModule<Velmelor.Il8n.RyAbsIl8NModule>().CurrentVersion;
-            if (curversion != Velmelor.Enum.RyIl8nVersion.chn)
+            if (curversion != Velmelor.Enum.RyIl8nVersion.Chinese)
             {
                 il8n = "eng";
             }

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon;
 using Rycommon.Attribute;
 using Rycommon.BaseType.InheritEnum;
@@ -75,7 +75,7 @@ namespace Implement
         /// <summary>
         /// 是否存在首充活动
         /// </summary>
-        public bool isHaveFirstPayActivity => ActivityList.Any(ac => ac.ActivityQuestList.Any(quest => quest.ActivityQuestEnumNum == (int) ActivityType.PayMoney));
+        public bool isHaveFirstPayActivity => ActivityList.Any(ac => ac.ActivityQuestList.Any(quest => quest.ActivityQuestEnumNum == (int) ActivityType.FirstPay));
 
         protected override void RegisterCareEvent()
         {
@@ -126,7 +126,7 @@ namespace Implement
                 int num = 0;
                 ActivityList.ForEach(activity =>
                 {
-                    num += activity.ActivityQuestList.FindAll(ac => ac.Status == QuestStatus.CanGetAward).Count;
+                    num += activity.ActivityQuestList.FindAll(ac => ac.Status == QuestStatus.Finish).Count;
                 });
 
                 RedPointNum = num;
@@ -148,7 +148,7 @@ namespace Implement
               protocol.ErrorCode.Swith(protocol)
                   .Case(RyErrorCode.Common_Success.Value, s =>
                   {
-                      info.Status = QuestStatus.Receive;
+                      info.Status = QuestStatus.GotAward;
                       UpdateRedPoint();
                       this.ExIssueEvent(EventCode.Data_ActivityQuestDataUpdate, info);
                       var userExtend = s.GetMessage<DtoUserExtend>();
@@ -177,7 +177,7 @@ namespace Implement
         public void OnClickActivityQuestEnsure(DtoActivityQuestInfo info)
         {
             //GoToDo
-            if (info.Status == QuestStatus.NoStart)
+            if (info.Status == QuestStatus.NotFinish)
             {
                 RyAbsFrame.GetRyData<ExtraData>().SaveData("ComeFrom", ImplViewId.ViewActivity.Literals, true);
                 RyAbsFrame.GetRyData<ExtraData>().SaveData("ComeFromData", info, true);
@@ -185,7 +185,7 @@ namespace Implement
                 ActivityQuestDic[(ActivityType)info.ActivityQuestEnumNum].GoDoQuest(info);
             }
             //GetAward
-            else if (info.Status == QuestStatus.CanGetAward)
+            else if (info.Status == QuestStatus.Finish)
             {
                 RequestGetActivityAward(info);
             }
@@ -236,7 +236,7 @@ namespace Implement
 
         public void CheckUnlockMc(string mcName)
         {
-            var list = ActivityList.FindAll(ac => ac.McName.Equals(mcName) && ac.ActivityQuestList.Any(at => at.ActivityQuestEnumNum == (int)ActivityType.UnlockMc && at.Status == QuestStatus.NoStart));
+            var list = ActivityList.FindAll(ac => ac.McName.Equals(mcName) && ac.ActivityQuestList.Any(at => at.ActivityQuestEnumNum == (int)ActivityType.UnLockMc && at.Status == QuestStatus.NotFinish));
 
             if (list.Count > 0)
             {
@@ -244,13 +244,13 @@ namespace Implement
 
                 list.ForEach(ac =>
                 {
-                    var activityQuest = ac.ActivityQuestList.Find(aq => aq.ActivityQuestEnumNum == (int)ActivityType.UnlockMc);
+                    var activityQuest = ac.ActivityQuestList.Find(aq => aq.ActivityQuestEnumNum == (int)ActivityType.UnLockMc);
 
                     activityQuest.Progess = activityQuest.Progess + 1;
 
-                    activityQuest.Status = QuestStatus.CanGetAward;
+                    activityQuest.Status = QuestStatus.Finish;
 
-                    var welfareQuest = ac.ActivityQuestList.Find(aq => aq.ActivityQuestEnumNum == (int) ActivityType.WelfareComment);
+                    var welfareQuest = ac.ActivityQuestList.Find(aq => aq.ActivityQuestEnumNum == (int) ActivityType.FinishAllActivityQuest);
 
                     if (welfareQuest != null)
                     {
@@ -258,7 +258,7 @@ namespace Implement
 
                         if (welfareQuest.Progess == welfareQuest.TargetNum)
                         {
-                            welfareQuest.Status = QuestStatus.CanGetAward;
+                            welfareQuest.Status = QuestStatus.Finish;
                         }
                     }
                 });

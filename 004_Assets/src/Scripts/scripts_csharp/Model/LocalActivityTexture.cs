@@ -1,4 +1,4 @@
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.Enum;
 using UnityEngine;
 
@@ -25,7 +25,7 @@ public class LocalActivityTexture
     {
         string[] textureNames = s.Split(new[] { '=' });
 
-        if (version == RyIl8nVersion.Aiwan)
+        if (version == RyIl8nVersion.Chinese)
         {
             return textureNames[0];      
         }

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using McLang;
 using Rycommon;
 using Rycommon.Debug;
@@ -106,12 +106,12 @@ namespace Implement
             sprite_tick.gameObject.SetActive(false);
             switch (questInfo.Status)
             {
-                case QuestStatus.Taked:
+                case QuestStatus.Finish:
                     label_ensure.text = "领取".GetIl8N();
                     sprite_ensure_background.spriteName = "quest_cell_get";
                     uibutton_ensure.normalSprite = sprite_ensure_background.spriteName;
                     break;
-                case QuestStatus.Finished:
+                case QuestStatus.GotAward:
                     label_tick_get.text = "已领取".GetIl8N();
                     sprite_tick.gameObject.SetActive(true);
                     button_ensure.gameObject.SetActive(false);

@@ -9,7 +9,7 @@ using Velmelor.Frame;
 using Velmelor.Manager;
 using Rycommon.Event;
 using Velmelor.Extend;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Share_mc.Protocol;
 using Velmelor.Net;
 using Rycommon;
@@ -26,7 +26,7 @@ namespace Manager
 
 		[ThreadStatic]
 		private static McSceneClickManager _instance;
-		public PassLevelType SelectLevelType = PassLevelType.Classic;
+		public PassLevelType SelectLevelType = PassLevelType.Classisc;
 
 		private bool IsAddMain = false;
 		private bool IsAllowMain = false;
@@ -197,7 +197,7 @@ namespace Manager
 				    targetGo = pickedObject;
 				    if (pickedObject.name.Equals("cube_classic") && IsZoom())
 					{
-						SelectLevelType = PassLevelType.Classic;
+						SelectLevelType = PassLevelType.Classisc;
 						IsNeedToOpenSceneMcSelect = true;
 					}
 					else if (pickedObject.name.Equals("cube_dare") && IsZoom())
@@ -320,7 +320,7 @@ namespace Manager
 					{
 						PlaySoundEffect();
 
-						McLevelDataInfo mcLevelInfo = new McLevelDataInfo(PickName, PassLevelType.Classic, -99);
+						McLevelDataInfo mcLevelInfo = new McLevelDataInfo(PickName, PassLevelType.Classisc, -99);
 						if (SelectLevelType == PassLevelType.Dare)
 						{
 							mcLevelInfo.LevelType = PassLevelType.Dare;
@@ -350,10 +350,10 @@ namespace Manager
             //新手引导用数据
 	        CurrentCallBack = callBack;
             // 开启小关卡用的数据
-	        CurrentMcMode = McMode.Classic;
+	        CurrentMcMode = McMode.ClassicsMode;
             if (mcLevelDataInfo.LevelType == PassLevelType.Dare)
             {
-                CurrentMcMode = McMode.Dare;
+                CurrentMcMode = McMode.DareMode;
             }
 
 			CurrentMcName = mcRotateManager.GetStandardMcName(mcLevelDataInfo.McAssetName);
@@ -460,7 +460,7 @@ namespace Manager
 
         void OnAllowEnterMc(McMode type, string mcName, McLevelDataInfo mcLevelDataInfo, System.Action callBack = null)
 	    {
-	        if (type == McMode.Classic &&
+	        if (type == McMode.ClassicsMode &&
         mcRotateManager.CheckIsNewMc(PickName))
 	        {
 	            DtoUserExtend dtoUserExtend = RyAbsFrame.GetRyData<AbsUserData>().DtoUserExtend;
@@ -472,7 +472,7 @@ namespace Manager
 	            dtoPass.McName = PickName;
 	            dtoPass.Nationality = dtoUserExtend.Nationality;
 
-	            McLevelDataInfo mcLevelInfo = new McLevelDataInfo(PickName, PassLevelType.Classic, levelIndex);
+	            McLevelDataInfo mcLevelInfo = new McLevelDataInfo(PickName, PassLevelType.Classisc, levelIndex);
 
 	            mcLevelManager.SendStaminaProtocol(dtoPass,
 	                staminaProtocol =>
@@ -508,14 +508,14 @@ namespace Manager
 	                    {
 	                        IsAllowLevelSelect = false;
 	                        int current = 0;
-	                        if (type == McMode.Dare)
+	                        if (type == McMode.DareMode)
 	                        {
 	                            DtoMcLevel dtoMcLevel = s.GetMessage<DtoMcLevel>();
 	                            SceneSelectLevel.Instance.SaveDtoMcLevel(dtoMcLevel);
 	                            current = dtoMcLevel.Current;
 	                        }
 							// 经典模式需保存本地简介和解法
-	                        else if (type == McMode.Classic)
+	                        else if (type == McMode.ClassicsMode)
 	                        {
 	                            DtoMcLevelClassic dtoMcLevel = s.GetMessage<DtoMcLevelClassic>();
 	                            RyAbsFrame.GetRyData<StaticClassicLevelData>().SaveClassicIntroduceAndSolveIdea(dtoMcLevel.Introduce, dtoMcLevel.SolveIdea, dtoSelectMc.Mc);
@@ -597,7 +597,7 @@ namespace Manager
 			{
 				if (null != baseFinger.pickedObject)
 				{
-					if (CurrentMcInfo.LevelType == PassLevelType.Classic)
+					if (CurrentMcInfo.LevelType == PassLevelType.Classisc)
 					{
 						if (RyAbsFrame.GetRyData<StaticClassicLevelData>().isMcClassicLevelOnlyZero(CurrentMcName))
 						{

@@ -120,7 +120,7 @@ namespace Implement
         }
         public override ushort SceneID
         {
-            get { return (ushort)Scene.SceneMain; }
+            get { return (ushort)SceneID.SCENE_MAIN; }
         }
 
         protected override void InitCompleted()
@@ -531,7 +531,7 @@ namespace Implement
         {
             //重载初始值
             RyAbsFrame.GetRyData<McCameraData>().ReLoad();
-            LD_McCameraTable temp = RyAbsFrame.GetRyData<McCameraData>().GetSingla((ushort)Scene.SceneMain, AssetName);
+            LD_McCameraTable temp = RyAbsFrame.GetRyData<McCameraData>().GetSingla((ushort)SceneID.SCENE_MAIN, AssetName);
             if (temp == null) return;
             mX = temp.rY;
             mY = temp.rX;
@@ -554,7 +554,7 @@ namespace Implement
 
         public void ReSetDataForCamera()
         {
-            LD_McCameraTable temp = RyAbsFrame.GetRyData<McCameraData>().GetSingla((ushort)Scene.SceneMain, AssetName);
+            LD_McCameraTable temp = RyAbsFrame.GetRyData<McCameraData>().GetSingla((ushort)SceneID.SCENE_MAIN, AssetName);
             mX = temp.rY;
             mY = temp.rX;
         }

@@ -38,7 +38,7 @@ namespace Implement
         }
         public override ushort SceneID
         {
-            get { return (ushort)Scene.SceneMcSelect; }
+            get { return (ushort)SceneID.SCENE_MC_SELECT; }
         }
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace Implement
             IDAndAssestName = SceneID + "," + AssetName;
             CameraSettingInfo csi = new CameraSettingInfo((int)SceneID, AssetName, true);
             RyAbsFrame.StaticIssueEvent(EventCode.Scene_In, csi);
-            if (RyAbsFrame.GetRyManager<McSceneClickManager>().SelectLevelType == Com.Dorvilio.Model.McProtobufMessage.PassLevelType.DARE)
+            if (RyAbsFrame.GetRyManager<McSceneClickManager>().SelectLevelType == Com.Dorvilio.Model.McProtobufMessage.PassLevelType.Dare)
             {
                 this.ExIssueEvent(RyEventCode.Music_Play, "music_challenge");
             }
@@ -114,11 +114,11 @@ namespace Implement
         protected override void Load()
         {
             McSceneClickManager _McSceneClickManager = RyAbsFrame.GetRyManager<McSceneClickManager>();
-            if (_McSceneClickManager.SelectLevelType == Com.Dorvilio.Model.McProtobufMessage.PassLevelType.CLASSIC)
+            if (_McSceneClickManager.SelectLevelType == Com.Dorvilio.Model.McProtobufMessage.PassLevelType.Classisc)
             {
                 AssetName = "scene_mc_select_classic";
             }
-            else if (_McSceneClickManager.SelectLevelType == Com.Dorvilio.Model.McProtobufMessage.PassLevelType.DARE)
+            else if (_McSceneClickManager.SelectLevelType == Com.Dorvilio.Model.McProtobufMessage.PassLevelType.Dare)
             {
                 AssetName = "scene_mc_select_dare";
             }

@@ -1,10 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using DG.Tweening;
 using Implement;
 using Implement.Mc;
+using AbsBaseClass = Implement.Mc.AbsBaseClass;
 using Rycommon;
 using Rycommon.Debug;
 using Velmelor.Frame;

@@ -16,7 +16,7 @@ using Rycommon.Debug;
 using Share_mc.Protocol;
 using Velmelor.Data;
 using Rycommon;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 
 namespace Implement
 {
@@ -107,11 +107,11 @@ namespace Implement
         private void InitPayDic()
         {
             PayActionDic.Add(Dto_PayPlatform.Android, new Dictionary<Dto_PayChannel, Action<DtoExchangeRecord>>(){
-                {Dto_PayChannel.AndroidWXPay,Instance.FakeRequestWxPay},
+                {Dto_PayChannel.WeiXin,Instance.FakeRequestWxPay},
             });
             PayActionDic.Add(Dto_PayPlatform.IOS, new Dictionary<Dto_PayChannel, Action<DtoExchangeRecord>>(){
-                {Dto_PayChannel.IosWXPay,RequestWxPay_IOS},
-                {Dto_PayChannel.IosFakePay,Instance.IosPay_NoSerVerValidate},
+                {Dto_PayChannel.WeiXin,RequestWxPay_IOS},
+                {Dto_PayChannel.Apple,Instance.IosPay_NoSerVerValidate},
             });
         }
 

@@ -1,4 +1,4 @@
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using UnityEngine;
 using Extend;
 using System.Collections.Generic;
@@ -6,6 +6,7 @@ using Velmelor.Extend;
 using Rycommon;
 using Rycommon.BaseType.KeyValue;
 using System.Security.AccessControl;
+using Com.Dorvilio.Game;
 
 public class CustomFormula
 {

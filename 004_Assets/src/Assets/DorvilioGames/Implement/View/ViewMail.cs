@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
 using UnityEngine;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.Frame;
 using Velmelor.Language;
 using Rycommon.Debug;
@@ -179,7 +179,7 @@ namespace Implement
 
             OnMailUpdata(null);
 
-            if (RyAbsFrame.GetRyModule<RyAbsIl8NModule>().CurrentVersion == RyIl8nVersion.Ch)
+            if (RyAbsFrame.GetRyModule<RyAbsIl8NModule>().CurrentVersion == RyIl8nVersion.Chinese)
             {
                 label_auto_delete_been_read_eng.gameObject.SetActive(false);
                 label_auto_get_eng.gameObject.SetActive(false);

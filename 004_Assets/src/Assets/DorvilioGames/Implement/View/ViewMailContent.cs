@@ -1,5 +1,5 @@
 using UnityEngine;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.Frame;
 using Velmelor.Extend;
 using Velmelor.UIExtendFrame;

@@ -6,7 +6,7 @@ using Velmelor.Manager;
 using Velmelor.Frame;
 using Velmelor.Extend;
 using System;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.Debug;
 using Velmelor.Enum;
 

@@ -4,7 +4,7 @@ using System.Linq;
 using Assets.Scripts.Implement;
 using Assets.Scripts.Interface;
 using Com.Dorvilio.Model.EnumObject;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.Debug;
 using Velmelor.Frame;
 using UnityEngine;

@@ -27,7 +27,7 @@ using Share_mc.Protocol;
 using Share_mc.Third;
 using UnityEngine.assetbundle;
 using UnityEngine;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 
 
 namespace Implement
@@ -220,9 +220,9 @@ namespace Implement
             label_level_index = SetRyLabelForIl8n("label_level_index", 1.ToString());
             label_level_index.SetActive(false);
 
-            SetTipsBackgound(levelType == PassLevelType.PassLevelType_Classic);
+            SetTipsBackgound(levelType == PassLevelType.Classisc);
 
-            if (levelType == PassLevelType.PassLevelType_Classic)
+            if (levelType == PassLevelType.Classisc)
             {
                 // 经典页面
                 this.sprite_system_level_background.spriteName = CLASSIC_MATCH_BACKGROUND;
@@ -233,7 +233,7 @@ namespace Implement
                 this.button_go_right.GetUiButton().normalSprite = CLASSIC_MC_ARROW;
                 this.sprite_go_right_frontground.spriteName = CLASSIC_MC_ARROW;
             }
-            else if (levelType == PassLevelType.PassLevelType_Dare)
+            else if (levelType == PassLevelType.Dare)
             {
                 //挑战页面
                 this.sprite_system_level_background.spriteName = DARE_MATCH_BACKGROUND;
@@ -263,7 +263,7 @@ namespace Implement
             SetRyLabelForIl8n("label_max_level", "自由破解");
             label_not_able.text = "经典关卡尚未启用，请先使用下方\"自由破解\"！".GetIl8N();
             label_not_able.gameObject.SetActive(false);
-            widget_formula_transcribe.gameObject.SetActive(isSelectLevelOn && levelType == PassLevelType.PassLevelType_Classic);
+            widget_formula_transcribe.gameObject.SetActive(isSelectLevelOn && levelType == PassLevelType.Classisc);
             SetRyLabelForIl8n("label_load_slot", "读取存档");
             SetRyLabelForIl8n("label_matching_title", "玩家匹配");
             SetRyLabelForIl8n("label_formula_transcribe", "录制公式");
@@ -492,7 +492,7 @@ namespace Implement
             label_series_name.gameObject.SetActive(false);
             widget_level_detail.gameObject.SetActive(true);
 
-            if (levelType == PassLevelType.PassLevelType_Classic)
+            if (levelType == PassLevelType.Classisc)
             {
                 widget_classic_detail.gameObject.SetActive(true);
                 label_level_index.Text = Level.ToString();
@@ -506,7 +506,7 @@ namespace Implement
 
                 widget_formula_transcribe.gameObject.SetActive(true);
             }
-            else if (levelType == PassLevelType.PassLevelType_Dare)
+            else if (levelType == PassLevelType.Dare)
             {
                 widget_classic_detail.gameObject.SetActive(false);
                 string difficulty_chn = RyAbsFrame.GetRyData<McDetailData>().GetDiffcultyCHN(Level);
@@ -536,7 +536,7 @@ namespace Implement
         public void ShowMateData()
         {
             RyIl8nVersion CurrentLanguage = RyAbsFrame.GetRyModule<RyAbsIl8NModule>().CurrentVersion;
-            if (CurrentLanguage == RyIl8nVersion.CHN)
+            if (CurrentLanguage == RyIl8nVersion.Chinese)
             {
                 label_matching_title_chn.gameObject.SetActive(true);
                 label_matching_title_eng.gameObject.SetActive(false);
@@ -627,7 +627,7 @@ namespace Implement
             mcLevelDataInfo = SceneSelectLevel.Instance.mcLevelDataInfo;
 
             DtoPass dtoPass = new DtoPass();
-            dtoPass.PassLevelType = PassLevelType.PassLevelType_Dare;
+            dtoPass.PassLevelType = PassLevelType.Dare;
             dtoPass.McName = mcrotm.GetStandardMcName(mcLevelDataInfo.McAssetName);
             dtoPass.Nationality = RyAbsFrame.GetRyData<AbsUserData>().DtoUserExtend.Nationality;
             dtoPass.LevelIndex = 2;
@@ -657,7 +657,7 @@ namespace Implement
                     //场景
                     RyAbsFrame.GetRyManager<McCountDownManager>().SetDareRoof_TimeNotHundred(respMate.SpendTime,respMate.SpendStep);
                     string standardMcName = mcrotm.GetStandardMcName(mcLevelDataInfo.McAssetName);
-                    McLevelDataInfo newInfo = new McLevelDataInfo(standardMcName, PassLevelType.PassLevelType_Dare, 2, McLoadType.Normal);
+                    McLevelDataInfo newInfo = new McLevelDataInfo(standardMcName, PassLevelType.Dare, 2, McLoadType.Normal);
                     //把关卡信息传进去
                     RyAbsFrame.GetRyManager<McLevelManager>().isDarePvP = true;
                     SceneSelectLevel.Instance.OnPvPEnter();

@@ -22,7 +22,7 @@ namespace View.ViewScript
         [System.ThreadStaticAttribute]
         static mc_view_loading _instance;
         mc_view_loading()
-            : base("mc_view_loading", false, Velmelor.View.RyViewType.Top, Velmelor.View.RyViewId.view_loading, Velmelor.View.Ngui.ViewHasFixedType.NotHave, false, false, false)
+            : base("mc_view_loading", false, Velmelor.View.RyViewType.Top, Velmelor.View.RyViewId.view_loading, ViewHasFixedType.NotHave, false, false, false)
         {
 
         }

@@ -22,7 +22,7 @@ namespace View.ViewScript
         [System.ThreadStaticAttribute]
         static mc_view_mask _instance;
         mc_view_mask()
-            : base("mc_view_mask", false, Velmelor.View.RyViewType.Top, Implement.View.ImplViewId.ViewMask, Velmelor.View.Ngui.ViewHasFixedType.NotHave, false, false, false)
+            : base("mc_view_mask", false, Velmelor.View.RyViewType.Top, Implement.View.ImplViewId.ViewMask, ViewHasFixedType.NotHave, false, false, false)
         {
 
         }

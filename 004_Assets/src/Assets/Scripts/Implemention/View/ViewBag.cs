@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement;
 using Implement.View;
 using Rycommon.Event;
@@ -13,7 +13,7 @@ using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.View;
 using Velmelor.View.Ngui;
 using UnityEngine;
-using EventCode = Implement.EventCode;
+using EventCode = global::EventCode;
 
 public class ViewBag : RyViewBase
 {
@@ -149,22 +149,22 @@ public class ViewBag : RyViewBase
     private void OnInvisiableItemUpdate(RyEventData eventData)
     {
         var type = eventData.Data as String;
-        if (type.Equals(ItemType.BubbleItem.ToString()))
+        if (type.Equals(ItemType.HeadRing.ToString()))
         {
             SetHeadAndRingGrid();
         }
 
-        else if (type.Equals(ItemType.HeadItem.ToString()))
+        else if (type.Equals(ItemType.Head.ToString()))
         {
             SetHeadAndRingGrid();
         }
 
-        else if (type.Equals(ItemType.InvisibleItem.ToString()))
+        else if (type.Equals(ItemType.McItem.ToString()))
         {
             SetMcGrid();
         }
 
-        else if (type.Equals(ItemType.McSkinItem.ToString()))
+        else if (type.Equals(ItemType.McSkin.ToString()))
         {
             SetSkinGrid();
         }

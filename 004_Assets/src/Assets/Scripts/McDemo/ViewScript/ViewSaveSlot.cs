@@ -1,5 +1,5 @@
 using System.Linq;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement;
 using Implement.Mc.AbsBaseClass;
 using Implement.View;
@@ -10,6 +10,7 @@ using Velmelor.Frame;
 using Velmelor.Net;
 using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.View;
+using Velmelor.View.Ngui;
 using Share_mc.Protocol;
 using System;
 using System.Collections.Generic;

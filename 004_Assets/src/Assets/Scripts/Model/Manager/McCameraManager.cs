@@ -37,6 +37,14 @@ namespace Implement
 
     public sealed class McCameraManager : RyAbsManager
     {
+        /// <summary>
+        /// 背景类型（作为相机设置的场景编号）
+        /// </summary>
+        public enum BackGroundType
+        {
+            Plus,
+        }
+
         [ThreadStatic]
         static McCameraManager _instance;
         public static McCameraManager Instance
@@ -194,7 +202,7 @@ namespace Implement
             if (tableData.BackGroundTexture.Equals("NULL"))
             {
                 var levelType = clickManger.SelectLevelType;
-                if (cameraSceneID == ScenePyraminx.Instance.SceneID && levelType == Com.Dorvilio.Model.McProtobufMessage.PassLevelType.BossPassLevel)
+                if (cameraSceneID == ScenePyraminx.Instance.SceneID && levelType == Com.Dorvilio.Model.McProtobufMessage.PassLevelType.Fight)
                 {
                     backGroundName = "Play_Fight";
                 }

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Dorvilio.Socket;
 using Rycommon;
 using Rycommon.BaseType.InheritEnum;

@@ -1,6 +1,6 @@
 using System;
 using Com.Dorvilio.McResponse.CsMesssage;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.View.Ngui;
 using UnityEngine;

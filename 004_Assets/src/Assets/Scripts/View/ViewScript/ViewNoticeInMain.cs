@@ -10,7 +10,7 @@ using Velmelor.Frame;
 using UnityEngine;
 using DG.Tweening;
 using Rycommon;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.Event;
 using Velmelor.Extend;
 using Velmelor.View;

@@ -80,6 +80,17 @@ namespace Velmelor.View.Ngui
         protected object Data;
         #endregion
 
+        #region 框架快捷方法
+        protected static T GetRyData<T>() where T : Rycommon.Data.IRyData => RyAbsFrame.GetRyData<T>();
+        protected static T GetRyModule<T>() where T : Rycommon.Frame.IRyModule => RyAbsFrame.GetRyModule<T>();
+        protected static T GetRyManager<T>() where T : Velmelor.Manager.RyAbsManager => RyAbsFrame.GetRyManager<T>();
+        protected static void StaticWatchEvent(RyEventCode ryEventCode, RyEventDelegate ryEventDelegate) => RyAbsFrame.StaticWatchEvent(ryEventCode, ryEventDelegate);
+        protected static void StaticIssueEvent(RyEventCode ryEventCode, object data = null, RyEventCallback ryEventCallback = null) => RyAbsFrame.StaticIssueEvent(ryEventCode, data, ryEventCallback);
+        protected static void ExRemoveEvent(RyEventCode ryEventCode, RyEventDelegate ryEventDelegate) => RyAbsFrame.ExRemoveEvent(ryEventCode, ryEventDelegate);
+        protected void ExWatchEvent(RyEventCode ryEventCode, RyEventDelegate ryEventDelegate) => RyUnityExtend.ExWatchEvent(this, ryEventCode, ryEventDelegate);
+        protected void ExIssueEvent(RyEventCode ryEventCode, object data = null, RyEventCallback ryEventCallback = null) => RyUnityExtend.ExIssueEvent(this, ryEventCode, data, ryEventCallback);
+        #endregion
+
         #region 构造方法
         protected RyViewBase(string assetName, bool isMainView, RyViewType viewType,
             RyViewId ryViewId, ViewHasFixedType hasFixed = ViewHasFixedType.NotHave, bool isHideOther = false,

@@ -9,7 +9,7 @@ using Rycommon.Event;
 using Velmelor.LocalData;
 using Velmelor.Frame;
 using Rycommon.Utility;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.Net;
 using Implement.Mc.AbsBaseClass;
 using Velmelor.Extend;
@@ -120,19 +120,19 @@ namespace Implement {
 			foreach (var itemTable in RyAbsFrame.GetRyData<StaticItemData>().ItemDic.Values) {
 				var newInterface=Activator.CreateInstance (this.ItemInterfaceDic [itemTable.ItemType]) as IItem;
 				//新创建的道具为隐藏道具的时候
-				if (itemTable.ItemType == ItemType.MCBASEITEM.ToString ()) {
+				if (itemTable.ItemType == ItemType.Head.ToString ()) {
 					ItemDic.Add (itemTable.ID, newInterface.Init (new InvisibleItem (itemTable, dicHeadSvr.ContainsKey (itemTable.ItemExtra) ? dicHeadSvr [itemTable.ItemExtra] : null)));
 				} 
 
-				else if(itemTable.ItemType == ItemType.MCHEAD.ToString ()){
+				else if(itemTable.ItemType == ItemType.HeadRing.ToString ()){
 					ItemDic.Add (itemTable.ID, newInterface.Init (new InvisibleItem (itemTable, dicHeadRSvr.ContainsKey (itemTable.ItemExtra) ? dicHeadRSvr [itemTable.ItemExtra] : null)));
 				}
 				//新创建的道具为女神的时候
-				else if (itemTable.ItemType == ItemType.MC.ToString ()) {
+				else if (itemTable.ItemType == ItemType.McItem.ToString ()) {
 					ItemDic.Add (itemTable.ID, newInterface.Init (new InvisibleItem (itemTable, dicMcSvr.ContainsKey (itemTable.Mc) ? dicMcSvr [itemTable.Mc] : null)));
 				}
 				//新创建的道具为女神皮肤的时候
-				else if (itemTable.ItemType == ItemType.MCSKIN.ToString ()) {
+				else if (itemTable.ItemType == ItemType.McSkin.ToString ()) {
 					var skinID=Convert.ToInt32(itemTable.ItemExtra);
 					ItemDic.Add (itemTable.ID, newInterface.Init (new InvisibleItem_Skin (itemTable, dicSkinSvr.ContainsKey (skinID) ? dicSkinSvr [skinID] : null)));
 				}
@@ -234,7 +234,7 @@ namespace Implement {
 		public void TryShowItemScene(int ItemID){
 			if(staticItemData.ItemDic.ContainsKey(ItemID)){
 				var tab=staticItemData.ItemDic[ItemID];
-				if(tab.ItemType==ItemType.MCSKIN.ToString()||tab.ItemType==ItemType.MC.ToString()){					
+				if(tab.ItemType==ItemType.McSkin.ToString()||tab.ItemType==ItemType.McItem.ToString()){					
 					var sceneShowInfo=new SceneItemShowInfo(ItemLocalExtraDic.ContainsKey(ItemID)?ItemLocalExtraDic [ItemID]:null,staticItemData.ItemDic[ItemID],(go,skinID)=>{
 						RyAbsFrame.GetRyManager<McRotateManager>().InitDataForItemShow(go);
 						if(skinID!=-1){

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Com.Dorvilio.Model;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon;
 using Rycommon.Event;
 using Rycommon.Ouya;
@@ -84,7 +84,7 @@ namespace Implement
         void IssueAllEvent()
         {
             RyAbsFrame.GetRyData<ExtraData>().SaveData("McRootGo", Root, false);
-            if (mcLevel.LevelType == PassLevelType.Normal)
+            if (mcLevel.LevelType == PassLevelType.Classisc)
             {
                 RyAbsFrame.GetRyManager<McCustomFormulaManager>().MarkAncientMaterialDic(Root);
             }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Com.Dorvilio.Model.McProtobufMessage;
-using McUsing;
+using static Com.Dorvilio.Model.McProtobufMessage;
+using static McUsing;
 using UnityEngine;
 
 /// <summary>

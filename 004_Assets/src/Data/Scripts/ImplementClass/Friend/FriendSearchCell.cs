@@ -2,7 +2,7 @@ using System;
 using Rycommon.BaseType.Attribute;
 using Rycommon.BaseType.InheritEnum;
 using Rycommon.Event;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon;
 using Velmelor.Extend;
 using Velmelor.Frame;

@@ -8,7 +8,7 @@ using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.Extend;
 using Velmelor.Data;
 using Share_mc.Protocol;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.BaseType.Lock;
 /// <summary>
 /// Grow up about mc cell.
@@ -67,7 +67,7 @@ namespace Implement
             texture_mc.mainTexture = GetRyData<McDetailData>().GetMcTexture(growUpInfo.McName, -1);
             label_desc.text = McUsing.GetIl8N(staticGrowUpQuestTable.Desc) + "\r\n" + GetProgessDesc();
 
-            if (growUpInfo.Status == QuestStatus.Doing)
+            if (growUpInfo.Status == QuestStatus.NotFinish)
             {
                 label_status.gameObject.SetActive(false);
                 sprite_tick.gameObject.SetActive(false);
@@ -75,12 +75,12 @@ namespace Implement
             else
             {
                 label_status.gameObject.SetActive(true);
-                if (growUpInfo.Status == QuestStatus.Complete)
+                if (growUpInfo.Status == QuestStatus.Finish)
                 {
                     label_status.text = McUsing.GetIl8N("领取");
                     sprite_tick.gameObject.SetActive(false);
                 }
-                else if (growUpInfo.Status == QuestStatus.Been)
+                else if (growUpInfo.Status == QuestStatus.GotAward)
                 {
                     label_status.gameObject.SetActive(false);
                     sprite_tick.gameObject.SetActive(true);

@@ -1,7 +1,7 @@
 using Rycommon.BaseType.Attribute;
 using Rycommon.BaseType.InheritEnum;
 using Rycommon.Event;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon;
 using Velmelor.Frame;
 using Velmelor.View;
@@ -123,17 +123,17 @@ namespace Implement
                 sprite_status_background.gameObject.SetActive(false);
                 switch (questInfo.Status)
                 {
-                    case QuestStatus.Complete:
+                    case QuestStatus.Finish:
                         label_status.gameObject.SetActive(true);
                         label_status.text = McUsing.GetIl8N("领取");
                         sprite_been_recived.gameObject.SetActive(false);
                         sprite_status_background.gameObject.SetActive(true);
                         break;
-                    case QuestStatus.Been:
+                    case QuestStatus.GotAward:
                         sprite_been_recived.gameObject.SetActive(true);
                         label_status.gameObject.SetActive(false);
                         break;
-                    case QuestStatus.Doing:
+                    case QuestStatus.NotFinish:
                         label_status.gameObject.SetActive(false);
                         break;
                 }

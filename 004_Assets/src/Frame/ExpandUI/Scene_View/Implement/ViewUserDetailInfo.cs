@@ -15,7 +15,7 @@ using Rycommon.Event;
 using Velmelor.LocalData;
 using Rycommon.Debug;
 using Velmelor.Manager;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Ryruntime.Utility;
 using Implement.View;
 namespace Implement

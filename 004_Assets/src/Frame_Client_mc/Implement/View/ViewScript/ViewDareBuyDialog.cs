@@ -47,7 +47,7 @@ namespace View.ViewScript
 
         void OnClickGoShop()
         {
-            this.ExIssueEvent(EventCode.View_OpenShop,  Com.Dorvilio.Model.McProtobufMessage.CurrencyType.CurrencyTypeGold);
+            this.ExIssueEvent(EventCode.View_OpenShop,  Com.Dorvilio.Model.McProtobufMessage.CurrencyType.Gold);
         }
 
         void OnClickOK()

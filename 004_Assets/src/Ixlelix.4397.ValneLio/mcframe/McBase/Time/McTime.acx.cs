@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.Debug;
 using Rycommon.Event;
 using Velmelor.Data;
@@ -61,22 +61,22 @@ namespace Implement
             string text = " x" + single.TargetCount;
             switch ((ExchangeType)Enum.Parse(typeof(ExchangeType), single.ExchangeType))
             {
-                case ExchangeType.GoldToIntellect:
+                case ExchangeType.IntellectToGold:
                     text = McUsing.GetIl8N("\u91d1\u5e01", new string[0]) + text;
                     break;
-                case ExchangeType.GoldToStamina:
+                case ExchangeType.IntellectToStamina:
                     text = McUsing.GetIl8N("\u4f53\u529b", new string[0]) + text;
                     break;
-                case ExchangeType.WildToIntellect:
+                case ExchangeType.UsdToIntellect:
                     text = McUsing.GetIl8N("\u667a\u529b", new string[0]) + text;
                     break;
-                case ExchangeType.DiamondToStamina:
+                case ExchangeType.RmbToStamina:
                     text = McUsing.GetIl8N("\u4f53\u529b", new string[0]) + text;
                     break;
-                case ExchangeType.DiamondToIntellect:
+                case ExchangeType.RmbToIntellect:
                     text = McUsing.GetIl8N("\u667a\u529b", new string[0]) + text;
                     break;
-                case ExchangeType.WildToStamina:
+                case ExchangeType.UsdToStamina:
                     text = McUsing.GetIl8N("\u4f53\u529b", new string[0]) + text;
                     break;
             }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.Debug;
 using Rycommon.Event;
 using Velmelor.Data;
@@ -87,10 +87,10 @@ public sealed class StaticItemData : RyDataBase
         McList = new List<LD_StaticItemTable>();
         foreach (var item in ItemDic.Values)
         {
-            if (item.ItemType == ItemType.MaskSkin.ToString()) SkinList.Add(item);
+            if (item.ItemType == ItemType.McSkin.ToString()) SkinList.Add(item);
             else if (item.ItemType == ItemType.HeadRing.ToString()) HeadRingList.Add(item);
             else if (item.ItemType == ItemType.Head.ToString()) HeadList.Add(item);
-            else if (item.ItemType == ItemType.Mc.ToString()) McList.Add(item);
+            else if (item.ItemType == ItemType.McItem.ToString()) McList.Add(item);
         }
     }
 

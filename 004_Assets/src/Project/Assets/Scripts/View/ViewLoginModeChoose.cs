@@ -1,5 +1,5 @@
 using Com.Dorvilio.Model;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement.View;
 using Rycommon;
 using Rycommon.BaseType.InheritEnum;
@@ -280,9 +280,9 @@ public class ViewLoginModeChoose : RyViewBase
         ThirdChanelType LastAccountType = (ThirdChanelType)ThirdChanelType.Parse(typeof(ThirdChanelType), RtConfig.LastLoginType);
         switch (LastAccountType)
         {
-            case ThirdChanelType.MCWC: OnOwnAccount(); break;
+            case ThirdChanelType.NoThird: OnOwnAccount(); break;
             case ThirdChanelType.QQ: OnLastQQLogin(); break;
-            case ThirdChanelType.WX: OnLastWechatLogin(); break;
+            case ThirdChanelType.WeChat: OnLastWechatLogin(); break;
             default: break;
         }
     }
@@ -303,7 +303,7 @@ public class ViewLoginModeChoose : RyViewBase
     private void OnLastWechatLogin()
     {
         RyAppDataModel.WxOpenId = RyAbsFrame.GetRyConfiger<U3dRunTimeConfiger>().RtConfig.LastThridToken;
-        DtoAccount dtoAccount = DtoFactory.CreateDtoAccount(null, null, true, RyAppDataModel.WxOpenId, ThirdChanelType.WX);
+        DtoAccount dtoAccount = DtoFactory.CreateDtoAccount(null, null, true, RyAppDataModel.WxOpenId, ThirdChanelType.WeChat);
         RyAbsProtocol.Init(McLogicCode.Login_Login, dtoAccount).SendProtocol((protocol) =>
         {
             protocol.ErrorCode.Swith(protocol).Case(RyErrorCode.Common_Success.Value, (s) =>
@@ -317,7 +317,7 @@ public class ViewLoginModeChoose : RyViewBase
     {
         U3dRuntimeConfig RtConfig = RyAbsFrame.GetRyConfiger<U3dRunTimeConfiger>().RtConfig;
         string account = RtConfig.LastUserName.ToLower();
-        DtoAccount dtoAccount = DtoFactory.CreateDtoAccount(account, RtConfig.LastPassword, false, account, ThirdChanelType.MCWC);
+        DtoAccount dtoAccount = DtoFactory.CreateDtoAccount(account, RtConfig.LastPassword, false, account, ThirdChanelType.NoThird);
         RyAbsProtocol.Init(McLogicCode.Login_Login, dtoAccount).SetIsCloseOpsat(false).SendProtocol((protocol) =>
         {
             protocol.ErrorCode.Swith(protocol)
@@ -510,7 +510,7 @@ public class ViewLoginModeChoose : RyViewBase
         RyAppDataModel.WxOpenId = authInfo["userID"] as string;
         wechatHeadUrl = authInfo["userIcon"] as string;
 
-        DtoAccount dtoAccount = DtoFactory.CreateDtoAccount(null, null, true, RyAppDataModel.WxOpenId, ThirdChanelType.WX);
+        DtoAccount dtoAccount = DtoFactory.CreateDtoAccount(null, null, true, RyAppDataModel.WxOpenId, ThirdChanelType.WeChat);
         RyAbsProtocol.Init(McLogicCode.Login_Login, dtoAccount).SetIsCloseOpsat(false).SendProtocol((protocol) =>
         {
             protocol.ErrorCode.Swith(protocol).Case(RyErrorCode.Common_Success.Value, (s) =>

@@ -1,7 +1,7 @@
 using Assets.mccode.Item.Abs;
 using Assets.mccode.Model.LogicDataExtendInfo;
 using Com.Dorvilio.Model;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon;
 using Rycommon.BaseType.InheritEnum;
 using Rycommon.Debug;
@@ -22,7 +22,7 @@ public class Item_Head : AbsInvisibleItem
     {
         get
         {
-            return Com.Dorvilio.Model.McProtobufMessage.ItemType.ItemTypeMcHead.ToString();
+            return Com.Dorvilio.Model.McProtobufMessage.ItemType.Head.ToString();
         }
     }
 

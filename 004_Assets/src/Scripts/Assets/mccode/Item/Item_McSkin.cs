@@ -1,5 +1,5 @@
 using Assets.mccode.Item.Abs;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon;
 using Rycommon.BaseType.InheritEnum;
 using Rycommon.Debug;
@@ -32,7 +32,7 @@ public class Item_McSkin : AbsInvisibleItem
     {
         get
         {
-            return Com.Dorvilio.Model.McProtobufMessage.ItemType.ItemTypeMcType.ToString();
+            return Com.Dorvilio.Model.McProtobufMessage.ItemType.McSkin.ToString();
         }
     }
 
@@ -187,7 +187,7 @@ public class Item_McSkin : AbsInvisibleItem
                 OnUseSuccess();
 
             RyAbsFrame.GetRyData<ExtraData>().SaveData<string>("ComeFrom", Implement.View.ImplViewId.ViewBag.Literals, true);
-            var t = new McLevelDataInfo(ItemTable.Mc + "_ice_level_select", PassLevelType.StarLevel, -99, McLoadType.Normal);
+            var t = new McLevelDataInfo(ItemTable.Mc + "_ice_level_select", PassLevelType.Classisc, -99, McLoadType.Normal);
             RyAbsFrame.GetRyManager<McSceneClickManager>().SendRequestMcLevel(t);
         });
     }
@@ -200,7 +200,7 @@ public class Item_McSkin : AbsInvisibleItem
                 OnUseSuccess();
 
             RyAbsFrame.GetRyData<ExtraData>().SaveData<string>("ComeFrom", Implement.View.ImplViewId.ViewBag.Literals, true);
-            var t = new McLevelDataInfo(ItemTable.Mc + "_fire_level_select", PassLevelType.DareLevel, -99, McLoadType.Normal);
+            var t = new McLevelDataInfo(ItemTable.Mc + "_fire_level_select", PassLevelType.Dare, -99, McLoadType.Normal);
             RyAbsFrame.GetRyManager<McSceneClickManager>().SendRequestMcLevel(t);
         });
     }

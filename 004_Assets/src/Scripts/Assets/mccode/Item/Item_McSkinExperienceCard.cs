@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.mccode.Item.Abs;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.Extend;
 using Share_mc.Protocol;
 using Rycommon.BaseType.InheritEnum;
@@ -23,7 +23,7 @@ public class Item_McSkinExperienceCard : AbsItem
     {
         get
         {
-            return Com.Dorvilio.Model.McProtobufMessage.ItemType.ItemTypeMcSkinExperience.ToString();
+            return Com.Dorvilio.Model.McProtobufMessage.ItemType.McSkinExperienceCard.ToString();
         }
     }
 
@@ -59,7 +59,7 @@ public class Item_McSkinExperienceCard : AbsItem
                 infolist.Add(new itemDialogInfoSingle("挑战模式", OnDare));
                 var golds = staticItemData.ItemPriceDic[ItemTable.ID].Sell_Gold;
                 var idests = staticItemData.ItemPriceDic[ItemTable.ID].Sell_Intellect;
-                var il8n = McUsing.GetIl8N("你已经拥有该{0}，使用该体验卡获得{1}{2}", ItemType == Com.Dorvilio.Model.McProtobufMessage.ItemType.ItemTypeMc.ToString() ? "魔方" : "皮肤", (golds == 0 ? idests : golds).ToString(), golds == 0 ? "智力" : "金币");
+                var il8n = McUsing.GetIl8N("你已经拥有该{0}，使用该体验卡获得{1}{2}", ItemType == Com.Dorvilio.Model.McProtobufMessage.ItemType.McExperienceCard.ToString() ? "魔方" : "皮肤", (golds == 0 ? idests : golds).ToString(), golds == 0 ? "智力" : "金币");
                 il8n += "\r\n" + McUsing.GetIl8N("点击按钮立即体验");
                 ItemDialogInfo info = new ItemDialogInfo("详情", il8n, ItemTable, infolist);
 
@@ -91,14 +91,14 @@ public class Item_McSkinExperienceCard : AbsItem
     private void OnClassic()
     {
         var skindata = SetSkin();
-        var t = new McLevelDataInfo(skindata.Mc + "_ice_level_select", PassLevelType.StarLevel, -99, McLoadType.Normal);
+        var t = new McLevelDataInfo(skindata.Mc + "_ice_level_select", PassLevelType.Classisc, -99, McLoadType.Normal);
         RyAbsFrame.GetRyManager<McSceneClickManager>().SendRequestMcLevel(t);
     }
 
     private void OnDare()
     {
         var skindata = SetSkin();
-        var t = new McLevelDataInfo(skindata.Mc + "_fire_level_select", PassLevelType.DareLevel, -99, McLoadType.Normal);
+        var t = new McLevelDataInfo(skindata.Mc + "_fire_level_select", PassLevelType.Dare, -99, McLoadType.Normal);
         RyAbsFrame.GetRyManager<McSceneClickManager>().SendRequestMcLevel(t);
     }
 

@@ -1,5 +1,5 @@
 using System.Linq;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor;
 using Velmelor.Extend;
 using Velmelor.Frame;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using System.Collections.Generic;
 using Implement.Mc.AbsBaseClass;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 
 //双三角几何学算法
 public class McDoubleTriangleStaticCalculate : AbsStaticCalculate

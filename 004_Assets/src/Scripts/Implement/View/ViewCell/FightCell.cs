@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Velmelor.View;
 using Velmelor.Frame;
 using GUIGridUtil;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 
 namespace Implement.View.ViewCell
 {
@@ -120,21 +120,21 @@ namespace Implement.View.ViewCell
     private void DrawLabelFightState()
     {
       string str = string.Empty;
-      if (dtoFightRecord.AcceptStatus == FightAcceptStatus.Acceepted)
+      if (dtoFightRecord.AcceptStatus == FightAcceptStatus.Accept)
       {
         str = "已接受";
       }
-      else if (dtoFightRecord.AcceptStatus == FightAcceptStatus.Finsh)
+      else if (dtoFightRecord.AcceptStatus == FightAcceptStatus.Completed)
       {
         str = "已完成";
         label_fight_reward.gameObject.SetActive(true);
       }
-      else if (dtoFightRecord.AcceptStatus == FightAcceptStatus.No)
+      else if (dtoFightRecord.AcceptStatus == FightAcceptStatus.Defualt)
       {
         str = "未接受";
         label_fight_reward.gameObject.SetActive(false);
       }
-      else if (dtoFightRecord.AcceptStatus == FightAcceptStatus.Refusal)
+      else if (dtoFightRecord.AcceptStatus == FightAcceptStatus.Refuse)
       {
         str = "已拒绝";
         label_fight_reward.gameObject.SetActive(false);

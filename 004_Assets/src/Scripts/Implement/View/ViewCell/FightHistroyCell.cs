@@ -6,7 +6,7 @@ using Velmelor.UIExtendFrame.Ngui;
 using Rycommon;
 using Rycommon.Event;
 using Rycommon.Debug;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 
 namespace Implement.View.ViewCell
 {
@@ -129,7 +129,7 @@ namespace Implement.View.ViewCell
       label_temp_arrow.text = "←";
       if (dtoFightRecord.SponsorSpendTime == 0)
       {
-        if (dtoFightRecord.AcceptStatus == FightAcceptStatus.Finsh)
+        if (dtoFightRecord.AcceptStatus == FightAcceptStatus.Completed)
         {
           label_time_right.text = McUsing.GetIl8N("投降了");
         }
@@ -144,7 +144,7 @@ namespace Implement.View.ViewCell
       }
       if (dtoFightRecord.AcceptSpendTime == 0)
       {
-        if (dtoFightRecord.AcceptStatus == FightAcceptStatus.Finsh)
+        if (dtoFightRecord.AcceptStatus == FightAcceptStatus.Completed)
         {
           label_time_left.text = McUsing.GetIl8N("投降了");
         }
@@ -187,7 +187,7 @@ namespace Implement.View.ViewCell
       label_temp_arrow.text = "→";
       if (dtoFightRecord.AcceptSpendTime == 0)
       {
-        if (dtoFightRecord.AcceptStatus == FightAcceptStatus.Finsh)
+        if (dtoFightRecord.AcceptStatus == FightAcceptStatus.Completed)
         {
           label_time_right.text = McUsing.GetIl8N("投降了");
         }
@@ -202,7 +202,7 @@ namespace Implement.View.ViewCell
       }
       if (dtoFightRecord.SponsorSpendTime == 0)
       {
-        if (dtoFightRecord.AcceptStatus == FightAcceptStatus.Finsh)
+        if (dtoFightRecord.AcceptStatus == FightAcceptStatus.Completed)
         {
           label_time_left.text = McUsing.GetIl8N("投降了");
         }
@@ -226,13 +226,13 @@ namespace Implement.View.ViewCell
     {
       switch (dtoFightRecord.AcceptStatus)
       {
-        case FightAcceptStatus.Acceepted:
+        case FightAcceptStatus.Accept:
           return McUsing.GetIl8N("已接受");
-        case FightAcceptStatus.Finsh:
+        case FightAcceptStatus.Completed:
           return McUsing.GetIl8N("已完成");
-        case FightAcceptStatus.No:
+        case FightAcceptStatus.Defualt:
           return McUsing.GetIl8N("未接受");
-        case FightAcceptStatus.Refusal:
+        case FightAcceptStatus.Refuse:
           return McUsing.GetIl8N("已拒绝");
         default:
           return string.Empty;
@@ -271,7 +271,7 @@ namespace Implement.View.ViewCell
       string result = dtoFightRecord.SponsorNickName.Equals(MyName) ? Sponsor() : Accepter();
       string chn = RyAbsFrame.GetRyData<McDetailData>().GetCHNByAssest(dtoFightRecord.McName);
       label_mc_name.text      = McUsing.GetIl8N(chn);
-      if (dtoFightRecord.AcceptStatus == FightAcceptStatus.Finsh)
+      if (dtoFightRecord.AcceptStatus == FightAcceptStatus.Completed)
       {
         label_fight_result.text = McUsing.GetIl8N(result);
       }

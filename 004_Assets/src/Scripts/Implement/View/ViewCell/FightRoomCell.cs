@@ -2,7 +2,7 @@ using Velmelor.View;
 using Velmelor.Frame;
 using Velmelor.UIExtendFrame.Ngui;
 using GUIGridUtil;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 
 namespace Implement
 {

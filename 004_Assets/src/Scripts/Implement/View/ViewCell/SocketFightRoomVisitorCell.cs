@@ -4,7 +4,7 @@ using GUIGridUtil;
 using System.Collections.Generic;
 using Rycommon;
 using Rycommon.Debug;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 
 namespace Implement
 {

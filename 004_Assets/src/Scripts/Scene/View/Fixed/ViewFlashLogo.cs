@@ -76,7 +76,7 @@ namespace View.ViewScript
         {
             RyIl8nVersion version = RyAbsFrame.GetRyModule<RyAbsIl8NModule>().CurrentVersion;
             //如果是logo图片，靠版本区分
-            if (textureName.Equals("game_logo") && version == RyIl8nVersion.CN)
+            if (textureName.Equals("game_logo") && version == RyIl8nVersion.Chinese)
             {
                 textureName = "game_logo_cn";
             }

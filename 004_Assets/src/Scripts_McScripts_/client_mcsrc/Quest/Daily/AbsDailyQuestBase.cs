@@ -1,4 +1,4 @@
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.Event;
 using Velmelor.Extend;
 using Velmelor.Net;
@@ -67,7 +67,7 @@ public abstract class AbsDailyQuestBase
 
     protected void DoneOne()
     {
-        if (dtoDailyQuest.Status != QuestStatus.Undone)
+        if (dtoDailyQuest.Status != QuestStatus.NotFinish)
         {
             return;
         }

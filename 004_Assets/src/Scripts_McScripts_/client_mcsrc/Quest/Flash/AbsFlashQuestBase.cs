@@ -1,4 +1,4 @@
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.Event;
 using Velmelor.Extend;
 using Velmelor.Net;
@@ -16,7 +16,7 @@ public abstract class AbsFlashQuestBase
     {
         get
         {
-            return questInfo.Status == QuestStatus.Undone ? 0 : 1;
+            return questInfo.Status == QuestStatus.NotFinish ? 0 : 1;
         }
     }
 

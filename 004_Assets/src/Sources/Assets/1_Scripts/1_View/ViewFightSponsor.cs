@@ -2,7 +2,7 @@ using System;
 using Implement;
 using Implement.View;
 using Implement.Manager;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon;
 using Rycommon.Event;
 using UnityEngine;
@@ -201,7 +201,7 @@ public class ViewFightSponsor : RyViewBase {
     {
         var saveFileName = "chn";
         var ver = RyAbsFrame.GetRyModule<Velmelor.Il8n.RyAbsIl8NModule>().CurrentVersion;
-        if(ver != Velmelor.Enum.RyIl8nVersion.Chs)
+        if(ver != Velmelor.Enum.RyIl8nVersion.Chinese)
         {
             saveFileName = "eng";
         }

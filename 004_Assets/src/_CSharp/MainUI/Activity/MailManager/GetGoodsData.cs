@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement;
 using Velmelor.Data;
 using Velmelor.Extend;
@@ -70,11 +70,11 @@ public class GetGoodsData : RyDataBase
         {
             DtoExchangeRecord exc = exchangeList.Find(ec => ec.Id == goods.GoodsID);
 
-            if (exc.ExchangeType.Equals(ExchangeType.AD_PICTURE.ToString()) || exc.ExchangeType.Equals(ExchangeType.VIP_VENDOR_SALE_INTELLECT_COUNTS.ToString()))
+            if (exc.ExchangeType.Equals(ExchangeType.RmbToIntellect.ToString()) || exc.ExchangeType.Equals(ExchangeType.UsdToIntellect.ToString()))
             {
                 intellect_num += exc.TargetCount;
             }
-            else if (exc.ExchangeType.Equals(ExchangeType.VEDIO_PICTURE.ToString()) || exc.ExchangeType.Equals(ExchangeType.VIP_VENDOR_SALE_STAMINA_COUNTS.ToString()))
+            else if (exc.ExchangeType.Equals(ExchangeType.RmbToStamina.ToString()) || exc.ExchangeType.Equals(ExchangeType.UsdToStamina.ToString()))
             {
                 stamina_num += exc.TargetCount;
             }

@@ -4,7 +4,7 @@ namespace Com.Dorvilio
 {
     public sealed partial class ProtobufSerializer : ProtoBuf.Meta.TypeModel
     {
-        protected internal override void Serialize(int key, object value, ProtoBuf.ProtoWriter dest) 
+        protected override void Serialize(int key, object value, ProtoBuf.ProtoWriter dest) 
     {
         switch(key) {
             case 0: Write((Com.Dorvilio.Model.Dto_Complex)value, dest); return;

@@ -6,7 +6,7 @@ using Velmelor.Debug;
 using Rycommon.Event;
 using Rycommon.BaseType.InheritEnum;
 using Velmelor.Extend;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 
 public class McVrRoomManager : RyAbsManager
 {

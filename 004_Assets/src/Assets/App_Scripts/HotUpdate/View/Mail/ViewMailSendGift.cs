@@ -2,7 +2,7 @@ using System;
 using Rycommon.BaseType.InheritEnum;
 using Velmelor.Extend;
 using Share_mc.Protocol;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement.View;
 using Velmelor.Frame;
 using Velmelor.Data;

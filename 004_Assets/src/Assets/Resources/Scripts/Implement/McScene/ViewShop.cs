@@ -1,4 +1,4 @@
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.Event;
 using Velmelor.Extend;
 using Velmelor.Frame;
@@ -104,7 +104,7 @@ namespace Implement
         /// </summary>
         private void SetRyGrid()
         {
-            var shopGoldDate = shopData_list.FindAll(be => be.ExchangeType == ExchangeType.RmbToGold.ToString());
+            var shopGoldDate = shopData_list.FindAll(be => be.ExchangeType == ExchangeType.IntellectToGold.ToString());
             rygrid_buy_gold.SetTemplate(shopGoldDate, "button_buy_gold_cell", "button_buy_gold_cell");
             rygrid_buy_gold.OnItemClick = OnClickCellItem;
             //注册每个格子的事件监听
@@ -166,7 +166,7 @@ namespace Implement
         private void ParseExchangeType(GridItemBase gridItemBase)
         {
             exchangeRecord = gridItemBase.data as DtoExchangeRecord;
-            if (exchangeRecord != null && exchangeRecord.ExchangeType == ExchangeType.RmbToGold.ToString()) //兑换金币
+            if (exchangeRecord != null && exchangeRecord.ExchangeType == ExchangeType.IntellectToGold.ToString()) //兑换金币
             {
                 PrepareExchangeGold();
             }
@@ -233,7 +233,7 @@ namespace Implement
             else
             {
                 if ((exchangeRecord.ExchangeType.Equals(ExchangeType.RmbToStamina.ToString()) || exchangeRecord.ExchangeType.Equals(ExchangeType.RmbToIntellect.ToString()))
-                   && PayManager.Instance.CurrentPlatform != Dto_PayPlatform.YingYongBao && PayManager.Instance.isIOSReviewingForTestServer == false)
+                   && PayManager.Instance.CurrentPlatform != Dto_PayPlatform.Editor && PayManager.Instance.isIOSReviewingForTestServer == false)
                 {
                     PayManager.Instance.RequestPay(exchangeRecord);
                 }

@@ -376,7 +376,7 @@ namespace Implement
         {
             string t = Application.persistentDataPath + "/ThirdShare/Img/";
             RyIl8nVersion version = RyAbsFrame.GetRyModule<RyAbsIl8NModule>().CurrentVersion;
-            string imgPath = t + (version == RyIl8nVersion.CN ? "1_Chinese.jpg" : "1_English.jpg");
+            string imgPath = t + (version == RyIl8nVersion.Chinese ? "1_Chinese.jpg" : "1_English.jpg");
             ShareSdkUtil.Init();
             ShareSdkUtil.Insatnce.ExecuteShare(imgPath);
         }

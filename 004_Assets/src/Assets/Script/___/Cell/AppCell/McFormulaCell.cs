@@ -10,7 +10,7 @@ using System;
 using System.Collections;
 using UnityEngine;
 using Rycommon.Event;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement.View;
 
 namespace Implement

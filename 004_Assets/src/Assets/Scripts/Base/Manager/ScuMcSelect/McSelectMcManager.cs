@@ -173,7 +173,7 @@ public class McSelectMcManager : RyAbsManager
             MapNoRotateCore.gameObject.SetActive(false);
         }
 
-        if (CurrentType == McProtobufMessage.PassLevelType.PLT_01)
+        if (CurrentType == McProtobufMessage.PassLevelType.Classisc)
         {
             MapRotateCore.transform.localRotation = Quaternion.Euler(0, CoreClassicRotateY, 0);
             if (SeriesDic_Classic.Count == 0)
@@ -188,7 +188,7 @@ public class McSelectMcManager : RyAbsManager
             InitUnShow(this.SeriesDic_Classic);
 
         }
-        else if (CurrentType == McProtobufMessage.PassLevelType.PLT_02)
+        else if (CurrentType == McProtobufMessage.PassLevelType.Dare)
         {
             MapRotateCore.transform.localRotation = Quaternion.Euler(0, CoreDareRotateY, 0);
             if (SeriesDic_Dare.Count == 0)
@@ -340,12 +340,12 @@ public class McSelectMcManager : RyAbsManager
             return string.Empty;
         }
 
-        if (CurrentType == McProtobufMessage.PassLevelType.PLT_01)
+        if (CurrentType == McProtobufMessage.PassLevelType.Classisc)
         {
             McSeries enumResult = SeriesDic_Classic.Values.ToList().Single(t => t.IsCurrentMain).SeriesName;
             return mcSeriesData.GetEnumCHN(enumResult);
         }
-        else if (CurrentType == McProtobufMessage.PassLevelType.PLT_02)
+        else if (CurrentType == McProtobufMessage.PassLevelType.Dare)
         {
             McSeries enumResult = SeriesDic_Dare.Values.ToList().Single(t => t.IsCurrentMain).SeriesName;
             return mcSeriesData.GetEnumCHN(enumResult);
@@ -544,11 +544,11 @@ public class McSelectMcManager : RyAbsManager
     /// <param name="invokebyDic"></param>
     private void InvokeByType(invokeByDic invokebyDic)
     {
-        if (this.CurrentType == McProtobufMessage.PassLevelType.PLT_01)
+        if (this.CurrentType == McProtobufMessage.PassLevelType.Classisc)
         {
             invokebyDic(ref this.SeriesDic_Classic);
         }
-        else if (this.CurrentType == McProtobufMessage.PassLevelType.PLT_02)
+        else if (this.CurrentType == McProtobufMessage.PassLevelType.Dare)
         {
             invokebyDic(ref this.SeriesDic_Dare);
         }
@@ -564,7 +564,7 @@ public class McSelectMcManager : RyAbsManager
     public void OnSceneClose()
     {
 
-        if (CurrentType == McProtobufMessage.PassLevelType.PLT_01 && SeriesDic_Classic.Count > 0)
+        if (CurrentType == McProtobufMessage.PassLevelType.Classisc && SeriesDic_Classic.Count > 0)
         {
             //已经初始化 反之不保存
             CoreClassicRotateY = (int)MapRotateCore.transform.localRotation.eulerAngles.y;//保存携带Root父物体的度数
@@ -577,7 +577,7 @@ public class McSelectMcManager : RyAbsManager
             SaveLBPos_classic = LeftBackPositionGo.transform.position;
             SaveRBPos_classic = RightBackPositionGo.transform.position;
         }
-        else if (CurrentType == McProtobufMessage.PassLevelType.PLT_02 && SeriesDic_Dare.Count > 0)
+        else if (CurrentType == McProtobufMessage.PassLevelType.Dare && SeriesDic_Dare.Count > 0)
         {
             CoreDareRotateY = (int)MapRotateCore.transform.localRotation.eulerAngles.y;
             foreach (var value in SeriesDic_Dare.Values)

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Assets.mccode.Item.Abs;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement;
 using Velmelor.Extend;
 using Velmelor.Frame;

@@ -4,7 +4,7 @@ using Velmelor.Frame;
 using Rycommon;
 using Rycommon.BaseType.InheritEnum;
 using Velmelor.Net;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement;
 using Share_mc.Protocol;
 

@@ -4,7 +4,7 @@ using Velmelor.Extend;
 using Velmelor.Frame;
 using Rycommon.BaseType.InheritEnum;
 using Velmelor.Net;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement;
 using Manager;
 using Rycommon;
@@ -13,7 +13,7 @@ public class Item_Mc : AbsInvisibleItem
 {
     public Item_Mc()
     { }
-    public override string ItemType { get { return Com.Dorvilio.Model.McProtobufMessage.ItemType.Mc.ToString(); } }
+    public override string ItemType { get { return Com.Dorvilio.Model.McProtobufMessage.ItemType.McItem.ToString(); } }
 
     System.Action OnBuySuccess;
     System.Action OnUseSuccess;
@@ -109,7 +109,7 @@ public class Item_Mc : AbsInvisibleItem
         {
             OnUseSuccess();
         }
-        McLevelDataInfo iceLevelInfo = new McLevelDataInfo( string.Format( "{0}_ice_level_select",ItemTable.Mc ), PassLevelType.Ice, -99, McLoadType.Normal );
+        McLevelDataInfo iceLevelInfo = new McLevelDataInfo( string.Format( "{0}_ice_level_select",ItemTable.Mc ), PassLevelType.Classisc, -99, McLoadType.Normal );
 		RyAbsFrame.GetRyManager<McSceneClickManager>().SendRequestMcLevel( iceLevelInfo );
     }
 
@@ -119,7 +119,7 @@ public class Item_Mc : AbsInvisibleItem
         {
             OnUseSuccess();
         }
-        McLevelDataInfo fireLevelInfo = new McLevelDataInfo( string.Format( "{0}_fire_level_select",ItemTable.Mc ), PassLevelType.Fire, -99, McLoadType.Normal );
+        McLevelDataInfo fireLevelInfo = new McLevelDataInfo( string.Format( "{0}_fire_level_select",ItemTable.Mc ), PassLevelType.Dare, -99, McLoadType.Normal );
 		RyAbsFrame.GetRyManager<McSceneClickManager>().SendRequestMcLevel( fireLevelInfo );
     }
 }

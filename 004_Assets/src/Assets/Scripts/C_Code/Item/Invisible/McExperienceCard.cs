@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Assets.mccode.Item.Abs;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement;
 using Manager;
 using Rycommon;
@@ -31,13 +31,13 @@ public class Item_McExperienceCard : AbsItem
     }
     void OnClassic()
     {
-        McLevelDataInfo iceLevelInfo = new McLevelDataInfo(string.Format("{0}_ice_level_select", ItemTable.Mc), PassLevelType.Ice, -99, McLoadType.Normal);
+        McLevelDataInfo iceLevelInfo = new McLevelDataInfo(string.Format("{0}_ice_level_select", ItemTable.Mc), PassLevelType.Classisc, -99, McLoadType.Normal);
         RyAbsFrame.GetRyManager<McSceneClickManager>().SendRequestMcLevel(iceLevelInfo);
     }
 
     void OnDare()
     {
-        McLevelDataInfo fireLevelInfo = new McLevelDataInfo(string.Format("{0}_fire_level_select", ItemTable.Mc), PassLevelType.Fire, -99, McLoadType.Normal);
+        McLevelDataInfo fireLevelInfo = new McLevelDataInfo(string.Format("{0}_fire_level_select", ItemTable.Mc), PassLevelType.Dare, -99, McLoadType.Normal);
         RyAbsFrame.GetRyManager<McSceneClickManager>().SendRequestMcLevel(fireLevelInfo);
     }
 

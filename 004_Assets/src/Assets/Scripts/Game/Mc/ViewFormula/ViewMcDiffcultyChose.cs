@@ -33,7 +33,7 @@ namespace Implement
             Com.Dorvilio.Model.McProtobufMessage.DtoPass msg = new Com.Dorvilio.Model.McProtobufMessage.DtoPass()
             {
                 McName = sceneClassicMcInfo.AssetName,
-                PassLevelType = Com.Dorvilio.Model.McProtobufMessage.PassLevelType.Classic,
+                PassLevelType = Com.Dorvilio.Model.McProtobufMessage.PassLevelType.Classisc,
                 LevelIndex = DiffcultyIndex
             };
             return msg;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Share_mc.Util._Platform;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using DG.Tweening;
 using Velmelor.UI.UIFrameSystem;
 using Dorvilio.Socket;
@@ -199,7 +199,7 @@ namespace Implement
 
         void CheckIsUnActive()
         {
-            if (mcLevelDataInfo.LevelType == PassLevelType.Relax)
+            if (mcLevelDataInfo.LevelType == PassLevelType.Classisc)
             {
                 var table = RyAbsFrame.GetRyData<StaticClassicLevelData>().GetSingleClassicTable(mcLevelDataInfo.McAssetName, mcLevelDataInfo.LevelIndex);
                 if (!table.ClassicPaint.Equals("NULL"))
@@ -266,7 +266,7 @@ namespace Implement
             else
             {
                 bool isMumMax = false;
-                if (mcLevelDataInfo.LevelType == PassLevelType.Relax)
+                if (mcLevelDataInfo.LevelType == PassLevelType.Classisc)
                 {
                     int maxLevelIndex = RyAbsFrame.GetRyData<StaticClassicLevelData>().GetMaxLevelIndex(mcLevelDataInfo.McAssetName);
                     if (maxLevelIndex == mcLevelDataInfo.LevelIndex)
@@ -384,11 +384,11 @@ namespace Implement
         public string CheckIfLevelSelect(McLevelDataInfo info)
         {
             string targetIceName = string.Empty;
-            if (info.LevelType == PassLevelType.Relax)
+            if (info.LevelType == PassLevelType.Classisc)
             {
                 targetIceName = info.McAssetName.Replace("_ice_level_select", string.Empty);
             }
-            else if (info.LevelType == PassLevelType.Brave)
+            else if (info.LevelType == PassLevelType.Dare)
             {
                 targetIceName = info.McAssetName.Replace("_fire_level_select", string.Empty);
             }
@@ -400,11 +400,11 @@ namespace Implement
             if (SkinExtraLocalDic.ContainsKey(skin.ItemTable.ID))
             {
                 var temp = SkinExtraLocalDic[skin.ItemTable.ID];
-                if (info.LevelType == PassLevelType.Relax && temp.isChangeModel)
+                if (info.LevelType == PassLevelType.Classisc && temp.isChangeModel)
                 {
                     return temp.LoadLevelSelectClassicName;
                 }
-                if (info.LevelType == PassLevelType.Brave && temp.isChangeModel)
+                if (info.LevelType == PassLevelType.Dare && temp.isChangeModel)
                 {
                     return temp.LoadLevelSelectDareName;
                 }

@@ -7,7 +7,7 @@ namespace Velmelor.View
     /// <summary>
     /// Cell单元
     /// </summary>
-    public abstract class RyCell:MonoBehaviour
+    public abstract class RyCell:Velmelor.Frame.RyMono
     {
         /// <summary>
         /// 项对象

@@ -1,4 +1,4 @@
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 
 
 namespace Implement
@@ -12,7 +12,7 @@ namespace Implement
 
         public McLevelDataInfo(LD_ClassicLevelTable ldClassicLevel)
         {
-            LevelType = PassLevelType.Classic;
+            LevelType = PassLevelType.Classisc;
             McAssetName = ldClassicLevel.AssetName;
             LevelIndex = ldClassicLevel.LevelId;
             CurrentMcLoadType = McLoadType.Normal;

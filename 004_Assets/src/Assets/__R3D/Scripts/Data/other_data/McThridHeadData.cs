@@ -7,7 +7,7 @@ using Rycommon.Event;
 using Velmelor.Extend;
 using Rycommon.Debug;
 using Velmelor.Tool;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Share_mc;
 using Rycommon.BaseType.InheritEnum;
 

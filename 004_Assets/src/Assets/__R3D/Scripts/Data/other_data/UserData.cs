@@ -7,7 +7,7 @@ using Share_mc.Protocol;
 using Rycommon.BaseType.InheritEnum;
 using Rycommon;
 using Velmelor.Extend;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;

@@ -25,7 +25,7 @@ namespace Implement
     using Velmelor.View;
     using Velmelor.View.Ngui;
     using Velmelor.Config;
-    using Com.Dorvilio.Model.McProtobufMessage;
+    using static Com.Dorvilio.Model.McProtobufMessage;
     using Velmelor.Enum;
 
     public sealed class ViewFightDialog : RyViewBase
@@ -105,8 +105,8 @@ namespace Implement
                 RyAbsFrame.GetRyManager<McRotateManager>()
                           .SaveFightInitList(pathOfMcList.dtoPathOfMcs.ToS_Dto());
                 RyAbsFrame.GetRyManager<FightManager>().FighterTime = dtoFightRecord.SponsorSpendTime;
-                var dto = new McLevelDataInfo(dtoFightRecord.McName, PassLevelType.Custom);
-                RyAbsFrame.GetRyManager<global::Manager.McSceneClickManager>().SelectLevelType = PassLevelType.Custom;
+                var dto = new McLevelDataInfo(dtoFightRecord.McName, PassLevelType.Fight);
+                RyAbsFrame.GetRyManager<global::Manager.McSceneClickManager>().SelectLevelType = PassLevelType.Fight;
                 OnClickWidgetRoot();
                 this.ExIssueEvent(Event.View_CreateLoading);
                 RyAbsFrame.StaticIssueEvent(

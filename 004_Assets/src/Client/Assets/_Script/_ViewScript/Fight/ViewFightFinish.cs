@@ -21,7 +21,7 @@ using Velmelor.View.Ngui;
 using Velmelor.Config;
 using Velmelor.Enum;
 using Velmelor.Il8n;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.Manager.AbsManager;
 using System;
 

@@ -444,7 +444,7 @@ namespace Velmelor.Frame
 
             //判断是否是版本控制
             //是版本控制就获取服务器地址，不是
-            if (U3dRunTimeConfiger.Instance.RtConfig.ServerType == RyServerType.VersionControl.Value)
+            if (U3dRunTimeConfiger.Instance.RtConfig.ServerType == (int)RyServerType.VersionControl)
             {
                 CheckVersion();
             }
@@ -1036,6 +1036,10 @@ namespace Velmelor.Frame
     {
         public static RyAppError Error;
         public static RyAppStatus Status = 0;
+
+        public static T GetRyModule<T>() where T : IRyModule => RyAbsFrame.GetRyModule<T>();
+
+        public static T GetRyManager<T>() where T : RyAbsManager => RyAbsFrame.GetRyManager<T>();
     }
 
     /// <summary>
@@ -1049,6 +1053,14 @@ namespace Velmelor.Frame
     public class RyMono : MonoBehaviour
     {
         public RyMono() { }
+
+        protected static T GetRyData<T>() where T : IRyData => RyAbsFrame.GetRyData<T>();
+        protected static T GetRyModule<T>() where T : IRyModule => RyAbsFrame.GetRyModule<T>();
+        protected static T GetRyManager<T>() where T : RyAbsManager => RyAbsFrame.GetRyManager<T>();
+        protected static void StaticWatchEvent(RyEventCode ryEventCode, RyEventDelegate ryEventDelegate) => RyAbsFrame.StaticWatchEvent(ryEventCode, ryEventDelegate);
+        protected static void StaticIssueEvent(RyEventCode ryEventCode, object data = null, RyEventCallback ryEventCallback = null) => RyAbsFrame.StaticIssueEvent(ryEventCode, data, ryEventCallback);
+        protected void ExIssueEvent(RyEventCode ryEventCode, object data = null, RyEventCallback ryEventCallback = null) => Velmelor.Extend.RyUnityExtend.ExIssueEvent(this, ryEventCode, data, ryEventCallback);
+        protected static void ExRemoveEvent(RyEventCode ryEventCode, RyEventDelegate ryEventDelegate) => RyAbsFrame.ExRemoveEvent(ryEventCode, ryEventDelegate);
     }
 
     public class RyMonoAssist : RyMonoSingleton<RyMonoAssist>

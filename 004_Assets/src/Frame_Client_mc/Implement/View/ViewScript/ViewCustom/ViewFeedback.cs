@@ -1,4 +1,4 @@
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.BaseType.InheritEnum;
 using Rycommon.Event;
 using Velmelor.Extend;

@@ -1,5 +1,5 @@
 using System.Security.Policy;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement;
 using Implement.View;
 using JetBrains.Annotations;
@@ -27,7 +27,7 @@ public class ViewSendMailContent : RyViewBase
 
     private ViewSendMailContent()
         : base("view_send_mail_content", false, Velmelor.View.RyViewType.Normal,
-            ImplViewId.ViewSendMailContent, Velmelor.View.ViewHasFixedType.Have, false, false) {
+            ImplViewId.ViewSendMailContent, ViewHasFixedType.Have, false, false) {
     }
 
     public static ViewSendMailContent Instance

@@ -58,7 +58,7 @@ namespace Implement
 
         private void OpenSceneMain(RyEventData eventData)
         {
-            CreateScene((int)McSceneIndex.Main, onLoaded: SceneMain.Instance.Init
+            CreateScene((int)SceneID.SCENE_MAIN, onLoaded: SceneMain.Instance.Init
                 ,onFinish:
                 ()=> {this.ExIssueEvent(EventCode.View_EnterGame);
                 });
@@ -66,53 +66,53 @@ namespace Implement
 
         private void OpenSceneMcSelect(RyEventData eventData)
         {
-            CreateScene((int)McSceneIndex.Select, onLoaded: SceneMcSelect.Instance.Init);
+            CreateScene((int)SceneID.SCENE_MC_SELECT, onLoaded: SceneMcSelect.Instance.Init);
         }
 
         private void OpenPlay(RyEventData eventData)
         {
-            CreateScene((int)McSceneIndex.Play, eventData, onLoaded: ScenePyraminx.Instance.Init);
+            CreateScene((int)SceneID.SCENE_MC_PLAY, eventData, onLoaded: ScenePyraminx.Instance.Init);
         }
 
         private void OpenSelectLevel(RyEventData eventData)
         {
-            CreateScene((int)McSceneIndex.SelectLevel, eventData.Data, onLoaded: SceneSelectLevel.Instance.Init);
+            CreateScene((int)SceneID.Scene_Select_Level, eventData.Data, onLoaded: SceneSelectLevel.Instance.Init);
         }
        private void OpenSceneVrRoom(RyEventData eventData)
         {
-            CreateScene((int)McSceneIndex.VrRoom,eventData, onLoaded: SceneVrRoom.Instance.Init,onFinish:
+            CreateScene((int)SceneID.SCENE_VR_ROOM,eventData, onLoaded: SceneVrRoom.Instance.Init,onFinish:
             ()=> {this.ExIssueEvent(EventCode.View_OpenVrRoom);
             });
         }
 
          private void OpenSceneVrRoomForLogin(RyEventData eventData)
         {
-            CreateScene((int)McSceneIndex.VrRoomForLogin,eventData, onLoaded: SceneVrRoomForLogin.Instance.Init);
+            CreateScene((int)SceneID.SCENE_VR_ROOM_FOR_LOGIN,eventData, onLoaded: SceneVrRoomForLogin.Instance.Init);
         }
 
         private void OnReturnInit(RyEventData eventData)
         {
-            CreateScene((int)McSceneIndex.VrRoomForLogin, eventData, onLoaded: SceneVrRoomForLogin.Instance.Init);
+            CreateScene((int)SceneID.SCENE_VR_ROOM_FOR_LOGIN, eventData, onLoaded: SceneVrRoomForLogin.Instance.Init);
         }
         
         private void OpenSceneFormulaTranscribe(RyEventData eventData)
         {
-            CreateScene((int)McSceneIndex.FormulaTranscribe, eventData, onLoaded: SceneFormulaTranscribe.Instance.Init);
+            CreateScene((int)SceneID.SCENE_FORMULA_TRANSCRIBE, eventData, onLoaded: SceneFormulaTranscribe.Instance.Init);
         }
 
         private void OpenSceneCustomFormula(RyEventData eventData)
         {
-            CreateScene((int)McSceneIndex.CustomFormulaScene, eventData, onLoaded: SceneCustomFormula.Instance.Init);
+            CreateScene((int)SceneID.SCENE_CUSTOM_FORMULA, eventData, onLoaded: SceneCustomFormula.Instance.Init);
         }
 
         private void EnterSceneItemShow(RyEventData eventData)
         {
-            CreateScene((int)McSceneIndex.ItemShow, eventData, onLoaded: SceneItemShow.Instance.Init);
+            CreateScene((int)SceneID.SCENE_ITEM_SHOW, eventData, onLoaded: SceneItemShow.Instance.Init);
         }
         
         private void EnterSceneEndLess(RyEventData eventData)
         {
-            CreateScene((int)McSceneIndex.EndlessWorld, eventData, onLoaded: SceneEndLess.Instance.Init);
+            CreateScene((int)SceneID.SCENE_ENDLESS, eventData, onLoaded: SceneEndLess.Instance.Init);
         }
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using Com.Dorvilio.Game.Classic;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement.View;
 using Rycommon.Debug;
 using Rycommon.Event;
@@ -138,7 +138,7 @@ public class ViewBuyMcDialog : RyViewBase
     {
         string avatarPath = Application.persistentDataPath + "/ThirdShare/Img/";
         RyIl8nVersion version = RyAbsFrame.GetRyModule<RyAbsIl8NModule>().CurrentVersion;
-        string imgPath = avatarPath + (version == RyIl8nVersion.ChineseVersion ? "1_Chinese.jpg" : "1_English.jpg");
+        string imgPath = avatarPath + (version == RyIl8nVersion.Chinese ? "1_Chinese.jpg" : "1_English.jpg");
         ShareSdkUtil.Init();
         ShareSdkUtil.Insatnce.ExecuteShare(imgPath,
             () =>

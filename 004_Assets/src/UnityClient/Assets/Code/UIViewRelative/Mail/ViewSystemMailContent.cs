@@ -18,7 +18,7 @@ using Rycommon;
 using Rycommon.Resource;
 using Share_mc;
 using Velmelor.UIExtendFrame.Ngui;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 /// <summary>
 /// 通过event的方式传送服务器邮件信息
 /// </summary>

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Velmelor.View;
 using Velmelor.Net;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.Extend;
 using Rycommon.Event;
@@ -83,7 +83,7 @@ namespace Implement
 				return;
 			}
 			
-			global::Manager.McSceneClickManager.Instance.SelectLevelType = PassLevelType.pass_level_type_muti;
+			global::Manager.McSceneClickManager.Instance.SelectLevelType = PassLevelType.Fight;
 			
 			fightManager.IsSponsor = true;
 			fightManager.FighterName       = dtoBillboard.NickName;

@@ -3,7 +3,7 @@ using UnityEngine;
 using Velmelor.View;
 using Velmelor.Net;
 using Velmelor.UIExtendFrame.Ngui;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.Extend;
 using Velmelor.Frame;
 using Rycommon.Event;
@@ -234,7 +234,7 @@ namespace Implement
 				return;
 			}
 			
-			global::Manager.McSceneClickManager.Instance.SelectLevelType = PassLevelType.pass_level_type_muti;
+			global::Manager.McSceneClickManager.Instance.SelectLevelType = PassLevelType.Fight;
 			
 			this.fightManager.IsSponsor        = true;
 			fightManager.FighterName       = dtoUserLevelBillboard.NickName;

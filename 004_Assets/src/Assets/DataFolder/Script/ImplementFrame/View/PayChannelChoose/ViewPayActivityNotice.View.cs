@@ -5,7 +5,7 @@
  */
 
 using System;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement;
 using Velmelor;
 using Velmelor.Extend;
@@ -37,8 +37,8 @@ public class ViewPayActivityNotice : RyViewBase
 
     protected override void InitData()
     {
-        activityInfo = RyAbsFrame.GetRyManager<ActivityManager>().ActivityList.First(ac => ac.ActivityQuestList.Any(quest => quest.ActivityQuestEnumNum == (int)EM_ActivityQuestEnum.FirstPay));
-        qusetInfo = activityInfo.ActivityQuestList.First(info => info.ActivityQuestEnumNum == (int)EM_ActivityQuestEnum.FirstPay);
+        activityInfo = RyAbsFrame.GetRyManager<ActivityManager>().ActivityList.First(ac => ac.ActivityQuestList.Any(quest => quest.ActivityQuestEnumNum == (int)ActivityType.FirstPay));
+        qusetInfo = activityInfo.ActivityQuestList.First(info => info.ActivityQuestEnumNum == (int)ActivityType.FirstPay);
     }
 
     protected override void InitExternalUiElement()

@@ -10,7 +10,7 @@ using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.View;
 using Velmelor.View.Ngui;
 using System.Collections.Generic;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement;
 using Velmelor.Frame;
 using Rycommon.Event;

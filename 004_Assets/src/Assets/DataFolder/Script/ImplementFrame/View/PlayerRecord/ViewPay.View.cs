@@ -12,7 +12,7 @@ using Velmelor.Frame;
 using Velmelor.View;
 using Velmelor.View.Ngui;
 using Velmelor.UIExtendFrame.Ngui;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon;
 using Rycommon.Event;
 using Avalon.Framework;
@@ -335,17 +335,17 @@ namespace Implement
 
         void OnClickGold()
         {
-            OpenShopChangeTab(CurrencyType.CurrencyGold);
+            OpenShopChangeTab(CurrencyType.Gold);
         }
 
         void OnClickStamina()
         {
-            OpenShopChangeTab(CurrencyType.CurrencyStamina);
+            OpenShopChangeTab(CurrencyType.Stamina);
         }
 
         void OnClickIntellect()
         {
-            OpenShopChangeTab(CurrencyType.CurrencyIntellect);
+            OpenShopChangeTab(CurrencyType.Intellect);
         }
 
         void OpenShopChangeTab(CurrencyType currencyType)

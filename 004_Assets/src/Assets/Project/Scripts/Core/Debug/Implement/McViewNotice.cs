@@ -1,6 +1,6 @@
 using System.Linq;
 using DG.Tweening;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -139,7 +139,7 @@ namespace Implement
             SetRyLabelForIl8n("label_notice_title", "公告");
 
             RyIl8nVersion version = RyAbsFrame.GetRyModule<RyAbsIl8NModule>().CurrentVersion;
-            if (version == RyIl8nVersion.CHN)
+            if (version == RyIl8nVersion.Chinese)
             {
                 texture_title_chn.gameObject.SetActive(true);
                 texture_title_eng.gameObject.SetActive(false);

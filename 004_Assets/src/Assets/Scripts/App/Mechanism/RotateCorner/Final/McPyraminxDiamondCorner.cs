@@ -16,7 +16,7 @@ using UnityEngine.EventSystems;
 using Implement.ChargingSocket;
 using Implement.Time;
 using VellazaRun.Bashibashi;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using VellazaRun.Services;
 
 public class McPyraminxDiamondCorner : AbsRotateCorner

@@ -25,7 +25,7 @@ public class ViewVrRoom : Velmelor.View.Ngui.RyViewBase
 		}
 	}
 	private ViewVrRoom() : base("view_vr_room", false, Velmelor.View.RyViewType.Normal,
-		Implement.View.ImplViewId.ViewVrRoom, Velmelor.View.Ngui.ViewHasFixedType.NotHave, true, false, true)
+		Implement.View.ImplViewId.ViewVrRoom, ViewHasFixedType.NotHave, true, false, true)
 	{
 	}
 	protected override void InitData()

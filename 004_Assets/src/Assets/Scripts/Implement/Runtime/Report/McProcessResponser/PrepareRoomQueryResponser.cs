@@ -1,6 +1,6 @@
 using Dorvilio.Socket;
 using Rycommon.BaseType.InheritEnum;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.Event;
 using Velmelor.Extend;
 using Share_mc;

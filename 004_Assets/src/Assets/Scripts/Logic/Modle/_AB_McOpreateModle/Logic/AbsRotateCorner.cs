@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement;
 using Implement.Json;
 using Implement.Mc.AbsBaseClass;
@@ -676,7 +676,7 @@ namespace Mc.AbsBaseClass
         private McWrongControlTipsData tipsData = RyAbsFrame.GetRyData<McWrongControlTipsData>();
         protected void WrongDragTips(string key)
         {
-            if (mcRotateManager.LevelType != PassLevelType.Normal)
+            if (mcRotateManager.LevelType != PassLevelType.Classisc)
             {
                 return;
             }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement.Manager;
 using Implement.Mc.AbsBaseClass;
 using Implement.View;
@@ -45,7 +45,7 @@ namespace Implement
 
         void InitClickTargetTipsLabel()
         {
-            if (mcLevelDataInfo.LevelType == PassLevelType.Classiic)
+            if (mcLevelDataInfo.LevelType == PassLevelType.Classisc)
             {
                 var temp = (RyAbsFrame.GetRyData<ExtraData>().GetData<Dto_ExtraClassicFormulaList>("ExtraClassicFormula_" + mcLevelDataInfo.McAssetName + "_" + mcLevelDataInfo.LevelIndex));
                 var isFreePlay = RyAbsFrame.GetRyData<ExtraData>().GetData<bool>("IsCurrentClassicFreePlay");
@@ -220,7 +220,7 @@ namespace Implement
             }
             OnClickButtonPause();
             isStartOrPause = button_start.gameObject.activeInHierarchy;
-            if (mcLevelDataInfo.LevelType == PassLevelType.Classiic)
+            if (mcLevelDataInfo.LevelType == PassLevelType.Classisc)
             {
                 this.ExIssueEvent(EventCode.View_OpenPlayTarget);
             }
@@ -243,7 +243,7 @@ namespace Implement
             ScenePyraminx.Instance.IsAllowFreeView = true;
             if (mcLevelDataInfo.LevelType != PassLevelType.Fight)
             {
-                if (mcLevelDataInfo.LevelType == PassLevelType.Classiic)
+                if (mcLevelDataInfo.LevelType == PassLevelType.Classisc)
                 {
                     RyAbsProtocol.Init(Share_mc.Protocol.McLogicCode.Pass_EnterLevel, CreatDtoPass(false)).SendProtocol(p =>
                     {
@@ -566,7 +566,7 @@ namespace Implement
                 RyDebuger.LogError("模式为空！");
             SetRyLabelForIl8n("label_level_type", modename_cn);
 
-            if (mcLevelDataInfo.LevelType == PassLevelType.Classiic)
+            if (mcLevelDataInfo.LevelType == PassLevelType.Classisc)
             {
                 label_level_index = SetRyLabelForIl8n("label_level_index", "关卡：{0}", mcLevelDataInfo.LevelIndex.ToString());
             }
@@ -586,7 +586,7 @@ namespace Implement
             var temp = RyAbsFrame.GetRyModule<Velmelor.Il8n.RyAbsIl8NModule>().CurrentVersion;
             switch (temp)
             {
-                case RyIl8nVersion.CHN:
+                case RyIl8nVersion.Chinese:
                     label_target_title.gameObject.SetActive(true);
                     label_target_title_eng.gameObject.SetActive(false);
                     break;
@@ -788,10 +788,10 @@ namespace Implement
 
             label_stamina_value.text = RyAbsFrame.GetRyData<AbsUserData>().DtoUserExtend.StaminaCount.ToString();
 
-            bool isShowLevelSave = mcLevelDataInfo.LevelIndex == RyAbsFrame.GetRyData<StaticClassicLevelData>().GetMaxLevelIndex(mcLevelDataInfo.McAssetName) && mcLevelDataInfo.LevelType == PassLevelType.Classiic;
+            bool isShowLevelSave = mcLevelDataInfo.LevelIndex == RyAbsFrame.GetRyData<StaticClassicLevelData>().GetMaxLevelIndex(mcLevelDataInfo.McAssetName) && mcLevelDataInfo.LevelType == PassLevelType.Classisc;
             button_save_slot.gameObject.SetActive(isShowLevelSave);
             var temp = RyAbsFrame.GetRyData<StaticClassicLevelData>().GetMaxLevelIndex(mcLevelDataInfo.McAssetName);
-            if (mcLevelDataInfo.LevelType == PassLevelType.Classiic)
+            if (mcLevelDataInfo.LevelType == PassLevelType.Classisc)
             {
                 if (mcLevelDataInfo.LevelIndex == temp)
                 {
@@ -885,14 +885,14 @@ namespace Implement
 
             base.InitCompleted();
 
-            if (mcLevelDataInfo.LevelType == PassLevelType.Classiic)
+            if (mcLevelDataInfo.LevelType == PassLevelType.Classisc)
             {
                 SetFormulaDic();
             }
 
             if (RyApp.Status != RyAppStatus.Guide)
             {
-                if (mcLevelDataInfo.LevelType == PassLevelType.Classiic || mcLevelDataInfo.LevelType == PassLevelType.Dare)
+                if (mcLevelDataInfo.LevelType == PassLevelType.Classisc || mcLevelDataInfo.LevelType == PassLevelType.Dare)
                 {
                     OnClickTarget();
                 }
@@ -939,7 +939,7 @@ namespace Implement
             RyAbsFrame.StaticIssueEvent(RyEventCode.View_CreateLoading);
             this.ExIssueEvent(RyEventCode.Scene_Close, ScenePyraminx.Instance);
             McLevelDataInfo tempLevelInfo = null;
-            if (mcLevelDataInfo.LevelType == PassLevelType.Classiic)
+            if (mcLevelDataInfo.LevelType == PassLevelType.Classisc)
             {
                 var isSelectMaxLevel = RyAbsFrame.GetRyManager<McLevelManager>().isSelectMaxLevel;
                 var temp = !isSelectMaxLevel ? SceneSelectLevel.Instance.LevelIndex : RyAbsFrame.GetRyManager<McLevelManager>().MaxLevelFInish(false);
@@ -952,7 +952,7 @@ namespace Implement
                 tempLevelInfo = new McLevelDataInfo(GetLevelSelectAssestName(mcLevelDataInfo.McAssetName), mcLevelDataInfo.LevelType, tempInt == 0 ? 1 : tempInt);
             }
 
-            var type = mcLevelDataInfo.LevelType == PassLevelType.Classiic ? McMode.Classic : McMode.Level;
+            var type = mcLevelDataInfo.LevelType == PassLevelType.Classisc ? McMode.ClassicsMode : McMode.DareMode;
 
             var selectMc = new DtoSelectMc() { Mc = mcLevelDataInfo.McAssetName, Mode = (int)type };
 
@@ -960,12 +960,12 @@ namespace Implement
             {
                 p.ErrorCode.Swith(p).Case(RyErrorCode.Common_Success.Value, s =>
                 {
-                    if (type == McMode.Level)
+                    if (type == McMode.DareMode)
                     {
                         var temp = s.GetMessage<Com.Dorvilio.Model.McProtobufMessage.DtoMcLevel>();
                         SceneSelectLevel.Instance.SaveDtoMcLevel(temp);
                     }
-                    else if (type == McMode.Classic)
+                    else if (type == McMode.ClassicsMode)
                     {
                         var temp = s.GetMessage<Com.Dorvilio.Model.McProtobufMessage.DtoMcLevelClassic>();
                         RyAbsFrame.GetRyData<StaticClassicLevelData>().SaveClassicIntroduceAndSolveIdea(false, false, selectMc.Mc);
@@ -1000,7 +1000,7 @@ namespace Implement
         private string GetLevelSelectAssestName(string mcName)
         {
             string temp = string.Empty;
-            if (mcLevelDataInfo.LevelType == PassLevelType.Classiic)
+            if (mcLevelDataInfo.LevelType == PassLevelType.Classisc)
                 temp = "ice";
             if (mcLevelDataInfo.LevelType == PassLevelType.Dare)
                 temp = "fire";
@@ -1397,9 +1397,9 @@ namespace Implement
             {
                 dtoPass.SpendTime = (int)(ryTimer.RunTime * 100);
             }
-            if (dtoPass.PassLevelType == PassLevelType.Classiic)
+            if (dtoPass.PassLevelType == PassLevelType.Classisc)
             {
-                dtoPass.ClassiscResult = Com.Dorvilio.Model.McProtobufMessage.ClassiscResult.PassClassicAndDareSuccess;
+                dtoPass.ClassiscResult = Com.Dorvilio.Model.McProtobufMessage.ClassiscResult.Succeed;
             }
 
             return dtoPass;
@@ -1442,7 +1442,7 @@ namespace Implement
         private void SetTargetTexture()
         {
             var levelIndex = RyAbsFrame.GetRyData<StaticClassicLevelData>().GetMaxLevelIndex(mcLevelDataInfo.McAssetName);
-            if (mcLevelDataInfo.LevelType == PassLevelType.Classiic)
+            if (mcLevelDataInfo.LevelType == PassLevelType.Classisc)
             {
                 var defaultLevel = RyAbsFrame.GetRyData<StaticClassicLevelData>().GetSingleClassicTable(mcLevelDataInfo.McAssetName, mcLevelDataInfo.LevelIndex);
                 texture_target.mainTexture = RyAbsFrame.GetRyManager<McSkinManager>().GetCurrentSkinTexture(true, defaultLevel.LevelTargetNum, mcLevelDataInfo.LevelIndex == levelIndex);
@@ -1462,7 +1462,7 @@ namespace Implement
         void SetFormulaDic()
         {
             RyAbsFrame.GetRyManager<McFormulaManager>().CleanDic();
-            if (mcLevelDataInfo.LevelType == PassLevelType.Classiic)
+            if (mcLevelDataInfo.LevelType == PassLevelType.Classisc)
             {
                 var currentRecordTemp = RyAbsFrame.GetRyData<StaticClassicLevelData>().GetSingleClassicTable(mcLevelDataInfo.McAssetName, mcLevelDataInfo.LevelIndex);
                 currentRecordTemp.Formulas.Split(',').ToList().ForEach(f => { RyAbsFrame.GetRyManager<McFormulaManager>().AddNewDic(int.Parse(f)); });

@@ -1,5 +1,5 @@
 using Com.Dorvilio.Model;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using ProtoBuf;
 using System;
 using UnityEngine;

@@ -118,7 +118,7 @@ public class ViewItemShow : RyViewBase
         if (itemManager.ItemDic.ContainsKey(ItemID))
         {
             IItem item = RyAbsFrame.GetRyManager<ItemManager>().ItemDic[ItemID];
-            if (item.ItemType == Com.Dorvilio.Model.McProtobufMessage.ItemType.McStructure.ToString())
+            if (item.ItemType == Com.Dorvilio.Model.McProtobufMessage.ItemType.McItem.ToString())
             {
                 string ObjName = SceneItemShow.Instance.Root.name;
                 var mcData = RyAbsFrame.GetRyData<StaticClassicLevelData>();
@@ -207,7 +207,7 @@ public class ViewItemShow : RyViewBase
                 RyAbsFrame.GetRyManager<McVisualManager>().RequestSetVisual(rotation,C_Position,C_Rotation,camersSize);
                 ViewPlayClassic.Instance.ViewRoot.gameObject.SetActive(true);
                 Implement.Mc.AbsBaseClass.McRotateManager mcRotate = RyAbsFrame.GetRyManager<Implement.Mc.AbsBaseClass.McRotateManager>();
-                mcRotate.BackOriangleMaterials(ViewPlayClassic.Instance.mcLevelDataInfo.LevelType == Com.Dorvilio.Model.McProtobufMessage.PassLevelType.Classic ? true : false);
+                mcRotate.BackOriangleMaterials(ViewPlayClassic.Instance.mcLevelDataInfo.LevelType == Com.Dorvilio.Model.McProtobufMessage.PassLevelType.Classisc ? true : false);
             }
             
         });

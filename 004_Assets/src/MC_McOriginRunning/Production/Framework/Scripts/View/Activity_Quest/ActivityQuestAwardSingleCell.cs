@@ -1,6 +1,6 @@
 namespace Implement
 {
-    using Com.Dorvilio.Model.McProtobufMessage;
+    using static Com.Dorvilio.Model.McProtobufMessage;
     using Velmelor.Frame;
     using Velmelor.View;
     using System;

@@ -1,6 +1,6 @@
 namespace Implement
 {
-    using Com.Dorvilio.Model.McProtobufMessage;
+    using static Com.Dorvilio.Model.McProtobufMessage;
     using Velmelor.Extend;
     using Velmelor.Frame;
     using Velmelor.UIExtendFrame.Ngui;
@@ -67,7 +67,7 @@ namespace Implement
             this.sprite_tick.gameObject.SetActive(false);
             switch (this.questInfo.Status)
             {
-                case QuestStatus.NotCanGet:
+                case QuestStatus.NotFinish:
                     if (this.activityManager.ActivityQuestDic.ContainsKey((ActivityType) this.questInfo.ActivityQuestEnumNum))
                     {
                         this.label_ensure.text = McUsing.GetIl8N("前往", new string[0]);
@@ -79,14 +79,14 @@ namespace Implement
                     this.button_ensure.gameObject.SetActive(false);
                     break;
 
-                case QuestStatus.CanGet:
+                case QuestStatus.Finish:
                     this.button_ensure.gameObject.SetActive(true);
                     this.label_ensure.text = McUsing.GetIl8N("领取", new string[0]);
                     this.sprite_background.spriteName = "quest_cell_get";
                     this.uibutton_ensure.normalSprite = this.sprite_background.spriteName;
                     break;
 
-                case QuestStatus.ReceiveAward:
+                case QuestStatus.GotAward:
                     this.label_tick_get.text = McUsing.GetIl8N("已领取", new string[0]);
                     this.sprite_tick.gameObject.SetActive(true);
                     this.button_ensure.gameObject.SetActive(false);
@@ -134,7 +134,7 @@ namespace Implement
 
         private void OnFirstPayDraw()
         {
-            this.label_progess.text = (this.questInfo.Status == QuestStatus.NotCanGet) ? "0 / 1" : (this.questInfo.Progess + " / " + this.questInfo.TargetNum);
+            this.label_progess.text = (this.questInfo.Status == QuestStatus.NotFinish) ? "0 / 1" : (this.questInfo.Progess + " / " + this.questInfo.TargetNum);
             float num = ((float) this.questInfo.IntellectAward) / ((float) this.questInfo.TargetNum);
             this.label_desc.text = McUsing.GetIl8N("首次充值智力，买1送{0}", new string[] { ((num - ((int) num)) < 0.001) ? ((int) num).ToString() : num.ToString("F1") });
         }

@@ -1,6 +1,6 @@
 namespace Implement
 {
-    using Com.Dorvilio.Model.McProtobufMessage;
+    using static Com.Dorvilio.Model.McProtobufMessage;
     using Velmelor.Enum;
     using Velmelor.Extend;
     using Velmelor.Frame;
@@ -33,7 +33,7 @@ namespace Implement
                 RyIl8nVersion currentVersion = RyAbsFrame.GetRyModule<RyAbsIl8NModule>().CurrentVersion;
                 this.label_activity_name.text = McUsing.TryGetContent(this.activityInfo.ActivityName, currentVersion);
                 this.sprite_click_effect.gameObject.SetActive(false);
-                List<DtoActivityQuestInfo> source = this.activityInfo.ActivityQuestList.FindAll(acq => acq.Status == QuestStatus.CanGet);
+                List<DtoActivityQuestInfo> source = this.activityInfo.ActivityQuestList.FindAll(acq => acq.Status == QuestStatus.Finish);
                 if (0 == source.Count)
                 {
                     this.sprite_activity_red_point_cell.gameObject.SetActive(false);

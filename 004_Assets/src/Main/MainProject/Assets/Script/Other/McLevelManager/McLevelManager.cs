@@ -1,5 +1,5 @@
 using Com.Dorvilio.Model;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Com.Dorvilio.ShareMc;
 using Com.Dorvilio.ShareMc.Config;
 using Implement;
@@ -107,7 +107,7 @@ public class McLevelManager : RyAbsManager
 
 	public void SetPlane(int levelIndex, int max, int change, PassLevelType type)
 	{
-		if (type == PassLevelType.Classic)
+		if (type == PassLevelType.Classisc)
 		{
 			OnClassic(levelIndex, max, change);
 		}
@@ -270,7 +270,7 @@ public class McLevelManager : RyAbsManager
         Implement.SceneSelectLevel.Instance.LastLevelIndex = CurrentLevelndex;
 		currentMaxLevel = RyAbsFrame.GetRyData<StaticClassicLevelData>().GetMaxLevelIndex(mcName);
 		DtoUserExtend dtoUserExtend = RyAbsFrame.GetRyData<AbsUserData>().DtoUserExtend;
-		var dtoPass = DtoFactory.CreateDtoPass(0, 0, mcName, currentMaxLevel, PassLevelType.Classic, ClassiscResult.Failure, string.Empty, string.Empty, dtoUserExtend.Nationality);
+		var dtoPass = DtoFactory.CreateDtoPass(0, 0, mcName, currentMaxLevel, PassLevelType.Classisc, ClassiscResult.Fail, string.Empty, string.Empty, dtoUserExtend.Nationality);
 		OnRequestArchives(dtoPass);
 	}
 
@@ -335,7 +335,7 @@ public class McLevelManager : RyAbsManager
 								RyAbsFrame.GetRyData<AbsUserData>().DtoUserExtend = s.GetMessage<Com.Dorvilio.Model.McProtobufMessage.DtoUserExtend>();
 								RyAbsFrame.StaticIssueEvent(RyEventCode.View_CreateLoading);
 
-								McLevelDataInfo info = new McLevelDataInfo(currentMcName, PassLevelType.Classic, dtoPass.LevelIndex, McLoadType.Normal);
+								McLevelDataInfo info = new McLevelDataInfo(currentMcName, PassLevelType.Classisc, dtoPass.LevelIndex, McLoadType.Normal);
 								RyAbsFrame.StaticIssueEvent(EventCode.Scene_EnterPlay, info);
 							})
 							.Case(McErrorCode.Pass_StaminaNotEnough.Value, n =>
@@ -675,7 +675,7 @@ public class McLevelManager : RyAbsManager
 		CurrentLevelndex = Implement.SceneSelectLevel.Instance.LevelIndex;
 		int max = RyAbsFrame.GetRyData<StaticClassicLevelData>().GetMaxLevelIndex(loadSlotCellData.McName);
 		DtoUserExtend dtoUserExtend = RyAbsFrame.GetRyData<AbsUserData>().DtoUserExtend;
-		var dtoPass = DtoFactory.CreateDtoPass(0, 0, currentMcName, max, PassLevelType.Classic, ClassiscResult.Failure, string.Empty, string.Empty, dtoUserExtend.Nationality);
+		var dtoPass = DtoFactory.CreateDtoPass(0, 0, currentMcName, max, PassLevelType.Classisc, ClassiscResult.Fail, string.Empty, string.Empty, dtoUserExtend.Nationality);
 		RyAbsFrame.StaticStartCoroutine(SendNestingProtocol(dtoPass));
 	}
 

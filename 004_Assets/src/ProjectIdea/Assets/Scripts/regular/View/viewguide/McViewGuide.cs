@@ -2,7 +2,7 @@
 
 using System;
 using System.Collections.Generic;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement.Manager;
 using Implement.Model.Base;
 using Implement.Mc.AbsBaseClass;
@@ -523,7 +523,7 @@ namespace Implement
             CloseAndReturn();
             this.ExIssueEvent(EventCode.View_LeaveMain);
             this.ExIssueEvent(RyEventCode.View_CreateLoading);
-            RyAbsFrame.GetRyManager<McSceneClickManager>().SelectLevelType = PassLevelType.Classic;
+            RyAbsFrame.GetRyManager<McSceneClickManager>().SelectLevelType = PassLevelType.Classisc;
             this.ExIssueEvent(EventCode.Scene_Enter_Mc_Select);
         }
 
@@ -633,7 +633,7 @@ namespace Implement
                 var enterDare = s.GetMessage<DtoEnterDare>();
                 RyAbsFrame.GetRyData<AbsUserData>().DtoUserExtend = enterDare.UserExtend;
                 FightManager.Instance.SaveDareRule(enterDare.DareAward);
-                McLevelDataInfo levelDataInfo = new McLevelDataInfo("mc_double_triangle", PassLevelType.Classic, 1, McLoadType.Normal);
+                McLevelDataInfo levelDataInfo = new McLevelDataInfo("mc_double_triangle", PassLevelType.Classisc, 1, McLoadType.Normal);
                 this.ExIssueEvent(RyEventCode.View_Close, ViewMcSelect.Instance);
                 RyAbsFrame.StaticIssueEvent(RyEventCode.View_CreateLoading);
                 RyAbsFrame.StaticIssueEvent(EventCode.Scene_EnterPlay, levelDataInfo);
@@ -689,7 +689,7 @@ namespace Implement
             var dtoPass = new DtoPass()
             {
                 McName = McName,
-                PassLevelType = PassLevelType.Classic,
+                PassLevelType = PassLevelType.Classisc,
                 LevelIndex = levelIndex
             };
 

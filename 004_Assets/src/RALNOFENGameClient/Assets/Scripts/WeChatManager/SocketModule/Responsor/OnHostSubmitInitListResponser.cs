@@ -1,4 +1,4 @@
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement;
 using Dorvilio.Socket;
 using Rycommon;
@@ -23,7 +23,7 @@ public class OnHostSubmitInitListResponser : ISocketResponser
             //提交之后切换
             var pathOfMcs = McProtobufSerializer.DeSerialize<List<DtoPathOfMc>>(socketModel.MessageBytes);
             RyAbsFrame.GetRyData<ExtraData>().SaveData<List<DtoPathOfMc>>("SOCKET_INIT_PATH", pathOfMcs);
-            var _t1 = new McLevelDataInfo("mc_triple_triangle", PassLevelType.Normal, 1, McLoadType.SocketFight);
+            var _t1 = new McLevelDataInfo("mc_triple_triangle", PassLevelType.Fight, 1, McLoadType.SocketFight);
             RyAbsFrame.StaticIssueEvent(EventCode.View_OpenViewSocketFightMcPlaying, pathOfMcs);
             RyAbsFrame.StaticIssueEvent(EventCode.Scene_EnterPlay, _t1);
         }

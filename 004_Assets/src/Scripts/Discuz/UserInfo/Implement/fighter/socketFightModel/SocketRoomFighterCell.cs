@@ -6,7 +6,7 @@ using Velmelor.Frame;
 using Velmelor.View;
 using UnityEngine;
 
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 
 namespace Implement {
 

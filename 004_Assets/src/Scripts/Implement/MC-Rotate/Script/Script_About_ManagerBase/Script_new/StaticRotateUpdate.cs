@@ -1,7 +1,7 @@
 using Velmelor.Frame;
 using System.Collections.Generic;
 using System;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement.Mc.AbsBaseClass;
 using Rycommon.Debug;
 

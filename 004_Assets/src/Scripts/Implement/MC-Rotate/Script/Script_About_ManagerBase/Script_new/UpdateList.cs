@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using System;
 using Velmelor.Frame;
 using Rycommon.Debug;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.View;
 using Velmelor.UIExtendFrame.Ngui;
 using UnityEngine.UI;
@@ -97,17 +97,17 @@ namespace Implement
 
             switch ((QuestStatus)dailyQuest.Status)
             {
-                case QuestStatus.status_complete:
+                case QuestStatus.Finish:
                     label_ensure.text = McUsing.GetIl8N("领取");
                     sprite_ensure_background.spriteName = "quest_cell_get";
                     uibutton_ensure.normalSprite = sprite_ensure_background.spriteName;
                     break;
-                case QuestStatus.status_getted:
+                case QuestStatus.GotAward:
                     label_tick_get.text = McUsing.GetIl8N("已领取");
                     sprite_tick.gameObject.SetActive(true);
                     button_ensure.gameObject.SetActive(false);
                     break;
-                case QuestStatus.status_ongoing:
+                case QuestStatus.NotFinish:
                     //无法跳转的功能，不显示相应按钮：
                     if (questManager.NoJumpTypeList.Contains(dailyQuest.DailyQuestType))
                     {
@@ -137,7 +137,7 @@ namespace Implement
                         RyDebuger.LogError("点击的按钮属于已经被清除的cell");
                         return;
                     }
-                    dailyQuest.Status = QuestStatus.status_getted;
+                    dailyQuest.Status = QuestStatus.GotAward;
                     AboutDraw();
 
 

@@ -17,7 +17,7 @@ using Velmelor.Enum;
 using System;
 using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.Script;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Share_mc.Protocol;
 using Implement;
 

@@ -2,7 +2,7 @@ using Rycommon;
 using UnityEngine;
 using Ryu3dUiExtend.UIExtend;
 using Rycommon.BaseType.InheritEnum;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.View;
 using Velmelor.Frame;
 using Velmelor.Extend;

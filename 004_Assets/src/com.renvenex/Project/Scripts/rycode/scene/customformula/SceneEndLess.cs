@@ -53,7 +53,7 @@ public class SceneEndLess : SceneFreeView
         AddCameraControl(); CameraSettingInfo cameraInfo = new CameraSettingInfo((int)McCameraManager.BackGroundType.Plus, AssetName,true);
         this.ExIssueEvent(EventCode.Scene_In, cameraInfo);
         RyAbsFrame.GetRyData<ExtraData>().SaveData("McRootGo", Root, false);
-        McLevelDataInfo data = new McLevelDataInfo(AssetName, Com.Dorvilio.Model.McProtobufMessage.PassLevelType.Pyraminx, 1, McLoadType.EndLess);
+        McLevelDataInfo data = new McLevelDataInfo(AssetName, Com.Dorvilio.Model.McProtobufMessage.PassLevelType.Classisc, 1, McLoadType.EndLess);
 
         this.ExIssueEvent(EventCode.Logic_McLoadCompleted, data);
         this.ExIssueEvent(EventCode.View_OpenPlayEndless, null);

@@ -97,7 +97,7 @@ public class SceneFormulaTranscribe : SceneFreeView
         CameraSettingInfo cameraInfo = new CameraSettingInfo((int)ScenePyraminx.Instance.SceneID, AssetName, false);
         this.ExIssueEvent(EventCode.Scene_In, cameraInfo);
         RyAbsFrame.GetRyManager<McCameraManager>().SetBackground("Formula_1");
-        McLevelDataInfo levelDataInfo = new McLevelDataInfo(Root.name, Com.Dorvilio.Model.McProtobufMessage.PassLevelType.Pyraminx, 1, McLoadType.FormulaTranscribe);
+        McLevelDataInfo levelDataInfo = new McLevelDataInfo(Root.name, Com.Dorvilio.Model.McProtobufMessage.PassLevelType.Classisc, 1, McLoadType.FormulaTranscribe);
         RyAbsFrame.GetRyData<ExtraData>().SaveData("McRootGo", Root, false);
         this.ExIssueEvent(EventCode.Logic_McLoadCompleted, levelDataInfo);
         this.ExIssueEvent(EventCode.View_OpenFormulaTranscribe, Root);

@@ -1,4 +1,4 @@
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using DG.Tweening;
 using Implement;
 using Implement.Mc.AbsBaseClass;
@@ -163,7 +163,7 @@ public class SceneItemShowInfo
         int skinID = -1;
         if (table != null)
         {
-            if (itemtable.ItemType == ItemType.Skin.ToString())
+            if (itemtable.ItemType == ItemType.McSkin.ToString())
             {
                 
                 SkinItem_LocalExtraData data = McUsing.FromJson<SkinItem_LocalExtraData>(table.LocalExtraData);
@@ -180,7 +180,7 @@ public class SceneItemShowInfo
                 skinID =( !data.IsNeedRePaint&&data.isChangeModel) ? -1 : data.SkinID;
                 ItemID = table.ItemID;
             }
-            else if (itemtable.ItemType == ItemType.Mode.ToString())
+            else if (itemtable.ItemType == ItemType.McItem.ToString())
             {
             }
 
@@ -188,7 +188,7 @@ public class SceneItemShowInfo
         else
         {
            OnOriVersion(itemtable);
-           if (itemtable.ItemType == ItemType.Skin.ToString() && itemtable.ItemExtra.Substring(itemtable.ItemExtra.Length - 1) != "0")
+           if (itemtable.ItemType == ItemType.McSkin.ToString() && itemtable.ItemExtra.Substring(itemtable.ItemExtra.Length - 1) != "0")
            {
                skinID = Convert.ToInt32(itemtable.ItemExtra);
 

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement.Mc.AbsBaseClass;
 using Rycommon;
 using Rycommon.BaseType.InheritEnum;
@@ -127,9 +127,9 @@ namespace Implement
             mMcRotateManager.CleanAllData(false);
             mMcRotateManager.ClearInitPath();
 
-            McMode type = mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Classic
-                ? McMode.Lesson
-                : McMode.Challenge;
+            McMode type = mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Classisc
+                ? McMode.ClassicsMode
+                : McMode.DareMode;
 
             var selectMc = new DtoSelectMc()
             {
@@ -143,14 +143,14 @@ namespace Implement
                     p.ErrorCode.Swith(p).Case(RyErrorCode.Common_Success.Value, (s) =>
                     {
                         //成功则保存关卡信息
-                        if (type == McMode.Challenge)
+                        if (type == McMode.DareMode)
                         {
 
                             //解Protobuf
                             DtoMcLevel dtoMcLevel = s.GetMessage<DtoMcLevel>();
                             SceneSelectLevel.Instance.SaveDtoMcLevel(dtoMcLevel);
                         }
-                        else if (type == McMode.Lesson)
+                        else if (type == McMode.ClassicsMode)
                         {
                             DtoMcLevelClassic mcLevelClassic = s.GetMessage<DtoMcLevelClassic>();
                             RyAbsFrame.GetRyData<StaticClassicLevelData>().SaveClassicIntroduceAndSolveIdea(false, false,
@@ -176,7 +176,7 @@ namespace Implement
             if (mcLevelFinishData.IsSuccess)
             {
                 var levelIndex = mcLevelFinishData.dtoPass.LevelIndex+1;
-                if (mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Challenge)
+                if (mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Dare)
                 {
                     levelIndex = mcLevelManager.RequestNextLevelIndex();
                 }
@@ -186,20 +186,20 @@ namespace Implement
             else
             {
                 var levelIndex = mcLevelFinishData.dtoPass.LevelIndex;
-                if (mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Challenge)
+                if (mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Dare)
                 {
                     levelIndex = mcLevelManager.RequestNextLevelIndex() ;
                 }
                 info = new McLevelDataInfo(GetLevelSelectAssestName(mcLevelFinishData.dtoPass.McName), mcLevelFinishData.dtoPass.PassLevelType, levelIndex);
             }
             //是否要前往未通关的最高关卡
-            if (mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Classic&&mcLevelManager.isSelectMaxLevel)
+            if (mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Classisc&&mcLevelManager.isSelectMaxLevel)
             {
                 info.LevelIndex = mcLevelManager.MaxLevelFInish(mcLevelFinishData.IsSuccess);
                 if (mcLevelManager.isSelectMaxLevel && mcLevelFinishData.IsSuccess)
                 {
                     //已经过本地文本数据更新到服务器
-                    var type = PassLevelType.Classic;
+                    var type = PassLevelType.Classisc;
                     var selectMc = DtoFactory.CreateDtoSelectMc(mcLevelFinishData.dtoPass.McName, (int)type,
                         mcLevelFinishData.dtoPass.LevelIndex);
                     RyAbsProtocol.Init(McLogicCode.Pass_UpdateLastMc, selectMc)
@@ -230,11 +230,11 @@ namespace Implement
         string GetLevelSelectAssestName(string mcName)
         {
             string type = string.Empty;
-            if (mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Classic)
+            if (mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Classisc)
             {
                 type = "ice";
             }
-            if (mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Challenge)
+            if (mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Dare)
             {
                 type = "fire";
             }
@@ -409,9 +409,9 @@ namespace Implement
             label_steps.text = mcLevelFinishData.dtoPass.SpendStep.ToString();
             label_time.text = mcLevelFinishData.dtoPass.SpendTime.ChangeToStringTime();
 
-            var match = mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Classic && mcLevelFinishData.dtoPass.LevelIndex == RyAbsFrame.GetRyData<StaticClassicLevelData>().GetMaxLevelIndex(mcLevelFinishData.dtoPass.McName);
+            var match = mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Classisc && mcLevelFinishData.dtoPass.LevelIndex == RyAbsFrame.GetRyData<StaticClassicLevelData>().GetMaxLevelIndex(mcLevelFinishData.dtoPass.McName);
             label_get_match_data.SetActive(match);
-            if (mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Classic)
+            if (mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Classisc)
             {
                 widget_result_classic.gameObject.SetActive(true);
                 widget_result_dare.gameObject.SetActive(false);
@@ -420,7 +420,7 @@ namespace Implement
                 SetRyLabelForIl8n("label_steps_classic", "步数: {0}", mcLevelFinishData.dtoPass.SpendStep.ToString());
             }
 
-            if (mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Challenge)
+            if (mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Dare)
             {
                 var mcCountDownManager = RyAbsFrame.GetRyManager<McCountDownManager>();
 
@@ -490,7 +490,7 @@ namespace Implement
                 if (mcLevelFinishData.breakWorldAverageBest)
                 {
                     if (!mcLevelManager.isDarePvP && mcLevelFinishData.dtoPass.McName.Equals("mc_double_triangle") &&
-                        mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Challenge && mcLevelManager.residueMcDoubleTriangleScoreCount == -1)
+                        mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Dare && mcLevelManager.residueMcDoubleTriangleScoreCount == -1)
                     {
                         label_break_record_average = SetRyLabelForIl8n("label_break_record_average", "恭喜你打破了世界平均纪录！");
                     }
@@ -502,7 +502,7 @@ namespace Implement
                 else
                 {
                     if (!mcLevelManager.isDarePvP && mcLevelFinishData.dtoPass.McName.Equals("mc_double_triangle") &&
-                        mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Challenge && mcLevelManager.residueMcDoubleTriangleScoreCount == -1)
+                        mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Dare && mcLevelManager.residueMcDoubleTriangleScoreCount == -1)
                     {
                         label_break_record_average = SetRyLabelForIl8n("label_break_record_average", "恭喜你打破了国家平均纪录！");
                     }
@@ -520,7 +520,7 @@ namespace Implement
                 if (mcLevelFinishData.breakWorldBest)
                 {
                     if (!mcLevelManager.isDarePvP && mcLevelFinishData.dtoPass.McName.Equals("mc_double_triangle") &&
-                        mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Challenge && mcLevelManager.residueMcDoubleTriangleScoreCount == -1)
+                        mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Dare && mcLevelManager.residueMcDoubleTriangleScoreCount == -1)
                     {
                         label_break_record = SetRyLabelForIl8n("label_break_record", "恭喜你打破了世界纪录！");
                     }
@@ -532,7 +532,7 @@ namespace Implement
                 else
                 {
                     if (!mcLevelManager.isDarePvP && mcLevelFinishData.dtoPass.McName.Equals("mc_double_triangle") &&
-                        mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Challenge &&
+                        mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Dare &&
                         mcLevelManager.residueMcDoubleTriangleScoreCount == -1)
                     {
                         label_break_record = SetRyLabelForIl8n("label_break_record", "恭喜你打破了国家纪录！");
@@ -638,7 +638,7 @@ namespace Implement
                 sprite_rank_award.gameObject.SetActive(true);
                 label_rank_award.text = "x" + mcLevelManager.CurrentRankSAward;
                 if (!mcLevelManager.isDarePvP && mcLevelFinishData.dtoPass.McName.Equals("mc_double_triangle") &&
-                    mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Challenge && mcLevelManager.residueMcDoubleTriangleScoreCount != -1)
+                    mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Dare && mcLevelManager.residueMcDoubleTriangleScoreCount != -1)
                 {
                     SetRyLabelForIl8n("label_rank_award_count", "剩余次数:{0}",
                         mcLevelManager.residueMcDoubleTriangleScoreCount.ToString());
@@ -778,14 +778,14 @@ namespace Implement
             UITexture texture_color = widget.transform.FindChild(teName + widgetFlag).GetComponent<UITexture>();
             UISprite texture_sprite = widget.transform.FindChild(titleName + widgetFlag).GetComponent<UISprite>();
 
-            if (mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Classic)
+            if (mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Classisc)
             {
                 texture_color.color = Color.white;
                 texture_color.alpha = 0.843137254902f;//215
                 texture_sprite.color = Color.white;
                 texture_sprite.alpha = 0.6274509804f;//160
             }
-            else if (mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Challenge)
+            else if (mcLevelFinishData.dtoPass.PassLevelType == PassLevelType.Dare)
             {
                 texture_color.color = dare_BackgroundColor;
                 texture_sprite.color = dare_TitleBackgroundColor;

@@ -1,5 +1,5 @@
 using System.Linq;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.Debug;
 using UnityEngine;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.Data;
 using Rycommon.Debug;
 using Rycommon.Event;

@@ -1,4 +1,4 @@
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.Debug;
 using Rycommon.Event;
 using Velmelor.Data;

@@ -1,4 +1,4 @@
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using UnityEngine;
 
 public class FriendAndHead

@@ -16,7 +16,7 @@ using Share_mc.Protocol;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 
 namespace Implement
 {

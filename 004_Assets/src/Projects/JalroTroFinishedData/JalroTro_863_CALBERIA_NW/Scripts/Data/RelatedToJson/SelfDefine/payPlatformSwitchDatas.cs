@@ -1,4 +1,4 @@
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.Data;
 using System;
 using System.Collections.Generic;
@@ -38,9 +38,9 @@ public class PayPlatformSwitchData : RyDataBase
     {
         DtoLoopUpdate dto = eventData.Data as DtoLoopUpdate;
         payPlatformSwitcheList = dto.PayPlatformSwitchList;
-        if ((Implement.PayManager.Instance.CurrentPlatform == Dto_PayPlatform.IosPp) && dto.isIOSReviewing && RyAppDataModel.ServerUrl.Contains("8089")) 
+        if ((Implement.PayManager.Instance.CurrentPlatform == Dto_PayPlatform.IOS) && dto.isIOSReviewing && RyAppDataModel.ServerUrl.Contains("8089")) 
         {
-            int index = payPlatformSwitcheList.FindIndex(item => item.PayPlatform.Equals(Com.Dorvilio.Model.McProtobufMessage.Dto_PayPlatform.IosPp.ToString()) && item.PayChannel.Equals(Dto_PayChannel.WEI_XIN.ToString()));
+            int index = payPlatformSwitcheList.FindIndex(item => item.PayPlatform.Equals(Com.Dorvilio.Model.McProtobufMessage.Dto_PayPlatform.IOS.ToString()) && item.PayChannel.Equals(Dto_PayChannel.WeiXin.ToString()));
             if (index != -1)
             {
                 //设置为不可用

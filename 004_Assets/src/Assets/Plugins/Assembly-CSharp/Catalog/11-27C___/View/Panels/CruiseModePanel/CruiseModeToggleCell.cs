@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using Velmelor.UIExtendFrame.Ngui;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using DG.Tweening;
 using Rycommon;
 using Velmelor.Frame;

@@ -1,8 +1,9 @@
 using UnityEngine;
 using Velmelor.UIExtendFrame.Ngui;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using System;
 using Velmelor.Frame;
+using Com.Dorvilio.Game;
 
 /// <summary>
 /// 公式抄写界面里的皮肤Cell。

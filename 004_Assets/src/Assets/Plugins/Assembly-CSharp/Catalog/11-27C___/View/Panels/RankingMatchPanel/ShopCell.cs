@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.Frame;
 using Velmelor.UIExtendFrame.Ngui;
 using UnityEngine;
@@ -68,14 +68,14 @@ namespace Implement
         {
             string exchangeType = shopData.ExchangeType;
 
-            if (exchangeType == ExchangeType.StaminaFromRealityCurrency.ToString()
-                || exchangeType == ExchangeType.StaminaFromRealityCurrencyPerHour.ToString())
+            if (exchangeType == ExchangeType.RmbToStamina.ToString()
+                || exchangeType == ExchangeType.IntellectToStamina.ToString())
             {
                 sprite_goods.spriteName = "stamina";
 
                 CheckNumAndSetSprite(staiminaSpriteDictionary, shopData.TargetCount);
 
-                if (exchangeType.Equals(ExchangeType.StaminaFromRealityCurrency.ToString()))
+                if (exchangeType.Equals(ExchangeType.RmbToStamina.ToString()))
                 {
                     sprite_price_type.spriteName = "chn";
 
@@ -89,7 +89,7 @@ namespace Implement
                 }
             }
 
-            if (exchangeType == ExchangeType.GoldFromIntellect.ToString())
+            if (exchangeType == ExchangeType.IntellectToGold.ToString())
             {
                 sprite_goods.spriteName = "gold";
 
@@ -100,7 +100,7 @@ namespace Implement
                 NormalPrice();
             }
 
-            if (exchangeType == ExchangeType.IntellectFromRealityCurrency.ToString())
+            if (exchangeType == ExchangeType.RmbToIntellect.ToString())
             {
                 sprite_goods.spriteName = "intellect";
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.Debug;
 using Rycommon.BaseType.InheritEnum;
 using Rycommon.Event;

@@ -13,7 +13,7 @@ using Rycommon.Debug;
 using Rycommon.Event;
 using System;
 using Share_mc;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.Net;
 using Dorvilio.Jsonfx.Json;
 using Implement.Mc.MagicRotate;

@@ -6,7 +6,7 @@ using Rycommon.Event;
 using Velmelor.Extend;
 using Velmelor.Frame;
 using Velmelor.Manager;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement.Mc.AbsBaseClass;
 using Implement.Mc.UIElements.Develop;
 

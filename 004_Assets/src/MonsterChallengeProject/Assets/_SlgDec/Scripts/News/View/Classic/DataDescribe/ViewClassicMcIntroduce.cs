@@ -113,7 +113,7 @@ public class ViewClassicMcIntroduce : RyViewBase
         }
         label_diffculty.text = McUsing.GetIl8N("难度：{0}",string.Format("[FFF001FF]{0}[-]", diffclutStr.Remove(0,1)));
 
-        label_simple_desc.text = RyAbsFrame.GetRyModule<RyAbsIl8NModule>().CurrentVersion == RyIl8nVersion.ChineseVersion ? infos.ExtraCHN : infos.ExtraENG;
+        label_simple_desc.text = RyAbsFrame.GetRyModule<RyAbsIl8NModule>().CurrentVersion == RyIl8nVersion.Chinese ? infos.ExtraCHN : infos.ExtraENG;
 
         //创建文本阅读器
         RuntimeVoiceRequestInfo info = new RuntimeVoiceRequestInfo(label_simple_desc.text, 1, 1);

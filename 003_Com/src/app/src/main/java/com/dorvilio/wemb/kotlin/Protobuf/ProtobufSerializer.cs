@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 
 namespace Com.Dorvilio
 {
@@ -180,10 +180,10 @@ namespace Com.Dorvilio
                 TypeModel.ThrowUnexpectedSubtype(typeof(DtoLeaveRoomInFight), ((object)obj).GetType());
             }
             int RoomId = obj.RoomId;
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             ProtoWriter.WriteInt32(RoomId, dest);
             int UserId = obj.UserId;
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(UserId, dest);
             ProtoWriter.AppendExtensionData(obj, dest);
         }
@@ -487,7 +487,7 @@ namespace Com.Dorvilio
                 }
             }
             bool isIOSReviewing = obj.isIOSReviewing;
-            ProtoWriter.WriteFieldHeader(15, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(15, WireType.Variant, dest);
             ProtoWriter.WriteBoolean(isIOSReviewing, dest);
             Dto_Tips Tips = obj.Tips;
             if (Tips != null)
@@ -566,7 +566,7 @@ namespace Com.Dorvilio
                 ProtoWriter.EndSubItem(token, dest);
             }
             bool BeenLifeFirstPay = obj.BeenLifeFirstPay;
-            ProtoWriter.WriteFieldHeader(23, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(23, WireType.Variant, dest);
             ProtoWriter.WriteBoolean(BeenLifeFirstPay, dest);
             List<DtoItemPrice> ItemPriceList = obj.ItemPriceList;
             if (ItemPriceList != null)

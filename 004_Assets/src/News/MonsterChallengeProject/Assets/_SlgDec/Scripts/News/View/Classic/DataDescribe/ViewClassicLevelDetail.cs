@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Com.Dorvilio.Model.McProtobufMessage;
+using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement;
 using Implement.View;
 using Velmelor.Extend;
@@ -199,8 +199,8 @@ public class ViewClassicLevelDetail : RyViewBase
             RyAbsFrame.GetRyManager<McLevelManager>().SendUpdateLevel(mcInfo);
             SceneSelectLevel.Instance.SetLastLevel(levelData.LevelId);
             var maxLevel = RyAbsFrame.GetRyData<StaticClassicLevelData>().GetMaxLevelIndex(levelData.AssetName);
-            RyAbsFrame.GetRyManager<McLevelManager>().SetPlane(levelData.LevelId, maxLevel, 0, PassLevelType.PLT_Default);
-            McLevelDataInfo levelInfo = new McLevelDataInfo(levelData.AssetName,PassLevelType.PLT_Default,levelData.LevelId, McLoadType.Normal);
+            RyAbsFrame.GetRyManager<McLevelManager>().SetPlane(levelData.LevelId, maxLevel, 0, PassLevelType.Classisc);
+            McLevelDataInfo levelInfo = new McLevelDataInfo(levelData.AssetName,PassLevelType.Classisc,levelData.LevelId, McLoadType.Normal);
             RyAbsFrame.GetRyManager<McLevelManager>().SendStaminaProtocol(mcInfo, (RyAbsProtocol s) =>
             {
                 RyAbsFrame.GetRyData<AbsUserData>().DtoUserExtend = s.GetMessage<DtoUserExtend>();

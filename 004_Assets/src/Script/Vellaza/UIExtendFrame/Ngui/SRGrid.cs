@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Velmelor.UIExtendFrame.Ngui
+{
+    /// <summary>
+    /// GridItemBase所属的滑动列表
+    /// </summary>
+    public class SRGrid : MonoBehaviour
+    {
+    }
+}

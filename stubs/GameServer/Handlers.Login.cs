@@ -1,0 +1,196 @@
+// Stand-in for the game's server: start chain (Login_*, Guide_*, Loop_Update, Heartbeat_Alive).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Com.Dorvilio.Model;
+using Share_mc.Protocol;
+using static Com.Dorvilio.Model.McProtobufMessage;
+
+namespace GameServer
+{
+    public partial class McServer
+    {
+        private void RegisterLogin()
+        {
+            OnAnonymous(McLogicCode.Login_ConfigByServer, c =>
+            {
+                c.Pair("isOpenThridAccount", false).Pair("loopUpdateGap", 20);
+            });
+            OnAnonymous(McLogicCode.Login_Notice, c => c.Ok(c.State.Notices.OrderByDescending(n => n.Weight).ToList()));
+            OnAnonymous(McLogicCode.Login_NewVersionContent, c =>
+            {
+                c.Ok(new DtoIl8nDatNodeList { PurposeDesc = "" });
+                c.Pair("new_version", "");
+            });
+            OnAnonymous(McLogicCode.Login_Register, c =>
+            {
+                DtoAccount account = c.Body<DtoAccount>();
+                if (account == null || string.IsNullOrEmpty(account.UserName) || string.IsNullOrEmpty(account.Password))
+                {
+                    c.Fail(McErrorCode.LOGIN_ACCOUNT_PASSWORD_NULL);
+                }
+                else if (c.State.FindByName(account.UserName) != null)
+                {
+                    c.Fail(McErrorCode.LOGIN_ACCOUNT_REGISTERED);
+                }
+                else
+                {
+                    c.State.CreateUser(account.UserName.ToLowerInvariant(), account.Password, null);
+                }
+            });
+            OnAnonymous(McLogicCode.Login_Login, c =>
+            {
+                DtoAccount account = c.Body<DtoAccount>();
+                if (account == null)
+                {
+                    c.Fail(McErrorCode.LOGIN_ACCOUNT_PASSWORD_NULL);
+                    return;
+                }
+                UserRecord user;
+                if (account.IsThird)
+                {
+                    // 第三方账号：只凭平台 userID 识别，首次登录即建号
+                    user = c.State.Users.Values.FirstOrDefault(u => u.IsThird && u.ThirdToken == account.ThirdToken);
+                    if (user == null)
+                    {
+                        user = c.State.CreateUser(account.ThirdChanelType + "_" + account.ThirdToken, "", null);
+                        user.IsThird = true;
+                        user.ThirdToken = account.ThirdToken;
+                    }
+                    c.Ok(new DtoS_UserInfo { UserId = user.Id });
+                }
+                else
+                {
+                    user = c.State.FindByName(account.UserName ?? "");
+                    if (user == null)
+                    {
+                        c.Fail(McErrorCode.LOGIN_ACCOUNT_DONT_EXIST);
+                        return;
+                    }
+                    if (user.Password != account.Password)
+                    {
+                        c.Fail(McErrorCode.LOGIN_ACCOUNT_DONT_MATCH);
+                        return;
+                    }
+                }
+                c.NewToken = c.State.NewSession(user);
+            });
+            OnAnonymous(McLogicCode.Login_OffLine, c =>
+            {
+                if (c.User != null)
+                {
+                    c.State.Sessions.Where(kv => kv.Value == c.User.Id).Select(kv => kv.Key).ToList().ForEach(t => c.State.Sessions.Remove(t));
+                }
+            });
+            On(McLogicCode.Login_EnterGame, c => c.Ok(EnterGame(c.State, c.User)));
+            On(McLogicCode.Heartbeat_Alive, c => { });
+            On(McLogicCode.Loop_Update, c => c.Ok(LoopUpdate(c.State, c.User)));
+            On(McLogicCode.Guide_CompleteData, c => c.Ok(new DtoGuideComplete
+            {
+                MainStatus = c.User.GuideMain, BillboardStatus = c.User.GuideBillboard, FriendStatus = c.User.GuideFriend
+            }));
+            On(McLogicCode.Guide_Update, c =>
+            {
+                string key = c.Str("key") ?? "";
+                if (key == "Main")
+                {
+                    c.User.GuideMain = "true";
+                    if (!c.User.IsGetGuideAward)
+                    {
+                        c.User.IsGetGuideAward = true;
+                        c.User.Gold += 100;
+                    }
+                }
+                else if (key == "Billboard")
+                {
+                    c.User.GuideBillboard = "true";
+                }
+                else if (key == "Friend")
+                {
+                    c.User.GuideFriend = "true";
+                }
+                c.Ok(c.State.Extend(c.User));
+            });
+            On(McLogicCode.Guide_Reset, c =>
+            {
+                c.User.GuideMain = c.User.GuideBillboard = c.User.GuideFriend = "false";
+            });
+        }
+
+        internal static DtoEnterGame EnterGame(ServerState s, UserRecord u)
+        {
+            var reward = new DtoCheckInReward
+            {
+                First = "100,gold", Second = "5,intellect", Third = "200,gold", Fourth = "10,intellect", Fifth = "300,gold", Sixth = "15,intellect", Seventh = "30,intellect"
+            };
+            return new DtoEnterGame
+            {
+                DtoUserExtend = s.Extend(u),
+                DtoCheckInReward = reward,
+                DtoCheckInStatus = new DtoCheckInStatus { LastChinkIn = u.LastCheckInYear == DateTime.Now.Year ? u.LastCheckInDay : -1, CheckInCount = u.CheckInCount },
+                DtoExchangeRecordList = s.ExchangeRecords.ToList(),
+                DtoMailList = u.Mails.ToList(),
+                CurrentSkinList = "",
+                OtherUserQuery = new DtoResp_OtherUserQuery { IsGetGuideAward = u.IsGetGuideAward },
+                CurrentPeriod = new DtoReq_CurrentPeriod { StartIndex = 1, EndIndex = 1, StartDesc = "", EndDesc = "" },
+                NationalityList = Enum.GetNames(typeof(NationalityType)).ToList(),
+                UserInfoStatistics = s.Statistics(u),
+                McInfos = s.McInfos.ToList(),
+                OwnedMcList = u.OwnedMc.ToList(),
+                LimitFreeMcList = new List<DtoLimitFreeMc>(),
+                UserItems = u.UserItems.ToList(),
+                CustomFormulaFreeCountContent = FreeContent(u)
+            };
+        }
+
+        internal static DtoCustomFormulaFreeContent FreeContent(UserRecord u)
+        {
+            return new DtoCustomFormulaFreeContent { FreeCountRest = u.FreeTranscribeCount, Intellect = 5, Gold = 100 };
+        }
+
+        internal static DtoLoopUpdate LoopUpdate(ServerState s, UserRecord u)
+        {
+            List<UserRecord> ranked = s.Users.Values.OrderByDescending(x => x.Exp).ThenBy(x => x.Id).ToList();
+            var seen = u.GoodsToSee.ToList();
+            return new DtoLoopUpdate
+            {
+                FriendData = u.Friends.Select(s.Find).Where(f => f != null).Select(s.Friend).ToList(),
+                FriendApplyData = u.FriendApplies.Select(s.Find).Where(f => f != null).Select(s.Friend).ToList(),
+                FightQueryResult = FightQuery(s, u),
+                TaskDayData = u.TaskDays.ToList(),
+                MailData = u.Mails.ToList(),
+                UserExtend = s.Extend(u),
+                RuntimeNotice = s.RuntimeNotice,
+                FriendRecommend = Recommend(s, u).Select(s.Friend).ToList(),
+                BillboardWorldSelf = new DtoBillboardWorldSelf
+                {
+                    WorldBillboards = ranked.Take(50).Select((x, i) => s.Billboard(x, i + 1)).ToList(),
+                    SelfBillboards = new List<DtoBillboard> { s.Billboard(u, ranked.IndexOf(u) + 1) }
+                },
+                FightHistroy = s.Fights.Where(f => f.Record.SponsorId == u.Id || f.Record.AccpeterId == u.Id).Select(f => f.Record).ToList(),
+                UserItems = u.UserItems.ToList(),
+                LimitFreeMcList = new List<DtoLimitFreeMc>(),
+                GetGoodsList = seen,
+                PayPlatformSwitchList = new List<Dto_PayPlatformSwitch>(),
+                isIOSReviewing = false,
+                Tips = new Dto_Tips { TipsList = new List<Dto_TipsInfo>() },
+                DailyQuestFinishList = u.DailyQuests.ToList(),
+                FlashQuestFinishList = u.FlashQuests.ToList(),
+                GrowUpQuestAboutMcList = u.GrowUpQuests.ToList(),
+                GrowUpQuestReachLevel = u.ReachLevelQuests.ToList(),
+                ActivityInfoList = s.Activities.ToList(),
+                SystemMailList = new DtoSystemMailList { SystemMails = u.SystemMails.ToList() },
+                BeenLifeFirstPay = u.BeenLifeFirstPay,
+                ItemPriceList = s.ItemPrices.ToList(),
+                OwnMcList = u.OwnedMc.Select(m => new DtoOwnInvisibleItem { Content = m, isRealOwn = true, Id = s.McInfos.Where(i => i.McName == m).Select(i => i.Id).FirstOrDefault(), TimeLimitLine = "" }).ToList(),
+                OwnMcSkinList = u.OwnSkins.ToList(),
+                OwnHeadList = u.OwnHeads.ToList()
+            };
+        }
+
+        internal static List<UserRecord> Recommend(ServerState s, UserRecord u)
+        {
+            return s.Users.Values.Where(x => x.Id != u.Id && !u.Friends.Contains(x.Id) && !x.FriendApplies.Contains(u.Id)).Take(10).ToList();
+        }
+    }
+}

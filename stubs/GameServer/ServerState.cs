@@ -1,0 +1,321 @@
+// Stand-in for the game's server: the in-memory state it keeps (accounts, sessions, per-user records, shared tables).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Com.Dorvilio.Model;
+using static Com.Dorvilio.Model.McProtobufMessage;
+
+namespace GameServer
+{
+    /// <summary>进度：当前关卡与已解锁的最高关卡</summary>
+    public class McProgress
+    {
+        public int Current = 1;
+        public int Max = 1;
+    }
+
+    /// <summary>一个玩家在服务器上的全部数据</summary>
+    public class UserRecord
+    {
+        public int Id;
+        public string UserName;
+        public string Password;
+        public string NickName;
+        public string HeadImage = "head_000";
+        public string AvatarBox = "";
+        public string Email = "";
+        public string Age = "0";
+        public string Sex = "";
+        public string Nationality = "Other";
+        public int Gold = 1000;
+        public int Intellect = 100;
+        public int Stamina = ServerState.MaxStamina;
+        public int Exp;
+        public int LevelScore;
+        public DateTime StaminaTime = DateTime.Now;
+        public bool IsThird;
+        public string ThirdToken;
+
+        public readonly HashSet<string> OwnedMc = new HashSet<string>();
+        /// <summary>key = mcName + "#" + mode(0 经典 / 1 挑战)</summary>
+        public readonly Dictionary<string, McProgress> Levels = new Dictionary<string, McProgress>();
+        public readonly Dictionary<string, Dto_ClassicMcIntroduceState> IntroduceStates = new Dictionary<string, Dto_ClassicMcIntroduceState>();
+        public readonly Dictionary<string, List<DtoBoth_McArchive>> Archives = new Dictionary<string, List<DtoBoth_McArchive>>();
+        public readonly Dictionary<string, int> ArchiveSlots = new Dictionary<string, int>();
+        public readonly Dictionary<string, DtoResp_UserMcStat> McStats = new Dictionary<string, DtoResp_UserMcStat>();
+        public readonly List<DtoItem> Items = new List<DtoItem>();
+        public readonly List<DtoOwnInvisibleItem> OwnHeads = new List<DtoOwnInvisibleItem>();
+        public readonly List<DtoOwnInvisibleItem> OwnRings = new List<DtoOwnInvisibleItem>();
+        public readonly List<DtoOwnMcSkinItem> OwnSkins = new List<DtoOwnMcSkinItem>();
+        public readonly List<DtoUserItem> UserItems = new List<DtoUserItem>();
+        public readonly List<DtoMail> Mails = new List<DtoMail>();
+        public readonly List<DtoSystemMail> SystemMails = new List<DtoSystemMail>();
+        public readonly HashSet<int> Friends = new HashSet<int>();
+        /// <summary>向我申请好友的人</summary>
+        public readonly List<int> FriendApplies = new List<int>();
+        public readonly List<DtoDailyQuest> DailyQuests = new List<DtoDailyQuest>();
+        public readonly List<DtoQuestInfo> FlashQuests = new List<DtoQuestInfo>();
+        public readonly List<DtoMcGrowUpInfo> GrowUpQuests = new List<DtoMcGrowUpInfo>();
+        public readonly List<DtoGrowUpReachLevelInfo> ReachLevelQuests = new List<DtoGrowUpReachLevelInfo>();
+        public readonly List<DtoTaskDay> TaskDays = new List<DtoTaskDay>();
+        public readonly List<DtoActivityQuestInfo> ActivityQuests = new List<DtoActivityQuestInfo>();
+        public readonly List<DtoSeenGoods> GoodsToSee = new List<DtoSeenGoods>();
+        public readonly List<string> Feedbacks = new List<string>();
+        public DateTime PassDay;
+        public int PassCount;
+        public int LastCheckInDay = -1;
+        public int LastCheckInYear;
+        public int CheckInCount;
+        public string GuideMain = "true";
+        public string GuideBillboard = "true";
+        public string GuideFriend = "true";
+        public bool IsGetGuideAward = true;
+        public int FreeTranscribeCount = 3;
+        public int ChargeTranscribeCount;
+        public bool BeenLifeFirstPay;
+        public byte[] CustomHead;
+
+        public int ExpLevel { get { return 1 + Exp / 100; } }
+
+        public McProgress Progress(string mcName, int mode)
+        {
+            string key = mcName + "#" + mode;
+            McProgress progress;
+            if (!Levels.TryGetValue(key, out progress))
+            {
+                progress = new McProgress();
+                Levels[key] = progress;
+            }
+            return progress;
+        }
+
+        public DtoResp_UserMcStat Stat(string mcName)
+        {
+            DtoResp_UserMcStat stat;
+            if (!McStats.TryGetValue(mcName, out stat))
+            {
+                stat = new DtoResp_UserMcStat { UserName = UserName, McName = mcName };
+                McStats[mcName] = stat;
+            }
+            return stat;
+        }
+    }
+
+    /// <summary>一局异步挑战（Fight_*）</summary>
+    public class FightRecord
+    {
+        public DtoFightRecord Record;
+        public DtoFightSponsor Sponsor;
+    }
+
+    /// <summary>服务器的全部内存状态；测试可直接读取</summary>
+    public class ServerState
+    {
+        public const int MaxStamina = 60;
+        public const int StaminaSeconds = 300;
+
+        public readonly Dictionary<int, UserRecord> Users = new Dictionary<int, UserRecord>();
+        /// <summary>TEMPTOKEN -> userId</summary>
+        public readonly Dictionary<string, int> Sessions = new Dictionary<string, int>();
+        public readonly List<FightRecord> Fights = new List<FightRecord>();
+        public readonly List<DtoCustomFormula> Formulas = new List<DtoCustomFormula>();
+        public readonly List<DtoSystemFormula> SystemFormulas = new List<DtoSystemFormula>();
+        public readonly Dictionary<int, HashSet<int>> FormulaGoodMarks = new Dictionary<int, HashSet<int>>();
+        public readonly List<DtoActivityInfo> Activities = new List<DtoActivityInfo>();
+        public readonly List<DtoExchangeRecord> ExchangeRecords = new List<DtoExchangeRecord>();
+        public readonly List<DtoMcInfo> McInfos = new List<DtoMcInfo>();
+        public readonly List<DtoItemPrice> ItemPrices = new List<DtoItemPrice>();
+        /// <summary>ItemID -> (ItemType, Mc, ItemExtra) from LD_StaticItemTable</summary>
+        public readonly Dictionary<int, string[]> ItemTable = new Dictionary<int, string[]>();
+        public readonly List<DtoNotice> Notices = new List<DtoNotice>();
+        public DtoRuntimeNotice RuntimeNotice;
+        public string ResourcesDir;
+        public int NextId = 1;
+
+        public static readonly string[] DefaultMcNames =
+        {
+            "mc_double_triangle", "mc_triple_cube", "mc_triple_triangle", "mc_pocket_cube", "mc_skewb_cube", "mc_4x4_cube",
+            "mc_5x5_cube", "mc_4x4_triangle", "mc_5x5_triangle", "mc_double_cube", "mc_skewb_diamond", "mc_pyraminx_diamond",
+            "mc_megaminx", "mc_3x3_ghost_cube"
+        };
+
+        /// <summary>新账号免费拥有的魔方</summary>
+        public static readonly string[] FreeMcNames = { "mc_double_triangle", "mc_triple_cube", "mc_triple_triangle" };
+
+        public ServerState(string resourcesDir)
+        {
+            ResourcesDir = resourcesDir;
+            List<string[]> mcRows = ReadTable("localdataList/LD_McDetailTable");
+            List<string> names = mcRows.Count > 0 ? mcRows.Select(r => r[1]).ToList() : DefaultMcNames.ToList();
+            for (int i = 0; i < names.Count; i++)
+            {
+                bool free = FreeMcNames.Contains(names[i]);
+                McInfos.Add(new DtoMcInfo
+                {
+                    Id = mcRows.Count > 0 ? int.Parse(mcRows[i][0]) : i + 1,
+                    McName = names[i],
+                    Price = free ? 0 : 30,
+                    FightIntellectExpend = 1,
+                    FightStaminaExpend = 2
+                });
+            }
+            foreach (string[] row in ReadTable("localdataList/LD_StaticItemTable"))
+            {
+                int id = int.Parse(row[0]);
+                ItemTable[id] = new[] { row[1], row.Length > 6 ? row[6] : "", row.Length > 7 ? row[7] : "" };
+                ItemPrices.Add(new DtoItemPrice
+                {
+                    ItemID = id, Sell_Gold = 10, Sell_Intellect = 0, Sell_Extra = "", Price_Gold = 100,
+                    Price_Intellect = row[1] == "Mc" ? 30 : 0, Sell_Off = 1, Price_Off = 1
+                });
+            }
+            ExchangeRecords.Add(new DtoExchangeRecord { Id = 1, SourceCount = 10, TargetCount = 100, ExchangeType = ExchangeType.IntellectToGold.ToString() });
+            ExchangeRecords.Add(new DtoExchangeRecord { Id = 2, SourceCount = 10, TargetCount = 20, ExchangeType = ExchangeType.IntellectToStamina.ToString() });
+            ExchangeRecords.Add(new DtoExchangeRecord { Id = 3, SourceCount = 6, TargetCount = 60, ExchangeType = ExchangeType.RmbToIntellect.ToString() });
+            ExchangeRecords.Add(new DtoExchangeRecord { Id = 4, SourceCount = 6, TargetCount = 60, ExchangeType = ExchangeType.RmbToStamina.ToString() });
+        }
+
+        /// <summary>读取 Resources 下的本地数据表（每行以 '=' 分列，首列为整数 id 的行才算数据行）</summary>
+        private List<string[]> ReadTable(string path)
+        {
+            var rows = new List<string[]>();
+            string file = ResourcesDir == null ? null : Path.Combine(ResourcesDir, path + ".txt");
+            if (file == null || !File.Exists(file))
+            {
+                return rows;
+            }
+            foreach (string line in File.ReadAllLines(file))
+            {
+                string[] cells = line.Split('=');
+                int id;
+                if (cells.Length > 1 && int.TryParse(cells[0].Trim(), out id))
+                {
+                    rows.Add(cells.Select(c => c.Trim()).ToArray());
+                }
+            }
+            return rows;
+        }
+
+        public UserRecord FindByName(string userName)
+        {
+            return Users.Values.FirstOrDefault(u => string.Equals(u.UserName, userName, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public UserRecord FindByNick(string nickName)
+        {
+            return Users.Values.FirstOrDefault(u => u.NickName == nickName);
+        }
+
+        public UserRecord Find(int id)
+        {
+            UserRecord user;
+            Users.TryGetValue(id, out user);
+            return user;
+        }
+
+        public UserRecord CreateUser(string userName, string password, string headImage)
+        {
+            var user = new UserRecord { Id = NextId++, UserName = userName, Password = password, NickName = userName };
+            if (!string.IsNullOrEmpty(headImage))
+            {
+                user.HeadImage = headImage;
+            }
+            while (Users.Values.Any(u => u.NickName == user.NickName))
+            {
+                user.NickName = userName + user.Id;
+            }
+            foreach (string mc in FreeMcNames)
+            {
+                user.OwnedMc.Add(mc);
+            }
+            string[] dailyTypes = { "SendFriendApply", "SendGift", "SendFight", "AcceptFight", "PassNewClassicLevel", "ShareGame", "BuyGold", "BuyStamina", "SeeOtherVisitingCard" };
+            for (int i = 0; i < dailyTypes.Length; i++)
+            {
+                user.DailyQuests.Add(new DtoDailyQuest
+                {
+                    Id = NextId++, QuestId = i + 1, DailyQuestType = dailyTypes[i], TargetNum = 1, ProgessNum = 0,
+                    Status = QuestStatus.NotFinish, ExpAward = 10, GoldAward = 50, IntellectAward = 1, StaminaAward = 0
+                });
+            }
+            for (int i = 0; i < 4; i++)
+            {
+                user.FlashQuests.Add(new DtoQuestInfo { Id = NextId++, QuestId = i + 1, FinishCount = 0, Status = QuestStatus.NotFinish });
+            }
+            user.TaskDays.Add(new DtoTaskDay { TaskId = 1, CompleteCount = 0, GetStatus = 0, IsCompleted = 0, Desc = "通过3个关卡", NeedCompleteCount = 3, GoldRewardCount = 100 });
+            user.UserItems.Add(new DtoUserItem { ItemName = "NewPlayerGift", GetDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), OverDate = "", IsOverAble = 0, AdditionalRemark = "" });
+            Users[user.Id] = user;
+            return user;
+        }
+
+        public string NewSession(UserRecord user)
+        {
+            foreach (string old in Sessions.Where(kv => kv.Value == user.Id).Select(kv => kv.Key).ToList())
+            {
+                Sessions.Remove(old);
+            }
+            string token = Guid.NewGuid().ToString("N");
+            Sessions[token] = user.Id;
+            return token;
+        }
+
+        /// <summary>按时间恢复体力（每 StaminaSeconds 秒 1 点，直到上限）</summary>
+        public void RegenStamina(UserRecord user)
+        {
+            int ticks = (int)((DateTime.Now - user.StaminaTime).TotalSeconds / StaminaSeconds);
+            if (ticks <= 0)
+            {
+                return;
+            }
+            user.StaminaTime = user.StaminaTime.AddSeconds(ticks * StaminaSeconds);
+            if (user.Stamina < MaxStamina)
+            {
+                user.Stamina = Math.Min(MaxStamina, user.Stamina + ticks);
+            }
+        }
+
+        public static string LevelTitle(int score)
+        {
+            UserLevelType type = score >= 3000 ? UserLevelType.DiamondLevel : score >= 1500 ? UserLevelType.GoldLevel : score >= 500 ? UserLevelType.SilverLevel : UserLevelType.BronzeLevel;
+            return type.ToString();
+        }
+
+        public DtoUserExtend Extend(UserRecord u)
+        {
+            RegenStamina(u);
+            return new DtoUserExtend
+            {
+                HeadImage = u.HeadImage, NickName = u.NickName, IntellectCount = u.Intellect, StaminaCount = u.Stamina, GoldCount = u.Gold,
+                Email = u.Email, Age = u.Age, Nationality = u.Nationality, Sex = u.Sex, Exp = u.Exp, Id = u.Id, ExpLevel = u.ExpLevel,
+                McTitle = LevelTitle(u.LevelScore), StarTotalCount = u.Levels.Where(kv => kv.Key.EndsWith("#1")).Sum(kv => kv.Value.Max - 1),
+                AvatarBox = u.AvatarBox
+            };
+        }
+
+        public DtoFriend Friend(UserRecord u)
+        {
+            return new DtoFriend
+            {
+                NickName = u.NickName, HeadImage = u.HeadImage, UserId = u.Id, LevelScore = u.LevelScore, LevelType = LevelTitle(u.LevelScore),
+                Exp = u.Exp, ExpLevel = u.ExpLevel, Sex = u.Sex, Nationality = u.Nationality, AvatarBox = u.AvatarBox
+            };
+        }
+
+        public DtoBillboard Billboard(UserRecord u, int rank)
+        {
+            return new DtoBillboard
+            {
+                Exp = u.Exp, NickName = u.NickName, Rank = rank, HeadImage = u.HeadImage, UserId = u.Id, LevelScore = u.LevelScore,
+                LevelType = LevelTitle(u.LevelScore), ExpLevel = u.ExpLevel, Sex = u.Sex, Nationality = u.Nationality, AvatarBox = u.AvatarBox
+            };
+        }
+
+        public DtoResp_UserInfoStatistics Statistics(UserRecord u)
+        {
+            return new DtoResp_UserInfoStatistics
+            {
+                UserName = u.UserName, LevelSocre = u.LevelScore, Level = LevelTitle(u.LevelScore), UserMcStatList = u.McStats.Values.ToList()
+            };
+        }
+    }
+}
