@@ -94,6 +94,13 @@ namespace Com.Dorvilio.Model
             get { return _ThirdChanelType; }
             set { _ThirdChanelType = value; }
         }
+        private string _HeadImage;
+        [ProtoMember(6, IsRequired = false, Name = @"HeadImage", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public string HeadImage
+        {
+            get { return _HeadImage; }
+            set { _HeadImage = value; }
+        }
         private IExtension extensionObject;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
         { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -83,13 +83,13 @@ namespace Velmelor.Scene
         }
 
 
-        protected void CreateScene(ushort sceneId, object data, Action<object> sceneCreateCallback, Action cacheAction = null)
+        protected void CreateScene(ushort sceneId, object data = null, Action<object> onLoaded = null, Action onFinish = null)
         {
             if (cacheScene.ContainsKey(sceneId))
             {
-                if (cacheAction != null)
+                if (onFinish != null)
                 {
-                    cacheAction();
+                    onFinish();
                 }
                 RySceneBase sceneBase = cacheScene[sceneId];
                 cacheScene.Remove(sceneId);
@@ -99,7 +99,7 @@ namespace Velmelor.Scene
             {
                 if (!cacheScene.ContainsKey(sceneId))
                 {
-                    sceneCreateCallback(data);
+                    onLoaded(data);
                 }
 
             }

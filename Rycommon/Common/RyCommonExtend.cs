@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 
 namespace Rycommon
 {
@@ -20,6 +22,16 @@ namespace Rycommon
         public static string ConvertListStringToString(this List<string> source, string separator)
         {
             return source == null ? string.Empty : string.Join(separator, source);
+        }
+
+        /// <summary>
+        /// 目录下所有文件名（目录不存在时为空）
+        /// </summary>
+        public static List<string> GetAllFileName(this string directory)
+        {
+            return Directory.Exists(directory)
+                ? Directory.GetFiles(directory).Select(Path.GetFileName).ToList()
+                : new List<string>();
         }
     }
 }

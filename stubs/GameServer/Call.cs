@@ -1,5 +1,6 @@
 // Stand-in for the game's server: one decoded request and the answer built for it (Dto_Complex helper).
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using Com.Dorvilio.Model;
 using Rycommon.BaseType.InheritEnum;
@@ -65,6 +66,15 @@ namespace GameServer
             string text = value is bool ? ((bool)value ? "true" : "false") : Convert.ToString(value, CultureInfo.InvariantCulture);
             Resp.AppendData(key, text);
             return this;
+        }
+    }
+
+    internal static class ListFill
+    {
+        /// <summary>让只读列表属性能用集合初始值设定项整体填入：Prop = { items }</summary>
+        public static void Add<T>(this List<T> list, IEnumerable<T> items)
+        {
+            list.AddRange(items);
         }
     }
 }

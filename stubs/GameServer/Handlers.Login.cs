@@ -128,17 +128,16 @@ namespace GameServer
                 DtoUserExtend = s.Extend(u),
                 DtoCheckInReward = reward,
                 DtoCheckInStatus = new DtoCheckInStatus { LastChinkIn = u.LastCheckInYear == DateTime.Now.Year ? u.LastCheckInDay : -1, CheckInCount = u.CheckInCount },
-                DtoExchangeRecordList = s.ExchangeRecords.ToList(),
-                DtoMailList = u.Mails.ToList(),
+                DtoExchangeRecordList = { s.ExchangeRecords },
+                DtoMailList = { u.Mails },
                 CurrentSkinList = "",
                 OtherUserQuery = new DtoResp_OtherUserQuery { IsGetGuideAward = u.IsGetGuideAward },
                 CurrentPeriod = new DtoReq_CurrentPeriod { StartIndex = 1, EndIndex = 1, StartDesc = "", EndDesc = "" },
-                NationalityList = Enum.GetNames(typeof(NationalityType)).ToList(),
+                NationalityList = { Enum.GetNames(typeof(NationalityType)) },
                 UserInfoStatistics = s.Statistics(u),
-                McInfos = s.McInfos.ToList(),
-                OwnedMcList = u.OwnedMc.ToList(),
-                LimitFreeMcList = new List<DtoLimitFreeMc>(),
-                UserItems = u.UserItems.ToList(),
+                McInfos = { s.McInfos },
+                OwnedMcList = { u.OwnedMc },
+                UserItems = { u.UserItems },
                 CustomFormulaFreeCountContent = FreeContent(u)
             };
         }
@@ -151,40 +150,41 @@ namespace GameServer
         internal static DtoLoopUpdate LoopUpdate(ServerState s, UserRecord u)
         {
             List<UserRecord> ranked = s.Users.Values.OrderByDescending(x => x.Exp).ThenBy(x => x.Id).ToList();
-            var seen = u.GoodsToSee.ToList();
             return new DtoLoopUpdate
             {
-                FriendData = u.Friends.Select(s.Find).Where(f => f != null).Select(s.Friend).ToList(),
-                FriendApplyData = u.FriendApplies.Select(s.Find).Where(f => f != null).Select(s.Friend).ToList(),
+                FriendData = { u.Friends.Select(s.Find).Where(f => f != null).Select(s.Friend) },
+                FriendApplyData = { u.FriendApplies.Select(s.Find).Where(f => f != null).Select(s.Friend) },
                 FightQueryResult = FightQuery(s, u),
-                TaskDayData = u.TaskDays.ToList(),
-                MailData = u.Mails.ToList(),
+                TaskDayData = { u.TaskDays },
+                MailData = { u.Mails },
                 UserExtend = s.Extend(u),
                 RuntimeNotice = s.RuntimeNotice,
-                FriendRecommend = Recommend(s, u).Select(s.Friend).ToList(),
+                FriendRecommend = { Recommend(s, u).Select(s.Friend) },
                 BillboardWorldSelf = new DtoBillboardWorldSelf
                 {
-                    WorldBillboards = ranked.Take(50).Select((x, i) => s.Billboard(x, i + 1)).ToList(),
-                    SelfBillboards = new List<DtoBillboard> { s.Billboard(u, ranked.IndexOf(u) + 1) }
+                    WorldBillboards = { ranked.Take(50).Select((x, i) => s.Billboard(x, i + 1)) },
+                    SelfBillboards = { s.Billboard(u, ranked.IndexOf(u) + 1) }
                 },
-                FightHistroy = s.Fights.Where(f => f.Record.SponsorId == u.Id || f.Record.AccpeterId == u.Id).Select(f => f.Record).ToList(),
-                UserItems = u.UserItems.ToList(),
-                LimitFreeMcList = new List<DtoLimitFreeMc>(),
-                GetGoodsList = seen,
-                PayPlatformSwitchList = new List<Dto_PayPlatformSwitch>(),
+                FightHistroy = { s.Fights.Where(f => f.Record.SponsorId == u.Id || f.Record.AccpeterId == u.Id).Select(f => f.Record) },
+                UserItems = { u.UserItems },
+                GetGoodsList = { u.GoodsToSee },
                 isIOSReviewing = false,
-                Tips = new Dto_Tips { TipsList = new List<Dto_TipsInfo>() },
-                DailyQuestFinishList = u.DailyQuests.ToList(),
-                FlashQuestFinishList = u.FlashQuests.ToList(),
-                GrowUpQuestAboutMcList = u.GrowUpQuests.ToList(),
-                GrowUpQuestReachLevel = u.ReachLevelQuests.ToList(),
-                ActivityInfoList = s.Activities.ToList(),
-                SystemMailList = new DtoSystemMailList { SystemMails = u.SystemMails.ToList() },
+                Tips = new Dto_Tips(),
+                DailyQuestFinishList = { u.DailyQuests },
+                FlashQuestFinishList = { u.FlashQuests },
+                GrowUpQuestAboutMcList = { u.GrowUpQuests },
+                GrowUpQuestReachLevel = { ReachLevel(u) },
+                ActivityInfoList = { s.Activities.Select(a => new DtoActivityInfo
+                {
+                    McName = a.McName, BeginTime = a.BeginTime, EndTime = a.EndTime, ActivityID = a.ActivityID, ActivityTexture = a.ActivityTexture,
+                    ActivityQuestList = { u.ActivityQuests.Where(q => q.ActivityID == a.ActivityID) }
+                }) },
+                SystemMailList = new DtoSystemMailList { SystemMails = { u.SystemMails } },
                 BeenLifeFirstPay = u.BeenLifeFirstPay,
-                ItemPriceList = s.ItemPrices.ToList(),
-                OwnMcList = u.OwnedMc.Select(m => new DtoOwnInvisibleItem { Content = m, isRealOwn = true, Id = s.McInfos.Where(i => i.McName == m).Select(i => i.Id).FirstOrDefault(), TimeLimitLine = "" }).ToList(),
-                OwnMcSkinList = u.OwnSkins.ToList(),
-                OwnHeadList = u.OwnHeads.ToList()
+                ItemPriceList = { s.ItemPrices },
+                OwnMcList = { u.OwnedMc.Select(m => new DtoOwnInvisibleItem { Content = m, isRealOwn = true, Id = s.McInfos.Where(i => i.McName == m).Select(i => i.Id).FirstOrDefault(), TimeLimitLine = "" }) },
+                OwnMcSkinList = { u.OwnSkins },
+                OwnHeadList = { u.OwnHeads }
             };
         }
 

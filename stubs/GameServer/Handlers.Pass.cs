@@ -139,8 +139,8 @@ namespace GameServer
 
             On(McLogicCode.Item_GetAllItem, c => c.Ok(new DtoItemListAndPriceList
             {
-                PriceList = c.State.ItemPrices.ToList(), OwnItemList = c.User.Items.ToList(), HeadList = c.User.OwnHeads.ToList(),
-                McList = OwnMcItems(c.State, c.User), HeadRingList = c.User.OwnRings.ToList(), McSkinList = c.User.OwnSkins.ToList()
+                PriceList = { c.State.ItemPrices }, OwnItemList = { c.User.Items }, HeadList = { c.User.OwnHeads },
+                McList = { OwnMcItems(c.State, c.User) }, HeadRingList = { c.User.OwnRings }, McSkinList = { c.User.OwnSkins }
             }));
             On(McLogicCode.Item_AdminGetAllItem, c => c.Fail(McErrorCode.Item_NotAdmin));
             On(McLogicCode.Item_Use, c =>
@@ -155,7 +155,7 @@ namespace GameServer
                 string[] row;
                 c.State.ItemTable.TryGetValue(item.ItemID, out row);
                 string type = row == null ? "" : row[0];
-                if (type == ItemType.McExperienceCard.ToString() || type == ItemType.McItem.ToString())
+                if (type == "McExperienceCard" || type == "McItem")
                 {
                     if (c.User.OwnedMc.Contains(row[1]))
                     {
@@ -164,7 +164,7 @@ namespace GameServer
                     }
                     c.User.OwnedMc.Add(row[1]);
                 }
-                else if (type == ItemType.McSkin.ToString() || type == ItemType.McSkinExperienceCard.ToString())
+                else if (type == "McSkin" || type == "McSkinExperienceCard")
                 {
                     if (c.User.OwnSkins.Any(s => s.SkinID == item.ItemID))
                     {
@@ -205,10 +205,10 @@ namespace GameServer
                 }
                 c.User.Gold -= gold;
                 c.User.Intellect -= intellect;
-                if (itemType == ItemType.McSkin.ToString())
+                if (itemType == "McSkin")
                 {
                     c.User.OwnSkins.Add(new DtoOwnMcSkinItem { SkinID = int.TryParse(extra, out int skin) ? skin : itemId, McName = c.Str("mcName") ?? "", isRealOwn = true, Id = c.State.NextId++, TimeLimitLine = "" });
-                    c.Ok(new Dto_AfterUseInvisibleItem_Skin { OwnSkinList = c.User.OwnSkins.ToList(), UserExtend = c.State.Extend(c.User) });
+                    c.Ok(new Dto_AfterUseInvisibleItem_Skin { OwnSkinList = { c.User.OwnSkins }, UserExtend = c.State.Extend(c.User) });
                     return;
                 }
                 List<DtoOwnInvisibleItem> list;
@@ -219,16 +219,16 @@ namespace GameServer
                 }
                 else
                 {
-                    list = itemType == ItemType.HeadRing.ToString() ? c.User.OwnRings : c.User.OwnHeads;
+                    list = itemType == "HeadRing" ? c.User.OwnRings : c.User.OwnHeads;
                     list.Add(new DtoOwnInvisibleItem { Content = extra, isRealOwn = true, Id = c.State.NextId++, TimeLimitLine = "" });
                 }
-                c.Ok(new Dto_AfterUseInvisibleItem { OwnInvisibleList = list.ToList(), UserExtend = c.State.Extend(c.User) });
+                c.Ok(new Dto_AfterUseInvisibleItem { OwnInvisibleList = { list }, UserExtend = c.State.Extend(c.User) });
             });
             On(McLogicCode.Item_UseInvisibleItem, c =>
             {
                 int id = c.Int("itemID");
                 string itemType = c.Str("itemType") ?? "";
-                if (itemType == ItemType.McSkin.ToString())
+                if (itemType == "McSkin")
                 {
                     if (id != -1 && !c.User.OwnSkins.Any(s => s.Id == id))
                     {
@@ -238,7 +238,7 @@ namespace GameServer
                     c.Ok(c.State.Extend(c.User));
                     return;
                 }
-                List<DtoOwnInvisibleItem> list = itemType == ItemType.HeadRing.ToString() ? c.User.OwnRings : c.User.OwnHeads;
+                List<DtoOwnInvisibleItem> list = itemType == "HeadRing" ? c.User.OwnRings : c.User.OwnHeads;
                 DtoOwnInvisibleItem own = list.FirstOrDefault(i => i.Id == id);
                 if (own == null)
                 {
@@ -271,7 +271,7 @@ namespace GameServer
                 {
                     c.User.Items.Remove(item);
                 }
-                c.Ok(new Dto_AfterSellItemUpdateList { UserExtend = c.State.Extend(c.User), OwnItemList = c.User.Items.ToList() });
+                c.Ok(new Dto_AfterSellItemUpdateList { UserExtend = c.State.Extend(c.User), OwnItemList = { c.User.Items } });
             });
 
             On(McLogicCode.Shop_Exchange, c =>
@@ -423,7 +423,7 @@ namespace GameServer
             int oldLevel = u.ExpLevel;
             string oldTitle = ServerState.LevelTitle(u.LevelScore);
             int left = DailyAwardCap - PassesToday(u);
-            var result = new DtoResp_PassLevelResult { MateList = dare ? Mates(s, u, mc) : new List<DtoResp_Mate>() };
+            var result = new DtoResp_PassLevelResult { MateList = { dare ? Mates(s, u, mc) : new List<DtoResp_Mate>() } };
             int levelAward = 0;
             if (!freePlay && left > 0)
             {

@@ -173,7 +173,7 @@ namespace GameServer
                         bytes.AddRange(u.CustomHead);
                     }
                 }
-                c.Ok(new Dto_HeadRespInfo { HeadLengInfos = infos, HeadInfosBytes = bytes.ToArray() });
+                c.Ok(new Dto_HeadRespInfo { HeadLengInfos = { infos }, HeadInfosBytes = bytes.ToArray() });
             });
             On(McLogicCode.CustomHead_Update, c =>
             {

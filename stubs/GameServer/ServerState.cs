@@ -118,6 +118,8 @@ namespace GameServer
         public readonly Dictionary<int, UserRecord> Users = new Dictionary<int, UserRecord>();
         /// <summary>TEMPTOKEN -> userId</summary>
         public readonly Dictionary<string, int> Sessions = new Dictionary<string, int>();
+        /// <summary>登录顺序（最近的在后），PvP 连接据此认领用户</summary>
+        public readonly List<int> LoginOrder = new List<int>();
         public readonly List<FightRecord> Fights = new List<FightRecord>();
         public readonly List<DtoCustomFormula> Formulas = new List<DtoCustomFormula>();
         public readonly List<DtoSystemFormula> SystemFormulas = new List<DtoSystemFormula>();
@@ -128,6 +130,8 @@ namespace GameServer
         public readonly List<DtoItemPrice> ItemPrices = new List<DtoItemPrice>();
         /// <summary>ItemID -> (ItemType, Mc, ItemExtra) from LD_StaticItemTable</summary>
         public readonly Dictionary<int, string[]> ItemTable = new Dictionary<int, string[]>();
+        /// <summary>录制次数价格：id -> (Count, Gold, Intellect)，来自 LD_CustomFormulaTranscribeCountPriceTable</summary>
+        public readonly Dictionary<int, int[]> TranscribePrices = new Dictionary<int, int[]>();
         public readonly List<DtoNotice> Notices = new List<DtoNotice>();
         public DtoRuntimeNotice RuntimeNotice;
         public string ResourcesDir;
@@ -169,6 +173,14 @@ namespace GameServer
                     ItemID = id, Sell_Gold = 10, Sell_Intellect = 0, Sell_Extra = "", Price_Gold = 100,
                     Price_Intellect = row[1] == "Mc" ? 30 : 0, Sell_Off = 1, Price_Off = 1
                 });
+            }
+            foreach (string[] row in ReadTable("localdataList/LD_CustomFormulaTranscribeCountPriceTable"))
+            {
+                TranscribePrices[int.Parse(row[0])] = new[] { int.Parse(row[1]), int.Parse(row[2]), int.Parse(row[3]) };
+            }
+            if (TranscribePrices.Count == 0)
+            {
+                TranscribePrices[1] = new[] { 5, 100, 5 };
             }
             ExchangeRecords.Add(new DtoExchangeRecord { Id = 1, SourceCount = 10, TargetCount = 100, ExchangeType = ExchangeType.IntellectToGold.ToString() });
             ExchangeRecords.Add(new DtoExchangeRecord { Id = 2, SourceCount = 10, TargetCount = 20, ExchangeType = ExchangeType.IntellectToStamina.ToString() });
@@ -254,6 +266,8 @@ namespace GameServer
             {
                 Sessions.Remove(old);
             }
+            LoginOrder.Remove(user.Id);
+            LoginOrder.Add(user.Id);
             string token = Guid.NewGuid().ToString("N");
             Sessions[token] = user.Id;
             return token;
@@ -314,7 +328,7 @@ namespace GameServer
         {
             return new DtoResp_UserInfoStatistics
             {
-                UserName = u.UserName, LevelSocre = u.LevelScore, Level = LevelTitle(u.LevelScore), UserMcStatList = u.McStats.Values.ToList()
+                UserName = u.UserName, LevelSocre = u.LevelScore, Level = LevelTitle(u.LevelScore), UserMcStatList = { u.McStats.Values }
             };
         }
     }

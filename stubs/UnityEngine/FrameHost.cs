@@ -49,11 +49,19 @@ namespace UnityEngine
             s_Routines.RemoveAll(co => co.m_Done);
         }
 
-        /// <summary>Runs frames for the given span of game time.</summary>
-        public static void Run(float seconds)
+        /// <summary>
+        /// Runs frames for the given span of game time. Before each frame it waits (real time, at most
+        /// networkTimeoutSeconds) while WWW requests are in flight, so a reply arrives within a frame of game time.
+        /// </summary>
+        public static void Run(float seconds, float networkTimeoutSeconds = 30f)
         {
             int frames = Mathf.Max(1, Mathf.RoundToInt(seconds / Time.deltaTime));
-            for (int i = 0; i < frames && !QuitRequested; i++) Step();
+            for (int i = 0; i < frames && !QuitRequested; i++)
+            {
+                var waited = Stopwatch.StartNew();
+                while (NetworkPending && waited.Elapsed.TotalSeconds < networkTimeoutSeconds) System.Threading.Thread.Sleep(1);
+                Step();
+            }
         }
 
         /// <summary>Sends OnApplicationQuit to every behaviour (the host calls it once when it stops).</summary>

@@ -90,7 +90,7 @@ namespace UnityEngine
                 if (type.IsInstanceOfType(go)) result.Add(go);
                 foreach (var c in go.m_Components)
                 {
-                    if (type.IsInstanceOfType(c) && !(c is Behaviour b && !b.enabled)) result.Add(c);
+                    if (type.IsInstanceOfType(c) && !c.m_Destroyed) result.Add(c);
                 }
             }
             return result.ToArray();
@@ -154,11 +154,6 @@ namespace UnityEngine
             ObjectCloner.CopyComponentFields(map);
             root.name = srcGo.name + "(Clone)";
             Transform src = srcGo.transform, rt = root.transform;
-            if (src.parent != null)
-            {
-                rt.m_LocalPosition = src.position;
-                rt.m_LocalRotation = src.rotation;
-            }
             GameObject.s_Roots.Add(root);
             if (hasPose)
             {
@@ -166,9 +161,16 @@ namespace UnityEngine
                 rt.m_LocalRotation = rotation;
                 if (parent != null) rt.SetParentSilently(parent, true);
             }
-            else if (parent != null)
+            else if (parent == null || worldStays)
             {
-                rt.SetParentSilently(parent, worldStays);
+                // a copy of a child object starts where the original is in the world
+                rt.m_LocalPosition = src.position;
+                rt.m_LocalRotation = src.rotation;
+                if (parent != null) rt.SetParentSilently(parent, true);
+            }
+            else
+            {
+                rt.SetParentSilently(parent, false);
             }
             if (root.activeInHierarchy) GameObject.PropagateActivation(root, true);
             return original is GameObject ? root : map[original];
@@ -209,7 +211,6 @@ namespace UnityEngine
         public Transform transform { get { return m_Transform; } }
         public GameObject gameObject { get { return this; } }
         public int layer { get; set; }
-        public bool isStatic { get; set; }
 
         public string tag
         {
@@ -231,9 +232,6 @@ namespace UnityEngine
             }
         }
 
-        [Obsolete]
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-
         public void SetActive(bool value)
         {
             if (m_ActiveSelf == value || m_Destroyed) return;
@@ -244,20 +242,20 @@ namespace UnityEngine
         }
 
         /// <summary>Calls Awake/OnEnable (or OnDisable) down the part of the tree whose activeInHierarchy changed.</summary>
-        internal static void PropagateActivation(GameObject go, bool nowActive)
+        internal static void PropagateActivation(GameObject go, bool nowActive, bool destroying = false)
         {
             foreach (var c in go.m_Components.ToArray())
             {
                 if (c is MonoBehaviour mb && !mb.m_Destroyed)
                 {
-                    if (go.activeInHierarchy != nowActive) return;
+                    if (go.activeInHierarchy != nowActive && !destroying) return;
                     if (nowActive) mb.Activate();
                     else mb.Deactivate();
                 }
             }
             foreach (var child in go.m_Transform.m_Children.ToArray())
             {
-                if (child.m_GameObject.m_ActiveSelf && !child.m_GameObject.m_Destroyed) PropagateActivation(child.m_GameObject, nowActive);
+                if (child.m_GameObject.m_ActiveSelf && !child.m_GameObject.m_Destroyed) PropagateActivation(child.m_GameObject, nowActive, destroying);
             }
         }
 
@@ -503,13 +501,17 @@ namespace UnityEngine
         internal static void DestroyTree(GameObject go)
         {
             if (go.m_Destroyed) return;
-            if (go.activeInHierarchy) PropagateActivation(go, false);
+            if (go.activeInHierarchy) PropagateActivation(go, false, true);
             var all = go.m_Transform.SelfAndDescendants().ToList();
             foreach (var t in all)
             {
                 foreach (var c in t.m_GameObject.m_Components.ToArray())
                 {
-                    if (c is MonoBehaviour mb && mb.m_Awoken && !mb.m_Destroyed) MessageTable.Call(mb, MessageTable.Get(mb).OnDestroy);
+                    if (c is MonoBehaviour mb && !mb.m_Destroyed)
+                    {
+                        mb.StopAllCoroutines();
+                        if (mb.m_Awoken) MessageTable.Call(mb, MessageTable.Get(mb).OnDestroy);
+                    }
                 }
             }
             Transform p = go.m_Transform.m_Parent;
@@ -586,6 +588,7 @@ namespace UnityEngine
             if (this is MonoBehaviour mb)
             {
                 mb.Deactivate();
+                mb.StopAllCoroutines();
                 if (mb.m_Awoken) MessageTable.Call(mb, MessageTable.Get(mb).OnDestroy);
             }
             m_GameObject?.m_Components.Remove(this);
@@ -625,8 +628,7 @@ namespace UnityEngine
         /// <summary>True between OnEnable and OnDisable.</summary>
         internal bool m_Live;
         internal List<Coroutine> m_Coroutines;
-
-        public bool useGUILayout { get; set; }
+        internal MessageTable m_Table;
 
         internal void Activate()
         {
@@ -667,15 +669,6 @@ namespace UnityEngine
             return co;
         }
 
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            var m = MessageTable.Find(GetType(), methodName, value == null ? 0 : 1);
-            if (m == null) throw new MissingMethodException(GetType().Name, methodName);
-            return StartCoroutine((IEnumerator)m.Invoke(this, value == null ? null : new[] { value }));
-        }
-
         public void StopCoroutine(IEnumerator routine)
         {
             if (m_Coroutines == null) return;
@@ -707,11 +700,15 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo[]> s_Named = new Dictionary<(Type, string), MethodInfo[]>();
 
         public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy;
-        public MethodInfo OnApplicationQuit, OnApplicationPause, OnApplicationFocus;
+        public MethodInfo OnApplicationQuit;
 
         public static MessageTable Get(MonoBehaviour mb)
         {
-            Type t = mb.GetType();
+            return mb.m_Table ?? (mb.m_Table = ForType(mb.GetType()));
+        }
+
+        static MessageTable ForType(Type t)
+        {
             MessageTable table;
             if (!s_Tables.TryGetValue(t, out table))
             {
@@ -726,8 +723,6 @@ namespace UnityEngine
                     OnDisable = Find(t, "OnDisable", 0),
                     OnDestroy = Find(t, "OnDestroy", 0),
                     OnApplicationQuit = Find(t, "OnApplicationQuit", 0),
-                    OnApplicationPause = Find(t, "OnApplicationPause", 1),
-                    OnApplicationFocus = Find(t, "OnApplicationFocus", 1),
                 };
                 s_Tables[t] = table;
             }

@@ -10,14 +10,11 @@ using Rycommon;
 using Rycommon.Debug;
 using Rycommon.Event;
 using Rycommon.Frame;
-using Velmelor.DataStruct;
-using Velmelor.Effect;
 using Velmelor.Enum;
 using Velmelor.Frame;
 using Velmelor.Il8n;
 using Velmelor.Manager;
 using Velmelor.UIExtendFrame.Ngui;
-using Velmelor.UIExtendFrame.Ngui.View;
 using UnityEngine;
 
 public static class McUsing
@@ -982,7 +979,7 @@ public static class McUsing
         return temp;
     }
 
-    public static string ChangeToStringTime(int hundredTimes)
+    public static string ChangeToStringTime(this int hundredTimes)
     {
         float change = hundredTimes / 100f;
         int Minute = (int)change;
@@ -999,7 +996,7 @@ public static class McUsing
         return string.Format("{0}:{1}.{2}", temp2, temp3, temp1);
     }
 
-    public static string ChangeToStringTime(float hundredTimes)
+    public static string ChangeToStringTime(this float hundredTimes)
     {
         int intEdge = (int)hundredTimes;
         return ChangeToStringTime(intEdge);
@@ -1367,7 +1364,7 @@ public static class McUsing
         sprite.spriteName = avatarBox.IsNullOrEmpty() ? DEFAULT_AVATAR_BOX : avatarBox;
     }
 
-    public static void SetGradeDescForCell(UISprite sprite_logo, UISprite sprite_rank_num, UISprite sprite_rank_star, UILabel label_star_num, int levelScore)
+    public static void SetGradeDescForCell(this UISprite sprite_logo, UISprite sprite_rank_num, UISprite sprite_rank_star, UILabel label_star_num, int levelScore)
     {
         var gardeData = RyAbsFrame.GetRyData<StaticGradeData>().GetSingle(levelScore);
         if (gardeData == null)
@@ -1626,7 +1623,7 @@ public static class McUsing
     }
 
 
-    public static T FromJson<T>(string json)
+    public static T FromJson<T>(this string json)
     {
 
         return JsonConvert.DeserializeObject<T>(json);

@@ -1,27 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Ry.Common.Language;
-using Ryu3d;
 using static Com.Dorvilio.Model.McProtobufMessage;
-using Ryu3d.ActionExcution;
-using Ryu3d.Event;
-using Ryu3d.mMouseEvent;
 
 using Mc.AbsBaseClass;
 using Mc;
 
 using UnityEngine;
-using Ryu3d.ActionExcution.Extend;
 using Implement;
 using Implement.Mc.AbsBaseClass;
 using Rycommon.Debug;
 using Velmelor.Extend;
-using Velmelor.Thread;
 using Velmelor.Frame;
-using Velmelor.Frame.Client;
-using Velmelor.Language;
-using Velmelor.Thread.Interface;
 
 
 /// <summary>

@@ -3,7 +3,6 @@ using Implement;
 using Implement.Mc.AbsBaseClass;
 using Megaminx;
 using Velmelor.Frame;
-using Velmelor.UpdateTaskManage;
 using Rycommon.Debug;
 using Rycommon.Event;
 using System;

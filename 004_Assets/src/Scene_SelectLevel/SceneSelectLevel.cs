@@ -7,7 +7,6 @@ using Rycommon;
 using Rycommon.BaseType.InheritEnum;
 using Rycommon.Debug;
 using Rycommon.Event;
-using RyNow;
 using Velmelor.Asset;
 using Velmelor.Extend;
 using Velmelor.Frame;

@@ -1,10 +1,7 @@
 using System;
 using Implement;
-using Implement.VrMode;
 using Rycommon.Event;
-using RyNow;
 using Velmelor.Asset;
-using Ryu3drungame.Util;
 using Velmelor.Extend;
 using Velmelor.Frame;
 using Velmelor.Scene;

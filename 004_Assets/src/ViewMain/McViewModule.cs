@@ -1,16 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Config.Module;
-using Global.TheCacheDataKing;
-using Global.TheServeDataKing;
-using Global.ViewOpenKing;
-using Ilicense_Module;
 using Implement;
-using Implement.Share.Language;
 using Implement.View;
-using McServerData.TheServerDataKing;
-using Model.ConfigData;
 using Rycommon.Debug;
 using Rycommon.Event;
 using Rycommon.Frame;
@@ -19,7 +11,6 @@ using Velmelor.Frame;
 using Velmelor.View;
 using Velmelor.View.Ngui;
 using UnityEngine;
-using View.ViewData;
 using View.ViewScript;
 using Com.Dorvilio.Game;
 
@@ -238,7 +229,7 @@ namespace Implement
             var checkFixed = fixedViewStack.Peek();
 
             //如果判断依据是UNdefine
-            if (viewHasFixedType == ViewHasFixedType.Undefined)
+            if (viewHasFixedType == ViewHasFixedType.Ignore)
             {
                 var judge =
                     _noFixedViewStack.ToList()

@@ -4,14 +4,12 @@ using System.Linq;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement;
 using Implement.Mc.AbsBaseClass;
-using Dorvilio.App.CubeRobot.Src.program.Managers;
 using DG.Tweening;
 using Velmelor.Extend;
 using Velmelor.Frame;
 using Rycommon;
 using Rycommon.Event;
 using UnityEngine;
-using UnityEngine.UI;
 using Debug = Rycommon.Debug.RyDebuger;
 
 /// <summary>
@@ -107,8 +105,8 @@ public class McPocketCubeCorner : AbsBallCubeCorner
         if (CurrentEffective == CurrentEffective.None && isRotating == false && go.name.Contains("face"))
         {
             CurrentEffective = CurrentEffective.Pick;
-            atw = go.transform;
-            FindSonBaseMeshRednerer(atw.transform.parent);
+            AttackTra = go.transform;
+            FindSonBaseMeshRednerer(AttackTra.transform.parent);
         }
     }
 
@@ -119,10 +117,10 @@ public class McPocketCubeCorner : AbsBallCubeCorner
         var go = gesture.GetCurrentPickedObject();
         if (CurrentEffective == CurrentEffective.Pick
             && go != null
-            && go != atw.gameObject
+            && go != AttackTra.gameObject
             && go.name.Contains("face"))
         {
-            atx = go.transform;
+            DragTra = go.transform;
             CurrentEffective = CurrentEffective.Execute;
             AfterDragEffective(ExecuteRotate);
         }
@@ -174,8 +172,8 @@ public class McPocketCubeCorner : AbsBallCubeCorner
     /// </summary>
     public bool isDtoCanRotate(string pickgo,string pickface,string draggo,string dragface)
     {
-        atw = RotateDictionary[pickgo].Corner.transform.FindChild(pickface);
-        atx = RotateDictionary[draggo].Corner.transform.FindChild(dragface);
+        AttackTra = RotateDictionary[pickgo].Corner.transform.FindChild(pickface);
+        DragTra = RotateDictionary[draggo].Corner.transform.FindChild(dragface);
         CurrentEffective = CurrentEffective.Execute;
         return EstablishAsixAndRotation();
     }
@@ -185,8 +183,8 @@ public class McPocketCubeCorner : AbsBallCubeCorner
     /// </summary>
     private bool EstablishAsixAndRotation(Action OnAllowRotate = null)
     {
-        var leftv = atw.FindChild("p").position;
-        var rightv = atx.FindChild("p").position;
+        var leftv = AttackTra.FindChild("p").position;
+        var rightv = DragTra.FindChild("p").position;
         bool isOK = false;
         if (JudgeAxis(leftv.y, rightv.z, leftv.z, Vector3Direction.Z))
         {
@@ -241,11 +239,11 @@ public class McPocketCubeCorner : AbsBallCubeCorner
     /// </summary>
     private bool JudgeAxis(float longf, float left, float right, Vector3Direction vectorDirection)
     {
-        var le_p = atw.parent.FindChild("pp");
-        var ri_p = atx.parent.FindChild("pp");
+        var le_p = AttackTra.parent.FindChild("pp");
+        var ri_p = DragTra.parent.FindChild("pp");
 
-        var LisSmall = atw.parent.name.Contains("small_");
-        var RisSmall = atx.parent.name.Contains("small_");
+        var LisSmall = AttackTra.parent.name.Contains("small_");
+        var RisSmall = DragTra.parent.name.Contains("small_");
 
         var bol1 = (LisSmall && !RisSmall) && McUsing.FloatEqual(right, McUsing.GetDirection(ri_p.position, vectorDirection));
         var bol2 = (!LisSmall && RisSmall) && McUsing.FloatEqual(McUsing.GetDirection(le_p.position, vectorDirection), left);
@@ -336,9 +334,9 @@ public class McPocketCubeCorner : AbsBallCubeCorner
         var AllCornerCells = mcRotateManager.McRotateDictionary.Values.Select(cd => cd.Corner).Where(go => !go.name.Contains("small_") && !go.name.Equals("Cube")).ToList();
 
         //抓取有轴相同位置的物体
-        if (atw.transform.parent.name.Contains("small_"))
+        if (AttackTra.transform.parent.name.Contains("small_"))
         {
-            var parent_p = atw.transform.parent.FindChild("p").position;
+            var parent_p = AttackTra.transform.parent.FindChild("p").position;
 
             foreach (var go in AllCornerCells)
             {
@@ -366,11 +364,11 @@ public class McPocketCubeCorner : AbsBallCubeCorner
         }
         else
         {
-            CurrentRotatePart = atw.transform.parent.gameObject;
-            var atx_parent = atx.parent;
+            CurrentRotatePart = AttackTra.transform.parent.gameObject;
+            var atx_parent = DragTra.parent;
             if (!atx_parent.name.Contains("small_"))
             {
-                var atw_p = McUsing.GetSonP_Posstion(atw.parent);
+                var atw_p = McUsing.GetSonP_Posstion(AttackTra.parent);
                 var atx_pp = atx_parent.FindChild("pp").position;
 
                 if ((McUsing.AfterABSFloatEqual(CurrentAxis.x, 0) && McUsing.AfterABSFloatEqual(CurrentAxis.y, 0) &&
@@ -380,7 +378,7 @@ public class McPocketCubeCorner : AbsBallCubeCorner
                     (McUsing.AfterABSFloatEqual(CurrentAxis.y, 0) && McUsing.AfterABSFloatEqual(CurrentAxis.z, 0) &&
                      McUsing.FloatEqual(atw_p.x, atx_pp.x)))
                 {
-                    CurrentRotatePart = atx.transform.parent.gameObject;
+                    CurrentRotatePart = DragTra.transform.parent.gameObject;
                 }
             }
         }
@@ -424,7 +422,7 @@ public class McPocketCubeCorner : AbsBallCubeCorner
     public bool JudgeCanRotateFromOutside(GameObject go, Vector3Direction direction)
     {
         CurrentRotation = 90;
-        atw = go.transform;
+        AttackTra = go.transform;
         switch (direction)
         {
             case Vector3Direction.X:

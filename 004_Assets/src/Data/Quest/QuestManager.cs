@@ -11,7 +11,6 @@ using Velmelor.Net;
 using Rycommon;
 using Rycommon.BaseType.InheritEnum;
 using Rycommon.Event;
-using Rycommon.Extend;
 using Velmelor;
 using Velmelor.Extend;
 using Velmelor.Frame;
@@ -124,8 +123,8 @@ namespace Implement {
             this.ExWatchEvent(EventCode.Quest_DailyDoneOne, OnDailyDoneOne);
 
 
-            ReachLevelTableAndDtoDic = LD_McTitleTable.AllData.ToDictionary(item => item.Index, item => new ReachLevelTableAndDto(item));
-            StaticGrowUpAboutMcRuleTableList = LD_StaticGrowUpAboutMcRuleTable.AllData;
+            ReachLevelTableAndDtoDic = RyLocalDataWrapper<LD_McTitleTable>.AllData.ToDictionary(item => item.Index, item => new ReachLevelTableAndDto(item));
+            StaticGrowUpAboutMcRuleTableList = RyLocalDataWrapper<LD_StaticGrowUpAboutMcRuleTable>.AllData;
         }
 
 

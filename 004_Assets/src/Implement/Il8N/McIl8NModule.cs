@@ -1,16 +1,12 @@
 using Velmelor.Il8n;
-using Velmelor.Util;
 using Log = Velmelor.Log;
 using Rycommon.Event;
 using Rycommon.Debug;
 using System;
-using Rycommon.Util;
-using Velmelor.Atlas;
 using Velmelor.Data;
 using Velmelor.Extend;
 using Velmelor.Frame;
 using Velmelor.View;
-using UnityEngine.UI;
 
 namespace Implement
 {

@@ -1,8 +1,5 @@
 using UnityEngine;
-using UnityEngine.UI;
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 using Rycommon.Frame;
 
 namespace Implement

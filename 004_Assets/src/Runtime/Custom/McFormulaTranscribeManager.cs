@@ -10,7 +10,6 @@ using Implement.Mc.AbsBaseClass;
 using Velmelor.Enum;
 using Rycommon.BaseType;
 using Rycommon.BaseType.InheritEnum;
-using Rycommon.BaseType.Method.TemplateExpand;
 using Rycommon.Debug;
 using Rycommon.Event;
 using Velmelor.Extend;

@@ -6,10 +6,8 @@ using Velmelor.Manager;
 using Velmelor.Frame;
 using Velmelor.Il8n;
 using Velmelor.Net;
-using Velmelor.Net.NotifyCenter;
 using Velmelor.Extend;
 using Velmelor.Enum;
-using Velmelor.Tools;
 using Rycommon;
 using Rycommon.BaseType;
 using Rycommon.Event;
@@ -18,13 +16,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Share_mc.Protocol;
 using Implement;
 using Implement.View;
-using Com.Dorvilio.Model.McEnumInt;
 
 public class ViewActivity : RyViewBase
 {

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Ryu3droot.Statistics;
 using Velmelor.Extend;
 using Velmelor.Frame;
 using Velmelor.Manager;
 using Implement.Mc;
-using Implement.Mc.View;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Share_mc.Protocol;
 using Rycommon;
@@ -14,7 +12,6 @@ using Rycommon.Debug;
 using Rycommon.BaseType.InheritEnum;
 using Rycommon.Event;
 using Implement.Mc.AbsBaseClass;
-using Implement.Special;
 using Velmelor.Net;
 using Manager;
 namespace Implement.Manager

@@ -1,15 +1,10 @@
 using Implement.Mc.AbsBaseClass;
-using Implement.Mc.View;
-using Implement.Special;
-using Ryu3droot.Statistics;
 using Velmelor.Extend;
 using Velmelor.Frame;
 using Velmelor.Manager;
-using Velmelor.UI;
 using Rycommon.BaseType.InheritEnum;
 using Rycommon.Debug;
 using Rycommon.Event;
-using Rycommon.UI;
 using System;
 using System.Collections;
 using static Com.Dorvilio.Model.McProtobufMessage;

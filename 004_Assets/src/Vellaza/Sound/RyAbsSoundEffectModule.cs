@@ -1,4 +1,3 @@
-using LitJson;
 using Velmelor.Asset;
 using Velmelor.Data;
 using UnityEngine;

@@ -1,12 +1,8 @@
 using Velmelor.Il8n;
-using Velmelor.Util;
 using Log = Velmelor.Log;
 using Rycommon.Event;
 using Rycommon.Debug;
-using Rycommon.Util;
-using System.Runtime.Remoting.Contexts;
 using ProtoBuf;
-using Rycommon.FlyWeight;
 using Velmelor.Extend;
 using UnityEngine;
 

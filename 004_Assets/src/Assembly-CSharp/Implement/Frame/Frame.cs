@@ -1,8 +1,5 @@
 using UnityEngine;
-using UnityEngine.UI;
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 using Rycommon.Frame;
 using System;
 using Velmelor.Frame;
@@ -16,26 +13,14 @@ using Implement.Mc.AbsBaseClass;
 using Manager;
 using Velmelor.Manager;
 using Velmelor.Extend;
-using Rycommon.FlyWeight;
 using Rycommon.Event;
-using Velmelor.Util;
 using Velmelor.Il8n;
-using Polyglot;
 using Rycommon.Debug;
 using Velmelor.Net;
-using LitJson;
-using Rycommon.BaseType.Delegate;
-using Rycommon.BaseType.KeyValue;
-using Rycommon.Move;
 using Velmelor;
-using Rycommon.Util;
 using Share_mc.Protocol;
-using Velmelor.Tween;
-using Trin.Retract;
 using Velmelor.Input;
-using Rycommon.BaseType.Flag;
 using Action = System.Action;
-using Rykit.Share_ugui;
 
 namespace Implement
 {

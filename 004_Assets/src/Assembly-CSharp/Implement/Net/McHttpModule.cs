@@ -1,10 +1,8 @@
 using Velmelor.Net;
-using Velmelor.Util;
 using Log = Velmelor.Log;
 using Rycommon.Event;
 using Rycommon.Debug;
 using System;
-using Rycommon.Util;
 using System.Net.NetworkInformation;
 using System.Security.Cryptography;
 using ProtoBuf;

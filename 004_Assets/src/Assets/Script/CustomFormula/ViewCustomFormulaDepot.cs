@@ -11,7 +11,6 @@ using Velmelor.View;
 using Velmelor.View.Ngui;
 using Rycommon.Event;
 using static Com.Dorvilio.Model.McProtobufMessage;
-using Rycommon.Net.Command;
 using Velmelor.Net;
 using Share_mc.Protocol;
 using Rycommon;

@@ -12,14 +12,10 @@ using Velmelor.Frame;
 using UnityEngine;
 using Velmelor.Net;
 using static Com.Dorvilio.Model.McProtobufMessage;
-using Rycommon.Base;
 using Share_mc.Protocol;
 using System.Collections;
 using Rycommon.Utility;
-using Share.Net;
 using Newtonsoft.Json;
-using Com.Dorvilio.Service.REST;
-using com.DravaLor.Services.DataComplex;
 
 namespace Velmelor.Manager
 {

@@ -20,6 +20,8 @@ namespace Implement
 {
     public sealed partial class ViewOption : RyViewBase
     {
+        private ViewOption() : base("view_option", false, Velmelor.View.RyViewType.Normal, Implement.View.ImplViewId.ViewOption, ViewHasFixedType.Have) { }
+
         [ThreadStatic]
         private static ViewOption m_Instance;
         private RyUEButton button_reset_guide;

@@ -4,7 +4,6 @@ using Rycommon.BaseType.InheritEnum;
 using Rycommon.Event;
 using Velmelor;
 using Velmelor.Frame;
-using Velmelor.Holder;
 using Velmelor.Net;
 using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.View;

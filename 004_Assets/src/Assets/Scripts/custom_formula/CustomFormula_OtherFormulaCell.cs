@@ -3,7 +3,6 @@ using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon;
 using Velmelor;
 using Velmelor.Frame;
-using Velmelor.Holder;
 using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.View;
 using UnityEngine;
@@ -176,7 +175,7 @@ namespace Implement
 
         private void OnClickSendMail()
         {
-            this.ExIssueEvent(EventCode.View_OpenSendMailContent, new SendMailToHowInfo(formulaData.NickName, data: formulaData.UserID));
+            this.ExIssueEvent(EventCode.View_OpenSendMailContent, new SendMailToHowInfo(formulaData.NickName, userID: formulaData.UserID));
         }
 
         public override void DestroyClean()

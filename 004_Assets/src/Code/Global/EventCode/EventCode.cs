@@ -1,9 +1,7 @@
 using Rycommon.Attribute;
 using Rycommon.BaseType.InheritEnum;
-using Rycommon.SocketData.DtoPath;
 using UnityEngine;
 using Rycommon.Data;
-using Rycommon.Define;
 using Rycommon.Event;
 
 public class EventCode : RyEventCode

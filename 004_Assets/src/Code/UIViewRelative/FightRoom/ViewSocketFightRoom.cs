@@ -1,3 +1,4 @@
+using Velmelor.View;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -5,7 +6,6 @@ using Rycommon.Event;
 using Velmelor.Frame;
 using Rycommon.BaseType;
 using UnityEngine;
-using Share;
 using Velmelor.Enum;
 using Implement;
 using Velmelor.Extend;
@@ -18,7 +18,6 @@ using Rycommon.Debug;
 using Rycommon;
 using Share_mc;
 using Velmelor.UIExtendFrame.Ngui;
-using Rycommon.Resource;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Dorvilio.Socket;
 

@@ -1,9 +1,5 @@
 using UnityEngine;
 using System.Text;
-using TouchScript.Gestures;
-using Velmelor.Rtdb;
-using Share;
-using Velmelor.Report;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.Il8n;
 using System.Collections.Generic;
@@ -191,7 +187,7 @@ public class ViewUpdateGame : RyViewBase
         Application.OpenURL("http://www.game-downloads.example/games/download/PuzzleCosmo.apk");
     }
 
-    protected override void DestroyView()
+    protected void DestroyView()
     {
     }
 }

@@ -5,8 +5,6 @@ using Implement.Mc.AbsBaseClass;
 using System.Linq;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.Frame;
-using Velmelor.Tween;
-using Com.Dorvilio.View.Constract;
 using Velmelor.Extend;
 using System;
 
@@ -34,6 +32,10 @@ public abstract class AbsTriangleCorner : AbsRotateCorner
     protected GameObject HoverGo;
     protected GameObject DragGo;
     protected CurrentEffective CurrentEffect;
+    //本次旋转需要 Attach 的物体（旋转记录在它名下）
+    protected GameObject recorder;
+    //本次旋转的轴
+    protected Vector3 R;
 
     protected AbsTriangleCorner()
     {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Velmelor.Record;
 using System.Collections.Generic;
 using System;
 using System.Linq;

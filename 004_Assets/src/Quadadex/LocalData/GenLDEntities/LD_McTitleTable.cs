@@ -1,8 +1,8 @@
  using System.Collections.Generic;
 using System;
 using System.Linq;
-using Quadadex.Utility;
-using Quadadex.LocalData;
+using Rycommon.Utility;
+using Rycommon.LocalData;
 using UnityEngine;
  //功能说明:本地数据读取的实体类—-McTitle表
  //主要功能:生成对表中数据的操作的LocalData类

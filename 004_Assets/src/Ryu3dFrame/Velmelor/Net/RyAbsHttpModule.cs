@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Com.Dorvilio.Service.REST;
 using Rycommon;
 using Rycommon.Event;
 using Rycommon.Frame;

@@ -5,16 +5,13 @@ using Rycommon;
 using Rycommon.BaseType.InheritEnum;
 using Rycommon.Debug;
 using Rycommon.Event;
-using Rycommon.Extend;
 using Ryruntime.Utility;
-using Velmelor.Audio;
 using Velmelor.Data;
 using Velmelor.Frame;
 using Velmelor.Net;
 using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.View;
 using Share_mc.Protocol;
-using Share_mc.Proxy.ForECode;
 using UnityEngine;
 using Velmelor.Il8n;
 using Velmelor.View.Ngui;
@@ -621,7 +618,7 @@ namespace Implement
         private void SendRequestResetRequest()
         {
             int version = U3dRunTimeConfiger.Instance.RtConfig.LastIl8nVersion;
-            string language = ((RyIl8nVersion)(ushort)version).Literals;
+            string language = ((Velmelor.Enum.RyIl8nVersion)version).ToString();
 
             Com.Dorvilio.Model.McProtobufMessage.DtoRequestReset dtoRequestReset = DtoFactory.CreateDtoRequestReset(label_input_email.Text,input_account.value,language);
 

@@ -5,14 +5,11 @@ using Velmelor.Frame;
 using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.View;
 using Velmelor.View.Ngui;
-using Velmelor.View.WorkData;
 using System;
 using UnityEngine;
 using Implement;
-using Rycommon.BaseType.Monos;
 using Rycommon.Data;
 using Rycommon.BaseType.InheritEnum;
-using Velmelor.Ioc;
 
 public class ViewShowGetGoods : RyViewBase
 {

@@ -47,7 +47,7 @@ public class Mc5x5CubeCorner : AbsBallCubeCorner
 
     protected override void InitData()
     {
-        SingleScale = 55.5f;
+        aty = 55.5f;
         calculateBeforeRotate = InitThisPath;
         _AxisX = AxisX;
         _AxisY = AxisY;
@@ -117,11 +117,11 @@ public class Mc5x5CubeCorner : AbsBallCubeCorner
 
     protected override void SetCurrRotate()
     {
-        CurrentRotatePart = baseRotateAbleCorner.gameObject;
-        Vector3 dragPoint = McUsing.GetSonP_Posstion(dragedCorner);
-        Vector3 carPoint = McUsing.GetSonP_Posstion(baseRotateAbleCorner);
+        CurrentRotatePart = DragTra.gameObject;
+        Vector3 dragPoint = McUsing.GetSonP_Posstion(AttackTra);
+        Vector3 carPoint = McUsing.GetSonP_Posstion(DragTra);
 
-        if (Mathf.Abs(Mathf.Abs(dragPoint.y) - SingleScale) < 1 && Mathf.Abs(carPoint.z - dragPoint.z) < 1)
+        if (Mathf.Abs(Mathf.Abs(dragPoint.y) - aty) < 1 && Mathf.Abs(carPoint.z - dragPoint.z) < 1)
         {
             CurrentAxis = AxisZ;
 
@@ -148,7 +148,7 @@ public class Mc5x5CubeCorner : AbsBallCubeCorner
                 }
             }
         }
-        else if (Mathf.Abs(Mathf.Abs(dragPoint.x) - SingleScale) < 1 && Mathf.Abs(carPoint.z - dragPoint.z) < 1)
+        else if (Mathf.Abs(Mathf.Abs(dragPoint.x) - aty) < 1 && Mathf.Abs(carPoint.z - dragPoint.z) < 1)
         {
             CurrentAxis = AxisZ;
 
@@ -175,7 +175,7 @@ public class Mc5x5CubeCorner : AbsBallCubeCorner
                 }
             }
         }
-        else if (Mathf.Abs(Mathf.Abs(dragPoint.y) - SingleScale) < 1 && Mathf.Abs(carPoint.x - dragPoint.x) < 1)
+        else if (Mathf.Abs(Mathf.Abs(dragPoint.y) - aty) < 1 && Mathf.Abs(carPoint.x - dragPoint.x) < 1)
         {
             CurrentAxis = AxisX;
 
@@ -204,7 +204,7 @@ public class Mc5x5CubeCorner : AbsBallCubeCorner
             }
 
         }
-        else if (Mathf.Abs(Mathf.Abs(dragPoint.z) - SingleScale) < 1 && Mathf.Abs(carPoint.x - dragPoint.x) < 1)
+        else if (Mathf.Abs(Mathf.Abs(dragPoint.z) - aty) < 1 && Mathf.Abs(carPoint.x - dragPoint.x) < 1)
         {
             CurrentAxis = AxisX;
 
@@ -233,7 +233,7 @@ public class Mc5x5CubeCorner : AbsBallCubeCorner
             }
         }
 
-        else if (Mathf.Abs(Mathf.Abs(dragPoint.z) - SingleScale) < 1 && Mathf.Abs(carPoint.y - dragPoint.y) < 1)
+        else if (Mathf.Abs(Mathf.Abs(dragPoint.z) - aty) < 1 && Mathf.Abs(carPoint.y - dragPoint.y) < 1)
         {
             CurrentAxis = AxisY;
 
@@ -261,7 +261,7 @@ public class Mc5x5CubeCorner : AbsBallCubeCorner
             }
 
         }
-        else if (Mathf.Abs(Mathf.Abs(dragPoint.x) - SingleScale) < 1 && Mathf.Abs(carPoint.y - dragPoint.y) < 1)
+        else if (Mathf.Abs(Mathf.Abs(dragPoint.x) - aty) < 1 && Mathf.Abs(carPoint.y - dragPoint.y) < 1)
         {
             CurrentAxis = AxisY;
 
@@ -289,7 +289,7 @@ public class Mc5x5CubeCorner : AbsBallCubeCorner
                 }
             }
         }
-        CurrentRotatePart = baseRotateAbleCorner.gameObject;
+        CurrentRotatePart = DragTra.gameObject;
 
     }
 }

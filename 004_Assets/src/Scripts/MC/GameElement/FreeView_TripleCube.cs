@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement;
-using Mc.Inferface;
 using Velmelor.Extend;
 using Velmelor.Frame;
 using Rycommon.Event;

@@ -1,13 +1,10 @@
 using System.Linq;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.Debug;
-using Rycommon.Tools;
 using UnityEngine;
 using System.Collections.Generic;
 using System;
 using Implement.Mc.AbsBaseClass;
-using Implement.ViewInterface.McRotateInterface.CornerVer;
-using RycsLib.Common;
 
 public class FreeView_4x4Cube : AbsFreeViewBallCube, IMcSocketFight
 {
@@ -139,16 +136,16 @@ public class FreeView_4x4Cube : AbsFreeViewBallCube, IMcSocketFight
 
     protected override void SetAllRotate()
     {
-        aun = GetOtherObject("front_p").transform.position;
-        auo = GetOtherObject("back_p").transform.position;
-        auq = GetOtherObject("left_p").transform.position;
-        aup = GetOtherObject("right_p").transform.position;
-        aum = GetOtherObject("top_p").transform.position;
-        aul = GetOtherObject("bottom_p").transform.position;
+        FrontPos = GetOtherObject("front_p").transform.position;
+        BackPos = GetOtherObject("back_p").transform.position;
+        LeftPos = GetOtherObject("left_p").transform.position;
+        RightPos = GetOtherObject("right_p").transform.position;
+        TopPos = GetOtherObject("top_p").transform.position;
+        BottomPos = GetOtherObject("bottom_p").transform.position;
 
-        AxisZ = aun - auo;
-        AxisX = auq - aup;
-        AxisY = aum - aul;
+        AxisZ = FrontPos - BackPos;
+        AxisX = LeftPos - RightPos;
+        AxisY = TopPos - BottomPos;
 
         InitAllFaceToDic();
     }

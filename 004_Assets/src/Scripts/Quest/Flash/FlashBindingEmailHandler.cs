@@ -4,7 +4,6 @@ using Velmelor;
 using Share_mc;
 using Share_mc.Protocol;
 using Velmelor.Enum;
-using Velmelor.Event;
 using Velmelor.Extend;
 using Velmelor.Frame;
 using Velmelor.Net;

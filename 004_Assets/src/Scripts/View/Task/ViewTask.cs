@@ -12,7 +12,6 @@ using UnityEngine;
 using Rycommon.Event;
 using Implement.View;
 using System.Linq;
-using Ry3Sdk;
 using Implement;
 
 namespace Implement

@@ -1,3 +1,5 @@
+using Rycommon;
+using System;
 using Velmelor.Data;
 using Velmelor.Extend;
 using Velmelor.Frame;

@@ -1,9 +1,9 @@
+using Rycommon;
 using Velmelor.Data;
 using Velmelor.Extend;
 using Velmelor.Frame;
 using Velmelor.Manager;
 using Velmelor.UIExtendFrame.Ngui;
-using Velmelor.Util.Share;
 using Velmelor.View.Ngui;
 using System;
 using System.Collections.Generic;

@@ -116,7 +116,7 @@ namespace Implement {
 		private void JudgeDays() {
 			DtoCheckInStatus _DtoAbsUserInfo = RyAbsFrame.GetRyData<AbsUserData>().DtoCheckInStatus;
 			//如果为当天的
-			if (signUpCellData.dayType == SignUpCellData.DaysType.Current) {
+			if (signUpCellData.dayType == SignUpCellData.DaysType.Today) {
 				//领取和完成后处理
 				//如果连续登陆天数等于天数,则签到显示为当天
 				if (signUpCellData.Day == _DtoAbsUserInfo.CheckInCount) {

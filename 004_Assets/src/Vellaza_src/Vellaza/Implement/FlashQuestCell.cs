@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using static Com.Dorvilio.Model.McProtobufMessage;
-using McLang;
 using Rycommon;
 using Rycommon.Debug;
 using Rycommon.Event;

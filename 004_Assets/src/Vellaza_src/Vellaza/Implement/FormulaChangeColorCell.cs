@@ -1,4 +1,3 @@
-using McLang;
 using Rycommon.Debug;
 using Rycommon.Event;
 using Velmelor.Frame;

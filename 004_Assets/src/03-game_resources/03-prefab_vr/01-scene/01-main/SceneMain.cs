@@ -1,24 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Velmelor.Command.Display;
 using DG.Tweening;
 using UnityEngine;
-using Velmelor.LocalData.Table;
 using Velmelor.Frame;
 using Velmelor.Extend;
 using Rycommon.Debug;
 using Velmelor.Asset;
 using Velmelor.Input;
-using Implement.LocalData.Table;
 using Rycommon.Event;
-using Implement.Enumerate;
-using Velmelor.DataBind;
 using Implement.Manager;
 using Manager;
 using Velmelor.LocalData;
 using Velmelor.Scene;
-using Velmelor.Tween;
 
 public class DetailPosition
 {
@@ -120,7 +114,7 @@ namespace Implement
         }
         public override ushort SceneID
         {
-            get { return (ushort)SceneID.SCENE_MAIN; }
+            get { return (ushort)global::Implement.SceneID.SCENE_MAIN; }
         }
 
         protected override void InitCompleted()
@@ -531,7 +525,7 @@ namespace Implement
         {
             //重载初始值
             RyAbsFrame.GetRyData<McCameraData>().ReLoad();
-            LD_McCameraTable temp = RyAbsFrame.GetRyData<McCameraData>().GetSingla((ushort)SceneID.SCENE_MAIN, AssetName);
+            LD_McCameraTable temp = RyAbsFrame.GetRyData<McCameraData>().GetSingla((ushort)global::Implement.SceneID.SCENE_MAIN, AssetName);
             if (temp == null) return;
             mX = temp.rY;
             mY = temp.rX;
@@ -554,7 +548,7 @@ namespace Implement
 
         public void ReSetDataForCamera()
         {
-            LD_McCameraTable temp = RyAbsFrame.GetRyData<McCameraData>().GetSingla((ushort)SceneID.SCENE_MAIN, AssetName);
+            LD_McCameraTable temp = RyAbsFrame.GetRyData<McCameraData>().GetSingla((ushort)global::Implement.SceneID.SCENE_MAIN, AssetName);
             mX = temp.rY;
             mY = temp.rX;
         }

@@ -8,8 +8,6 @@ using Velmelor.Extend;
 using Rycommon.Debug;
 using Velmelor.Input;
 using UnityEngine;
-using Implement.LocalData.Table;
-using Velmelor.LocalData.Table;
 using DG.Tweening;
 using Manager;
 
@@ -38,7 +36,7 @@ namespace Implement
         }
         public override ushort SceneID
         {
-            get { return (ushort)SceneID.SCENE_MC_SELECT; }
+            get { return (ushort)global::Implement.SceneID.SCENE_MC_SELECT; }
         }
 
         /// <summary>

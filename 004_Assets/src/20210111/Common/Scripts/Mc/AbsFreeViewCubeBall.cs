@@ -19,6 +19,9 @@ public abstract class AbsFreeViewBallCube : AbsMcFreeViewBase
     public Vector3 AxisX;
     public Vector3 AxisY;
 
+    //六个面中心点 p 的位置，AxisX/Y/Z 由它们算出
+    protected Vector3 FrontPos, BackPos, LeftPos, RightPos, TopPos, BottomPos;
+
     protected Vector3 DirectionA;
     protected Vector3 DirectionB;
     protected Vector3 DirectionC;

@@ -7,7 +7,6 @@ using Velmelor.Frame;
 using Rycommon.BaseType.InheritEnum;
 using Velmelor.Extend;
 using Rycommon.Event;
-using Velmelor.UI;
 
 namespace Implement
 {

@@ -6,7 +6,6 @@ using System.Text;
 using UnityEngine;
 using Rycommon.Manager;
 using Velmelor.Manager;
-using Velmelor.Debug;
 using Rycommon.Event;
 using Velmelor.Net;
 using Velmelor.Frame;
@@ -236,7 +235,7 @@ namespace Implement
             {
                 if (protocol.ErrorCode == RyErrorCode.Common_Success.Value)
                 {
-                    this.CreateDialogView("兑换成功", callback: null, anotherCallback: null, needAnotherCallback: true);
+                    this.CreateDialogView("兑换成功", skip: null, ensure: null, hasConfirm: true);
                     RyAbsFrame.GetRyData<AbsUserData>().DtoUserExtend = protocol.GetMessage<DtoUserExtend>();
                     RyAbsFrame.GetRyData<AbsUserData>().DataChange();
                 }

@@ -3,7 +3,6 @@ using Velmelor.Manager;
 using Velmelor.Net;
 using Rycommon.Event;
 using Velmelor.Frame;
-using Velmelor.Debug;
 using Rycommon.Debug;
 using Rycommon.BaseType.InheritEnum;
 using Velmelor.Data;

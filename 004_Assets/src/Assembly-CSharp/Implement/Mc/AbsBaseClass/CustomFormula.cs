@@ -1,10 +1,10 @@
+using System.Linq;
+using Rycommon.Debug;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using UnityEngine;
-using Extend;
 using System.Collections.Generic;
 using Velmelor.Extend;
 using Rycommon;
-using Rycommon.BaseType.KeyValue;
 using System.Security.AccessControl;
 using Com.Dorvilio.Game;
 

@@ -5,20 +5,17 @@ using Newtonsoft.Json;
 using UnityEngine;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.Frame;
-using Velmelor.Language;
 using Rycommon.Debug;
 using Velmelor.UIExtendFrame.Ngui;
 using Rycommon;
 using Velmelor.UIExtendFrame;
 using Velmelor.View.Ngui;
-using Velmelor.Writing.Ngui;
 using Velmelor.Extend;
 using Rycommon.Event;
 using Velmelor.Il8n;
 using Velmelor.Enum;
 using Velmelor.View;
 using Velmelor.Manager;
-using Velmelor.Event;
 using Velmelor.Data;
 
 namespace Implement

@@ -4,10 +4,7 @@ using static Com.Dorvilio.Model.McProtobufMessage;
 using DG.Tweening;
 using UnityEngine;
 using Velmelor.Frame;
-using Velmelor.Frame.FSM;
 using Velmelor.Extend;
-using FenviTra.RyGameFrame.PocketBall.Base;
-using Vellaza.Base.ryutil;
 public class Mc4x4CubeCorner : AbsBallCubeCorner
 {
     #region 单例
@@ -38,7 +35,7 @@ public class Mc4x4CubeCorner : AbsBallCubeCorner
     protected override void InitData()
     {
 
-        axisOffset = 44.2f;
+        aty = 44.2f;
         this.calculateBeforeRotate = this.InitThisPath;
         _AxisX = AxisX;
         _AxisY = AxisY;
@@ -64,7 +61,7 @@ public class Mc4x4CubeCorner : AbsBallCubeCorner
         List<DtoPathOfMc> pathList = new List<DtoPathOfMc>() { path };
         if (mcRotateManager.isOnSocketFight)
         {
-            this.ExIssueEvent(EventCode.Logic_Mc_CurrentDrag_DtoPathOfMc, arg: path);
+            this.ExIssueEvent(EventCode.Logic_Mc_CurrentDrag_DtoPathOfMc, data: path);
         }
         UpdateList updateList = RyMonoSingleton<StaticRotateUpdate>.Instance.CreatUL(pathList, RotateSpeed)
                                                     //转之前:设置Element
@@ -90,11 +87,11 @@ public class Mc4x4CubeCorner : AbsBallCubeCorner
 
     protected override void SetCurrRotate()
     {
-        CurrentRotatePart = CurrentTransform.gameObject;
-        Vector3 pos_parentCurr = McUsing.GetSonP_Posstion(PreTransform);
-        Vector3 pos_Curr = McUsing.GetSonP_Posstion(CurrentTransform);
+        CurrentRotatePart = DragTra.gameObject;
+        Vector3 pos_parentCurr = McUsing.GetSonP_Posstion(AttackTra);
+        Vector3 pos_Curr = McUsing.GetSonP_Posstion(DragTra);
         //前赋值
-        if (Mathf.Abs(Mathf.Abs(pos_parentCurr.y) - axisOffset) < 1 && Mathf.Abs(pos_Curr.z - pos_parentCurr.z) < 1)//x-z
+        if (Mathf.Abs(Mathf.Abs(pos_parentCurr.y) - aty) < 1 && Mathf.Abs(pos_Curr.z - pos_parentCurr.z) < 1)//x-z
         {
             CurrentAxis = AxisZ;
             if (pos_parentCurr.y > 0)
@@ -125,7 +122,7 @@ public class Mc4x4CubeCorner : AbsBallCubeCorner
                 }
             }
         }
-        else if (Mathf.Abs(Mathf.Abs(pos_parentCurr.x) - axisOffset) < 1 && Mathf.Abs(pos_Curr.z - pos_parentCurr.z) < 1)//y-z
+        else if (Mathf.Abs(Mathf.Abs(pos_parentCurr.x) - aty) < 1 && Mathf.Abs(pos_Curr.z - pos_parentCurr.z) < 1)//y-z
         {
             CurrentAxis = AxisZ;
             if (pos_parentCurr.x > 0)
@@ -156,7 +153,7 @@ public class Mc4x4CubeCorner : AbsBallCubeCorner
                 }
             }
         }
-        else if (Mathf.Abs(Mathf.Abs(pos_parentCurr.y) - axisOffset) < 1 && Mathf.Abs(pos_Curr.x - pos_parentCurr.x) < 1)//z-x
+        else if (Mathf.Abs(Mathf.Abs(pos_parentCurr.y) - aty) < 1 && Mathf.Abs(pos_Curr.x - pos_parentCurr.x) < 1)//z-x
         {
             CurrentAxis = AxisX;
             if (pos_parentCurr.y > 0)
@@ -187,7 +184,7 @@ public class Mc4x4CubeCorner : AbsBallCubeCorner
                 }
             }
         }
-        else if (Mathf.Abs(Mathf.Abs(pos_parentCurr.z) - axisOffset) < 1 && Mathf.Abs(pos_Curr.x - pos_parentCurr.x) < 1)//y-x
+        else if (Mathf.Abs(Mathf.Abs(pos_parentCurr.z) - aty) < 1 && Mathf.Abs(pos_Curr.x - pos_parentCurr.x) < 1)//y-x
         {
             CurrentAxis = AxisX;
             if (pos_parentCurr.z > 0)
@@ -218,7 +215,7 @@ public class Mc4x4CubeCorner : AbsBallCubeCorner
                 }
             }
         }
-        else if (Mathf.Abs(Mathf.Abs(pos_parentCurr.z) - axisOffset) < 1 && Mathf.Abs(pos_Curr.y - pos_parentCurr.y) < 1)//x-y
+        else if (Mathf.Abs(Mathf.Abs(pos_parentCurr.z) - aty) < 1 && Mathf.Abs(pos_Curr.y - pos_parentCurr.y) < 1)//x-y
         {
             CurrentAxis = AxisY;
             if (pos_parentCurr.z > 0)
@@ -249,7 +246,7 @@ public class Mc4x4CubeCorner : AbsBallCubeCorner
                 }
             }
         }
-        else if (Mathf.Abs(Mathf.Abs(pos_parentCurr.x) - axisOffset) < 1 && Mathf.Abs(pos_Curr.y - pos_parentCurr.y) < 1)//z-y
+        else if (Mathf.Abs(Mathf.Abs(pos_parentCurr.x) - aty) < 1 && Mathf.Abs(pos_Curr.y - pos_parentCurr.y) < 1)//z-y
         {
             CurrentAxis = AxisY;
             if (pos_parentCurr.x > 0)
@@ -281,7 +278,7 @@ public class Mc4x4CubeCorner : AbsBallCubeCorner
             }
         }
 
-        CurrentRotatePart = CurrentTransform.gameObject;
+        CurrentRotatePart = DragTra.gameObject;
     }
 
     protected override void DoNextInitPath()

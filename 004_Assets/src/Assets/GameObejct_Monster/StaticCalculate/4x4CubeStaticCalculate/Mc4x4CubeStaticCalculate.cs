@@ -2,7 +2,6 @@ using static Com.Dorvilio.Model.McProtobufMessage;
 using DG.Tweening;
 using UnityEngine;
 using System.Runtime.CompilerServices;
-using FenviTra.RyGameFrame.PocketBall.Base;
 
 public class Mc4x4CubeStaticCalculate : AbsBallCubeStaticCalculate {
 

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.Implement;
-using Assets.Scripts.Interface;
-using Com.Dorvilio.Model.EnumObject;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.Debug;
 using Velmelor.Frame;

@@ -2,23 +2,12 @@ using System;
 using Rycommon.Frame;
 using Rycommon;
 using Velmelor.Frame;
-using Velmelor.Directory;
 using Velmelor.Asset;
-using Pathfinding.Ionic.Zip;
-using Velmelor.Storage;
 using Velmelor;
 using Velmelor.Net;
-using Velmelor.ConsoleCommand;
 using Newtonsoft.Json;
-using Rycommon.Patch;
 using Rycommon.Utility;
 using UnityEngine;
-using UnityEngine.AddressableAssets;
-using UnityEngine.ResourceManagement.AsyncOperations;
-using UnityEngine.ResourceManagement.ResourceProviders;
-using UnityEngine.ResourceManagement.Util;
-using UnityEngine.SceneManagement;
-using UnityEngine.Networking;
 namespace Implement
 {
     public sealed class McAbsAssetModule : RyAbsAssetModule

@@ -1,7 +1,5 @@
 using System;
-using Rycommon.Extend;
 using UnityEngine;
-using Velmelor.ConfigDefine;
 using Rycommon.Debug;
 using Velmelor.Frame;
 using Rycommon.Frame;

@@ -4,7 +4,6 @@ using Rycommon;
 using Velmelor.Data;
 using Velmelor.Extend;
 using Velmelor.Frame;
-using Implement.Logic;
 using Implement;
 
 #region 加载页面

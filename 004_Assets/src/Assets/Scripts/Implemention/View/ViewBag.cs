@@ -13,7 +13,6 @@ using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.View;
 using Velmelor.View.Ngui;
 using UnityEngine;
-using EventCode = global::EventCode;
 
 public class ViewBag : RyViewBase
 {
@@ -252,10 +251,10 @@ public class ViewBag : RyViewBase
     {
         var item = itemBase.data as InvisibleItem;
         itemManager.ItemDic[item.ItemTable.ID].ClickInBag(null,
-            closeBag: () =>
+            onUseSuccess: () =>
             {
                 RyAbsFrame.GetRyData<ExtraData>().SaveData("ComeFrom", ImplViewId.ViewBag.Literals);
-            }, type: "Bag");
+            }, obj: "Bag");
         RyAbsFrame.GetRyData<ExtraData>().SaveData("OriBagTab", BagTabType.Mc);
     }
 
@@ -278,10 +277,10 @@ public class ViewBag : RyViewBase
     {
         var item = itemBase.data as InvisibleItem_Skin;
         itemManager.ItemDic[item.ItemTable.ID].ClickInBag(null,
-            closeBag: () =>
+            onUseSuccess: () =>
             {
                 RyAbsFrame.GetRyManager<McSkinManager>().OnAbleToChooseSkin(item);
-            }, type: "JumpToLevelSelect_Bag");
+            }, obj: "JumpToLevelSelect_Bag");
 
         RyAbsFrame.GetRyData<ExtraData>().SaveData("OriBagTab", BagTabType.McSkin);
     }

@@ -8,11 +8,9 @@ using Velmelor.Frame;
 using Rycommon.Debug;
 using DG.Tweening;
 using Velmelor.Extend;
-using Rycommon.Extend;
 using Rycommon.Event;
 using Rycommon;
 using Manager;
-using Data;
 
 namespace Implement
 {

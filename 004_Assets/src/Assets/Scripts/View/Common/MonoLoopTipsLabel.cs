@@ -2,7 +2,6 @@ using static Com.Dorvilio.Model.McProtobufMessage;
 using UnityEngine;
 using Rycommon;
 using Rycommon.Event;
-using Velmelor.Event;
 using Velmelor.Extend;
 using Velmelor.Il8n;
 using Velmelor.Timer;

@@ -10,12 +10,10 @@ using Rycommon.Event;
 using Rycommon.Debug;
 using Velmelor.Extend;
 using UnityEngine;
-using EasyTouch;
+using static EasyTouch;
 using Velmelor.Frame;
 using Velmelor.Input;
-using Velmelor.Render;
 using Velmelor.View;
-using Velmelor.Resource;
 using Velmelor.Sound;
 
 namespace View.ViewScript

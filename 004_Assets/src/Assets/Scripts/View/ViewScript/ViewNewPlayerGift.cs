@@ -1,5 +1,4 @@
 using System;
-using Com.Dorvilio.McResponse.CsMesssage;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.View.Ngui;

@@ -10,8 +10,6 @@ using Rycommon.Event;
 
 using Rycommon.Debug;
 using Velmelor.Frame;
-using Ryu3drutime.Config;
-using StaticCalculateStructure;
 
 public abstract class AbsBallCubeCorner : Mc.AbsBaseClass.AbsRotateCorner
 {

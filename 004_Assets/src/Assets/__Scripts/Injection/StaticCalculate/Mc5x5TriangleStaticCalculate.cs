@@ -5,13 +5,10 @@ using System.Linq;
 using UnityEngine;
 using Implement;
 using DG.Tweening;
-using Ryu3dAddins.RyTween;
 using Rycommon.Event;
 
 using Rycommon.Debug;
 using Velmelor.Frame;
-using Ryu3drutime.Config;
-using StaticCalculateStructure;
 
 public class Mc5x5TriangleStaticCalculate : AbsTriangleStaticCalculate
 {

@@ -10,7 +10,6 @@ using Velmelor.Frame;
 using Velmelor.Manager;
 using Velmelor.Net;
 using Velmelor.View;
-using Share_mc.Model;
 using Share_mc.Protocol;
 
 namespace Implement

@@ -1,6 +1,5 @@
 using System;
 using DG.Tweening;
-using DG.Tweening.Core;
 using Rycommon.Event;
 using Velmelor.Frame;
 using Velmelor.Manager;

@@ -4,7 +4,6 @@ using Com.Dorvilio.Model;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon;
 using Rycommon.Event;
-using Rycommon.Ouya;
 using Velmelor.Asset;
 using Velmelor.Frame;
 using Implement.Mc;

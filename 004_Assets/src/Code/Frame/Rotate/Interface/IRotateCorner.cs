@@ -1,8 +1,8 @@
+using Rycommon.Event;
 using System;
 using System.Collections.Generic;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement.Mc.AbsBaseClass;
-using Quadadex.Event;
 using UnityEngine;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Rycommon;
-using Rycommon.Base;
 using Rycommon.Debug;
 using Velmelor;
 using Velmelor.Asset;
@@ -217,7 +216,7 @@ namespace Implement
                 var tempList = new List<IDAndTexture>();
                 tempList.AddRange(cacheIds.Select(item => CacheFormulaImgDic[info.McName].Find(s => s.Id == item)));
                 tempList.ForEach(temp =>
-                    temp.ExIssueEvent(this, EventCode.Data_GetSystemFormulaImgSuccess, temp));
+                    this.ExIssueEvent(EventCode.Data_GetSystemFormulaImgSuccess, temp));
                 if (toClientIds.Count == 0)
                 {
                     info.RequestAction?.Invoke(tempList);
@@ -230,7 +229,7 @@ namespace Implement
                             {
                                 var a = SaveTextureFromServer(t, item, info.McName);
                                 tempList.Add(a);
-                                a.ExIssueEvent(this, EventCode.Data_GetSystemFormulaImgSuccess, a);
+                                this.ExIssueEvent(EventCode.Data_GetSystemFormulaImgSuccess, a);
                             })));
                 }
             }
@@ -243,7 +242,7 @@ namespace Implement
                         {
                             var a = SaveTextureFromServer(t, item, info.McName);
                             tempList.Add(a);
-                            a.ExIssueEvent(this, EventCode.Data_GetSystemFormulaImgSuccess, a);
+                            this.ExIssueEvent(EventCode.Data_GetSystemFormulaImgSuccess, a);
                         })));
             }
         }
@@ -320,7 +319,7 @@ public class Request_SystemFormulaImgInfo
     {
     }
 
-    public Request_SystemFormulaImgInfo(string mcname, List<int> IdList, Action<List<IDAndTexture>> requestAction)
+    public Request_SystemFormulaImgInfo(string mcname, List<int> IdList, Action<List<IDAndTexture>> requestAction = null)
     {
         McName = mcname;
         FormulaID_List = IdList;

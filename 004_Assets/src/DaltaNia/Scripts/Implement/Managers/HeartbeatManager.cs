@@ -12,7 +12,6 @@ using Velmelor.Frame;
 using Velmelor.Manager;
 using Velmelor.Net;
 using Velmelor.Timer;
-using Share_mc.Data;
 using Share_mc.Protocol;
 
 namespace Implement

@@ -1,5 +1,4 @@
 using System;
-using Rycommon.BaseType.Attribute;
 using Rycommon.BaseType.InheritEnum;
 using Rycommon.Event;
 using static Com.Dorvilio.Model.McProtobufMessage;
@@ -11,7 +10,6 @@ using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.Data;
 using Velmelor.Net;
 using Share_mc.Protocol;
-using Rycommon.BaseType.Lock;
 using UnityEngine;
 /// <summary>
 /// Friend search cell.

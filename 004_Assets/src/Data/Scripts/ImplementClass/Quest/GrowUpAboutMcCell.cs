@@ -1,4 +1,3 @@
-using Rycommon.BaseType.Attribute;
 using Rycommon.BaseType.InheritEnum;
 using Rycommon.Event;
 using Rycommon;
@@ -9,7 +8,6 @@ using Velmelor.Extend;
 using Velmelor.Data;
 using Share_mc.Protocol;
 using static Com.Dorvilio.Model.McProtobufMessage;
-using Rycommon.BaseType.Lock;
 /// <summary>
 /// Grow up about mc cell.
 /// </summary>

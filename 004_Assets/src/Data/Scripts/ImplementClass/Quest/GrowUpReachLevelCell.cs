@@ -1,4 +1,3 @@
-using Rycommon.BaseType.Attribute;
 using Rycommon.BaseType.InheritEnum;
 using Rycommon.Event;
 using static Com.Dorvilio.Model.McProtobufMessage;
@@ -8,7 +7,6 @@ using Velmelor.View;
 using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.Extend;
 using Velmelor.Data;
-using Rycommon.BaseType.Lock;
 using UnityEngine;
 /// <summary>
 /// Grow up reach level cell.

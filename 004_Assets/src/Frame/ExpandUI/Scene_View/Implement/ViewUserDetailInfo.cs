@@ -201,7 +201,7 @@ namespace Implement
                 .AppendData("nickname", input_nickname.value)
                 .SendProtocol((protocol) =>
                 {
-                    if (protocol.ErrorCode == RyErrorCode.Common_Success)
+                    if (protocol.ErrorCode == RyErrorCode.Common_Success.Value)
                     {
                         this.CreateDialogView("昵称修改成功");
                         userExtend = protocol.GetMessage<DtoUserExtend>();
@@ -209,7 +209,7 @@ namespace Implement
                         RyAbsFrame.GetRyData<AbsUserData>().DtoUserExtend = userExtend;
                         this.DrawFixedView();
                     }
-                    if (protocol.ErrorCode == McErrorCode.User_NickNameExist)
+                    if (protocol.ErrorCode == McErrorCode.User_NickNameExist.Value)
                     {
                         this.CreateFloatTipView("昵称已存在");
                     }
@@ -236,14 +236,14 @@ namespace Implement
                 .AppendData("email", input_email.value)
                 .SendProtocol((protocol) =>
                 {
-                    if (protocol.ErrorCode == RyErrorCode.Common_Success)
+                    if (protocol.ErrorCode == RyErrorCode.Common_Success.Value)
                     {
                         this.CreateDialogView("成功提交邮箱资料，请打开邮箱绑定。");
                         userExtend = protocol.GetMessage<DtoUserExtend>();
                         RyAbsFrame.GetRyData<AbsUserData>().DtoUserExtend = userExtend;
                         this.DrawFixedView();
                     }
-                    if (protocol.ErrorCode == McErrorCode.USER_EMAIL_Binded)
+                    if (protocol.ErrorCode == McErrorCode.USER_EMAIL_Binded.Value)
                     {
                         this.CreateDialogView("已绑定邮箱！");
                     }
@@ -442,7 +442,7 @@ namespace Implement
             RyAbsProtocol.Init(McLogicCode.User_InfoSubmit, dto)
                 .SendProtocol(p =>
                 {
-                    if (p.ErrorCode == RyErrorCode.Common_Success)
+                    if (p.ErrorCode == RyErrorCode.Common_Success.Value)
                     {
                         this.CreateDialogView("资料提交成功");
                         userExtend = p.GetMessage<DtoUserExtend>();

@@ -1,5 +1,4 @@
 using Implement;
-using Logic_mc.Customer;
 using Rycommon;
 using Rycommon.BaseType.InheritEnum;
 using Velmelor.Extend;
@@ -7,7 +6,6 @@ using Velmelor.Net;
 using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.View;
 using Velmelor.View.Ngui;
-using Server_mc.server_asyn;
 using System;
 
 namespace View.ViewScript

@@ -10,7 +10,6 @@ using Velmelor.Enum;
 using Velmelor.Extend;
 using Velmelor.Frame;
 using Velmelor.Il8n;
-using Velmelor.Logic;
 using Velmelor.Manager;
 using Velmelor.Net;
 using Velmelor.UIExtendFrame.Ngui;

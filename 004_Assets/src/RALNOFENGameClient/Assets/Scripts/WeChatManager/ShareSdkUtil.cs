@@ -2,7 +2,6 @@ using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.BaseType.InheritEnum;
 using Rycommon.Debug;
 using Velmelor.Data;
-using Velmelor.Data.UnityViewManager;
 using Velmelor.Extend;
 using Velmelor.Frame;
 using Velmelor.Log;

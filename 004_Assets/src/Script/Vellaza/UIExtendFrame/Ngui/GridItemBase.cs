@@ -1,4 +1,3 @@
-using LitJson;
 using Velmelor.Extend;
 using Velmelor.Frame;
 using UnityEngine;

@@ -1,13 +1,14 @@
 using System.Collections.Generic;
 using Rycommon.Debug;
 using UnityEngine;
+using Velmelor.Frame;
 
 namespace Velmelor.UIExtendFrame.Ngui
 {
     /// <summary>
     /// 封装自装列表：以子节点中的模板为样本，按数据逐个克隆Cell并挂上GridItemBase
     /// </summary>
-    public class Rygrid : MonoBehaviour
+    public class Rygrid : MonoBehaviour, IRyRecycle
     {
         public float cellWidth = 200f;
 
@@ -59,6 +60,23 @@ namespace Velmelor.UIExtendFrame.Ngui
             {
                 scrollView.ResetPosition();
             }
+        }
+
+        public string InstanceName
+        {
+            get { return name; }
+        }
+
+        public void Init()
+        {
+        }
+
+        /// <summary>
+        /// 视图关闭时清空Cell
+        /// </summary>
+        public void Destroy()
+        {
+            ClearChildren();
         }
 
         public Transform GetChild(int index)

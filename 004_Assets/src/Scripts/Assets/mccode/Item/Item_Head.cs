@@ -1,11 +1,9 @@
 using Assets.mccode.Item.Abs;
-using Assets.mccode.Model.LogicDataExtendInfo;
 using Com.Dorvilio.Model;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon;
 using Rycommon.BaseType.InheritEnum;
 using Rycommon.Debug;
-using Rycommon.Extend;
 using System;
 using System.Linq;
 using Velmelor;

@@ -9,11 +9,7 @@ using System.Collections.Generic;
 using System;
 using Rycommon.Debug;
 using Implement.View;
-using Implement.View.CommonView;
 using Rycommon;
-using Implement.Model;
-using Im.FightJson;
-using Velmelor.Gui;
 using Share_mc;
 using Mc.AbsBaseClass;
 

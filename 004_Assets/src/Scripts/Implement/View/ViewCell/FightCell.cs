@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Velmelor.View;
 using Velmelor.Frame;
-using GUIGridUtil;
 using static Com.Dorvilio.Model.McProtobufMessage;
 
 namespace Implement.View.ViewCell

@@ -1,7 +1,6 @@
 using System;
 using Velmelor.View;
 using Velmelor.Frame;
-using GUIGridUtil;
 using Velmelor.UIExtendFrame.Ngui;
 using Rycommon;
 using Rycommon.Event;

@@ -1,7 +1,6 @@
 using Velmelor.View;
 using Velmelor.Frame;
 using Velmelor.UIExtendFrame.Ngui;
-using GUIGridUtil;
 using static Com.Dorvilio.Model.McProtobufMessage;
 
 namespace Implement

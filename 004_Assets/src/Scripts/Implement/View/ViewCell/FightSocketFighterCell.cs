@@ -1,5 +1,4 @@
 using Velmelor.View;
-using GUIGridUtil;
 using Velmelor.UIExtendFrame.Ngui;
 
 namespace Implement

@@ -1,6 +1,5 @@
 using Velmelor.View;
 using Velmelor.Frame;
-using GUIGridUtil;
 using System.Collections.Generic;
 using Rycommon;
 using Rycommon.Debug;

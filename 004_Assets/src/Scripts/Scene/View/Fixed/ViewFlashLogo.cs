@@ -15,6 +15,8 @@ namespace View.ViewScript
 {
     public sealed class ViewFlashLogo : RyViewBase
     {
+        private ViewFlashLogo() : base("view_flash_logo", false, Velmelor.View.RyViewType.Normal, Implement.View.ImplViewId.ViewFlashLogo, ViewHasFixedType.NotHave) { }
+
         [System.ThreadStatic]
         private static ViewFlashLogo _instance;
 

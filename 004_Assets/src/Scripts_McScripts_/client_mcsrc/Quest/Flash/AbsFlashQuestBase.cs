@@ -1,5 +1,4 @@
 using static Com.Dorvilio.Model.McProtobufMessage;
-using Velmelor.Event;
 using Velmelor.Extend;
 using Velmelor.Net;
 public abstract class AbsFlashQuestBase

@@ -191,7 +191,7 @@ public class ViewFightSponsor : RyViewBase {
                     CloseOtherViewAndScene();
                     RyAbsFrame.StaticIssueEvent(EventCode.View_OpenFight, IsSponsor ? 2 : 1);
 
-                    this.ExIssueEvent(EventCode.View_FightChangeTab, IsSponsor ? FightTab.PendingFight : FightTab.MyInvitation);
+                    this.ExIssueEvent(EventCode.View_FightChangeTab, IsSponsor ? FightTab.Sponsor : FightTab.Accepter);
                 });
                 break;
         }

@@ -12,6 +12,7 @@ using Velmelor.View;
 using Velmelor.View.Ngui;
 using Velmelor.Extend;
 using Rycommon.Event;
+using ViewDialogInfoCancel = View.ViewDialogInfoCancel;
 namespace Com.Dorvilio.Game
 {
     public class ViewFormulaTranscribe : RyViewBase

@@ -3,7 +3,6 @@ using Rycommon;
 using Rycommon.Event;
 using Velmelor.Extend;
 using Velmelor.Frame;
-using Velmelor.Frame.ResourcesManager;
 using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.View;
 using UnityEngine;

@@ -2,7 +2,6 @@ using System;
 using Velmelor.Manager;
 using Velmelor.Net;
 using Velmelor.Frame;
-using Velmelor.Debug;
 using Rycommon.Event;
 using Rycommon.BaseType.InheritEnum;
 using Velmelor.Extend;

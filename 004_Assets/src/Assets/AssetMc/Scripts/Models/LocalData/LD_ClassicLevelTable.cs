@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Auto;
 using Rycommon.LocalData;
 using Rycommon.Utility;
 using UnityEngine;

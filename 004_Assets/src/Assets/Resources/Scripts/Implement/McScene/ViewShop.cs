@@ -7,7 +7,6 @@ using Velmelor.Net;
 using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.View;
 using Velmelor.View.Ngui;
-using Velmelor.View.WorkData;
 using Share_mc.Protocol;
 using System;
 using System.Collections;

@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Rycommon.Event;
-using Common.Extend;
 using Rycommon.Debug;
 using Velmelor.Enum;
 

@@ -1,4 +1,3 @@
-using Common.Extend;
 using Implement.Mc.AbsBaseClass;
 using Rycommon.Debug;
 using Velmelor.Data;

@@ -1,4 +1,3 @@
-using Common.Extend;
 using Velmelor.Data;
 using Velmelor.Frame;
 using Velmelor.View;

@@ -125,6 +125,8 @@ public class McLoadSlotCell : RyCell
 }
 #endregion
 
+// 此 LoadSlotCellData 与 Assets/Scripts/McView/McLoadSlot.cs 中的同名类重复，所有调用者用的是那一份，故此份不参与编译
+#if LOADSLOT_CELLDATA_COPY
 /// <summary>
 /// 存档槽的数据
 /// </summary>
@@ -153,3 +155,4 @@ public class LoadSlotCellData
         McArchive = dtoMcArchive;
     }
 }
+#endif

@@ -3,8 +3,6 @@ using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement;
 using Rycommon;
 using Rycommon.BaseType.InheritEnum;
-using Rycommon.Extend;
-using Velmelor.ConfigDefine;
 using Velmelor.Extend;
 using Velmelor.Frame;
 using Velmelor.Net;

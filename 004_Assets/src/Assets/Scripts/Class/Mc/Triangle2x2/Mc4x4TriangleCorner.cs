@@ -1,14 +1,12 @@
+using Rycommon.Event;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using DG.Tweening;
 using Implement;
-using Quadadex.Event;
-using Ryu3dmc;
 using Velmelor.Extend;
 using Velmelor.Frame;
-using Velmelor.Script;
 using UnityEngine;
 using Action = System.Action;
 using Object = System.Object;
@@ -53,20 +51,20 @@ public class Mc4x4TriangleCorner : AbsTriangleCorner
     public override void OnPick(RyEventData eventData)
     {
         GameObject selected = eventData.Data as GameObject;
-        axe = CurrentEffective.None;
+        CurrentEffect = CurrentEffective.None;
 
         if (selected != null && !selected.name.Contains("PyraminxEmpty"))
         {
             PickGo = selected.transform.parent.gameObject;
             if (PickGo.name.Contains(Corner))
             {
-                axe = CurrentEffective.Pick;
+                CurrentEffect = CurrentEffective.Pick;
                 ReferenceCorner relCorner = GetReferenceCornerByRepresentName(PickGo.name);
                 CurrentRotatePart = relCorner.Corner;
             }
             else if (PickGo.name.Contains(Center) || PickGo.name.Contains(Line))
             {
-                axe = CurrentEffective.Pick;
+                CurrentEffect = CurrentEffective.Pick;
 
                 Debug.Log("这里应该就只用pick一次然后就成功旋转");
             }
@@ -78,7 +76,7 @@ public class Mc4x4TriangleCorner : AbsTriangleCorner
         var gesture = eventData.Data as Gesture;
         if (gesture.GetCurrentPickedObject() != null && !gesture.GetCurrentPickedObject().name.Contains("PyraminxEmpty"))
         {
-            if (axe == CurrentEffective.Hover)
+            if (CurrentEffect == CurrentEffective.Hover)
             {
                 if (gesture.GetCurrentPickedObject().transform.parent.gameObject != PickGo && gesture.GetCurrentPickedObject().transform.parent.gameObject != HoverGo)
                 {
@@ -88,11 +86,11 @@ public class Mc4x4TriangleCorner : AbsTriangleCorner
                         ReferenceCorner relCorner = GetSelectReferenceCorner(PickGo.GetSonP_Posstion(), DragGo.GetSonP_Posstion());
                         if (relCorner == null)
                         {
-                            axe = CurrentEffective.None;
+                            CurrentEffect = CurrentEffective.None;
                             return;
                         }
                         CurrentRotatePart = relCorner.Corner;
-                        axe = CurrentEffective.Execute;
+                        CurrentEffect = CurrentEffective.Execute;
                     }
                     else if (PickGo.name.Contains(Center) && HoverGo.name.Contains(Center2) && gesture.GetCurrentPickedObject().transform.parent.name.Contains(Line))
                     {
@@ -101,20 +99,20 @@ public class Mc4x4TriangleCorner : AbsTriangleCorner
                         if (relCorner == null)
                         {
                        
-                            axe = CurrentEffective.None;
+                            CurrentEffect = CurrentEffective.None;
                             return;
                         }
                         CurrentRotatePart = relCorner.Corner;
-                        axe = CurrentEffective.Execute;
+                        CurrentEffect = CurrentEffective.Execute;
                     }
                     else
                     {
-                        axe = CurrentEffective.None;
+                        CurrentEffect = CurrentEffective.None;
                         return;
                     }
                 }
             }
-            else if (axe == CurrentEffective.Pick)
+            else if (CurrentEffect == CurrentEffective.Pick)
             {
                 //pick更新区域边缘
                 //pick 下一层的或中心块
@@ -122,7 +120,7 @@ public class Mc4x4TriangleCorner : AbsTriangleCorner
 
                 if (PickGo.name.Contains(Corner))
                 {
-                    axe = CurrentEffective.Execute;
+                    CurrentEffect = CurrentEffective.Execute;
                 }
                 else if (gesture.GetCurrentPickedObject().transform.parent.gameObject != PickGo)
                 {
@@ -136,11 +134,11 @@ public class Mc4x4TriangleCorner : AbsTriangleCorner
                             if (relCorner == null)
                             {
                            
-                                axe = CurrentEffective.None;
+                                CurrentEffect = CurrentEffective.None;
                                 return;
                             }
                             CurrentRotatePart = relCorner.Corner;
-                            axe = CurrentEffective.Execute;
+                            CurrentEffect = CurrentEffective.Execute;
                         }
                         else if (gesture.GetCurrentPickedObject().transform.parent.name.Contains(Center2))
                         {
@@ -149,16 +147,16 @@ public class Mc4x4TriangleCorner : AbsTriangleCorner
                             if (relCorner == null)
                             {
                            
-                                axe = CurrentEffective.None;
+                                CurrentEffect = CurrentEffective.None;
                                 return;
                             }
                             CurrentRotatePart = relCorner.Corner;
-                            axe = CurrentEffective.Execute;
+                            CurrentEffect = CurrentEffective.Execute;
                         }
                         else
                         {
                             Debug.LogError("原版这里写了          dragonce = false; ");
-                            axe = CurrentEffective.None;
+                            CurrentEffect = CurrentEffective.None;
                             return;
                         }
                     }
@@ -169,11 +167,11 @@ public class Mc4x4TriangleCorner : AbsTriangleCorner
                         if (relCorner == null)
                         {
                            
-                            axe = CurrentEffective.None;
+                            CurrentEffect = CurrentEffective.None;
                             return;
                         }
                         CurrentRotatePart = relCorner.Corner;
-                        axe = CurrentEffective.Execute;
+                        CurrentEffect = CurrentEffective.Execute;
                     }
                     else if (PickGo.name.Contains(Center2) && gesture.GetCurrentPickedObject().transform.parent.name.Contains(Center))
                     {
@@ -184,38 +182,38 @@ public class Mc4x4TriangleCorner : AbsTriangleCorner
                             if (relCorner == null)
                             {
                             
-                                axe = CurrentEffective.None;
+                                CurrentEffect = CurrentEffective.None;
                                 return;
                             }
                             CurrentRotatePart = relCorner.Corner;
-                            axe = CurrentEffective.Execute;
+                            CurrentEffect = CurrentEffective.Execute;
                         }
                         else
                         {
                             HoverGo = gesture.GetCurrentPickedObject().transform.parent.gameObject;
-                            axe = CurrentEffective.Hover;
+                            CurrentEffect = CurrentEffective.Hover;
                             FindSonBaseMeshRednerer(HoverGo);
                         }
                     }
                     else if (PickGo.name.Contains(Center) && gesture.GetCurrentPickedObject().transform.parent.name.Contains(Center2))
                     {
                         HoverGo = gesture.GetCurrentPickedObject().transform.parent.gameObject;
-                        axe = CurrentEffective.Hover;
+                        CurrentEffect = CurrentEffective.Hover;
                         FindSonBaseMeshRednerer(HoverGo);
                     }
                     else
                     {
                         Debug.LogError("原版这里写了          dragonce = false; ");
-                        axe = CurrentEffective.None;
+                        CurrentEffect = CurrentEffective.None;
                         return;
                     }
                 }
             }
         }
 
-        if (axe == CurrentEffective.Execute)
+        if (CurrentEffect == CurrentEffective.Execute)
         {
-            axd = PickGo;
+            recorder = PickGo;
             Vector3 P = Camera.main.WorldToScreenPoint(CurrentRotatePart.transform.position);
             Vector3 v1 = gesture.startPosition - new Vector2(P.x, P.y);
             Vector3 v2 = gesture.position - new Vector2(P.x, P.y);
@@ -223,7 +221,7 @@ public class Mc4x4TriangleCorner : AbsTriangleCorner
             CurrentRotation = Cha.z < 0 ? 120 : -120;
 
             CalculateBeforeUpdate();
-            axe = CurrentEffective.None;
+            CurrentEffect = CurrentEffective.None;
         }
     }
 
@@ -235,7 +233,7 @@ public class Mc4x4TriangleCorner : AbsTriangleCorner
     {
         //这些都抽象出来嘛~直接发送吗? 直接发，统一信号会在操作速度很快时变得一致，导致魔方复原;
         var dtoPathOfMc = new DtoPathOfMc();
-        dtoPathOfMc.CornerName = axd.name + "," + CurrentRotatePart.name.Replace(ReferenceCorner, string.Empty);
+        dtoPathOfMc.CornerName = recorder.name + "," + CurrentRotatePart.name.Replace(ReferenceCorner, string.Empty);
         dtoPathOfMc.Rotation = CurrentRotation;
 
         //直接从这里发消息吧,2局导致魔方解不了顺序错，3层导致单步解有问题.
@@ -258,7 +256,7 @@ public class Mc4x4TriangleCorner : AbsTriangleCorner
         {
             isRotating = false;
             DetachChildrens();
-            mcRotateManager.AddRotationByName(axd.name, CurrentRotation);
+            mcRotateManager.AddRotationByName(recorder.name, CurrentRotation);
             CheckOtherRotation();
             //直接播放参加坑,完善MC的切割逻辑后,交互逻辑是没有解决完全的
             mcRotateManager.PathOfPlay_list.Add(dto);
@@ -298,21 +296,21 @@ public class Mc4x4TriangleCorner : AbsTriangleCorner
 
     public override void AttachChildrens()
     {
-        if (axd == null) throw new Exception("标记Attach的物体为空");
+        if (recorder == null) throw new Exception("标记Attach的物体为空");
 
         var childs = new List<Transform>();
 
         List<string> nameList = new List<string>();
 
-        if (axd.name.Contains(Corner2))
+        if (recorder.name.Contains(Corner2))
         {
             childs.AddRange(mcRotateManager.McRotateDictionary.Select(kvp => kvp.Value.Corner).Where(go => Vector3.Distance(CurrentRotatePart.transform.position, go.GetSonP_Posstion()) < 45f && (go.name.Contains(Line) || go.name.Contains(Corner))).Select(go => go.transform));
         }
-        else if (axd.name.Contains(Corner))
+        else if (recorder.name.Contains(Corner))
         {
-            childs.Add(axd.transform);
+            childs.Add(recorder.transform);
         }
-        else if (axd.name.Contains(Line) || axd.name.Contains(Center))
+        else if (recorder.name.Contains(Line) || recorder.name.Contains(Center))
         {
             childs.AddRange(mcRotateManager.McRotateDictionary.Select(kvp => kvp.Value.Corner).Where(go => Vector3.Distance(CurrentRotatePart.transform.position, go.GetSonP_Posstion()) < DragMaxEdge && !go.name.Contains("Reference") && !go.name.Equals("Core")).Select(go => go.transform));
         }
@@ -365,7 +363,7 @@ public class Mc4x4TriangleCorner : AbsTriangleCorner
         var updateList = rotateUpdate.CreatUL(InitPathList, customRotateSpeed).SetCalBeforeRotate(BeforeRotate_SelfTrun).SetEachRotateAction(null, re =>
         {
             DetachChildrens();
-            mcRotateManager.AddRotationByName(axd.name, CurrentRotation);
+            mcRotateManager.AddRotationByName(recorder.name, CurrentRotation);
             CheckOtherRotation();
             mcRotateManager.ActuallyInitPathList.Add(re);
         }).SetEdgeAction(() =>
@@ -386,27 +384,27 @@ public class Mc4x4TriangleCorner : AbsTriangleCorner
     {
         string[] para = dto.CornerName.Split(',');
         string selectName = para[0];
-        axd = mcRotateManager.McRotateDictionary[selectName].Corner;
+        recorder = mcRotateManager.McRotateDictionary[selectName].Corner;
         string relName = ReferenceCorner + para[1];
         CurrentRotatePart = ReferenceCornersDic[relName].Corner;
         CurrentRotation = dto.Rotation;
         //ReferenceCorner referenceCorner is prepared
-        axc = CurrentRotatePart.transform.position;
+        R = CurrentRotatePart.transform.position;
         AttachChildrens();
-        return new RotateElement(CurrentRotatePart, CurrentRotation, axc, CorePos);
+        return new RotateElement(CurrentRotatePart, CurrentRotation, R, CorePos);
     }
 
     private void CheckOtherRotation()
     {
-        if (axd.name.Contains(Corner2))
+        if (recorder.name.Contains(Corner2))
         {
             OnLayer2();
         }
-        else if (axd.name.Contains(Center))
+        else if (recorder.name.Contains(Center))
         {
             OnLayer3();
         }
-        else if (axd.name.Contains(Line))
+        else if (recorder.name.Contains(Line))
         {
             OnLayer3();
         }
@@ -430,8 +428,8 @@ public class Mc4x4TriangleCorner : AbsTriangleCorner
         //检索
         calculateBR(dtoPathOfMc);
         AttachChildrens();
-        CurrentRotatePart.transform.RotateAround(CorePos, axc, CurrentRotation);
-        mcRotateManager.AddRotationByName(axd.name, CurrentRotation);
+        CurrentRotatePart.transform.RotateAround(CorePos, R, CurrentRotation);
+        mcRotateManager.AddRotationByName(recorder.name, CurrentRotation);
         DetachChildrens();
         CheckOtherRotation();
     }
@@ -440,7 +438,7 @@ public class Mc4x4TriangleCorner : AbsTriangleCorner
     {
         calculateBR(dtoPathOfMc);
         AttachChildrens();
-        CurrentRotatePart.transform.RotateAround(CorePos, axc, CurrentRotation);
+        CurrentRotatePart.transform.RotateAround(CorePos, R, CurrentRotation);
         DetachChildrens();
     }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using static Com.Dorvilio.Model.McProtobufMessage;
-using Com.Dorvilio.Protobuf.McProtobufSingle;
 using ProtoBuf;
 using Velmelor.Extend;
 using UnityEngine;

@@ -1,42 +1,24 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Share_mc.Util._Platform;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using DG.Tweening;
-using Velmelor.UI.UIFrameSystem;
 using Dorvilio.Socket;
 using Newtonsoft.Json;
 using Rycommon.Debug;
 using Rycommon.Event;
-using Rycommon.UI.UIFrameInterface;
-using Rycommon.UI.UIFrameSystem;
 using Velmelor.Frame;
 using Share_mc;
 using Share_mc.Protocol;
-using Share_mc.ProtocolInfo.ActionResponsePack;
-using Share_mc.ProtocolInfo.Model;
 using UnityEngine;
-using UnityEngine.UI;
 using Object = UnityEngine.Object;
 using Rycommon;
 using Velmelor.Manager;
 using Velmelor.Extend;
-using DG.Tweening.Plugins;
-using DG.Tweening.Core.Enums;
-using DG.Tweening.Core;
-using RTVoice;
 using Velmelor.LocalData;
 using Velmelor.Timer;
-using DG.Tweening.Plugins.Options;
-using DG.Tweening.Plugins.Core;
-using Share_mc.ProtocolInfo.ActionRequestPack;
 using Rycommon.BaseType.InheritEnum;
 using Velmelor.Enum;
-using Velmelor.Tap;
-using Velmelor.UI.UI3D;
-using Velmelor.UI.TaBehaviour;
-using Rycommon.Enum;
 
 namespace Implement
 {

@@ -1,5 +1,5 @@
-using Quadadex.Attribute;
-using Quadadex.BaseType.InheritEnum;
+using Rycommon.BaseType.InheritEnum;
+using Rycommon.Attribute;
 
 namespace Velmelor.View 
 {

@@ -3,9 +3,6 @@ using Velmelor.Extend;
 using Velmelor.Enum;
 using Velmelor.Frame;
 using UnityEngine;
-using Quadadex;
-using Quadadex.Prefab;
-using Quadadex.Module;
 
 namespace Velmelor.View 
 {

@@ -1,3 +1,4 @@
+using Rycommon;
 using Velmelor.Extend;
 using Velmelor.Asset;
 using Velmelor.Frame;
@@ -6,12 +7,6 @@ using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.View;
 using UnityEngine;
 using System;
-using Velmelor.Attribute;
-using Quadadex;
-using Quadadex.BaseType.InheritEnum;
-using Quadadex.Event;
-using Quadadex.Module;
-using Quadadex.Proxy;
 using Implement;
 
 namespace Velmelor.View.Ngui

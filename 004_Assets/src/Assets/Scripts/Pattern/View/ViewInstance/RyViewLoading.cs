@@ -1,5 +1,4 @@
 using Implement;
-using Velmelor.Attribute;
 using Velmelor.Extend;
 using Velmelor.Enum;
 using Velmelor.Frame;
@@ -8,10 +7,6 @@ using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.View;
 using UnityEngine;
 using System;
-using Quadadex.BaseType.InheritEnum;
-using Quadadex.Event;
-using Quadadex.Module;
-using Quadadex.Proxy;
 namespace Velmelor.View.Ngui
 {
     /// <summary>

@@ -1,17 +1,11 @@
 using System;
 using Implement;
-using Velmelor.Attribute;
 using Velmelor.Extend;
 using Velmelor.Enum;
-using Velmelor.Event;
 using Velmelor.Frame;
 using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.View;
 using UnityEngine;
-using Quadadex.BaseType.InheritEnum;
-using Quadadex.Event;
-using Quadadex.Module;
-using Quadadex.Proxy;
 
 namespace Velmelor.View.Ngui
 {

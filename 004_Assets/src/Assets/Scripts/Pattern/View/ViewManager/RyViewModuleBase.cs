@@ -1,11 +1,7 @@
+using Rycommon.Frame;
 using Velmelor.Extend;
 using Velmelor.Frame;
-using Velmelor.Proxy;
 using Implement;
-using Quadadex.Frame;
-using Quadadex.Module;
-using Quadadex.Proxy;
-using Quadadex.Event;
 using UnityEngine;
 
 namespace Velmelor.View 

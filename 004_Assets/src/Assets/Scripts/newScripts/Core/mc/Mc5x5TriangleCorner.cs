@@ -10,7 +10,6 @@ using Velmelor.Frame;
 using UnityEngine;
 using Transform = UnityEngine.Transform;
 using Debug = UnityEngine.Debug;
-using EventType = Rycommon.Event.EventType;
 using RyEventData = Rycommon.Event.RyEventData;
 
 public class Mc5x5TriangleCorner : AbsTriangleCorner
@@ -100,7 +99,7 @@ public class Mc5x5TriangleCorner : AbsTriangleCorner
 
         if (curPointObj != null && !curPointObj.name.Contains("PyraminxEmpty"))
         {
-            if (currentEffective == CurrentEffective.Hover)
+            if (CurrentEffect == CurrentEffective.Hover)
             {
                 // 有HoverGo说明已经PickGo选中
                 FindSonBaseMeshRednerer(HoverGo);
@@ -113,7 +112,7 @@ public class Mc5x5TriangleCorner : AbsTriangleCorner
                         DragGo = curPointObj.transform.parent.gameObject;
 
                         CurrentRotatePart = GetReferenceCorner(HoverGo.GetSonP_Posstion(), 51).Corner;
-                        currentEffective = CurrentEffective.Execute;
+                        CurrentEffect = CurrentEffective.Execute;
                         recorder = HoverGo;
                     }
                     else if (PickGo.name.Contains(Center3) && HoverGo.name.Contains(Center2) &&
@@ -122,7 +121,7 @@ public class Mc5x5TriangleCorner : AbsTriangleCorner
                         DragGo = curPointObj.transform.parent.gameObject;
                         // 6.5固定
                         CurrentRotatePart = GetReferenceCorner(PickGo.GetSonP_Posstion(), 55, 65).Corner;
-                        currentEffective = CurrentEffective.Execute;
+                        CurrentEffect = CurrentEffective.Execute;
                         recorder = DragGo;
                     }
                     else if (PickGo.name.Contains(Center2) && HoverGo.name.Contains(Center3) &&
@@ -133,7 +132,7 @@ public class Mc5x5TriangleCorner : AbsTriangleCorner
                         if (!PickGo.name.Contains("_Mid"))
                         {
                             CurrentRotatePart = GetReferenceCorner(PickGo.GetSonP_Posstion(), 63, 73).Corner;
-                            currentEffective = CurrentEffective.Execute;
+                            CurrentEffect = CurrentEffective.Execute;
                             // 此时应该更正HoverGo为第四层那个
                             AttachSignFourLayer();
                         }
@@ -141,7 +140,7 @@ public class Mc5x5TriangleCorner : AbsTriangleCorner
                         {
                             //第四层不允许旋转
                             CurrentRotatePart = GetReferenceCorner(HoverGo.GetSonP_Posstion(), 56).Corner;
-                            currentEffective = CurrentEffective.Execute;
+                            CurrentEffect = CurrentEffective.Execute;
                             recorder = tmpPickGo;
                         }
                     }
@@ -165,7 +164,7 @@ public class Mc5x5TriangleCorner : AbsTriangleCorner
                                 return false;
                             }
                         }).Corner;
-                        currentEffective = CurrentEffective.Execute;
+                        CurrentEffect = CurrentEffective.Execute;
                     }
                     else if (PickGo.name.Contains(Center) && HoverGo.name.Contains(Center2) &&
                              curPointObj.transform.parent.name.Contains(Center3))
@@ -175,20 +174,20 @@ public class Mc5x5TriangleCorner : AbsTriangleCorner
                         HoverGo = PickGo;
                         PickGo = curPointObj.transform.parent.gameObject;
                         CurrentRotatePart = GetReferenceCorner(PickGo.GetSonP_Posstion(), 55, 65).Corner;
-                        currentEffective = CurrentEffective.Execute;
+                        CurrentEffect = CurrentEffective.Execute;
                     }
                     else
                     {
-                        currentEffective = CurrentEffective.None;
+                        CurrentEffect = CurrentEffective.None;
                     }
                 }
             }
-            else if (currentEffective == CurrentEffective.Pick)
+            else if (CurrentEffect == CurrentEffective.Pick)
             {
                 // 玩家Pick到了物质不需要操作
                 if (PickGo.name.Contains(Corner))
                 {
-                    currentEffective = CurrentEffective.Execute;
+                    CurrentEffect = CurrentEffective.Execute;
                     recorder = PickGo;
                 }
                 else if (curPointObj.transform.parent.gameObject != PickGo)
@@ -199,7 +198,7 @@ public class Mc5x5TriangleCorner : AbsTriangleCorner
                         {
                             PickGo = curPointObj.transform.parent.gameObject;
                             CurrentRotatePart = GetReferenceCornerByRepresentName(PickGo.name).Corner;
-                            currentEffective = CurrentEffective.Execute;
+                            CurrentEffect = CurrentEffective.Execute;
                             recorder = PickGo;
                         }
                         else if (curPointObj.transform.parent.name.Contains(Center3) ||
@@ -209,7 +208,7 @@ public class Mc5x5TriangleCorner : AbsTriangleCorner
                             {
                                 HoverGo = curPointObj.transform.parent.gameObject;
                                 CurrentRotatePart = GetReferenceCorner(PickGo.GetSonP_Posstion(), 63, 73).Corner;
-                                currentEffective = CurrentEffective.Execute;
+                                CurrentEffect = CurrentEffective.Execute;
                                 // 此时应该更正HoverGo为第四层那个
                                 AttachSignFourLayer();
                             }
@@ -219,14 +218,14 @@ public class Mc5x5TriangleCorner : AbsTriangleCorner
                                 // 需要特该方法进一步更正HoverGo的值
                                 HoverGo = curPointObj.transform.parent.gameObject;
                                 CurrentRotatePart = GetReferenceCorner(HoverGo.GetSonP_Posstion(), 56).Corner;
-                                currentEffective = CurrentEffective.Execute;
+                                CurrentEffect = CurrentEffective.Execute;
                                 AttachSignThreeLayer();
                             }
                         }
                         else
                         {
                             // 玩家移出了范围
-                            currentEffective = CurrentEffective.None;
+                            CurrentEffect = CurrentEffective.None;
                         }
                     }
                     else if (PickGo.name.Contains(Center3) && curPointObj.transform.parent.name.Contains(Line))
@@ -235,7 +234,7 @@ public class Mc5x5TriangleCorner : AbsTriangleCorner
                         if (!HoverGo.name.Contains("2") && !HoverGo.name.Contains("_Mid"))
                         {
                             CurrentRotatePart = GetReferenceCorner(HoverGo.GetSonP_Posstion(), 63, 73).Corner;
-                            currentEffective = CurrentEffective.Execute;
+                            CurrentEffect = CurrentEffective.Execute;
                             AttachSignFourLayer();
                         }
                         else
@@ -254,7 +253,7 @@ public class Mc5x5TriangleCorner : AbsTriangleCorner
                                     return false;
                                 }
                             }).Value.Corner;
-                            currentEffective = CurrentEffective.Execute;
+                            CurrentEffect = CurrentEffective.Execute;
 
                             recorder = mcRotateManager.McRotateDictionary.Values
                                 .Select(v => v.Corner)
@@ -272,7 +271,7 @@ public class Mc5x5TriangleCorner : AbsTriangleCorner
                                 HoverGo.GetSonP_Posstion(), 51);
                             if (instance == null) return;
                             CurrentRotatePart = instance.Corner;
-                            currentEffective = CurrentEffective.Execute;
+                            CurrentEffect = CurrentEffective.Execute;
                             AttachSignThreeLayer();
                         }
                         else if (curPointObj.transform.parent.name.Contains(Center2))
@@ -282,7 +281,7 @@ public class Mc5x5TriangleCorner : AbsTriangleCorner
                                 HoverGo.GetSonP_Posstion(), 55);
                             if (instance == null) return;
                             CurrentRotatePart = instance.Corner;
-                            currentEffective = CurrentEffective.Hover;
+                            CurrentEffect = CurrentEffective.Hover;
                             FindSonBaseMeshRednerer(HoverGo);
                         }
                         else if (curPointObj.transform.parent.name.Contains(Center))
@@ -292,7 +291,7 @@ public class Mc5x5TriangleCorner : AbsTriangleCorner
                                 55, 65);
                             if (instance == null) return;
                             CurrentRotatePart = instance.Corner;
-                            currentEffective = CurrentEffective.Execute;
+                            CurrentEffect = CurrentEffective.Execute;
                             AttachSignFourLayer();
                         }
                     }
@@ -304,7 +303,7 @@ public class Mc5x5TriangleCorner : AbsTriangleCorner
                         {
                             CurrentRotatePart = GetReferenceCorner(HoverGo.GetSonP_Posstion(), 63, 73).Corner;
                             PickGo = HoverGo;
-                            currentEffective = CurrentEffective.Execute;
+                            CurrentEffect = CurrentEffective.Execute;
                             AttachSignFourLayer();
                         }
                         else
@@ -312,7 +311,7 @@ public class Mc5x5TriangleCorner : AbsTriangleCorner
                             CurrentRotatePart = GetReferenceCorner(PickGo.GetSonP_Posstion(),
                                 HoverGo.GetSonP_Posstion(),
                                 56).Corner;
-                            currentEffective = CurrentEffective.Execute;
+                            CurrentEffect = CurrentEffective.Execute;
                             AttachSignThreeLayer();
                         }
                     }
@@ -336,13 +335,13 @@ public class Mc5x5TriangleCorner : AbsTriangleCorner
                                     return false;
                                 }
                             }).Corner;
-                            currentEffective = CurrentEffective.Execute;
+                            CurrentEffect = CurrentEffective.Execute;
                             AttachSignFourLayer();
                         }
                         else
                         {
                             FindSonBaseMeshRednerer(HoverGo);
-                            currentEffective = CurrentEffective.Hover;
+                            CurrentEffect = CurrentEffective.Hover;
                         }
                     }
                     else if (PickGo.name.Contains(Center) && curPointObj.transform.parent.name.Contains(Center))
@@ -353,30 +352,30 @@ public class Mc5x5TriangleCorner : AbsTriangleCorner
                             HoverGo = PickGo;
                             PickGo = curPointObj.transform.parent.gameObject;
                             CurrentRotatePart = GetReferenceCorner(PickGo.GetSonP_Posstion(), 55, 65).Corner;
-                            currentEffective = CurrentEffective.Execute;
+                            CurrentEffect = CurrentEffective.Execute;
                             AttachSignFourLayer();
                         }
                         else
                         {
                             FindSonBaseMeshRednerer(HoverGo);
-                            currentEffective = CurrentEffective.Hover;
+                            CurrentEffect = CurrentEffective.Hover;
                         }
                     }
                     else
                     {
-                        currentEffective = CurrentEffective.None;
+                        CurrentEffect = CurrentEffective.None;
                     }
                 }
             }
         }
 
-        if (currentEffective == CurrentEffective.Execute)
+        if (CurrentEffect == CurrentEffective.Execute)
         {
             Vector3 temp = Camera.main.WorldToScreenPoint(CurrentRotatePart.transform.position);
             Vector3 t3 = Vector3.Cross(g.startPosition - new Vector2(temp.x, temp.y), g.position - new Vector2(temp.x, temp.y));
             CurrentRotation = t3.z < 0 ? 120 : -120;
             CalculateBeforeUpdate();
-            currentEffective = CurrentEffective.None;
+            CurrentEffect = CurrentEffective.None;
         }
     }
 
@@ -427,12 +426,12 @@ public class Mc5x5TriangleCorner : AbsTriangleCorner
 
             if (PickGo.name.Contains(Corner))
             {
-                currentEffective = CurrentEffective.Pick;
+                CurrentEffect = CurrentEffective.Pick;
                 CurrentRotatePart = GetReferenceCornerByRepresentName(PickGo.name).Corner;
             }
             else if (PickGo.name.Contains(Center) || PickGo.name.Contains(Line))
             {
-                currentEffective = CurrentEffective.Pick;
+                CurrentEffect = CurrentEffective.Pick;
             }
 
             if (isTouchEffectAbleOnCurrentRotate)

@@ -6,7 +6,6 @@ using UnityEngine;
 using Rycommon.Event;
 using Velmelor.Extend;
 using Rycommon.Debug;
-using Velmelor.Tool;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Share_mc;
 using Rycommon.BaseType.InheritEnum;

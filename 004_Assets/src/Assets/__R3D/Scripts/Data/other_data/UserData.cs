@@ -11,7 +11,6 @@ using static Com.Dorvilio.Model.McProtobufMessage;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;
-using Rycommon.DLL;
 using Velmelor.LocalData;
 
 namespace Implement

@@ -1,5 +1,4 @@
 using Assets.mccode.Item.Abs;
-using com.ootii.Cameras;
 using Implement;
 using Implement.View;
 using Rycommon.Event;
@@ -8,7 +7,6 @@ using Velmelor.Frame;
 using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.View;
 using Velmelor.View.Ngui;
-using Shader_mc;
 using System;
 using System.Linq;
 using System.Collections.Generic;

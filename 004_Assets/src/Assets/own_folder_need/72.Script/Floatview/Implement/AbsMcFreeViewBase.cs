@@ -7,7 +7,6 @@ using Velmelor.Extend;
 using Velmelor.Frame;
 using Rycommon.Debug;
 using Rycommon.Event;
-using Implement.Data.McSkinData;
 using Implement.Mc.AbsBaseClass;
 using UnityEngine;
 using Debug = UnityEngine.Debug;

@@ -1,15 +1,13 @@
+using Rycommon.Event;
 namespace Implement
 {
-    using Velmelor.Enum.Extend;
 
     using UnityEngine;
 
     using Velmelor.Frame;
     using Velmelor.Net;
-    using Velmelor.Model;
     using Velmelor.Extend;
     using Velmelor.UIExtendFrame.Ngui;
-    using Velmelor.UIExtendFrame.Ngui.Control;
 
     using Rycommon;
     using Rycommon.BaseType.InheritEnum;
@@ -21,10 +19,8 @@ namespace Implement
     using Share_mc.Protocol;
 
     using Event = Rycommon.Event.RyEventCode;
-    using MyNequip = Implement.UserMallManager.MyNequipment;
     using Velmelor.View;
     using Velmelor.View.Ngui;
-    using Velmelor.Config;
     using static Com.Dorvilio.Model.McProtobufMessage;
     using Velmelor.Enum;
 

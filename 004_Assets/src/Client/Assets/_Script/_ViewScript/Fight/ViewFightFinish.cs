@@ -18,11 +18,9 @@ using Implement.Mc.AbsBaseClass;
 using Event = Rycommon.Event.RyEventCode;
 using Velmelor.View;
 using Velmelor.View.Ngui;
-using Velmelor.Config;
 using Velmelor.Enum;
 using Velmelor.Il8n;
 using static Com.Dorvilio.Model.McProtobufMessage;
-using Velmelor.Manager.AbsManager;
 using System;
 
 public class ViewFightFinish : RyViewBase {
@@ -298,7 +296,7 @@ public class ViewFightFinish : RyViewBase {
                 {
                     CloseOtherViewAndScene();
                     RyAbsFrame.StaticIssueEvent(EventCode.View_OpenFight, IsSponsor ? 2 : 1);
-                    this.ExIssueEvent(EventCode.View_FightChangeTab, IsSponsor ? FightTab.Fighter : FightTab.Sponsor);
+                    this.ExIssueEvent(EventCode.View_FightChangeTab, IsSponsor ? FightTab.Sponsor : FightTab.Sponsor);
                 });
 
                 break;

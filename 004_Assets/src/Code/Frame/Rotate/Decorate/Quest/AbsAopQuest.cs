@@ -1,7 +1,5 @@
 using static Com.Dorvilio.Model.McProtobufMessage;
-using LitJson;
 using Velmelor.Extend;
-using Velmelor.Module;
 using Velmelor.Net;
 using UnityEngine;
 

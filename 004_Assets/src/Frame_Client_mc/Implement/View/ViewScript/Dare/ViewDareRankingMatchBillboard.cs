@@ -1,6 +1,5 @@
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement;
-using Logic_mc.Customer;
 using Newtonsoft.Json.Linq;
 using Rycommon;
 using Rycommon.Event;
@@ -67,7 +66,7 @@ public class ViewDareRankingMatchBillboard : RyViewBase
     {
         var rdata = Data as RyEventData;
         BillboardList = rdata.Data as List<Dto_DareRankMatchBillboard>;
-        Velmelor.Frame.RyAbsFrame.GetRyData<ExtraData>().TryGetData<int>("DareRankingMatchActivityID", out CurrentActivityID);
+        Velmelor.Frame.RyAbsFrame.GetRyData<ExtraData>().TryGetData<int>("DareRankingMatchActivityID", ref CurrentActivityID);
     }
 
     protected override void InitExternalUiElement()

@@ -2,7 +2,6 @@ using System.Security.Policy;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement;
 using Implement.View;
-using JetBrains.Annotations;
 using Rycommon;
 using Rycommon.BaseType.InheritEnum;
 using Velmelor.Extend;

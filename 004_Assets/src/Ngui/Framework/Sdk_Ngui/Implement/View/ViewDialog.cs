@@ -2,6 +2,7 @@ using Rycommon;
 using Velmelor.Enum;
 using Velmelor.Extend;
 using Velmelor.UIExtendFrame.Ngui;
+using Velmelor.Frame;
 
 namespace Velmelor.View.Ngui
 {

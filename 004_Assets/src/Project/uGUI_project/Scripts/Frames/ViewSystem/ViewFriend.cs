@@ -8,7 +8,6 @@ using Velmelor.Frame;
 using Velmelor.Manager;
 using UnityEngine;
 using Rycommon.Event;
-using Rycommon.Tool;
 using Velmelor;
 using Velmelor.UIExtendFrame;
 using Velmelor.UIExtendFrame.Ngui;

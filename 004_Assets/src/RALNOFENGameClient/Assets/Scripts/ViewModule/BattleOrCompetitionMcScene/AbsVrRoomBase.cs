@@ -1,6 +1,4 @@
 using DG.Tweening;
-using Dorvilio.Model.McProtobufMessage;
-using Velmelor.Enums;
 using Velmelor.Extend;
 using Velmelor.Frame;
 using Velmelor.Input;

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Velmelor.Enums;
 using Velmelor.Extend;
 using Velmelor.Input;
 using Velmelor.Scene;

@@ -1,7 +1,6 @@
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.Frame;
 using System;
-using Dorvilio.Model.McProtobufMessage;
 using Velmelor.Data;
 using Velmelor.Net;
 using Share_mc.Protocol;

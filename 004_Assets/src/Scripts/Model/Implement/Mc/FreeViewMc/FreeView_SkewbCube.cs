@@ -4,9 +4,7 @@ using System.Linq;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using UnityEngine;
 using Rycommon.Debug;
-using Rycommon.Time;
 using Implement.Mc.AbsBaseClass;
-using Implement.Mc.CornerPath;
 
 public class FreeView_SkewbCube : Implement.AbsMcFreeViewBase, IMcSocketFight
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Com.Dorvilio.Game.Classic;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement.View;
 using Rycommon.Debug;

@@ -1,3 +1,4 @@
+using Velmelor.View;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,7 +16,6 @@ using Velmelor.Manager;
 using Implement.Mc.AbsBaseClass;
 using Rycommon.Debug;
 using Rycommon;
-using Rycommon.Resource;
 using Share_mc;
 using Velmelor.UIExtendFrame.Ngui;
 using static Com.Dorvilio.Model.McProtobufMessage;

@@ -1,3 +1,4 @@
+using Rycommon;
 using System;
 using System.Linq;
 using UnityEngine;

@@ -56,7 +56,7 @@ namespace Implement
                 label_count.gameObject.SetActive(false);
             }
 
-            if (item.Status == (int) DtoStatus.Overdue)
+            if (item.Status == (int) ItemStatus.OverTime)
             {
                 label_time_limit.gameObject.SetActive(true);
                 label_time_limit.text = McUsing.GetIl8N("超时");

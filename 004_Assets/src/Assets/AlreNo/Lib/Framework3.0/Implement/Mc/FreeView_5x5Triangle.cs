@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using static Com.Dorvilio.Model.McProtobufMessage;
-using Ctrl;
 using Implement.Mc.AbsBaseClass;
 using Rycommon.Debug;
 using UnityEngine;

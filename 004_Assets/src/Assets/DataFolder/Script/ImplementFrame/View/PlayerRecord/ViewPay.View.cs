@@ -15,11 +15,9 @@ using Velmelor.UIExtendFrame.Ngui;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon;
 using Rycommon.Event;
-using Avalon.Framework;
 using Velmelor.Data;
 using Velmelor.Net;
 using Share_mc.Protocol;
-using Velmelor.RyClass.UISprite;
 using System.Security.Cryptography;
 using Velmelor;
 using Velmelor.Extend;
@@ -224,7 +222,7 @@ namespace Implement
         //点击首充说明
         void OnClickFirstPayDesc() 
         {
-            this.ExIssueEvent(activityManager.isHaveFirstPayActivity ? EventCode.View_OpenPayActivityNotice : EventCode.View_OpenFirstPay, null,eventData:null);
+            this.ExIssueEvent(activityManager.isHaveFirstPayActivity ? EventCode.View_OpenPayActivityNotice : EventCode.View_OpenFirstPay, null,ryEventCallback:null);
         }
 
         //货币发生了变化

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using DG.Tweening.Core.Surrogates;
 using Mc.AbsBaseClass;
 using Implement.Mc.AbsBaseClass;
 using Rycommon.Debug;
@@ -10,14 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using DG.Tweening.Core;
-using VellazaRun.Util;
-using UnityEngine.EventSystems;
-using Implement.ChargingSocket;
-using Implement.Time;
-using VellazaRun.Bashibashi;
 using static Com.Dorvilio.Model.McProtobufMessage;
-using VellazaRun.Services;
 
 public class McPyraminxDiamondCorner : AbsRotateCorner
 {

@@ -1,14 +1,11 @@
 using static Com.Dorvilio.Model.McProtobufMessage;
-using VellazaRun.Util;
 using Rycommon.Debug;
 using System.Collections.Generic;
 using System.Linq;
 using Implement.Mc.AbsBaseClass;
 using System;
 using UnityEngine;
-using Hugula.Utils;
 using Implement;
-using DTreasureBox.Bean;
 
 public class McPyraminxDiamondStaticCalculate : AbsStaticCalculate
 {

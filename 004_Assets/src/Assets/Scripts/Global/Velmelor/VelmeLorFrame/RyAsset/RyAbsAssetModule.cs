@@ -1,3 +1,4 @@
+using Velmelor.Extend;
 using System;
 using System.IO;
 using System.Collections;

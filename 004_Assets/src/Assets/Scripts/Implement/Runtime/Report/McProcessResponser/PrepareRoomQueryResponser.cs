@@ -17,7 +17,7 @@ public class PrepareRoomQueryResponser : ISocketResponser
         {
             var message = McProtobufSerializer.DeSerialize<DtoFightRoomQueryResp>(socketModel.MessageBytes);
             
-            ExtraData.GetRyData().SaveData(EventCode.Data_SocketFightRoomQueryComplete.Literals,message);
+            ExtraData.Instance.SaveData(EventCode.Data_SocketFightRoomQueryComplete.Literals,message);
 
             this.ExIssueEvent(EventCode.Data_SocketFightRoomQueryComplete, null);
 

@@ -4,17 +4,14 @@ using System.Collections.Generic;
 using System.Linq;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement;
-using Implement.Json;
 using Implement.Mc.AbsBaseClass;
 using Mc.AbsBaseClass;
 using Newtonsoft.Json;
 using Rycommon;
 using Rycommon.Debug;
 using Rycommon.Event;
-using RTVoiceCtr;
 using Velmelor.Extend;
 using Velmelor.Frame;
-using UI.LogicTool;
 using UnityEngine;
 using RyDebuger = Rycommon.Debug.RyDebuger;
 

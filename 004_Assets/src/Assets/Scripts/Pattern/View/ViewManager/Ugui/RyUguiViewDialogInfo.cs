@@ -2,7 +2,6 @@ using System;
 using Velmelor.Extend;
 using Velmelor.Frame;
 using UnityEngine;
-using Quadadex;
 
 namespace Velmelor.View.Ugui
 {

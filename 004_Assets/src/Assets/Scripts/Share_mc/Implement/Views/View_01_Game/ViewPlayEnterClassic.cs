@@ -1,3 +1,4 @@
+using Rycommon;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,7 +9,6 @@ using Implement.View;
 using Rycommon.BaseType.InheritEnum;
 using Rycommon.Debug;
 using Rycommon.Event;
-using Velmelor.Cache;
 using Velmelor.Enum;
 using Velmelor.Extend;
 using Velmelor.Frame;

@@ -9,8 +9,6 @@ using Velmelor.Frame;
 using Rycommon;
 using UnityEngine;
 using Assets.mccode.Item.Abs;
-using com.ootii.Cameras;
-using Shader_mc;
 using System.Linq;
 using System.Collections;
 using Velmelor.Il8n;

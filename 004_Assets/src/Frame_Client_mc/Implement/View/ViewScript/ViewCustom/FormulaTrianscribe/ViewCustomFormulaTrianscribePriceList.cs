@@ -1,5 +1,4 @@
 using Implement;
-using Logic_mc.Customer;
 using Velmelor.Extend;
 using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.View;

@@ -6,11 +6,8 @@ using Implement;
 using Implement.Mc.AbsBaseClass;
 using Mc3x3GhostCubeNS;
 using Rycommon.Debug;
-using VellazaAssembly.Log;
 using Velmelor.Frame;
-using Share.ObjectPool;
 using UnityEngine;
-using UnityEngine.UI;
 
 public class FreeView_3x3GhostCube : AbsMcFreeViewBase
 {

@@ -6,16 +6,12 @@ using Velmelor.Frame;
 using DG.Tweening;
 using Implement;
 using System.Collections.Generic;
-using Cms.data;
 using Velmelor.Net;
 using Share_mc.Protocol;
 using Rycommon.BaseType.InheritEnum;
 using System;
 using Velmelor.Extend;
-using Rycommon.BaseType.bFunction;
-using Velmelor.UI;
 using Velmelor.UIExtendFrame.Ngui;
-using Rycommon.Util;
 using Rycommon.Debug;
 using Implement.Mc.AbsBaseClass;
 
@@ -24,6 +20,8 @@ using Implement.Mc.AbsBaseClass;
 /// </summary>
 public class ViewCustomFormula:RyViewBase
 {
+    private ViewCustomFormula() : base("view_custom_formula", false, Velmelor.View.RyViewType.Normal, Implement.View.ImplViewId.ViewCustomFormula, ViewHasFixedType.NotHave) { }
+
     #region admin
 
     UIWidget widget_admin_change_status;

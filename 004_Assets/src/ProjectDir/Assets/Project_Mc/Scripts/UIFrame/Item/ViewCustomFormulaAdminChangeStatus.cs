@@ -11,6 +11,8 @@ using System;
 
 public class ViewCustomFormulaAdminChangeStatus : RyViewBase
 {
+    private ViewCustomFormulaAdminChangeStatus() : base("view_custom_formula_admin_change_status", false, Velmelor.View.RyViewType.Popup, Implement.View.ImplViewId.ViewCustomFormulaAdminChangeStatus, ViewHasFixedType.Ignore) { }
+
     [ThreadStatic]
     private static ViewCustomFormulaAdminChangeStatus _instance;
     RyUEButton button_close;

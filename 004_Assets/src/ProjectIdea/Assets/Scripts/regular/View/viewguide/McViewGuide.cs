@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement.Manager;
-using Implement.Model.Base;
 using Implement.Mc.AbsBaseClass;
 using Implement.View;
 using Manager;

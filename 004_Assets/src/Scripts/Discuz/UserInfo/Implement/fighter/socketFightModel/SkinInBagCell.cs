@@ -11,7 +11,6 @@ using Velmelor.Extend;
 
 
 using System;
-using McModel;
 namespace Implement
 {
     /// <summary>

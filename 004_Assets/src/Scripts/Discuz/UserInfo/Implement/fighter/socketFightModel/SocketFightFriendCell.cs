@@ -1,11 +1,8 @@
-using McModel.socket;
 
-using R3D.Ui;
 
 using Rycommon.Debug;
 
 using Velmelor.UIExtendFrame.Ngui;
-using Velmelor.Vo;
 using Velmelor.View;
 
 using UnityEngine;

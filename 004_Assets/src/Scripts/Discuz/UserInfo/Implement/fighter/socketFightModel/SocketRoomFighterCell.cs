@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using McModel.socket;
 using Rycommon;
 using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.Frame;

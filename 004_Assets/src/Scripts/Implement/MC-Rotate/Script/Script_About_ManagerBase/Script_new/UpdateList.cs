@@ -300,7 +300,7 @@ public class UpdateList
 
                 if (indexNow >= ListCount)
                 {
-                    if (McUsing.isGoFront(nextDirection) && nextDirection != NextDirection.NoCheck)
+                    if (McUsing.isGoFront(nextDirection) && nextDirection != NextDirection.Default)
                     {
                         executeType = ExecuteType.Pause;
                     }

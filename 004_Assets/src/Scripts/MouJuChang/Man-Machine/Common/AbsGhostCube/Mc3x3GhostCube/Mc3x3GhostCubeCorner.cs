@@ -4,14 +4,10 @@ using System.Linq;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement;
 using Implement.Mc.AbsBaseClass;
-using Implement.ViewInterface.McRotateInterface;
-using Implement.ViewInterface.McRotateInterface.CornerVer;
-using Ryu3dCommon.Touch;
+using Mc.AbsBaseClass;
 using Velmelor.Frame;
 using Rycommon.Debug;
 using Rycommon.Event;
-using Rycommon.Tools;
-using RycsLib.Common;
 using Share_mc;
 using UnityEngine;
 
@@ -167,7 +163,7 @@ public class Mc3x3GhostCubeCorner:AbsRotateCorner
                 
                 
 
-                if (axisV3 != Vector3Direction.X0Y0Z0)
+                if (axisV3 != Vector3Direction.None)
                 {
                     var crossV3 = Vector3.Cross(
                         (HoverElement.SonPGo.transform.position - PickElement.SonPGo.transform.position),
@@ -475,9 +471,9 @@ namespace Mc3x3GhostCubeNS
 
     public enum GhostCubeElementType
     {
-        Corner,
-        Edge,
-        Center
+        Corner = 1,
+        Edge = 2,
+        Center = 3
     }
 }
 #endregion

@@ -1,9 +1,9 @@
+using Rycommon;
 using Rycommon.Event;
 using Velmelor.Extend;
 using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.View;
 using Velmelor.View.Ngui;
-using Implement.Bridge;
 using Implement.View;
 namespace Implement
 {

@@ -1,11 +1,6 @@
 using UnityEngine;
-using Ryu3dUiExtend.UIExtend;
-using UnityEngine.UI;
 using Rycommon.BaseType.InheritEnum;
-using Ryu3drunBaseType;
-using Ryu3drunBaseType.InheritEnum;
 using Velmelor.Frame;
-using Velmelor.InputRecognition;
 using Velmelor.Net;
 using Velmelor.View;
 using Rycommon;

@@ -1,6 +1,5 @@
 using Rycommon;
 using UnityEngine;
-using Ryu3dUiExtend.UIExtend;
 using Rycommon.BaseType.InheritEnum;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.View;

@@ -1,15 +1,11 @@
 using UnityEngine;
 using Velmelor.Asset;
 using Rycommon.Event;
-using Rycommon.IO;
-using Rycommon.Resource.Table;
 using Velmelor.Extend;
-using Rycommon.Const;
 using Velmelor.Frame;
 using Implement;
 using DG.Tweening;
 using System.Collections.Generic;
-using Velmelor.CacheObject;
 using Velmelor.Input;
 using System;
 using System.Linq;

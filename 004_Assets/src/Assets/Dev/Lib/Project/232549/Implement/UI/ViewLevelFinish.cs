@@ -21,6 +21,8 @@ namespace Implement
     //过关界面
     public sealed class ViewLevelFinish : RyViewBase
     {
+        private ViewLevelFinish() : base("view_level_finish", false, Velmelor.View.RyViewType.Normal, Implement.View.ImplViewId.ViewLevelFinish, ViewHasFixedType.NotHave) { }
+
         [System.ThreadStatic]
         private static ViewLevelFinish _instance;
 

@@ -13,6 +13,8 @@ namespace View.ViewScript
 {
     public sealed class ViewMcDetailList : RyViewBase
     {
+        private ViewMcDetailList() : base("view_mc_detail_list", false, Velmelor.View.RyViewType.Normal, Implement.View.ImplViewId.ViewMcDetailList, ViewHasFixedType.Have) { }
+
         //******************* 私有字段 *********************** //
         [ThreadStatic]
         private static ViewMcDetailList _instance;                                // 静态实例

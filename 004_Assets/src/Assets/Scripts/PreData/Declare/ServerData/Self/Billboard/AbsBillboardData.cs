@@ -4,8 +4,6 @@ using Velmelor.Data;
 using Rycommon.Debug;
 using Rycommon.Event;
 using Velmelor.Frame;
-using Velmelor.Util;
-using Rycommon.Lib.Security;
 
 namespace Implement{
     public abstract class AbsBillboardData : RyDataBase

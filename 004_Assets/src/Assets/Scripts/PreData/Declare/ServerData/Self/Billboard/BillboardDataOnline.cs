@@ -3,7 +3,6 @@ using Rycommon.Debug;
 using Rycommon.Event;
 using Velmelor.Data;
 using Velmelor.Frame;
-using Velmelor.Util;
 using System;
 using System.Collections.Generic;
 

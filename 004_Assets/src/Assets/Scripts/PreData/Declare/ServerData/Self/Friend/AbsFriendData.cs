@@ -4,7 +4,6 @@ using System.Linq;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Rycommon.Debug;
 using Rycommon.Event;
-using Rycommon.Lib.Security;
 using Velmelor.Data;
 using Velmelor.Extend;
 

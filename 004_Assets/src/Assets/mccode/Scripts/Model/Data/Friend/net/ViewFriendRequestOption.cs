@@ -1,5 +1,4 @@
 using Assets.mccode.Item.Abs;
-using com.ootii.Cameras;
 using Implement;
 using Implement.View;
 using Rycommon;
@@ -11,7 +10,6 @@ using Velmelor.Net;
 using Velmelor.UIExtendFrame.Ngui;
 using Velmelor.View;
 using Velmelor.View.Ngui;
-using Shader_mc;
 using Share_mc.Protocol;
 using System;
 using System.Collections.Generic;

@@ -1,11 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using VellazaModel.rebuild;
 using UnityEngine;
 using System;
-using VellazaModel.ErrorCode;
-using VellazaModel.Event.UnityBase;
-using VellazaModel;
 using Rycommon.Debug;
 using Rycommon.Event;
 using Velmelor.Extend;

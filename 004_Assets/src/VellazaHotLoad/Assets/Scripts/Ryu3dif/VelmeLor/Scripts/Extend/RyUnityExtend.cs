@@ -88,6 +88,14 @@ namespace Velmelor.Extend
             ryAbsEventModule.RemoveEvent(ryEventCode, ryEventDelegate, null);
         }
 
+        public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
+        {
+            foreach (var item in source)
+            {
+                action(item);
+            }
+        }
+
         public static void SetLocalPostion(this Transform transform,float x,float y,float z = 0)
         {
             transform.localPosition = new Vector3(x, y, z);

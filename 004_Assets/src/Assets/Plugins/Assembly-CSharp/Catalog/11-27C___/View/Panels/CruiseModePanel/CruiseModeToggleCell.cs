@@ -5,7 +5,6 @@ using static Com.Dorvilio.Model.McProtobufMessage;
 using DG.Tweening;
 using Rycommon;
 using Velmelor.Frame;
-using Velmelor.Attribute;
 using Velmelor.View;
 using System.Linq;
 using Implement;

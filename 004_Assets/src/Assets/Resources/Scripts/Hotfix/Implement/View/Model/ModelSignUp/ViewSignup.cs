@@ -7,7 +7,6 @@ using Rycommon.Event;
 using Velmelor.Frame;
 using Velmelor.Timer;
 using Velmelor.Enum;
-using Share_mc.Model.Enum;
 using Share_mc.Protocol;
 using Velmelor.View;
 using Velmelor.View.Ngui;
@@ -16,7 +15,6 @@ using Velmelor.Net;
 using Velmelor.UIExtendFrame.Ngui;
 using Implement.View;
 using Rycommon;
-using Rycommon.Config;
 
 namespace Implement
 {

@@ -1,6 +1,7 @@
 using Velmelor.Frame;
 using Velmelor.View;
 using Velmelor.View.Ngui;
+using Velmelor.UIExtendFrame.Ngui;
 using Share_mc.Protocol;
 using Dorvilio.Socket;
 using Implement;
@@ -15,10 +16,7 @@ using System;
 using Share_mc;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Velmelor.Net;
-using Dorvilio.Jsonfx.Json;
-using Implement.Mc.MagicRotate;
 using Implement.Mc.AbsBaseClass;
-using Implement.Mc.Shader;
 using UnityEngine;
 using Implement.View;
 

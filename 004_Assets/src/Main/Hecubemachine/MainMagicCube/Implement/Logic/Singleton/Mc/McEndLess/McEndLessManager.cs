@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Com.Dorvilio.Model.Mc.Define;
 using Rycommon.Debug;
 using Rycommon.Event;
 using Velmelor.Extend;
@@ -8,7 +7,6 @@ using Velmelor.Frame;
 using Velmelor.Manager;
 using static Com.Dorvilio.Model.McProtobufMessage;
 using Implement.Mc.AbsBaseClass;
-using Implement.Mc.UIElements.Develop;
 
 namespace Implement
 {

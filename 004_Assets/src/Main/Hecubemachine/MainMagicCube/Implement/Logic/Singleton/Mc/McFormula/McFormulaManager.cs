@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Com.Dorvilio.Model.Mc.Define;
 using Rycommon.Debug;
 using Velmelor.Extend;
 using Velmelor.Frame;

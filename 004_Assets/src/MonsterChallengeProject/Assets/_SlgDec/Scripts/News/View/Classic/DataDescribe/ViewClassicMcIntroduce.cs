@@ -11,7 +11,6 @@ using Velmelor.Frame;
 using Velmelor.Il8n;
 using Velmelor.Net;
 using Velmelor.UIExtendFrame.Ngui;
-using Velmelor.Util;
 using Velmelor.View;
 using Velmelor.View.Ngui;
 using Share_mc.Protocol;

@@ -13,7 +13,6 @@ using Rycommon.Debug;
 using Rycommon.Event;
 using Velmelor.Enum;
 using Velmelor.Net;
-using Velmelor.Util;
 using Velmelor.View;
 using Velmelor.View.Ngui;
 using Share_mc.Protocol;
