@@ -121,7 +121,7 @@ namespace GameServer
         {
             var reward = new DtoCheckInReward
             {
-                First = "100,gold", Second = "5,intellect", Third = "200,gold", Fourth = "10,intellect", Fifth = "300,gold", Sixth = "15,intellect", Seventh = "30,intellect"
+                First = "10,gold", Second = "2,intellect", Third = "20,gold", Fourth = "5,intellect", Fifth = "50,gold", Sixth = "5,intellect", Seventh = "200,gold"
             };
             return new DtoEnterGame
             {

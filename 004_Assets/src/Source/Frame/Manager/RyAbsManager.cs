@@ -11,11 +11,13 @@ namespace Velmelor.Manager
         /// <summary>
         /// 事件模块
         /// </summary>
-        protected RyAbsEventModule EventModule { get; private set; }
+        protected RyAbsEventModule EventModule
+        {
+            get { return RyAbsFrame.GetRyModule<RyAbsEventModule>(); }
+        }
 
         public void Init()
         {
-            EventModule = RyAbsFrame.GetRyModule<RyAbsEventModule>();
             initManager();
             RegisterCareEvent();
         }

@@ -10,7 +10,6 @@ using Rycommon.Event;
 using Rycommon.Debug;
 using Velmelor.Extend;
 using UnityEngine;
-using static EasyTouch;
 using Velmelor.Frame;
 using Velmelor.Input;
 using Velmelor.View;

@@ -15,7 +15,13 @@ namespace View.ViewScript
 {
     public sealed class ViewFlashLogo : RyViewBase
     {
-        private ViewFlashLogo() : base("view_flash_logo", false, Velmelor.View.RyViewType.Normal, Implement.View.ImplViewId.ViewFlashLogo, ViewHasFixedType.NotHave) { }
+        private ViewFlashLogo() : base("view_flash_logo", false, Velmelor.View.RyViewType.Normal, Implement.View.ImplViewId.ViewFlashLogo, ViewHasFixedType.NotHave)
+        {
+            textureList = new List<string> { "game_logo" };
+            slowlyInTime = 1f;
+            waitTime = 1f;
+            slowlyOutTime = 1f;
+        }
 
         [System.ThreadStatic]
         private static ViewFlashLogo _instance;

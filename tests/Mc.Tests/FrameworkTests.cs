@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using System.Linq;
+using Dorvilio.Socket;
+using Xunit;
+
+namespace Mc.Tests
+{
+    public class SocketFrameTests
+    {
+        [Fact]
+        public void DecodeWaitsForTheWholeFrameAndKeepsTheNextOne()
+        {
+            byte[] first = SocketModelEncoder.Encode(new SocketModel(7, 2, 701, 3, new byte[] { 9, 8, 7 }));
+            byte[] second = SocketModelEncoder.Encode(new SocketModel(7, 2, 702));
+            var cache = new List<byte>(first.Take(first.Length / 2));
+
+            Assert.Null(SocketModelEncoder.Decode(ref cache));
+            Assert.Equal(first.Length / 2, cache.Count);
+
+            cache.AddRange(first.Skip(first.Length / 2));
+            cache.AddRange(second.Take(3));
+            SocketModel model = SocketModelEncoder.Decode(ref cache);
+            Assert.Equal((ushort)7, model.ModuleCode);
+            Assert.Equal((ushort)701, model.LogicCode);
+            Assert.Equal((ushort)3, model.StateCode);
+            Assert.Equal(new byte[] { 9, 8, 7 }, model.MessageBytes);
+            Assert.Equal(second.Take(3), cache);
+            Assert.Null(SocketModelEncoder.Decode(ref cache));
+
+            cache.AddRange(second.Skip(3));
+            SocketModel next = SocketModelEncoder.Decode(ref cache);
+            Assert.Equal((ushort)702, next.LogicCode);
+            Assert.Null(next.MessageBytes);
+            Assert.Empty(cache);
+        }
+    }
+
+    [Collection("Frame")]
+    public class LocalDataTests
+    {
+        public LocalDataTests()
+        {
+            UnityEngine.Resources.RootPath = FrameCollection.ResourcesRoot();
+        }
+
+        [Fact]
+        public void ShippedTableParsesIntoEntities()
+        {
+            List<LD_McDetailTable> rows = new LD_McDetailTable().Init();
+
+            Assert.Equal(14, rows.Count);
+            LD_McDetailTable pocket = rows.Single(r => r.id == 11);
+            Assert.Equal("mc_pocket_cube", pocket.McAssestName);
+            Assert.Equal("口袋立方", pocket.NameCHN);
+            Assert.Equal(20, pocket.RotationPreLevel);
+            Assert.Equal(14, rows.Last().OrderIndex);
+        }
+    }
+}
