@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 using server::GameServer;
 
 namespace Mc.Tests
@@ -75,15 +76,9 @@ namespace Mc.Tests
             Directory.Delete(root, true);
         }
 
-        private static string FindResources()
+        private static string FindResources([CallerFilePath] string thisFile = "")
         {
-            var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (dir != null && !File.Exists(Path.Combine(dir.FullName, "Mc.sln")))
-            {
-                dir = dir.Parent;
-            }
-            dir = dir ?? new DirectoryInfo(Directory.GetCurrentDirectory());
-            return Path.Combine(dir.FullName, "004_Assets", "Resources");
+            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(thisFile), "..", "..", "004_Assets", "Resources"));
         }
 
         private static void CopyDirectory(string from, string to)
