@@ -1,5 +1,3 @@
-using System.IO;
-using System.Runtime.CompilerServices;
 using Xunit;
 
 namespace Mc.Tests
@@ -10,12 +8,5 @@ namespace Mc.Tests
     [CollectionDefinition("Frame", DisableParallelization = true)]
     public class FrameCollection
     {
-        /// <summary>
-        /// The repo's 004_Assets/Resources, also when the tests are built outside the checkout (--artifacts-path)
-        /// </summary>
-        public static string ResourcesRoot([CallerFilePath] string thisFile = null)
-        {
-            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(thisFile), "..", "..", "004_Assets", "Resources"));
-        }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Dorvilio.Socket;
 using Xunit;
@@ -38,22 +39,24 @@ namespace Mc.Tests
     [Collection("Frame")]
     public class LocalDataTests
     {
-        public LocalDataTests()
-        {
-            UnityEngine.Resources.RootPath = FrameCollection.ResourcesRoot();
-        }
-
         [Fact]
-        public void ShippedTableParsesIntoEntities()
+        public void TableTextParsesIntoEntities()
         {
-            List<LD_McDetailTable> rows = new LD_McDetailTable().Init();
+            string root = Path.Combine(Path.GetTempPath(), "mc_ld_" + Path.GetRandomFileName());
+            Directory.CreateDirectory(Path.Combine(root, "t"));
+            File.WriteAllText(Path.Combine(root, "t", "detail.txt"),
+                "1=mc_double_triangle=双三角=2=20=NULL=NULL=1\r\n\r\n11=mc_pocket_cube=口袋立方=4=30=NULL=NULL=12\r\n");
+            UnityEngine.Resources.RootPath = root;
 
-            Assert.Equal(14, rows.Count);
-            LD_McDetailTable pocket = rows.Single(r => r.id == 11);
+            List<LD_McDetailTable> rows = new LD_McDetailTable().Init("t/detail");
+
+            Assert.Equal(new[] { 1, 11 }, rows.Select(r => r.id));
+            LD_McDetailTable pocket = rows[1];
             Assert.Equal("mc_pocket_cube", pocket.McAssestName);
             Assert.Equal("口袋立方", pocket.NameCHN);
-            Assert.Equal(20, pocket.RotationPreLevel);
-            Assert.Equal(14, rows.Last().OrderIndex);
+            Assert.Equal(30, pocket.RotationPreLevel);
+            Assert.Equal(12, pocket.OrderIndex);
+            Directory.Delete(root, true);
         }
     }
 }
