@@ -14,13 +14,13 @@ namespace GameServer
         {
             OnAnonymous(McLogicCode.Login_ConfigByServer, c =>
             {
-                c.Pair("isOpenThridAccount", false).Pair("loopUpdateGap", 20);
+                c.Pair("isOpenThridAccount", c.State.IsOpenThridAccount).Pair("loopUpdateGap", c.State.LoopUpdateGap);
             });
             OnAnonymous(McLogicCode.Login_Notice, c => c.Ok(c.State.Notices.OrderByDescending(n => n.Weight).ToList()));
             OnAnonymous(McLogicCode.Login_NewVersionContent, c =>
             {
-                c.Ok(new DtoIl8nDatNodeList { PurposeDesc = "" });
-                c.Pair("new_version", "");
+                c.Ok(c.State.NewVersionContent);
+                c.Pair("new_version", c.State.RequiredVersionId);
             });
             OnAnonymous(McLogicCode.Login_Register, c =>
             {
@@ -132,14 +132,30 @@ namespace GameServer
                 DtoMailList = { u.Mails },
                 CurrentSkinList = "",
                 OtherUserQuery = new DtoResp_OtherUserQuery { IsGetGuideAward = u.IsGetGuideAward },
-                CurrentPeriod = new DtoReq_CurrentPeriod { StartIndex = 1, EndIndex = 1, StartDesc = "", EndDesc = "" },
+                CurrentPeriod = new DtoReq_CurrentPeriod
+                {
+                    StartIndex = 1, EndIndex = 1, StartDesc = DateTime.Now.ToString("yyyy-MM-01"), EndDesc = DateTime.Now.ToString("yyyy-MM-") + DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month),
+                    PeriodIl8nList = new DtoIl8nDatNodeList
+                    {
+                        Il8NNodeList = { new DtoIl8nNode { Il8nType = "Chinese", Il8nContent = "第1赛季" }, new DtoIl8nNode { Il8nType = "English", Il8nContent = "Season 1" } }
+                    }
+                },
                 NationalityList = { Enum.GetNames(typeof(NationalityType)) },
                 UserInfoStatistics = s.Statistics(u),
                 McInfos = { s.McInfos },
                 OwnedMcList = { u.OwnedMc },
-                UserItems = { u.UserItems },
+                UserItems = { u.UserItems, TranscribeCountItem(u) },
                 CustomFormulaFreeCountContent = FreeContent(u)
             };
+        }
+
+        /// <summary>买来的录制次数：客户端从 UserItems 的 TranscribeCount 读取（AdditionalRemark 为剩余次数）</summary>
+        private static IEnumerable<DtoUserItem> TranscribeCountItem(UserRecord u)
+        {
+            if (u.ChargeTranscribeCount > 0)
+            {
+                yield return new DtoUserItem { ItemName = "TranscribeCount", GetDate = "", OverDate = "", AdditionalRemark = u.ChargeTranscribeCount.ToString() };
+            }
         }
 
         internal static DtoCustomFormulaFreeContent FreeContent(UserRecord u)
@@ -149,7 +165,6 @@ namespace GameServer
 
         internal static DtoLoopUpdate LoopUpdate(ServerState s, UserRecord u)
         {
-            List<UserRecord> ranked = s.Users.Values.OrderByDescending(x => x.Exp).ThenBy(x => x.Id).ToList();
             return new DtoLoopUpdate
             {
                 FriendData = { u.Friends.Select(s.Find).Where(f => f != null).Select(s.Friend) },
@@ -160,16 +175,12 @@ namespace GameServer
                 UserExtend = s.Extend(u),
                 RuntimeNotice = s.RuntimeNotice,
                 FriendRecommend = { Recommend(s, u).Select(s.Friend) },
-                BillboardWorldSelf = new DtoBillboardWorldSelf
-                {
-                    WorldBillboards = { ranked.Take(50).Select((x, i) => s.Billboard(x, i + 1)) },
-                    SelfBillboards = { s.Billboard(u, ranked.IndexOf(u) + 1) }
-                },
+                BillboardWorldSelf = WorldSelf(s, u),
                 FightHistroy = { s.Fights.Where(f => f.Record.SponsorId == u.Id || f.Record.AccpeterId == u.Id).Select(f => f.Record) },
                 UserItems = { u.UserItems },
                 GetGoodsList = { u.GoodsToSee },
                 isIOSReviewing = false,
-                Tips = new Dto_Tips(),
+                Tips = s.Tips,
                 DailyQuestFinishList = { u.DailyQuests },
                 FlashQuestFinishList = { u.FlashQuests },
                 GrowUpQuestAboutMcList = { u.GrowUpQuests },
@@ -182,7 +193,7 @@ namespace GameServer
                 SystemMailList = new DtoSystemMailList { SystemMails = { u.SystemMails } },
                 BeenLifeFirstPay = u.BeenLifeFirstPay,
                 ItemPriceList = { s.ItemPrices },
-                OwnMcList = { u.OwnedMc.Select(m => new DtoOwnInvisibleItem { Content = m, isRealOwn = true, Id = s.McInfos.Where(i => i.McName == m).Select(i => i.Id).FirstOrDefault(), TimeLimitLine = "" }) },
+                OwnMcList = { OwnMcItems(s, u) },
                 OwnMcSkinList = { u.OwnSkins },
                 OwnHeadList = { u.OwnHeads }
             };

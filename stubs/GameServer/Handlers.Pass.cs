@@ -13,6 +13,7 @@ namespace GameServer
     {
         private const int DailyAwardCap = 20;
         private const int ArchiveSlotsFree = 3;
+        private const int AverageOf = 5;
 
         private void RegisterPass()
         {
@@ -137,11 +138,7 @@ namespace GameServer
                 c.Pair("slotCount", ArchiveSlots(c.User, mc));
             });
 
-            On(McLogicCode.Item_GetAllItem, c => c.Ok(new DtoItemListAndPriceList
-            {
-                PriceList = { c.State.ItemPrices }, OwnItemList = { c.User.Items }, HeadList = { c.User.OwnHeads },
-                McList = { OwnMcItems(c.State, c.User) }, HeadRingList = { c.User.OwnRings }, McSkinList = { c.User.OwnSkins }
-            }));
+            On(McLogicCode.Item_GetAllItem, c => c.Ok(AllItems(c.State, c.User)));
             On(McLogicCode.Item_AdminGetAllItem, c => c.Fail(McErrorCode.Item_NotAdmin));
             On(McLogicCode.Item_Use, c =>
             {
@@ -166,18 +163,21 @@ namespace GameServer
                 }
                 else if (type == "McSkin" || type == "McSkinExperienceCard")
                 {
-                    if (c.User.OwnSkins.Any(s => s.SkinID == item.ItemID))
+                    // 皮肤体验卡的 ItemExtra 为 "魔方,皮肤ID"
+                    int skinId = int.Parse(row[2].Split(',').Last());
+                    if (c.User.OwnSkins.Any(s => s.SkinID == skinId))
                     {
                         c.Fail(McErrorCode.Item_OwnedMcSkinAlready);
                         return;
                     }
-                    c.User.OwnSkins.Add(new DtoOwnMcSkinItem { SkinID = item.ItemID, McName = row[1], isRealOwn = true, Id = c.State.NextId++, TimeLimitLine = "" });
+                    c.User.OwnSkins.Add(new DtoOwnMcSkinItem { SkinID = skinId, McName = row[1], isRealOwn = true, Id = c.State.NextId++, TimeLimitLine = "" });
                 }
                 item.Count--;
                 if (item.Count == 0)
                 {
                     c.User.Items.Remove(item);
                 }
+                c.Ok(AllItems(c.State, c.User));
             });
             On(McLogicCode.Item_BuyInvisibleItem, c =>
             {
@@ -188,10 +188,18 @@ namespace GameServer
                 DtoMcInfo mcInfo = c.State.McInfos.FirstOrDefault(m => m.McName == extra);
                 int gold = price == null ? 0 : price.Price_Gold;
                 int intellect = price == null ? 0 : price.Price_Intellect;
-                if (itemType == "Mc" && mcInfo != null)
+                if (itemType == "McItem" && mcInfo != null)
                 {
                     gold = 0;
                     intellect = mcInfo.Price;
+                }
+                List<DtoOwnInvisibleItem> owned = itemType == "HeadRing" ? c.User.OwnRings : c.User.OwnHeads;
+                if (itemType == "McItem" ? c.User.OwnedMc.Contains(extra)
+                    : itemType == "McSkin" ? c.User.OwnSkins.Any(s => s.SkinID.ToString() == extra) : owned.Any(i => i.Content == extra))
+                {
+                    c.Fail(itemType == "McItem" ? McErrorCode.Item_OwnedMcAlready
+                        : itemType == "McSkin" ? McErrorCode.Item_OwnedMcSkinAlready : McErrorCode.Item_OwnedHeadAlready);
+                    return;
                 }
                 if (c.User.Gold < gold)
                 {
@@ -211,15 +219,14 @@ namespace GameServer
                     c.Ok(new Dto_AfterUseInvisibleItem_Skin { OwnSkinList = { c.User.OwnSkins }, UserExtend = c.State.Extend(c.User) });
                     return;
                 }
-                List<DtoOwnInvisibleItem> list;
-                if (itemType == "Mc")
+                List<DtoOwnInvisibleItem> list = owned;
+                if (itemType == "McItem")
                 {
                     c.User.OwnedMc.Add(extra);
                     list = OwnMcItems(c.State, c.User);
                 }
                 else
                 {
-                    list = itemType == "HeadRing" ? c.User.OwnRings : c.User.OwnHeads;
                     list.Add(new DtoOwnInvisibleItem { Content = extra, isRealOwn = true, Id = c.State.NextId++, TimeLimitLine = "" });
                 }
                 c.Ok(new Dto_AfterUseInvisibleItem { OwnInvisibleList = { list }, UserExtend = c.State.Extend(c.User) });
@@ -367,9 +374,19 @@ namespace GameServer
             c.Ok(c.State.Extend(c.User));
         }
 
+        private static DtoItemListAndPriceList AllItems(ServerState s, UserRecord u)
+        {
+            return new DtoItemListAndPriceList
+            {
+                PriceList = { s.ItemPrices }, OwnItemList = { u.Items }, HeadList = { u.OwnHeads },
+                McList = { OwnMcItems(s, u) }, HeadRingList = { u.OwnRings }, McSkinList = { u.OwnSkins }
+            };
+        }
+
         internal static List<DtoOwnInvisibleItem> OwnMcItems(ServerState s, UserRecord u)
         {
-            return u.OwnedMc.Select(m => new DtoOwnInvisibleItem { Content = m, isRealOwn = true, Id = s.McInfos.Where(i => i.McName == m).Select(i => i.Id).FirstOrDefault(), TimeLimitLine = "" }).ToList();
+            // 三个免费魔方由客户端自己补进拥有列表（StaticItemData.ThreeFreeMc），这里只发其余的
+            return u.OwnedMc.Where(m => !ServerState.FreeMcNames.Contains(m)).Select(m => new DtoOwnInvisibleItem { Content = m, isRealOwn = true, Id = s.McInfos.Where(i => i.McName == m).Select(i => i.Id).FirstOrDefault(), TimeLimitLine = "" }).ToList();
         }
 
         private static List<DtoResp_Mate> Mates(ServerState s, UserRecord me, string mc)
@@ -405,6 +422,31 @@ namespace GameServer
             {
                 stat.SelfBest = spendTime;
                 stat.EndIndex = spendStep;
+            }
+            bool breakWorldAverage = false, breakCountryAverage = false;
+            if (spendTime > 0)
+            {
+                // 平均成绩：最近 5 次用时的平均，保留最好的一次
+                List<int> times;
+                if (!u.SolveTimes.TryGetValue(mc, out times))
+                {
+                    times = new List<int>();
+                    u.SolveTimes[mc] = times;
+                }
+                times.Add(spendTime);
+                if (times.Count > AverageOf)
+                {
+                    times.RemoveAt(0);
+                }
+                int average = (int)times.Average();
+                if (stat.AverageBest == 0 || average < stat.AverageBest)
+                {
+                    stat.AverageBest = average;
+                    var averages = others.Where(x => x.McStats[mc].AverageBest > 0).ToList();
+                    breakWorldAverage = averages.Count == 0 || average < averages.Min(x => x.McStats[mc].AverageBest);
+                    var countryAverages = averages.Where(x => x.Nationality == u.Nationality).ToList();
+                    breakCountryAverage = countryAverages.Count == 0 || average < countryAverages.Min(x => x.McStats[mc].AverageBest);
+                }
             }
             if (dare)
             {
@@ -456,8 +498,8 @@ namespace GameServer
             c.Ok(result);
             c.Fail(McErrorCode.Pass_SendAward);
             c.Pair("newLevel", u.ExpLevel != oldLevel ? u.ExpLevel.ToString() : "noup").Pair("newTitle", title != oldTitle ? title : "noup")
-                .Pair("breakCountryBest", breakCountry).Pair("breakCountryAverageBest", false).Pair("breakWorldBest", breakWorld)
-                .Pair("breakWorldAverageBest", false).Pair("residueGoldCount", left).Pair("residueExpCount", left)
+                .Pair("breakCountryBest", breakCountry).Pair("breakCountryAverageBest", breakCountryAverage).Pair("breakWorldBest", breakWorld)
+                .Pair("breakWorldAverageBest", breakWorldAverage).Pair("residueGoldCount", left).Pair("residueExpCount", left)
                 .Pair("residueIntellectCount", left).Pair("residueScoreCount", left).Pair("levelAward", levelAward)
                 .Pair("levelScore", u.LevelScore - levelAward).Pair("levelTitle", title);
         }

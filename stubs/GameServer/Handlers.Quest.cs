@@ -104,10 +104,7 @@ namespace GameServer
                 if (c.Bool("isGoodMark"))
                 {
                     marks.Add(c.User.Id);
-                    if (formula != null && formula.UserID != c.User.Id)
-                    {
-                        DailyDone(c.User, "GoodMakrForCustomFormula");
-                    }
+                    FlashDone(c.User, 5);
                 }
                 else
                 {
@@ -160,7 +157,7 @@ namespace GameServer
                 if (ClaimQuest(c, q == null ? (QuestStatus?)null : q.Status, McErrorCode.Quest_DailyDontExit))
                 {
                     q.Status = QuestStatus.GotAward;
-                    Award(c.User, 20, 100, 2, 0);
+                    Award(c.User, TableAward(c.State.FlashAwards, q.QuestId));
                     c.Ok(c.State.Extend(c.User));
                 }
             });
@@ -171,7 +168,7 @@ namespace GameServer
                 if (ClaimQuest(c, q == null ? (QuestStatus?)null : q.Status, McErrorCode.Quest_DailyDontExit))
                 {
                     q.Status = QuestStatus.GotAward;
-                    Award(c.User, 20, 100, 2, 0);
+                    Award(c.User, TableAward(c.State.McGrowUpAwards, q.McName));
                     c.Ok(c.State.Extend(c.User));
                 }
             });
@@ -183,7 +180,7 @@ namespace GameServer
                 {
                     q.Status = QuestStatus.GotAward;
                     c.User.ReachLevelQuests.Add(q);
-                    Award(c.User, 0, 100 * index, index, 0);
+                    Award(c.User, TableAward(c.State.TitleAwards, index));
                     c.Ok(c.State.Extend(c.User));
                 }
             });
@@ -225,10 +222,10 @@ namespace GameServer
             {
                 DtoActivityInfo activity = c.State.Activities.FirstOrDefault(a => a.ActivityID == c.Int("activityID"));
                 string mc = activity == null ? "" : activity.McName;
-                c.Ok(c.State.Users.Values.Where(u => u.McStats.ContainsKey(mc) && u.McStats[mc].SelfBest > 0).OrderBy(u => u.McStats[mc].SelfBest)
+                c.Ok(c.State.Users.Values.Where(u => u.McStats.ContainsKey(mc) && u.McStats[mc].AverageBest > 0).OrderBy(u => u.McStats[mc].AverageBest)
                     .Select((u, i) => new Dto_DareRankMatchBillboard
                     {
-                        UserName = u.UserName, Rank = i + 1, AverageTime = u.McStats[mc].SelfBest, NickName = u.NickName, HeadImg = u.HeadImage,
+                        UserName = u.UserName, Rank = i + 1, AverageTime = u.McStats[mc].AverageBest, NickName = u.NickName, HeadImg = u.HeadImage,
                         UserID = u.Id, HeadRing = u.AvatarBox
                     }).ToList());
             });
@@ -237,7 +234,7 @@ namespace GameServer
         /// <summary>已达到的等级奖励（已领取的记录在 ReachLevelQuests）</summary>
         internal static List<DtoGrowUpReachLevelInfo> ReachLevel(UserRecord u)
         {
-            return Enumerable.Range(1, u.ExpLevel).Select(i => u.ReachLevelQuests.FirstOrDefault(q => q.TitleTabelIndex == i)
+            return Enumerable.Range(2, u.ExpLevel - 1).Select(i => u.ReachLevelQuests.FirstOrDefault(q => q.TitleTabelIndex == i)
                 ?? new DtoGrowUpReachLevelInfo { Id = i, Status = QuestStatus.Finish, TitleTabelIndex = i }).ToList();
         }
 
@@ -262,6 +259,17 @@ namespace GameServer
             u.Gold += gold;
             u.Intellect += intellect;
             u.Stamina += stamina;
+        }
+
+        private static int[] TableAward<T>(Dictionary<T, int[]> table, T key)
+        {
+            int[] award;
+            return table.TryGetValue(key, out award) ? award : new int[4];
+        }
+
+        private static void Award(UserRecord u, int[] award)
+        {
+            Award(u, award[0], award[1], award[2], award[3]);
         }
 
         private static void MyFormula(Call c, Action<DtoCustomFormula> change)

@@ -201,27 +201,6 @@ namespace GameServer
                 }
             });
 
-            // ---- 排行榜（由全部用户计算）----
-            On(McLogicCode.Billboard_WorldBillboardData, c => c.Ok(ByNation(c.State, c.Str("Nationailty"))
-                .OrderByDescending(u => u.Exp).ThenBy(u => u.Id).Select((u, i) => c.State.Billboard(u, i + 1)).ToList()));
-            On(McLogicCode.Billboard_UserLevelBillboardData, c => c.Ok(ByNation(c.State, c.Str("Nationality"))
-                .OrderByDescending(u => u.LevelScore).ThenBy(u => u.Id).Select((u, i) => new DtoUserLevelBillboard
-                {
-                    UserLevelType = ServerState.LevelTitle(u.LevelScore), UserLevelScore = u.LevelScore, NickName = u.NickName, Head = u.HeadImage,
-                    UserId = u.Id, AvatarBox = u.AvatarBox, Rank = i + 1, UserExpLevel = u.ExpLevel, Nationality = u.Nationality, Sex = u.Sex
-                }).ToList()));
-            On(McLogicCode.Billboard_McBillboardData, c =>
-            {
-                string mc = c.Str("mcname") ?? "";
-                c.Ok(ByNation(c.State, c.Str("Nationality")).Where(u => u.McStats.ContainsKey(mc) && u.McStats[mc].SelfBest > 0)
-                    .OrderBy(u => u.McStats[mc].SelfBest).Select((u, i) => new DtoMcBillboard
-                    {
-                        Exp = u.Exp, NickName = u.NickName, SpendTime = u.McStats[mc].SelfBest, HeadImage = u.HeadImage, UserId = u.Id, ExpLevel = u.ExpLevel,
-                        Sex = u.Sex, Nationality = u.Nationality, LevelScore = u.LevelScore, LevelTitle = ServerState.LevelTitle(u.LevelScore),
-                        AvatarBox = u.AvatarBox, Rank = i + 1
-                    }).ToList());
-            });
-
             // ---- 异步挑战 ----
             On(McLogicCode.Fight_Enter, c => FightCost(c, false));
             On(McLogicCode.Fight_Sponsor, c =>
@@ -354,11 +333,6 @@ namespace GameServer
                 c.User.Intellect -= 1;
             }
             return true;
-        }
-
-        private static IEnumerable<UserRecord> ByNation(ServerState s, string nationality)
-        {
-            return s.Users.Values.Where(u => string.IsNullOrEmpty(nationality) || nationality == "ALL" || u.Nationality == nationality);
         }
 
         private static void TakeMail(UserRecord u, DtoMail mail)

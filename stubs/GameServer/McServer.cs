@@ -36,6 +36,7 @@ namespace GameServer
         public ServerState State { get; private set; }
         public int Port { get; private set; }
         public int SocketPort { get { return socketServer == null ? 0 : socketServer.Port; } }
+        public SocketServer Socket { get { return socketServer; } }
         /// <summary>WxPay_RequestVerifyOrder 与人民币兑换的答复；测试可设置</summary>
         public PayAnswer PayAnswer { get; set; }
         /// <summary>所有状态读写都持有这把锁</summary>
@@ -57,6 +58,7 @@ namespace GameServer
             RegisterUser();
             RegisterPass();
             RegisterSocial();
+            RegisterBillboard();
             RegisterQuest();
         }
 
@@ -167,7 +169,13 @@ namespace GameServer
             if (request.Headers["client_version_id"] != null)
             {
                 response.Headers["server_url"] = "http://127.0.0.1:" + Port + "/";
-                response.Headers["isInvalid"] = "True";
+                // isInvalid 的含义是反的：True = 版本有效
+                bool valid;
+                lock (Sync)
+                {
+                    valid = new Version(request.Headers["client_version_id"]) >= new Version(State.RequiredVersionId);
+                }
+                response.Headers["isInvalid"] = valid ? "True" : "False";
                 response.Headers["isOpenScreenLog"] = "False";
                 return new byte[0];
             }

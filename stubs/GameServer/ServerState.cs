@@ -62,6 +62,8 @@ namespace GameServer
         public readonly List<DtoActivityQuestInfo> ActivityQuests = new List<DtoActivityQuestInfo>();
         public readonly List<DtoSeenGoods> GoodsToSee = new List<DtoSeenGoods>();
         public readonly List<string> Feedbacks = new List<string>();
+        /// <summary>每个魔方最近的过关用时（平均成绩取最近 5 次）</summary>
+        public readonly Dictionary<string, List<int>> SolveTimes = new Dictionary<string, List<int>>();
         public DateTime PassDay;
         public int PassCount;
         public int LastCheckInDay = -1;
@@ -132,8 +134,31 @@ namespace GameServer
         public readonly Dictionary<int, string[]> ItemTable = new Dictionary<int, string[]>();
         /// <summary>录制次数价格：id -> (Count, Gold, Intellect)，来自 LD_CustomFormulaTranscribeCountPriceTable</summary>
         public readonly Dictionary<int, int[]> TranscribePrices = new Dictionary<int, int[]>();
+        /// <summary>任务奖励 (Exp, Gold, Intellect, Stamina)：限时任务按 QuestId，成长任务按魔方名，等级奖励按等级（LD_StaticFlashQuestTable / LD_StaticGrowUpAboutMcRuleTable / LD_McTitleTable）</summary>
+        public readonly Dictionary<int, int[]> FlashAwards = new Dictionary<int, int[]>();
+        public readonly Dictionary<string, int[]> McGrowUpAwards = new Dictionary<string, int[]>();
+        public readonly Dictionary<int, int[]> TitleAwards = new Dictionary<int, int[]>();
         public readonly List<DtoNotice> Notices = new List<DtoNotice>();
-        public DtoRuntimeNotice RuntimeNotice;
+        /// <summary>实时公告：循环更新总会带上（空标题即无公告，游戏界面据此隐藏滚动条）</summary>
+        public DtoRuntimeNotice RuntimeNotice = new DtoRuntimeNotice { Title = "", Content = "", PngHeadMd5 = "", HeadImage = "", NickName = "", UserName = "" };
+        /// <summary>客户端循环更新的间隔（秒），由 Login_ConfigByServer 下发</summary>
+        public int LoopUpdateGap = 20;
+        /// <summary>是否开放 QQ/微信 登录（Login_ConfigByServer 下发）</summary>
+        public bool IsOpenThridAccount;
+        /// <summary>服务器仍接受的最低客户端版本；更旧的版本在版本检查中被标为无效（isInvalid=False），客户端只能去更新</summary>
+        public string RequiredVersionId = "1.0.0";
+        /// <summary>新版本说明（Login_NewVersionContent），按语言</summary>
+        public readonly DtoIl8nDatNodeList NewVersionContent = new DtoIl8nDatNodeList
+        {
+            PurposeDesc = "NewVersion",
+            Il8NNodeList =
+            {
+                new DtoIl8nNode { Il8nType = "Chinese", Il8nContent = "修复了已知问题，新增魔方与活动，请下载新版本。" },
+                new DtoIl8nNode { Il8nType = "English", Il8nContent = "Fixes and new puzzles: please download the new version." }
+            }
+        };
+        /// <summary>各视图轮播的小提示（AbleView 为视图名或 ALL）</summary>
+        public readonly Dto_Tips Tips = new Dto_Tips();
         public string ResourcesDir;
         public int NextId = 1;
 
@@ -170,22 +195,60 @@ namespace GameServer
                 ItemTable[id] = new[] { row[1], row.Length > 6 ? row[6] : "", row.Length > 7 ? row[7] : "" };
                 ItemPrices.Add(new DtoItemPrice
                 {
-                    ItemID = id, Sell_Gold = 10, Sell_Intellect = 0, Sell_Extra = "", Price_Gold = 100,
-                    Price_Intellect = row[1] == "Mc" ? 30 : 0, Sell_Off = 1, Price_Off = 1
+                    ItemID = id, Sell_Gold = 10, Sell_Intellect = 0, Sell_Extra = "", Price_Gold = row[1] == "McItem" ? 0 : 100,
+                    Price_Intellect = row[1] == "McItem" ? 30 : 0, Sell_Off = 1, Price_Off = 1
                 });
             }
             foreach (string[] row in ReadTable("localdataList/LD_CustomFormulaTranscribeCountPriceTable"))
             {
                 TranscribePrices[int.Parse(row[0])] = new[] { int.Parse(row[1]), int.Parse(row[2]), int.Parse(row[3]) };
             }
+            foreach (string[] row in ReadTable("localdataList/LD_StaticFlashQuestTable"))
+            {
+                FlashAwards[int.Parse(row[0])] = row.Skip(3).Take(4).Select(int.Parse).ToArray();
+            }
+            foreach (string[] row in ReadTable("localdataList/LD_StaticGrowUpAboutMcRuleTable"))
+            {
+                McGrowUpAwards[row[1]] = row.Skip(3).Take(4).Select(int.Parse).ToArray();
+            }
+            foreach (string[] row in ReadTable("localdataList/LD_McTitleTable"))
+            {
+                TitleAwards[int.Parse(row[0])] = new[] { 0, int.Parse(row[5]), int.Parse(row[6]), int.Parse(row[7]) };
+            }
             if (TranscribePrices.Count == 0)
             {
                 TranscribePrices[1] = new[] { 5, 100, 5 };
             }
+            Tips.TipsList.Add(Tip(1, "ALL", "点击三维场景中的建筑进入玩法", "Tap a building in the scene to play"));
+            Tips.TipsList.Add(Tip(2, "ViewMain", "每天签到可以领取奖励", "Check in every day for a reward"));
+            Notices.Add(Notice(1, "春季活动", "Spring event", "notice_spring_chn.png=notice_spring_eng.png", 2));
+            Notices.Add(Notice(2, "新魔方上线", "New puzzles", "notice_new_mc_chn.png=notice_new_mc_eng.png", 1));
             ExchangeRecords.Add(new DtoExchangeRecord { Id = 1, SourceCount = 10, TargetCount = 100, ExchangeType = ExchangeType.IntellectToGold.ToString() });
             ExchangeRecords.Add(new DtoExchangeRecord { Id = 2, SourceCount = 10, TargetCount = 20, ExchangeType = ExchangeType.IntellectToStamina.ToString() });
             ExchangeRecords.Add(new DtoExchangeRecord { Id = 3, SourceCount = 6, TargetCount = 60, ExchangeType = ExchangeType.RmbToIntellect.ToString() });
             ExchangeRecords.Add(new DtoExchangeRecord { Id = 4, SourceCount = 6, TargetCount = 60, ExchangeType = ExchangeType.RmbToStamina.ToString() });
+        }
+
+        /// <summary>一条登录前公告：标题为多语言 JSON，图片在 ServerUrl/Notice/ 下（中文=英文）</summary>
+        private static DtoNotice Notice(int id, string chinese, string english, string textures, int weight)
+        {
+            return new DtoNotice
+            {
+                NoticeID = id, Weight = weight, TextureName = textures, DetailUrl = "NULL", Desc = "",
+                Title = "{\"PurposeDesc\":\"Notice\",\"Il8NNodeList\":[{\"Il8nType\":\"Chinese\",\"Il8nContent\":\"" + chinese
+                    + "\"},{\"Il8nType\":\"English\",\"Il8nContent\":\"" + english + "\"}]}"
+            };
+        }
+
+        private static Dto_TipsInfo Tip(int id, string ableView, string chinese, string english)
+        {
+            return new Dto_TipsInfo
+            {
+                Id = id, AbleView = ableView, TipDesc = new DtoIl8nDatNodeList
+                {
+                    Il8NNodeList = { new DtoIl8nNode { Il8nType = "Chinese", Il8nContent = chinese }, new DtoIl8nNode { Il8nType = "English", Il8nContent = english } }
+                }
+            };
         }
 
         /// <summary>读取 Resources 下的本地数据表（每行以 '=' 分列，首列为整数 id 的行才算数据行）</summary>
@@ -250,7 +313,7 @@ namespace GameServer
                     Status = QuestStatus.NotFinish, ExpAward = 10, GoldAward = 50, IntellectAward = 1, StaminaAward = 0
                 });
             }
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < Math.Max(4, FlashAwards.Count); i++)
             {
                 user.FlashQuests.Add(new DtoQuestInfo { Id = NextId++, QuestId = i + 1, FinishCount = 0, Status = QuestStatus.NotFinish });
             }

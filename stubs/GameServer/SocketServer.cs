@@ -14,7 +14,7 @@ using static Com.Dorvilio.Model.McProtobufMessage;
 
 namespace GameServer
 {
-    internal sealed class SocketServer
+    public sealed class SocketServer
     {
         private sealed class Conn
         {
@@ -39,6 +39,16 @@ namespace GameServer
         private int nextRoomId = 1;
 
         public int Port { get; private set; }
+
+        /// <summary>当前房间（持有 McServer.Sync 时读取）</summary>
+        public IEnumerable<DtoFightRoom> Rooms { get { return rooms.Values.Select(r => r.Dto); } }
+
+        /// <summary>房间里已载入打乱、发来 FightReadyed 的用户</summary>
+        public IEnumerable<int> FightReadied(int roomId)
+        {
+            Room room = Find(roomId);
+            return room == null ? Enumerable.Empty<int>() : room.FightReadied;
+        }
 
         public SocketServer(McServer server, int port)
         {
@@ -153,7 +163,8 @@ namespace GameServer
                 };
                 rooms[room.Dto.RoomId] = room;
                 Send(conn, McLogicCode.RuntimeFight_CreateRoom, room.Dto);
-                foreach (Conn other in conns.Where(c => c != conn))
+                // 新房间推给大厅所有人（含房主：客户端据此把房间加入自己的房间列表）
+                foreach (Conn other in conns)
                 {
                     Send(other, McLogicCode.RuntimeFight_NewFightRoomCreated, room.Dto);
                 }

@@ -62,6 +62,13 @@ namespace UnityEngine
                 while (NetworkPending && waited.Elapsed.TotalSeconds < networkTimeoutSeconds) System.Threading.Thread.Sleep(1);
                 Step();
             }
+            // 不在请求进行中停下：遮蔽视图（OPSAT）开着时玩家点不到别的按钮
+            var last = Stopwatch.StartNew();
+            while (NetworkPending && !QuitRequested && last.Elapsed.TotalSeconds < networkTimeoutSeconds)
+            {
+                System.Threading.Thread.Sleep(1);
+                if (!NetworkPending) Step();
+            }
         }
 
         /// <summary>Sends OnApplicationQuit to every behaviour (the host calls it once when it stops).</summary>

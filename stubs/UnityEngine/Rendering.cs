@@ -365,6 +365,7 @@ namespace UnityEngine
                 m_Materials = new Material[1];
                 m_Owned = new bool[1];
             }
+            if (m_Owned.Length != m_Materials.Length) Array.Resize(ref m_Owned, m_Materials.Length);
             m_Materials[0] = value;
             m_Owned[0] = false;
         }

@@ -1,6 +1,7 @@
 extern alias server;
 
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -23,15 +24,29 @@ namespace Mc.Tests
         {
             string resources = Path.Combine(root, "Resources");
             CopyDirectory(FindResources(), resources);
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
             string config = Path.Combine(resources, "LocalData", "Txt", "U3dRuntimeConfig.txt");
-            File.WriteAllText(config, File.ReadAllText(config).Replace("127.0.0.1:8086", "127.0.0.1:" + port));
+            string text = File.ReadAllText(config);
             ResourcesPath = resources;
             Server = new McServer(resources);
-            Server.Start(port);
+            // HTTP on a free port and the socket on the next one; tests run side by side, so take another pair when one is taken
+            for (int attempt = 0; ; attempt++)
+            {
+                var listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+                listener.Stop();
+                try
+                {
+                    Server.Start(port);
+                }
+                catch (Exception e) when ((e is SocketException || e is HttpListenerException) && attempt < 20)
+                {
+                    Server.Stop();
+                    continue;
+                }
+                File.WriteAllText(config, text.Replace("127.0.0.1:8086", "127.0.0.1:" + port));
+                break;
+            }
         }
 
         public McServer Server { get; private set; }
@@ -42,6 +57,15 @@ namespace Mc.Tests
         /// Starts the player on a device (its own data folder), feeds it the commands and returns what it printed.
         /// </summary>
         public string Play(string device, params string[] commands)
+        {
+            return Play(device, (IEnumerable<string>)commands);
+        }
+
+        /// <summary>
+        /// As above, the commands handed over one at a time as the player asks for them: a lazy sequence may wait on server state
+        /// (e.g. a code the server just issued) before yielding the next command.
+        /// </summary>
+        public string Play(string device, IEnumerable<string> commands)
         {
             string dir = AppContext.BaseDirectory;
             var start = new ProcessStartInfo("dotnet")
@@ -62,11 +86,22 @@ namespace Mc.Tests
             using (Process player = Process.Start(start))
             {
                 var error = player.StandardError.ReadToEndAsync();
-                player.StandardInput.Write(string.Join("\n", commands.Concat(new[] { "quit" })) + "\n");
-                player.StandardInput.Close();
-                string output = player.StandardOutput.ReadToEnd();
+                var output = player.StandardOutput.ReadToEndAsync();
+                try
+                {
+                    foreach (string command in commands.Concat(new[] { "quit" }))
+                    {
+                        player.StandardInput.WriteLine(command);
+                        player.StandardInput.Flush();
+                    }
+                    player.StandardInput.Close();
+                }
+                catch (IOException)
+                {
+                    // the player quit before taking every command
+                }
                 player.WaitForExit();
-                return output + error.Result;
+                return output.Result + error.Result;
             }
         }
 

@@ -179,7 +179,7 @@ public static class EasyTouchHost
     /// <summary>
     /// 单指从 start 滑过 delta（屏幕像素）：起点拾取到物体时是拖动（Drag 事件），否则是滑动（Swipe 事件）。
     /// 事件顺序：On_TouchStart、On_TouchDown、On_SwipeStart/On_DragStart，之后每一步 On_TouchDown 和 On_Swipe/On_Drag
-    /// （共 10 步，deltaPosition 合计为 delta），最后 On_SwipeEnd/On_DragEnd、On_TouchUp。
+    /// （共 10 步，每步一帧，deltaPosition 合计为 delta），最后 On_SwipeEnd/On_DragEnd、On_TouchUp。
     /// </summary>
     public static void Swipe(GameObject picked, Vector2 start, Vector2 delta)
     {
@@ -198,6 +198,8 @@ public static class EasyTouchHost
                 f.deltaPosition = step;
                 EasyTouch.Raise(EasyTouch.EvtType.On_TouchDown);
                 EasyTouch.Raise(drag ? EasyTouch.EvtType.On_Drag : EasyTouch.EvtType.On_Swipe);
+                // EasyTouch raises one drag step a frame
+                FrameHost.Step();
             }
             EasyTouch.Raise(drag ? EasyTouch.EvtType.On_DragEnd : EasyTouch.EvtType.On_SwipeEnd);
             f.deltaPosition = Vector2.zero;

@@ -19,6 +19,7 @@ namespace Crosstales.RTVoice
             float rate = 1f, float volume = 1f, string outputFile = "", float pitch = 1f)
         {
             var args = new SpeakEventArgs(Guid.NewGuid().ToString(), text, voice);
+            Debug.Log("RTVoice: speak \"" + text + "\" voice=" + (voice == null ? "default" : voice.Name));
             if (OnSpeakStart != null) OnSpeakStart(null, args);
             if (OnSpeakComplete != null) OnSpeakComplete(null, args);
             return args.Uid;

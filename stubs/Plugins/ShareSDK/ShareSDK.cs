@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace cn.sharesdk.unity3d
@@ -90,6 +91,7 @@ namespace cn.sharesdk.unity3d
         public int ShowPlatformList(PlatformType[] platforms, ShareContent content, int x, int y)
         {
             lastShareContent = content;
+            Debug.Log("ShareSDK: share image=" + content.ImagePath + string.Concat(content.Customize.Select(c => "; " + c.Key + " text=" + c.Value.Text + " url=" + c.Value.Url)));
             return Fail(shareHandler, PlatformType.WeChat, "cn.sharesdk.framework.ClientNotExistException: no share platform is available");
         }
 

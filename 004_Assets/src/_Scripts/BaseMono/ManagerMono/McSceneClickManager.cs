@@ -461,18 +461,18 @@ namespace Manager
         void OnAllowEnterMc(McMode type, string mcName, McLevelDataInfo mcLevelDataInfo, System.Action callBack = null)
 	    {
 	        if (type == McMode.ClassicsMode &&
-        mcRotateManager.CheckIsNewMc(PickName))
+        mcRotateManager.CheckIsNewMc(mcName))
 	        {
 	            DtoUserExtend dtoUserExtend = RyAbsFrame.GetRyData<AbsUserData>().DtoUserExtend;
 	            McLevelManager mcLevelManager = RyAbsFrame.GetRyManager<McLevelManager>();
-	            int levelIndex = RyAbsFrame.GetRyData<StaticClassicLevelData>().GetMaxLevelIndex(PickName);
+	            int levelIndex = RyAbsFrame.GetRyData<StaticClassicLevelData>().GetMaxLevelIndex(mcName);
 
 	            DtoPass dtoPass = new DtoPass();
 	            dtoPass.LevelIndex = levelIndex;
-	            dtoPass.McName = PickName;
+	            dtoPass.McName = mcName;
 	            dtoPass.Nationality = dtoUserExtend.Nationality;
 
-	            McLevelDataInfo mcLevelInfo = new McLevelDataInfo(PickName, PassLevelType.Classisc, levelIndex);
+	            McLevelDataInfo mcLevelInfo = new McLevelDataInfo(mcName, PassLevelType.Classisc, levelIndex);
 
 	            mcLevelManager.SendStaminaProtocol(dtoPass,
 	                staminaProtocol =>

@@ -63,7 +63,14 @@ namespace Velmelor.Asset
         public GameObject GetGameObject()
         {
             var prefab = asset as GameObject;
-            return prefab == null ? null : Object.Instantiate(prefab);
+            if (prefab == null)
+            {
+                return null;
+            }
+            // 实例以资源名命名（魔方按 McRoot.name 查找其 StaticCalculate 与零件表）
+            var go = Object.Instantiate(prefab);
+            go.name = AssetName;
+            return go;
         }
     }
 }

@@ -333,7 +333,7 @@ public abstract class AbsBallCubeCorner : Mc.AbsBaseClass.AbsRotateCorner
         NameList.Add(CurrentRotatePart.transform.parent.name);
         foreach (var Value in (from value
                                in RotateDictionary.Values
-                               where !CurrentRotatePart.name.Equals(value.Corner.name)
+                               where !CurrentRotatePart.transform.parent.name.Equals(value.Corner.name)
                                select value))
         {
             if (Mathf.Abs(CurrentAxis.x) < 1 && Mathf.Abs(CurrentAxis.y) < 1 && AttachByZ(Value.Corner))

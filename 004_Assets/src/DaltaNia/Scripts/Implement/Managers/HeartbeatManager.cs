@@ -86,7 +86,7 @@ namespace Implement
 		{
 			HeartbeatCount++;
 			RyDebuger.Log("当前心跳次数为：" + HeartbeatCount);
-			RyAbsProtocol.Init(McLogicCode.Heartbeat_Alive).Reset()
+			RyAbsProtocol.Init(McLogicCode.Heartbeat_Alive).Reset(true)
 				.SendProtocol(p => { });
 			EventHeartbeat?.Invoke();
 		}

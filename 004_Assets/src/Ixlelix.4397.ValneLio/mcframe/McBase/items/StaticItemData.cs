@@ -56,9 +56,9 @@ public sealed class StaticItemData : RyDataBase
         ItemDic = new Dictionary<int, LD_StaticItemTable>();
         InvisibleItemSkinList = new List<InvisibleItem_Skin>();
         var tempList=new List<DtoOwnInvisibleItem>();
-        tempList.Add(new DtoOwnInvisibleItem{Content = "魔体二-双三角",isRealOwn = true});
-        tempList.Add(new DtoOwnInvisibleItem{Content = "魔体三-三三角",isRealOwn = true});
-        tempList.Add(new DtoOwnInvisibleItem{Content = "魔体八-三立方",isRealOwn = true});
+        tempList.Add(new DtoOwnInvisibleItem{Content = "mc_double_triangle",isRealOwn = true});
+        tempList.Add(new DtoOwnInvisibleItem{Content = "mc_triple_triangle",isRealOwn = true});
+        tempList.Add(new DtoOwnInvisibleItem{Content = "mc_triple_cube",isRealOwn = true});
         ThreeFreeMc = tempList;
     }
     public static StaticItemData Instance

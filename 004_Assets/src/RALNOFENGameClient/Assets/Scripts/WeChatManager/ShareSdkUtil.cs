@@ -39,6 +39,7 @@ public class ShareSdkUtil
     public static void Init()
     {
         Insatnce.ssdk = UnityEngine.GameObject.Find("share_sdk").GetComponent<ShareSDK>();
+        Insatnce.ssdk.shareHandler -= ShareResultHandler;
         Insatnce.ssdk.shareHandler += ShareResultHandler;
     }
 

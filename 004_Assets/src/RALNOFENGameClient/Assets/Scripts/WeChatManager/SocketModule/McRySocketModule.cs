@@ -32,4 +32,19 @@ public class McSocketModule : RyAbsSocketModule
             RyDebuger.Log(string.Format("{0} is inited,", Instance));
         }
     }
+
+    /// <summary>
+    /// 登录后进入主场景时按运行配置开启对战socket：地址同服务器，端口为服务器端口+1
+    /// </summary>
+    public override void RegisterCareEvent()
+    {
+        this.ExWatchEvent(EventCode.View_EnterGame, data =>
+        {
+            if (U3dRunTimeConfiger.Instance.RtConfig.IsLauncherSocket)
+            {
+                Uri server = new Uri(RyAppDataModel.ServerFullUrl);
+                Connect(server.Host, server.Port + 1);
+            }
+        });
+    }
 }

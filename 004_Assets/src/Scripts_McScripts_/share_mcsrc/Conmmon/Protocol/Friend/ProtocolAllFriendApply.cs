@@ -16,8 +16,10 @@ namespace Implement
         {
         }
         public ProtocolAllFriendApply()
-            : base(null, false)
+            : base()
         {
+            ModuleCode = McModuleCode.Friend.Value;
+            ReqLogicCode = McLogicCode.Friend_AllFriendApply.Value;
             HttpReq = new HttpReq(McModuleCode.Friend.Value, McLogicCode.Friend_AllFriendApply.Value, null);
         }
     }

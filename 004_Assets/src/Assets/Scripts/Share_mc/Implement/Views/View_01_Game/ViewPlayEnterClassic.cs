@@ -335,7 +335,7 @@ namespace Implement
         {
             if (mcRotateManager.IsAllowHelp())
             {
-                MonoLooplabel.Stop();
+                if (MonoLooplabel != null) MonoLooplabel.Stop();
                 SendHelpProtocol();
                 ScenePyraminx.Instance.IsAllowFreeView = true;
             }

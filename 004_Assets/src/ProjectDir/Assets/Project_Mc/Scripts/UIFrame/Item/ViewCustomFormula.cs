@@ -207,6 +207,11 @@ public class ViewCustomFormula:RyViewBase
     protected override void InitData()
     {
         CurrentFormula = RyAbsFrame.GetRyManager<McCustomFormulaManager>().CurrentCustomFormula;
+        customFormulaManager = RyAbsFrame.GetRyManager<McCustomFormulaManager>();
+        mcVisualManager = RyAbsFrame.GetRyManager<McVisualManager>();
+        mcRotateManager = RyAbsFrame.GetRyManager<McRotateManager>();
+        mcCameraManager = RyAbsFrame.GetRyManager<McCameraManager>();
+        runtimeVoiceManager = RyAbsFrame.GetRyManager<RuntimeVoiceManager>();
     }
 
     protected override void InitExternalUiElement()

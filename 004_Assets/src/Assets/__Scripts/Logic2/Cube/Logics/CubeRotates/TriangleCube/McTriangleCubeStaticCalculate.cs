@@ -126,7 +126,7 @@ namespace Mc.AbsBaseClass
                 RyDebuger.Log(this.CurrentRotatePart.name);
             }
 
-            foreach (var corner in RotateDictionary.Values.Where((value) => { return !CurrentRotatePart.name.Equals(value.Corner.name); }))
+            foreach (var corner in RotateDictionary.Values.Where((value) => { return !CurrentRotatePart.transform.parent.name.Equals(value.Corner.name); }))
             {
                 //解构骰中心模块一共6个,只会向一个找的
                 if ((Mathf.Abs(CurrentAxis.x) < 1) && (Mathf.Abs(CurrentAxis.y) < 1) && AttachByZ(corner.Corner))
@@ -262,8 +262,8 @@ namespace Mc.AbsBaseClass
                             {
                                 isRotating = false;
                                 DetachChildrens();
-                                IssMoveEventAndJudge(dto);
                                 mcRotateManager.PathOfPlay_list.Add(dto);
+                                IssMoveEventAndJudge(dto);
                                 this.isPickOnce = false;
                             })
                             .Init();

@@ -252,6 +252,7 @@ namespace Implement
 
         protected override void CloseCompleted()
         {
+            this.ExIssueEvent(EventCode.View_FriendRequestOptionReturn);
         }
 
 

@@ -1,0 +1,207 @@
+extern alias server;
+
+using System.Linq;
+using Com.Dorvilio.Model;
+using Rycommon.Net;
+using Share_mc;
+using Share_mc.Protocol;
+using server::GameServer;
+using Xunit;
+using static Com.Dorvilio.Model.McProtobufMessage;
+
+namespace Mc.Tests
+{
+    /// <summary>
+    /// Puzzle map and unlocking (J09), classic levels (J10) and activities (J30), played through the player; the server's level results.
+    /// </summary>
+    [Collection("Frame")]
+    public class PlayModeTests
+    {
+        /// <summary>An account made on the server beforehand logs in.</summary>
+        private static string[] Login(string name, params string[] then)
+        {
+            return new[]
+            {
+                "run 6", "click button_own", "run 1", "click button_exit_guide", "run 0.5", "input input_user_name " + name,
+                "input input_user_password pass123", "click button_login", "run 6"
+            }.Concat(then).ToArray();
+        }
+
+        /// <summary>... and taps the classic building.</summary>
+        private static string[] ToMap(string name, params string[] then)
+        {
+            return Login(name, new[] { "tap cube_classic", "run 3" }.Concat(then).ToArray());
+        }
+
+        private static UserRecord MakeUser(GameSession game, string name, int intellect = 100, int stamina = 60)
+        {
+            lock (game.Server.Sync)
+            {
+                UserRecord user = game.Server.State.CreateUser(name, "pass123", null);
+                user.UserItems.Clear();
+                user.LastCheckInYear = System.DateTime.Now.Year;
+                user.LastCheckInDay = System.DateTime.Now.DayOfYear;
+                user.Intellect = intellect;
+                user.Stamina = stamina;
+                return user;
+            }
+        }
+
+        [Fact]
+        public void UnownedPuzzleIsBoughtWithIntellectRefusedWhenShortAndSkewbShareStaysLocked()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord user = MakeUser(game, "map1", intellect: 10);
+                string output = game.Play("phone", ToMap("map1", "click button_go_right", "run 2", "tap mc_skewb_cube", "run 2", "screen",
+                    "click button_share_now", "run 2", "click button_go_left", "run 2", "click button_go_left", "run 2",
+                    "tap mc_double_cube", "run 2", "screen", "click view_buy_mc_dialog/button_ok", "run 0.1", "screen"));
+                Assert.Contains("view_buy_mc_dialog/label_message = 解锁条件：分享", output);
+                Assert.Contains("view_buy_mc_dialog/sprite_intellect/label_intellect_count = X 30", output);
+                Assert.Contains("label_float_tip = 智力不足", output);
+                lock (game.Server.Sync)
+                {
+                    Assert.DoesNotContain("mc_double_cube", user.OwnedMc);
+                    Assert.DoesNotContain("mc_skewb_cube", user.OwnedMc);
+                    user.Intellect = 100;
+                }
+
+                output = game.Play("pad", ToMap("map1", "click button_go_left", "run 2", "tap mc_double_cube", "run 2", "click view_buy_mc_dialog/button_ok", "run 1",
+                    "click button_action_cell", "run 4", "screen"));
+                Assert.Contains("view_play_classic/label_mc_name = 二阶立方", output);
+                lock (game.Server.Sync)
+                {
+                    Assert.Contains("mc_double_cube", user.OwnedMc);
+                    Assert.Equal(70, user.Intellect);
+                }
+            }
+        }
+
+        [Fact]
+        public void EnteringAClassicLevelCostsStaminaAndIsRefusedWhenTired()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord user = MakeUser(game, "lvl1", stamina: 1);
+                string output = game.Play("phone", ToMap("lvl1", "tap mc_double_triangle_ice_level_select", "run 3", "screen",
+                    "tap level_index_plane_0", "run 2", "screen"));
+                Assert.Contains("view_mc_select/widget_level_detail/label_level_index = 1", output);
+                Assert.Contains("label_title = 没有足够体力", output);
+                Assert.DoesNotContain("view_play_classic", output);
+
+                lock (game.Server.Sync)
+                {
+                    user.Stamina = 30;
+                }
+                output = game.Play("pad", ToMap("lvl1", "tap mc_double_triangle_ice_level_select", "run 3", "tap level_index_plane_0", "run 5",
+                    "click view_play_target/button_return", "run 2", "screen"));
+                Assert.Contains("view_play_classic/label_level_index = 关卡：1", output);
+                Assert.Contains("view_play_classic/label_stamina_value = 28", output);
+                lock (game.Server.Sync)
+                {
+                    Assert.Equal(28, user.Stamina);
+                }
+            }
+        }
+
+        [Fact]
+        public void AFinishedActivityQuestIsClaimedOnceAndAnUnfinishedOneGoesToItsPuzzle()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord user = MakeUser(game, "act1");
+                DtoActivityQuestInfo share = Quest(71, ActivityType.ShareMc, QuestStatus.Finish);
+                lock (game.Server.Sync)
+                {
+                    game.Server.State.Activities.Add(new DtoActivityInfo
+                    {
+                        ActivityID = 7, McName = "mc_double_triangle", BeginTime = "2024-01-01", EndTime = "2099-01-01", ActivityTexture = "NULL"
+                    });
+                    user.ActivityQuests.Add(share);
+                }
+                int gold = user.Gold;
+                string[] open = { "run 6", "click button_last_login", "run 6", "click button_activity", "run 2", "click button_activity_cell", "run 1", "screen" };
+                string output = game.Play("phone", Login("act1", open.Skip(3).Concat(new[] { "click button_ensure", "run 2", "screen" }).ToArray()));
+                Assert.Contains("button_activity_quest_cell/label_desc = 分享活动魔方", output);
+                Assert.Contains("button_activity_quest_cell/button_ensure/label_ensure = 领取", output);
+                Assert.Contains("rygrid_quest_award_show/button_quest_award_single_cell/label_award_num = x 40", output);
+
+                lock (game.Server.Sync)
+                {
+                    Assert.Equal(gold + 40, user.Gold);
+                    Assert.Equal(QuestStatus.GotAward, share.Status);
+                    user.ActivityQuests.Add(Quest(72, ActivityType.FinishMcAllDareLevel, QuestStatus.NotFinish));
+                }
+                output = game.Play("phone", open.Concat(new[] { "click button_ensure", "run 4", "screen" }).ToArray());
+                Assert.Contains("button_activity_quest_cell/button_ensure/label_ensure = 前往", output);
+                Assert.Contains("view_mc_select/label_level_type = 挑战模式", output);
+                Assert.Contains("view_mc_select/label_mc_name = 双三角", output);
+                lock (game.Server.Sync)
+                {
+                    Assert.Equal(gold + 40, user.Gold);
+                }
+            }
+        }
+
+        private static DtoActivityQuestInfo Quest(int id, ActivityType type, QuestStatus status)
+        {
+            return new DtoActivityQuestInfo
+            {
+                RecordID = id, ActivityID = 7, ActivityQuestEnumNum = (int)type, Status = status, GoldAward = 40, TargetNum = 1,
+                Progess = status == QuestStatus.NotFinish ? 0 : 1, ExtraData = ""
+            };
+        }
+
+        [Fact]
+        public void PassingLevelsKeepsTheBestAverageOfTheLastFiveAndItRanksTheDareMatch()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord other = MakeUser(game, "avg0");
+                UserRecord user = MakeUser(game, "avg1");
+                lock (game.Server.Sync)
+                {
+                    other.Stat("mc_double_triangle").AverageBest = 900;
+                    game.Server.State.Activities.Add(new DtoActivityInfo { ActivityID = 9, McName = "mc_double_triangle", ActivityTexture = "NULL" });
+                }
+                IHttpResp resp = null;
+                foreach (int time in new[] { 1000, 2000, 600, 600, 600, 600, 600 })
+                {
+                    resp = Send(game, user, McLogicCode.Pass_Over, new DtoPass { McName = "mc_double_triangle", LevelIndex = 1, SpendTime = time, SpendStep = 9 });
+                    Assert.Equal(McErrorCode.Pass_SendAward.Value, resp.ErrorCode);
+                }
+                // averages of the last five: 1000, 1500, 1200, 1050, 960, 880, 600; the best is kept and beats the other player's 900
+                Assert.Equal(600, user.Stat("mc_double_triangle").AverageBest);
+                Assert.Equal(600, user.Stat("mc_double_triangle").SelfBest);
+                Assert.Equal("true", Pair(resp, "breakWorldAverageBest"));
+
+                resp = Send(game, user, McLogicCode.Activity_GetDareRankMatcingRanking, null, "activityID", "9");
+                var board = McProtobufSerializer.DeSerialize<Dto_Complex>(resp.MessageBytes).GetMessage<System.Collections.Generic.List<Dto_DareRankMatchBillboard>>();
+                Assert.Equal(new[] { "avg1", "avg0" }, board.Select(b => b.UserName));
+                Assert.Equal(600, board[0].AverageTime);
+            }
+        }
+
+        /// <summary>A request as the client sends it, straight to the server stand-in.</summary>
+        private static IHttpResp Send(GameSession game, UserRecord user, McLogicCode code, object body, params string[] pairs)
+        {
+            string token;
+            lock (game.Server.Sync)
+            {
+                token = game.Server.State.NewSession(user);
+            }
+            var complex = new Dto_Complex { bodyMessage = body == null ? null : McProtobufSerializer.Serialize(body) };
+            for (int i = 0; i < pairs.Length; i += 2)
+            {
+                complex.AppendData(pairs[i], pairs[i + 1]);
+            }
+            byte[] req = RyNetModelEncoder.Instance.Encode(new HttpReq(0, code.Value, McProtobufSerializer.Serialize(complex)));
+            return RyNetModelEncoder.Instance.GetResp(game.Server.Handle(req, token, out token));
+        }
+
+        private static string Pair(IHttpResp resp, string key)
+        {
+            return McProtobufSerializer.DeSerialize<Dto_Complex>(resp.MessageBytes).pairs.First(p => p.key == key).value;
+        }
+    }
+}

@@ -1,0 +1,162 @@
+extern alias server;
+
+using System.Linq;
+using Com.Dorvilio.Model;
+using Rycommon.BaseType.InheritEnum;
+using Rycommon.Net;
+using Share_mc;
+using Share_mc.Protocol;
+using server::GameServer;
+using Xunit;
+using static Com.Dorvilio.Model.McProtobufMessage;
+
+namespace Mc.Tests
+{
+    public class QuestBillboardTests
+    {
+        private const string Task = "ui_root/view_normal_root_publish/view_task";
+        private const string Board = "ui_root/view_normal_root_publish/view_billboard";
+
+        /// <summary>From the start to the main screen as an existing user (the sign-in popup closed if it opened).</summary>
+        private static string[] Login(string name, params string[] then)
+        {
+            return new[]
+            {
+                "run 6", "click button_own", "run 1", "click button_exit_guide", "run 0.5", "input input_user_name " + name,
+                "input input_user_password pass123", "click button_login", "run 6"
+            }.Concat(then).ToArray();
+        }
+
+        private static UserRecord User(GameSession game, string name, int exp = 0, string nationality = "China")
+        {
+            lock (game.Server.Sync)
+            {
+                UserRecord user = game.Server.State.CreateUser(name, "pass123", null);
+                user.Exp = exp;
+                user.Nationality = nationality;
+                return user;
+            }
+        }
+
+        /// <summary>A request as the client sends it, straight to the server stand-in; returns the error code.</summary>
+        private static ushort Send(GameSession game, UserRecord user, McLogicCode code, object body = null, string key = null, string value = null)
+        {
+            string token;
+            lock (game.Server.Sync)
+            {
+                token = game.Server.State.NewSession(user);
+            }
+            var complex = new Dto_Complex { bodyMessage = body == null ? null : McProtobufSerializer.Serialize(body) };
+            if (key != null)
+            {
+                complex.AppendData(key, value);
+            }
+            byte[] req = RyNetModelEncoder.Instance.Encode(new HttpReq(0, code.Value, McProtobufSerializer.Serialize(complex)));
+            return RyNetModelEncoder.Instance.GetResp(game.Server.Handle(req, token, out token)).ErrorCode;
+        }
+
+        [Fact]
+        public void DailyQuestDoneByViewingACardIsClaimedOnceWithAnAwardsPopup()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord alice = User(game, "alice");
+                User(game, "bob", 500);
+                DtoDailyQuest card;
+                lock (game.Server.Sync)
+                {
+                    card = alice.DailyQuests.Single(q => q.DailyQuestType == "SeeOtherVisitingCard");
+                    alice.DailyQuests.Remove(card);
+                    alice.DailyQuests.Insert(0, card);
+                    alice.LastCheckInDay = System.DateTime.Now.DayOfYear;
+                    alice.LastCheckInYear = System.DateTime.Now.Year;
+                }
+                string output = game.Play("phone", Login("alice",
+                    "click button_routine", "run 0.5", "click button_task", "run 2", "screen",
+                    "click rygrid_daily_quest/button_daily_quest_cell/button_ensure", "run 2", "screen",
+                    "click rygrid_billboard_world/button_world_billboard_cell/button_head", "run 2", "click view_visiting_card/button_return", "run 1",
+                    "click view_billboard/button_return", "run 2", "screen",
+                    "click rygrid_daily_quest/button_daily_quest_cell/button_ensure", "run 2", "screen",
+                    "click view_show_awards/button_ensure", "run 1", "screen"));
+
+                Assert.Contains(Task + "/widget_daily_quest/scroll_view_daily_quest/rygrid_daily_quest/button_daily_quest_cell/label_quest_desc = 查看1次别人的名片", output);
+                Assert.Contains(Board + "/widget_world_billboard/scroll_view_world_billboard/rygrid_billboard_world/button_world_billboard_cell/label_billboard_name = bob", output);
+                Assert.Contains("button_daily_quest_cell/button_ensure/label_ensure = 领取", output);
+                Assert.Contains("view_show_awards/rygrid_award/button_award_cell/label_num = x 50", output);
+                Assert.Contains("button_daily_quest_cell/sprite_tick/label_tick_get = 已领取", output);
+                lock (game.Server.Sync)
+                {
+                    Assert.Equal(QuestStatus.GotAward, card.Status);
+                    Assert.Equal(1050, alice.Gold);
+                    Assert.Equal(10, alice.Exp);
+                }
+                Assert.Equal(McErrorCode.Task_Already_Get.Value, Send(game, alice, McLogicCode.Quest_RequestGetDaily, null, "id", card.Id.ToString()));
+            }
+        }
+
+        [Fact]
+        public void UnfinishedQuestsCannotBeClaimed()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord alice = User(game, "alice");
+                DtoDailyQuest daily = alice.DailyQuests[0];
+                DtoQuestInfo flash = alice.FlashQuests[0];
+
+                Assert.Equal(McErrorCode.Quest_DailyDontExit.Value, Send(game, alice, McLogicCode.Quest_RequestGetDaily, null, "id", daily.Id.ToString()));
+                Assert.Equal(McErrorCode.Quest_DailyDontExit.Value, Send(game, alice, McLogicCode.Quest_RequestGetFlash, flash));
+                Assert.Equal(McErrorCode.Quest_GrowUpReachLevelDontExit.Value, Send(game, alice, McLogicCode.Quest_RequestGetGrowUpReachLevel, null, "index", "2"));
+                Assert.Equal(1000, alice.Gold);
+            }
+        }
+
+        [Fact]
+        public void SignInOnceADayTheSecondTimeIsRefused()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord alice = User(game, "alice");
+                string output = game.Play("phone", Login("alice", "screen", "click rygrid_signup_up/button_day_cell", "run 0.5", "screen",
+                    "run 3", "click rygrid_signup_up/button_day_cell", "run 0.5", "screen"));
+
+                Assert.Contains("view_signup/rygrid_signup_up/button_day_cell/label_day = 第一天", output);
+                Assert.Contains("label_float_tip = 成功签到", output);
+                Assert.Contains("label_float_tip = 你已经签到", output);
+                Assert.Equal(1010, alice.Gold);
+                Assert.Equal(McErrorCode.CheckIn_TodayYet.Value, Send(game, alice, McLogicCode.CheckIn_CheckIn));
+                Assert.Equal(1, alice.CheckInCount);
+            }
+        }
+
+        [Fact]
+        public void PuzzleBoardListsTimesInOrderAndFiltersByCountry()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord alice = User(game, "alice");
+                UserRecord bob = User(game, "bob", 0, "Japan");
+                UserRecord carol = User(game, "carol");
+                lock (game.Server.Sync)
+                {
+                    alice.Stat("mc_double_triangle").SelfBest = 3000;
+                    bob.Stat("mc_double_triangle").SelfBest = 5000;
+                    carol.Stat("mc_double_triangle").SelfBest = 9000;
+                    alice.LastCheckInDay = carol.LastCheckInDay = System.DateTime.Now.DayOfYear;
+                    alice.LastCheckInYear = carol.LastCheckInYear = System.DateTime.Now.Year;
+                }
+                string output = game.Play("phone", Login("alice",
+                    "click button_puzzlers", "run 0.5", "click button_billboard", "run 2", "click button_mc_position", "run 1",
+                    "click rygrid_billboard_mc/button_mc_cell", "run 2", "screen", "click toggle_is_nationality", "run 2", "screen"));
+
+                string[] screens = output.Split("[ui_root]");
+                string world = screens[screens.Length - 2], country = screens[screens.Length - 1];
+                string names = "rygrid_mc_time_rank/button_mc_time_billboard_cell/label_player_name = ";
+                Assert.True(world.IndexOf(names + "alice") < world.IndexOf(names + "bob") && world.IndexOf(names + "bob") < world.IndexOf(names + "carol"), world);
+                Assert.Contains("label_player_time_mc_time_my_pos = 我的单次记录: 00:30.00  世界排行", world);
+                Assert.Contains(names + "carol", country);
+                Assert.DoesNotContain(names + "bob", country);
+                Assert.Contains("label_player_time_mc_time_my_pos = 我的单次记录: 00:30.00  地区排行", country);
+            }
+        }
+    }
+}

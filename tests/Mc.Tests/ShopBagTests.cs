@@ -1,0 +1,212 @@
+extern alias server;
+
+using System;
+using System.Linq;
+using Com.Dorvilio.Model;
+using Rycommon.BaseType.InheritEnum;
+using Rycommon.Net;
+using Share_mc;
+using Share_mc.Protocol;
+using server::GameServer;
+using Xunit;
+using static Com.Dorvilio.Model.McProtobufMessage;
+
+namespace Mc.Tests
+{
+    /// <summary>
+    /// Shop and currency exchange (J24), real-money purchase that stays unpaid (J25), gift and first-pay popups (J26), bag (J27).
+    /// </summary>
+    public class ShopBagTests
+    {
+        private static string[] Login(string name, params string[] then)
+        {
+            return new[]
+            {
+                "run 6", "click button_own", "run 1", "click button_exit_guide", "run 0.5", "input input_user_name " + name,
+                "input input_user_password pass123", "click button_login", "run 6"
+            }.Concat(then).ToArray();
+        }
+
+        /// <summary>An account made on the server (checked in today: no sign-in popup; no notices; no new-player gift unless kept).</summary>
+        private static UserRecord User(GameSession game, string name, Action<UserRecord> setup = null, bool gift = false)
+        {
+            lock (game.Server.Sync)
+            {
+                game.Server.State.Notices.Clear();
+                UserRecord user = game.Server.State.CreateUser(name, "pass123", null);
+                if (!gift)
+                {
+                    user.UserItems.Clear();
+                }
+                user.LastCheckInYear = DateTime.Now.Year;
+                user.LastCheckInDay = DateTime.Now.DayOfYear;
+                setup?.Invoke(user);
+                return user;
+            }
+        }
+
+        /// <summary>A request as the client sends it, straight to the server stand-in; returns the error code.</summary>
+        private static ushort Send(GameSession game, UserRecord user, McLogicCode code, params string[] pairs)
+        {
+            string token;
+            lock (game.Server.Sync)
+            {
+                token = game.Server.State.NewSession(user);
+            }
+            var complex = new Dto_Complex();
+            for (int i = 0; i + 1 < pairs.Length; i += 2)
+            {
+                complex.AppendData(pairs[i], pairs[i + 1]);
+            }
+            byte[] req = RyNetModelEncoder.Instance.Encode(new HttpReq(0, code.Value, McProtobufSerializer.Serialize(complex)));
+            return RyNetModelEncoder.Instance.GetResp(game.Server.Handle(req, token, out token)).ErrorCode;
+        }
+
+        private static readonly string[] BuyGold = { "click button_buy_gold_cell", "run 0.5", "click button_ok", "run 2", "screen", "click button_ok", "run 0.5" };
+
+        [Fact]
+        public void IntellectBuysGoldTwiceAndTheBarShowsBothBalances()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord user = User(game, "shop1");
+                string output = game.Play("phone", Login("shop1", new[] { "click button_shop", "run 2" }.Concat(BuyGold).Concat(BuyGold).Concat(new[] { "screen" }).ToArray()));
+
+                Assert.Contains("label_message = 兑换成功", output);
+                Assert.Equal(new[] { 1200, 80 }, new[] { user.Gold, user.Intellect });
+                Assert.Contains("label_gold_value = 1200", output);
+                Assert.Contains("label_intellect_value = 80", output);
+            }
+        }
+
+        [Fact]
+        public void ShortIntellectIsRefusedByTheShopAndByTheServer()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord user = User(game, "shop2", u => u.Intellect = 5);
+                string output = game.Play("phone", Login("shop2", "click button_shop", "run 2", "click button_buy_gold_cell", "run 0.5", "click button_ok", "run 1", "screen"));
+
+                Assert.Contains("label_message = 智力不足", output);
+                Assert.Equal(McErrorCode.Shop_IntellectNotEnough.Value, Send(game, user, McLogicCode.Shop_Exchange, "id", "1"));
+                Assert.Equal(new[] { 1000, 5 }, new[] { user.Gold, user.Intellect });
+            }
+        }
+
+        [Fact]
+        public void RealMoneyItemShowsPurchaseNotEnabledAndGrantsNothing()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord user = User(game, "shop3");
+                string output = game.Play("phone", Login("shop3", "click button_shop", "run 2", "click button_buy_intellect_cell", "run 0.5", "screen",
+                    "click button_ok", "run 0.2", "screen"));
+
+                Assert.Contains("label_message = 将使用0.06 人民币兑换60 智力，您确定要兑换吗？", output);
+                Assert.Contains("现有的支付list长度：0", output);
+                Assert.Contains("label_float_tip = 商城购买功能尚未启用。", output);
+                // 不经支付的直接兑换与支付核对都被拒绝（桩默认未支付）
+                Assert.Equal(McErrorCode.WxPay_WaitingWXNotify.Value, Send(game, user, McLogicCode.Shop_Exchange, "id", "3"));
+                Assert.Equal(McErrorCode.WxPay_WaitingWXNotify.Value, Send(game, user, McLogicCode.WxPay_RequestVerifyOrder, "PrepayId", "p1", "PayStageCode", "true"));
+                Assert.Equal(100, user.Intellect);
+                Assert.Empty(user.GoodsToSee);
+            }
+        }
+
+        [Fact]
+        public void OrderThatTheTestMarksPaidIsDeliveredShownAndAcknowledged()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord user = User(game, "shop4");
+                game.Server.PayAnswer = PayAnswer.Paid;
+                Assert.Equal(RyErrorCode.Common_Success.Value, Send(game, user, McLogicCode.WxPay_RequestVerifyOrder, "PrepayId", "p1", "PayStageCode", "true"));
+                Assert.Single(user.GoodsToSee);
+
+                string output = game.Play("phone", Login("shop4", "run 25", "click button_intellect_add", "run 1", "screen", "click button_ensure", "run 2"));
+
+                Assert.Contains("label_title = 购买成功", output);
+                Assert.Contains("label_left = x 60", output);
+                Assert.Equal(160, user.Intellect);
+                Assert.Empty(user.GoodsToSee);
+            }
+        }
+
+        [Fact]
+        public void NewPlayerGiftIsClaimedOnceAndFirstPayLeadsToTheShop()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord user = User(game, "gift1", u => u.LastCheckInDay = -1, true);
+                string first = game.Play("phone", Login("gift1", "screen", "click button_ensure", "run 1", "click view_signup/button_return", "run 1",
+                    "click button_first_pay", "run 1", "screen", "click view_first_pay/button_ok", "run 2", "screen"));
+                string second = game.Play("phone2", Login("gift1", "screen"));
+
+                Assert.Contains("label_title = 新手礼包", first);
+                Assert.Equal(1500, user.Gold);
+                Assert.Contains("label_title = 首次充值翻倍奖励", first);
+                Assert.Contains("view_shop/label_shop_title = 商城", first);
+                Assert.DoesNotContain("view_new_player_gift", second);
+                Assert.Equal(McErrorCode.USER_UnGetNewPlayerGift_DontExists.Value, Send(game, user, McLogicCode.User_GetNewPlayerGift));
+                Assert.Equal(1500, user.Gold);
+            }
+        }
+
+        [Fact]
+        public void HeadIsBoughtAndUsedAndBuyingItAgainIsRefused()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord user = User(game, "bag1");
+                string output = game.Play("phone", Login("bag1", "click button_backpack", "run 2", "screen", "click button_headandring_cell", "run 1", "screen",
+                    "click button_action_cell", "run 2", "screen", "click button_action_cell", "run 0.2", "screen"));
+
+                Assert.Contains("label_head_name = 蓝色头像", output);
+                Assert.Contains("label_desc = 购买需要花费：金币 100", output);
+                Assert.Contains("button_action_cell/label = 使用", output);
+                Assert.Contains("label_float_tip = 成功更换头像", output);
+                Assert.Equal("head_001", user.HeadImage);
+                Assert.Equal(900, user.Gold);
+                Assert.Equal(McErrorCode.Item_OwnedHeadAlready.Value, Send(game, user, McLogicCode.Item_BuyInvisibleItem, "itemID", "20000002", "itemType", "Head", "itemExtra", "head_001"));
+                Assert.Equal(900, user.Gold);
+            }
+        }
+
+        [Fact]
+        public void CardForAnOwnedSkinIsSoldAndAHeadWithoutEnoughGoldIsRefused()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord user = User(game, "bag2", u =>
+                {
+                    u.Gold = 50;
+                    u.Items.Add(new DtoItem { Id = 900, ItemID = 60000001, Count = 1, TimeLimit = "" });
+                    u.OwnSkins.Add(new DtoOwnMcSkinItem { Id = 901, SkinID = 1, McName = "mc_double_triangle", isRealOwn = true, TimeLimitLine = "" });
+                });
+                string output = game.Play("phone", Login("bag2", "click button_backpack", "run 2", "click button_headandring_cell", "run 1", "click button_action_cell", "run 0.2", "screen",
+                    "run 2", "click button_experience_card_cell", "run 1", "screen", "click button_action_cell", "run 2", "screen"));
+
+                Assert.Contains("label_item_name = 双三角皮肤体验卡", output);
+                Assert.Contains("你已经拥有该皮肤，使用该体验卡获得10金币", output);
+                Assert.Contains("label_float_tip = 金币不足", output);
+                Assert.Empty(user.Items);
+                Assert.Equal(60, user.Gold);
+                Assert.Empty(user.OwnHeads);
+                Assert.Equal(McErrorCode.Item_SellNoItem.Value, Send(game, user, McLogicCode.Item_SellToSystem, "ItemID", "60000001"));
+            }
+        }
+
+        [Fact]
+        public void PuzzlePreviewOpensItsModelFromTheBag()
+        {
+            using (var game = new GameSession())
+            {
+                User(game, "bag3");
+                string output = game.Play("phone", Login("bag3", "click button_backpack", "run 2", "click button_mc_cell", "run 3", "screen"));
+
+                Assert.DoesNotContain("mc_double_cube加载失败", output);
+                Assert.Contains("view_item_show/label_self_desc = 先还原底层，再还原顶层", output);
+            }
+        }
+    }
+}
