@@ -130,7 +130,7 @@ namespace GameServer
                 DtoCheckInStatus = new DtoCheckInStatus { LastChinkIn = u.LastCheckInYear == DateTime.Now.Year ? u.LastCheckInDay : -1, CheckInCount = u.CheckInCount },
                 DtoExchangeRecordList = { s.ExchangeRecords },
                 DtoMailList = { u.Mails },
-                CurrentSkinList = "",
+                CurrentSkinList = "{\"CurrentSkinList\":[" + string.Join(",", u.CurrentSkins.Select(k => "{\"McId\":" + k.Key + ",\"CurrentSkinId\":" + k.Value + "}")) + "]}",
                 OtherUserQuery = new DtoResp_OtherUserQuery { IsGetGuideAward = u.IsGetGuideAward },
                 CurrentPeriod = new DtoReq_CurrentPeriod
                 {
@@ -176,7 +176,7 @@ namespace GameServer
                 RuntimeNotice = s.RuntimeNotice,
                 FriendRecommend = { Recommend(s, u).Select(s.Friend) },
                 BillboardWorldSelf = WorldSelf(s, u),
-                FightHistroy = { s.Fights.Where(f => f.Record.SponsorId == u.Id || f.Record.AccpeterId == u.Id).Select(f => f.Record) },
+                FightHistroy = { FightHistory(s, u) },
                 UserItems = { u.UserItems },
                 GetGoodsList = { u.GoodsToSee },
                 isIOSReviewing = false,

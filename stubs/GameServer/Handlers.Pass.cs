@@ -237,11 +237,15 @@ namespace GameServer
                 string itemType = c.Str("itemType") ?? "";
                 if (itemType == "McSkin")
                 {
-                    if (id != -1 && !c.User.OwnSkins.Any(s => s.Id == id))
+                    DtoOwnMcSkinItem skin = c.User.OwnSkins.FirstOrDefault(s => s.Id == id);
+                    if (id != -1 && skin == null)
                     {
                         c.Fail(McErrorCode.Item_DontExit);
                         return;
                     }
+                    // itemID -1 为原装皮肤，其 ID 为 (McId-1)*100
+                    int mcId = c.Int("mcId");
+                    c.User.CurrentSkins[mcId] = skin == null ? (mcId - 1) * 100 : skin.SkinID;
                     c.Ok(c.State.Extend(c.User));
                     return;
                 }

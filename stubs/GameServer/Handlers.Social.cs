@@ -202,7 +202,7 @@ namespace GameServer
             });
 
             // ---- 异步挑战 ----
-            On(McLogicCode.Fight_Enter, c => FightCost(c, false));
+            On(McLogicCode.Fight_Enter, c => FightCost(c, null, false));
             On(McLogicCode.Fight_Sponsor, c =>
             {
                 DtoFightSponsor dto = c.Body<DtoFightSponsor>();
@@ -212,7 +212,7 @@ namespace GameServer
                     c.Fail(McErrorCode.USER_DONT_EXIST);
                     return;
                 }
-                if (!FightCost(c, true))
+                if (!FightCost(c, dto.McName, true))
                 {
                     return;
                 }
@@ -235,7 +235,7 @@ namespace GameServer
             On(McLogicCode.Fight_Accept, c =>
             {
                 FightRecord fight = FindFight(c, c.Int("accepterId"));
-                if (fight == null || !FightCost(c, true))
+                if (fight == null || !FightCost(c, fight.Record.McName, true))
                 {
                     return;
                 }
@@ -257,9 +257,8 @@ namespace GameServer
                 FightRecord fight = FindFight(c, c.Int("id"));
                 if (fight != null)
                 {
-                    // 中途退出按认输结算
-                    fight.Record.AcceptStatus = FightAcceptStatus.Completed;
-                    fight.Record.IsSucceed = false;
+                    // 中途退出（或倒计时用完）按认输结算：发起者胜
+                    Settle(c.State, fight.Record, true);
                 }
                 c.Ok(c.State.Extend(c.User));
             });
@@ -272,16 +271,8 @@ namespace GameServer
                     return;
                 }
                 DtoFightRecord r = fight.Record;
-                r.AcceptStatus = FightAcceptStatus.Completed;
                 r.AcceptSpendTime = dto.AccepterSpendTime;
-                r.IsSucceed = dto.AccepterResult && (r.SponsorSpendTime <= 0 || dto.AccepterSpendTime < r.SponsorSpendTime);
-                UserRecord winner = c.State.Find(r.IsSucceed ? r.AccpeterId : r.SponsorId);
-                if (winner != null)
-                {
-                    winner.Gold += 50;
-                    winner.Exp += 20;
-                    winner.LevelScore += 20;
-                }
+                Settle(c.State, r, !dto.AccepterResult || dto.AccepterSpendTime >= r.SponsorSpendTime);
                 c.Ok(new DtoFightResult
                 {
                     SponsorNC = r.SponsorNickName, AccepterNC = r.AccepterNickName, SponsorSpendTime = r.SponsorSpendTime, AccepterSpendTime = r.AcceptSpendTime,
@@ -289,8 +280,33 @@ namespace GameServer
                 });
             });
             On(McLogicCode.Fight_QueryRecord, c => c.Ok(FightQuery(c.State, c.User)));
-            On(McLogicCode.Fight_Histroy, c => c.Ok(c.State.Fights.Select(f => f.Record)
-                .Where(r => r.AcceptStatus == FightAcceptStatus.Completed && (r.SponsorId == c.User.Id || r.AccpeterId == c.User.Id)).ToList()));
+            On(McLogicCode.Fight_Histroy, c => c.Ok(FightHistory(c.State, c.User)));
+        }
+
+        /// <summary>已结束（完成或被拒绝）的挑战，双方的历史记录</summary>
+        internal static List<DtoFightRecord> FightHistory(ServerState s, UserRecord u)
+        {
+            return s.Fights.Select(f => f.Record).Where(r => (r.AcceptStatus == FightAcceptStatus.Completed || r.AcceptStatus == FightAcceptStatus.Refuse)
+                && (r.SponsorId == u.Id || r.AccpeterId == u.Id)).ToList();
+        }
+
+        /// <summary>结算：IsSucceed 表示发起者胜（客户端据此给双方显示输赢）；胜者得双方所付智力减一（ViewFightFinish 的“获得奖励”）</summary>
+        private static void Settle(ServerState s, DtoFightRecord r, bool sponsorWon)
+        {
+            r.AcceptStatus = FightAcceptStatus.Completed;
+            r.IsSucceed = sponsorWon;
+            UserRecord winner = s.Find(sponsorWon ? r.SponsorId : r.AccpeterId);
+            if (winner != null)
+            {
+                winner.Intellect += FightInfo(s, r.McName).Min(i => i.FightIntellectExpend) * 2 - 1;
+            }
+        }
+
+        /// <summary>该魔方的 DtoMcInfo；不带魔方名（Fight_Enter）时为全部魔方，按其中最低的消耗检查</summary>
+        private static List<DtoMcInfo> FightInfo(ServerState s, string mcName)
+        {
+            List<DtoMcInfo> infos = s.McInfos.Where(i => i.McName == mcName).ToList();
+            return infos.Count > 0 ? infos : s.McInfos;
         }
 
         internal static DtoFightQueryResult FightQuery(ServerState s, UserRecord u)
@@ -313,24 +329,26 @@ namespace GameServer
             return fight;
         }
 
-        /// <summary>挑战消耗：体力 2、智力 1；pay=false 时只检查</summary>
-        private static bool FightCost(Call c, bool pay)
+        /// <summary>挑战消耗：该魔方 DtoMcInfo 的 FightStaminaExpend 体力、FightIntellectExpend 智力；pay=false 时只检查</summary>
+        private static bool FightCost(Call c, string mcName, bool pay)
         {
+            List<DtoMcInfo> infos = FightInfo(c.State, mcName);
+            int stamina = infos.Min(i => i.FightStaminaExpend), intellect = infos.Min(i => i.FightIntellectExpend);
             c.State.RegenStamina(c.User);
-            if (c.User.Stamina < 2)
+            if (c.User.Stamina < stamina)
             {
                 c.Fail(McErrorCode.Fight_StaminaNotEnough);
                 return false;
             }
-            if (c.User.Intellect < 1)
+            if (c.User.Intellect < intellect)
             {
                 c.Fail(McErrorCode.Fight_IntellectNotEnough);
                 return false;
             }
             if (pay)
             {
-                c.User.Stamina -= 2;
-                c.User.Intellect -= 1;
+                c.User.Stamina -= stamina;
+                c.User.Intellect -= intellect;
             }
             return true;
         }

@@ -48,6 +48,8 @@ namespace GameServer
         public readonly List<DtoOwnInvisibleItem> OwnHeads = new List<DtoOwnInvisibleItem>();
         public readonly List<DtoOwnInvisibleItem> OwnRings = new List<DtoOwnInvisibleItem>();
         public readonly List<DtoOwnMcSkinItem> OwnSkins = new List<DtoOwnMcSkinItem>();
+        /// <summary>每个魔方当前使用的皮肤：McId -> 皮肤ID</summary>
+        public readonly Dictionary<int, int> CurrentSkins = new Dictionary<int, int>();
         public readonly List<DtoUserItem> UserItems = new List<DtoUserItem>();
         public readonly List<DtoMail> Mails = new List<DtoMail>();
         public readonly List<DtoSystemMail> SystemMails = new List<DtoSystemMail>();

@@ -103,9 +103,18 @@ namespace UnityPlayer
 
         /// <summary>
         /// An active object by name, or by path below a root ("root/child/leaf"); the newest when several match.
+        /// "PATH#N": the Nth active child (from 1) named as the path's last part, e.g. the cells of a grid.
         /// </summary>
         public static GameObject Find(string nameOrPath)
         {
+            int hash = nameOrPath.LastIndexOf('#');
+            int slash = nameOrPath.LastIndexOf('/');
+            if (hash > slash && slash > 0)
+            {
+                string name = nameOrPath.Substring(slash + 1, hash - slash - 1);
+                return Find(nameOrPath.Substring(0, slash))?.transform.Cast<Transform>().Select(t => t.gameObject)
+                    .Where(go => go.name == name && go.activeInHierarchy).ElementAtOrDefault(int.Parse(nameOrPath.Substring(hash + 1)) - 1);
+            }
             string[] parts = nameOrPath.Split(new[] { '/' }, 2);
             var found = ActiveObjects().Where(go => go.name == parts[0]);
             if (parts.Length > 1)

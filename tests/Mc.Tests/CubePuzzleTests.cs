@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Concurrent;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Runtime.ExceptionServices;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Implement;
 using Implement.Mc.AbsBaseClass;
@@ -35,13 +37,9 @@ namespace Mc.Tests
         [Fact]
         public void NewUserUnlocksTheDoubleCubeOnTheMapTurnsALayerAndFinishesIt()
         {
-            int intellect;
-            lock (game.Session.Server.Sync)
-            {
-                intellect = game.Session.Server.State.FindByName("cubes").Intellect;
-            }
             game.Do(() =>
             {
+                int intellect = RyAbsFrame.GetRyData<AbsUserData>().DtoUserExtend.IntellectCount;
                 Game.Run("tap cube_classic", "run 4", "click button_go_left", "run 2", "tap mc_double_cube", "run 4",
                     "click view_buy_mc_dialog/button_ok", "run 6");
                 Game.Close("view_play_target/button_return");
@@ -62,13 +60,8 @@ namespace Mc.Tests
                 Game.Run("run 2");
                 Assert.True(manager.isFinish);
                 Assert.Equal("胜利", Game.Label("view_level_finish/widget_level_win/label_pass"));
+                Assert.Equal(intellect - 30, RyAbsFrame.GetRyData<AbsUserData>().DtoUserExtend.IntellectCount);
             });
-            lock (game.Session.Server.Sync)
-            {
-                var user = game.Session.Server.State.FindByName("cubes");
-                Assert.Contains("mc_double_cube", user.OwnedMc);
-                Assert.Equal(intellect - 30, user.Intellect);
-            }
         }
 
         /// <summary>
@@ -167,10 +160,24 @@ namespace Mc.Tests
         public sealed class Game : IDisposable
         {
             private readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+            private readonly Process server;
             private static Player player;
 
             public Game()
             {
+                // the game runs in this process: the server stand-in gets a process of its own (they share the maker's static caches)
+                Session.Server.Stop();
+                string config = File.ReadAllText(Path.Combine(Session.ResourcesPath, "LocalData", "Txt", "U3dRuntimeConfig.txt"));
+                string port = Regex.Match(config, @"127\.0\.0\.1:(\d+)").Groups[1].Value;
+                string dir = AppContext.BaseDirectory;
+                var start = new ProcessStartInfo("dotnet") { UseShellExecute = false, RedirectStandardOutput = true };
+                foreach (string arg in new[] { "exec", "--runtimeconfig", Path.Combine(dir, "Mc.Tests.runtimeconfig.json"), "--depsfile",
+                    Path.Combine(dir, "Mc.Tests.deps.json"), Path.Combine(dir, "GameServer.dll"), "--port", port, "--resources", Session.ResourcesPath })
+                {
+                    start.ArgumentList.Add(arg);
+                }
+                server = Process.Start(start);
+                server.StandardOutput.ReadLine();
                 new Thread(() =>
                 {
                     foreach (Action action in work.GetConsumingEnumerable())
@@ -197,6 +204,7 @@ namespace Mc.Tests
             {
                 foreach (string command in commands)
                 {
+                    Console.WriteLine(">> " + command);
                     player.Execute(command);
                 }
             }
@@ -246,6 +254,8 @@ namespace Mc.Tests
             {
                 Do(() => FrameHost.ApplicationQuit());
                 work.CompleteAdding();
+                server.Kill();
+                server.Dispose();
                 Session.Dispose();
             }
         }

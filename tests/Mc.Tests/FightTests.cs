@@ -6,6 +6,10 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Com.Dorvilio.Model;
+using Rycommon.Net;
+using Share_mc;
+using Share_mc.Protocol;
 using server::GameServer;
 using Xunit;
 using static Com.Dorvilio.Model.McProtobufMessage;
@@ -83,6 +87,126 @@ namespace Mc.Tests
                 Assert.Contains("view_socket_fight_mc_playing/label_time", guest);
                 Assert.DoesNotContain("Exception", host.Result + guest);
             }
+        }
+
+        /// <summary>
+        /// A challenge on the double triangle with a known one-turn scramble, sent as the sponsor's client sends it once solved (the
+        /// scramble a player process draws cannot be seen from here): the friend sitting in the fight view sees it after the loop update,
+        /// accepts, undoes the turn with one swipe and wins; the sponsor then sees the lost challenge in the history.
+        /// </summary>
+        [Fact]
+        public void ChallengeIsSeenAfterTheLoopUpdateAcceptedSolvedAndBothSeeTheResult()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord[] users = MakeFriends(game, "alice", "bob");
+                Func<bool> bobIn = () => { lock (game.Server.Sync) { return game.Server.State.LoginOrder.Contains(users[1].Id); } };
+                string accepter = game.Play("bob", Login("bob", "tap fight_collider", "run 2", "screen").Concat(Until(bobIn)).Concat(Until(() => false, 3))
+                    .Concat(Lazy(() => Assert.Equal(0, Sponsor(game, users[0], "mc_double_triangle", "A", 120))))
+                    .Concat(new[] { "run 21", "screen", "click rygrid_fight_accepter/button_fight_accept_cell", "run 2", "screen",
+                        "click button_accept_fight", "run 8", "click button_start", "run 1", "swipe a_son_base 40 0", "run 3", "screen" }));
+                string sponsor = game.Play("alice", Login("alice", "tap fight_collider", "run 2", "click button_fight_histroy", "run 1", "screen").ToArray());
+
+                Assert.Contains("view_fight/widget_no_fight_accepter/label_no_fight_accepter = 没有人向您发起对战", accepter);
+                Assert.Contains("widget_accept_red_point/label_fight_accept_num = 1", accepter);
+                Assert.Contains("button_fight_accept_cell/label_name_left = alice", accepter);
+                Assert.Contains("view_fight_dialog/label_desc = 接受该局对战，你将花费1智力", accepter);
+                Assert.Contains("view_fight_finish/label_fight_finish_title = 胜利", accepter);
+                Assert.Contains("获得奖励：1智力", accepter);
+                Assert.Contains("view_fight_finish/label_fighter_time = 01:00.00", accepter);
+                Assert.Contains("button_fight_histroy_cell/label_name_left = bob", sponsor);
+                Assert.Contains("button_fight_histroy_cell/label_fight_result = 你输了", sponsor);
+                lock (game.Server.Sync)
+                {
+                    DtoFightRecord record = game.Server.State.Fights.Single().Record;
+                    Assert.Equal(FightAcceptStatus.Completed, record.AcceptStatus);
+                    Assert.False(record.IsSucceed);
+                    Assert.InRange(record.AcceptSpendTime, 1, 6000);
+                    // each paid 2 stamina and 1 intellect; the winner took 1 back
+                    Assert.Equal(new[] { 58, 99, 58, 100 }, new[] { users[0].Stamina, users[0].Intellect, users[1].Stamina, users[1].Intellect });
+                }
+            }
+        }
+
+        /// <summary>
+        /// The costs are the puzzle's own (its DtoMcInfo), a sponsor short of stamina or intellect is refused without a record,
+        /// and a friend short of stamina cannot accept ("没有足够体力应战") but may refuse, which ends the challenge for both.
+        /// </summary>
+        [Fact]
+        public void ChallengesAreRefusedWhenShortAndARefusedChallengeLeavesTheAcceptTab()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord[] users = MakeFriends(game, "carol", "dave");
+                lock (game.Server.Sync)
+                {
+                    DtoMcInfo info = game.Server.State.McInfos.Single(i => i.McName == "mc_triple_triangle");
+                    info.FightStaminaExpend = 5;
+                    info.FightIntellectExpend = 3;
+                    users[0].Stamina = 4;
+                }
+                Assert.Equal(McErrorCode.Fight_StaminaNotEnough.Value, Sponsor(game, users[0], "mc_triple_triangle", "A", 120));
+                lock (game.Server.Sync)
+                {
+                    users[0].Stamina = 5;
+                    users[0].Intellect = 2;
+                }
+                Assert.Equal(McErrorCode.Fight_IntellectNotEnough.Value, Sponsor(game, users[0], "mc_triple_triangle", "A", 120));
+                lock (game.Server.Sync)
+                {
+                    Assert.Empty(game.Server.State.Fights);
+                    users[0].Intellect = 3;
+                }
+                Assert.Equal(0, Sponsor(game, users[0], "mc_triple_triangle", "A", 120));
+                lock (game.Server.Sync)
+                {
+                    Assert.Equal(new[] { 0, 0 }, new[] { users[0].Stamina, users[0].Intellect });
+                    users[1].Stamina = 4;
+                    users[1].StaminaTime = DateTime.Now;
+                    users[1].LevelScore = 100;
+                }
+                // the rank billboard's challenge button asks Fight_Enter first
+                string sponsor = game.Play("carol", Login("carol", "click button_puzzlers", "run 0.5", "click button_billboard", "run 2",
+                    "click button_rank_billboard", "run 2", "click rygrid_rank_billboard/button_rank_cell/button_fight", "run 0.2", "screen").ToArray());
+                Assert.Contains("label_float_tip = 体力不足无法发起对战", sponsor);
+
+                string output = game.Play("dave", Login("dave", "tap fight_collider", "run 2", "click rygrid_fight_accepter/button_fight_accept_cell", "run 2",
+                    "screen", "click button_accept_fight", "run 0.2", "screen", "run 1", "click button_refuse_fight", "run 1", "click view_dialog/button_ok", "run 2", "screen").ToArray());
+                Assert.Contains("view_fight_dialog/label_desc = 接受该局对战，你将花费3智力", output);
+                Assert.Contains("label_float_tip = 没有足够体力应战", output);
+                Assert.Contains("view_fight/widget_no_fight_accepter/label_no_fight_accepter = 没有人向您发起对战", output.Substring(output.LastIndexOf("[ui_root]")));
+                lock (game.Server.Sync)
+                {
+                    Assert.Equal(FightAcceptStatus.Refuse, game.Server.State.Fights.Single().Record.AcceptStatus);
+                    Assert.Equal(new[] { 4, 100 }, new[] { users[1].Stamina, users[1].Intellect });
+                }
+            }
+        }
+
+        /// <summary>The sponsor's client after solving: Fight_Sponsor with the scramble it played (one turn) and 60 s.</summary>
+        private static ushort Sponsor(GameSession game, UserRecord user, string mcName, string corner, int rotation)
+        {
+            var dto = new DtoFightSponsor
+            {
+                AccepterUN = "", McName = mcName, SponsorSpendTime = 6000, SponsorSpendStep = 1, SponsorPathList = "",
+                InitPathList = "{\"dtoPathOfMcs\":[{\"CornerName\":\"" + corner + "\",\"Rotation\":" + rotation + "}]}"
+            };
+            string token;
+            lock (game.Server.Sync)
+            {
+                dto.AccepterUN = game.Server.State.Find(user.Friends.Single()).NickName;
+                token = game.Server.State.NewSession(user);
+            }
+            var complex = new Dto_Complex { bodyMessage = McProtobufSerializer.Serialize(dto) };
+            byte[] req = RyNetModelEncoder.Instance.Encode(new HttpReq(0, McLogicCode.Fight_Sponsor.Value, McProtobufSerializer.Serialize(complex)));
+            return RyNetModelEncoder.Instance.GetResp(game.Server.Handle(req, token, out token)).ErrorCode;
+        }
+
+        /// <summary>Runs an action when the command sequence reaches it (the player has been handed the commands before it).</summary>
+        private static IEnumerable<string> Lazy(Action action)
+        {
+            action();
+            yield break;
         }
 
         private static T Socket<T>(GameSession game, Func<SocketServer, T> read)

@@ -62,6 +62,9 @@ namespace Mc.Tests
             return RyNetModelEncoder.Instance.GetResp(game.Server.Handle(req, token, out token)).ErrorCode;
         }
 
+        /// <summary>Cells of the bag's head grid: 1 default head, 2 blue head, 3 gold ring (same-named cells are addressed by their number).</summary>
+        private const string HeadCell = "view_bag/rygrid_head/button_headandring_cell#";
+
         private static readonly string[] BuyGold = { "click button_buy_gold_cell", "run 0.5", "click button_ok", "run 2", "screen", "click button_ok", "run 0.5" };
 
         [Fact]
@@ -158,7 +161,7 @@ namespace Mc.Tests
             using (var game = new GameSession())
             {
                 UserRecord user = User(game, "bag1");
-                string output = game.Play("phone", Login("bag1", "click button_backpack", "run 2", "screen", "click button_headandring_cell", "run 1", "screen",
+                string output = game.Play("phone", Login("bag1", "click button_backpack", "run 2", "screen", "click " + HeadCell + "2", "run 1", "screen",
                     "click button_action_cell", "run 2", "screen", "click button_action_cell", "run 0.2", "screen"));
 
                 Assert.Contains("label_head_name = 蓝色头像", output);
@@ -183,7 +186,7 @@ namespace Mc.Tests
                     u.Items.Add(new DtoItem { Id = 900, ItemID = 60000001, Count = 1, TimeLimit = "" });
                     u.OwnSkins.Add(new DtoOwnMcSkinItem { Id = 901, SkinID = 1, McName = "mc_double_triangle", isRealOwn = true, TimeLimitLine = "" });
                 });
-                string output = game.Play("phone", Login("bag2", "click button_backpack", "run 2", "click button_headandring_cell", "run 1", "click button_action_cell", "run 0.2", "screen",
+                string output = game.Play("phone", Login("bag2", "click button_backpack", "run 2", "click " + HeadCell + "2", "run 1", "click button_action_cell", "run 0.2", "screen",
                     "run 2", "click button_experience_card_cell", "run 1", "screen", "click button_action_cell", "run 2", "screen"));
 
                 Assert.Contains("label_item_name = 双三角皮肤体验卡", output);
@@ -193,6 +196,48 @@ namespace Mc.Tests
                 Assert.Equal(60, user.Gold);
                 Assert.Empty(user.OwnHeads);
                 Assert.Equal(McErrorCode.Item_SellNoItem.Value, Send(game, user, McLogicCode.Item_SellToSystem, "ItemID", "60000001"));
+            }
+        }
+
+        [Fact]
+        public void SkinIsBoughtAndUsedInThePreviewAndDressesThePuzzleInPlay()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord user = User(game, "bag4");
+                string output = game.Play("phone", Login("bag4", "click button_backpack", "run 2", "click view_bag/rygrid_skin/button_skin_cell#2", "run 3", "screen",
+                    "click view_item_show/rygrid_button/button_cell#1", "run 2", "click view_item_show/rygrid_button/button_cell#1", "run 2", "screen",
+                    "click view_item_dialog/rygrid_signup_bottom/button_action_cell#1", "run 6", "click button_max_level", "run 8", "screen"));
+
+                // 预览视图打开后才收到按钮信息：先"购买"，买下后"使用"，使用后跳关卡选择
+                Assert.Contains("view_item_show/label_desc = 购买需要花费：金币 100", output);
+                Assert.Contains("view_item_show/rygrid_button/button_cell/label = 使用", output);
+                Assert.Contains("button_action_cell/label = 挑战升级", output);
+                Assert.Equal(900, user.Gold);
+                Assert.Equal(201, user.CurrentSkins[3]);
+                // 三立方换上皮肤：目标图为皮肤的展示图
+                Assert.Contains("view_play_classic/button_target/texture_target = 201", output);
+                Assert.Equal(McErrorCode.Item_DontExit.Value, Send(game, user, McLogicCode.Item_UseInvisibleItem, "itemID", "999", "itemType", "McSkin", "mcId", "3"));
+                Assert.Equal(201, user.CurrentSkins[3]);
+            }
+        }
+
+        [Fact]
+        public void RingIsBoughtAndWornAndAnUnownedOrOwnedRingIsRefused()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord user = User(game, "bag5");
+                string output = game.Play("phone", Login("bag5", "click button_backpack", "run 2", "click " + HeadCell + "3", "run 1", "screen",
+                    "click button_action_cell", "run 2", "click button_action_cell", "run 0.3", "screen"));
+
+                Assert.Contains("label_title = 金色头像框", output);
+                Assert.Contains("label_float_tip = 成功更换头像框", output);
+                Assert.Equal("head_outside_gold", user.AvatarBox);
+                Assert.Equal(900, user.Gold);
+                Assert.Equal(McErrorCode.Item_OwnedHeadAlready.Value, Send(game, user, McLogicCode.Item_BuyInvisibleItem, "itemID", "30000001", "itemType", "HeadRing", "itemExtra", "head_outside_gold"));
+                Assert.Equal(McErrorCode.Item_DontExit.Value, Send(game, user, McLogicCode.Item_UseInvisibleItem, "itemID", "999", "itemType", "HeadRing"));
+                Assert.Equal(900, user.Gold);
             }
         }
 

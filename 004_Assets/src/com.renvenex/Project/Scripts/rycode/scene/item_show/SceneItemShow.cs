@@ -49,7 +49,7 @@ public class SceneItemShow : SceneFreeView
         RyEventData eventData = Data as RyEventData;
 
         info = eventData.Data as SceneItemShowInfo;
-        RyAssetRequest request = new RyAssetRequest(RyAssetType.Scene, info.LoadAssetName, info.AssetBundleName, LoadCallback);
+        RyAssetRequest request = new RyAssetRequest(RyAssetType.Scene, info.LoadAssetName, info.AssetBundleName, LoadCallback, false);
 
         EventModule.HandleEvent(RyEventCode.Asset_Load, null, this, request);
 
