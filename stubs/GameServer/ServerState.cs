@@ -223,6 +223,7 @@ namespace GameServer
             }
             Tips.TipsList.Add(Tip(1, "ALL", "点击三维场景中的建筑进入玩法", "Tap a building in the scene to play"));
             Tips.TipsList.Add(Tip(2, "ViewMain", "每天签到可以领取奖励", "Check in every day for a reward"));
+            Tips.TipsList.Add(Tip(3, "ALL", "左右切换可以看到更多魔方", "Go left or right for more puzzles"));
             Notices.Add(Notice(1, "春季活动", "Spring event", "notice_spring_chn.png=notice_spring_eng.png", 2));
             Notices.Add(Notice(2, "新魔方上线", "New puzzles", "notice_new_mc_chn.png=notice_new_mc_eng.png", 1));
             ExchangeRecords.Add(new DtoExchangeRecord { Id = 1, SourceCount = 10, TargetCount = 100, ExchangeType = ExchangeType.IntellectToGold.ToString() });

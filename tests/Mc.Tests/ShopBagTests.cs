@@ -217,6 +217,10 @@ namespace Mc.Tests
                 Assert.Equal(201, user.CurrentSkins[3]);
                 // 三立方换上皮肤：目标图为皮肤的展示图
                 Assert.Contains("view_play_classic/button_target/texture_target = 201", output);
+                // 另一台手机登录：当前皮肤随进入游戏下发，三立方仍穿着它
+                string other = game.Play("phone2", Login("bag4", "click button_backpack", "run 2", "click view_bag/rygrid_mc/button_mc_cell#3", "run 3",
+                    "click view_item_show/rygrid_button/button_cell#1", "run 6", "click button_max_level", "run 8", "screen"));
+                Assert.Contains("view_play_classic/button_target/texture_target = 201", other);
                 Assert.Equal(McErrorCode.Item_DontExit.Value, Send(game, user, McLogicCode.Item_UseInvisibleItem, "itemID", "999", "itemType", "McSkin", "mcId", "3"));
                 Assert.Equal(201, user.CurrentSkins[3]);
             }

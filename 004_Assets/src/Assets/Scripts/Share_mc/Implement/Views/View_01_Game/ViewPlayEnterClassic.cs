@@ -335,7 +335,7 @@ namespace Implement
         {
             if (mcRotateManager.IsAllowHelp())
             {
-                if (MonoLooplabel != null) MonoLooplabel.Stop();
+                MonoLooplabel.Stop();
                 SendHelpProtocol();
                 ScenePyraminx.Instance.IsAllowFreeView = true;
             }
