@@ -46,9 +46,11 @@ namespace Mc.Tests
             Directory.CreateDirectory(Path.Combine(root, "t"));
             File.WriteAllText(Path.Combine(root, "t", "detail.txt"),
                 "1=mc_double_triangle=双三角=2=20=NULL=NULL=1\r\n\r\n11=mc_pocket_cube=口袋立方=4=30=NULL=NULL=12\r\n");
+            string resources = UnityEngine.Resources.RootPath;   // the puzzle engine's game reads its Resources in this process too
             UnityEngine.Resources.RootPath = root;
 
             List<LD_McDetailTable> rows = new LD_McDetailTable().Init("t/detail");
+            UnityEngine.Resources.RootPath = resources;
 
             Assert.Equal(new[] { 1, 11 }, rows.Select(r => r.id));
             LD_McDetailTable pocket = rows[1];

@@ -2,6 +2,7 @@ using static Com.Dorvilio.Model.McProtobufMessage;
 using UnityEngine;
 using Rycommon;
 using Rycommon.Event;
+using Velmelor.Enum;
 using Velmelor.Extend;
 using Velmelor.Il8n;
 using Velmelor.Timer;
@@ -132,7 +133,7 @@ public class MonoLoopTipsLabel : MonoBehaviour, IRyRecycle
         {
             ShowTimer = timer;
             timer.Start();
-        }, OnShowEnd, SHOW_TIME);
+        }, OnShowEnd, SHOW_TIME, 0, RyTimerType.ONCE);
         this.ExIssueEvent(RyEventCode.Timer_Create, info);
     }
 
@@ -144,7 +145,7 @@ public class MonoLoopTipsLabel : MonoBehaviour, IRyRecycle
         {
             WaitTimer = timer;
             timer.Start();
-        }, OnWaitEnd, WAIT_TIME);
+        }, OnWaitEnd, WAIT_TIME, 0, RyTimerType.ONCE);
         this.ExIssueEvent(RyEventCode.Timer_Create, info);
     }
 

@@ -245,6 +245,7 @@ namespace Implement
 
         protected override void InitData()
         {
+            mcLevelManager = RyAbsFrame.GetRyManager<McLevelManager>();
             RyEventData data = this.Data as RyEventData;
             if (data != null)
             {
