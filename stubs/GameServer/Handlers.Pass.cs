@@ -69,7 +69,10 @@ namespace GameServer
                 c.Pair("intellectAward", level % 5 == 0 ? 1 : 0).Pair("goldAward", 10 + 2 * level).Pair("expAward", 5 + level)
                     .Pair("levelAward", dare ? 10 * level : 0).Pair("residueGoldCount", left).Pair("residueIntellectCount", left)
                     .Pair("residueExpCount", left).Pair("residueScoreCount", left);
-                if (c.Str("playerMode") != null)
+                // 匹配挑战（ViewMcSelect）以 leftAward / residueleftCount 读取金币奖励及其剩余次数
+                c.Pair("leftAward", 10 + 2 * level).Pair("residueleftCount", left);
+                // 新手引导（主界面引导未完成）进入第一关时，引导按 DtoEnterDare 读取
+                if (dare || c.Str("playerMode") != null || c.User.GuideMain == "false")
                 {
                     c.Ok(new DtoEnterDare { UserExtend = c.State.Extend(c.User), DareAward = new DtoDareAward { SpendTime = 60 * level, SpendStep = 20 + 5 * level } });
                 }
@@ -98,7 +101,7 @@ namespace GameServer
                 }
                 PassLevel(c, pass.McName, pass.LevelIndex, true, pass.SpendTime, pass.SpendStep, false);
             });
-            On(McLogicCode.Pass_BuySpendTime, c => Spend(c, 50, McErrorCode.Pass_BuySpendTimeNotEnough));
+            On(McLogicCode.Pass_BuySpendTime, c => Spend(c, 100, McErrorCode.Pass_BuySpendTimeNotEnough));
             On(McLogicCode.Pass_BuySpendStep, c => Spend(c, 50, McErrorCode.Pass_BuySpendStepNotEnough));
             On(McLogicCode.Pass_BuyArchiveSlot, c =>
             {

@@ -50,7 +50,12 @@ namespace GameServer
             On(McLogicCode.CustomFormula_ExtraClassicSubmitByAdmin, c => c.Fail(McErrorCode.SystemMail_NotAdmin));
             On(McLogicCode.CustomFormula_QueryByAdmin, c => c.Fail(McErrorCode.SystemMail_NotAdmin));
             On(McLogicCode.CustomFormula_ChangeStatusByAdmin, c => c.Fail(McErrorCode.SystemMail_NotAdmin));
-            On(McLogicCode.CustomFormula_ExtraClassicQuery, c => c.Ok(new Dto_ExtraClassicFormulaList()));
+            On(McLogicCode.CustomFormula_ExtraClassicQuery, c =>
+            {
+                List<Dto_ExtraClassicFormula> extra;
+                c.State.ExtraClassicFormulas.TryGetValue(c.Str("McName") + "_" + c.Int("LevelIndex"), out extra);
+                c.Ok(new Dto_ExtraClassicFormulaList { FormulaList = { extra ?? new List<Dto_ExtraClassicFormula>() } });
+            });
             On(McLogicCode.CustomFormula_Query, c => c.Ok(FormulaQuery(c.State, c.User, c.Str("McName") ?? "")));
             On(McLogicCode.CustomFormula_ChangeOpen, c => MyFormula(c, f => f.FormulaRecord.FormulaRecord.isOpen = c.Bool("IsOpen")));
             On(McLogicCode.CustomFormula_ChangeStatus, c => MyFormula(c, f => f.FormulaRecord.Status = c.Int("Status")));

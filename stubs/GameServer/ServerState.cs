@@ -127,6 +127,8 @@ namespace GameServer
         public readonly List<FightRecord> Fights = new List<FightRecord>();
         public readonly List<DtoCustomFormula> Formulas = new List<DtoCustomFormula>();
         public readonly List<DtoSystemFormula> SystemFormulas = new List<DtoSystemFormula>();
+        /// <summary>"McName_LevelIndex" -> 经典关卡附加公式（关卡目标页与"点我参考公式"提示）</summary>
+        public readonly Dictionary<string, List<Dto_ExtraClassicFormula>> ExtraClassicFormulas = new Dictionary<string, List<Dto_ExtraClassicFormula>>();
         public readonly Dictionary<int, HashSet<int>> FormulaGoodMarks = new Dictionary<int, HashSet<int>>();
         public readonly List<DtoActivityInfo> Activities = new List<DtoActivityInfo>();
         public readonly List<DtoExchangeRecord> ExchangeRecords = new List<DtoExchangeRecord>();

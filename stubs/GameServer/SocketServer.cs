@@ -43,6 +43,9 @@ namespace GameServer
         /// <summary>当前房间（持有 McServer.Sync 时读取）</summary>
         public IEnumerable<DtoFightRoom> Rooms { get { return rooms.Values.Select(r => r.Dto); } }
 
+        /// <summary>已连上对战socket的用户（持有 McServer.Sync 时读取）</summary>
+        public IEnumerable<int> Connected { get { return conns.Where(c => c.User != null).Select(c => c.User.Id).ToList(); } }
+
         /// <summary>房间里已载入打乱、发来 FightReadyed 的用户</summary>
         public IEnumerable<int> FightReadied(int roomId)
         {

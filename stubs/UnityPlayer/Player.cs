@@ -83,9 +83,9 @@ namespace UnityPlayer
                     EasyTouchHost.Tap(tapped, ScreenPoint(tapped));
                     break;
                 case "swipe":
-                    GameObject swiped = Require(arg);
+                    GameObject swiped = arg == "-" ? null : Require(arg);   // "-": a swipe on empty space, from the screen's corner
                     string[] delta = rest.Split(' ');
-                    EasyTouchHost.Swipe(swiped, ScreenPoint(swiped), new Vector2(
+                    EasyTouchHost.Swipe(swiped, swiped == null ? Vector2.zero : ScreenPoint(swiped), new Vector2(
                         float.Parse(delta[0], CultureInfo.InvariantCulture), float.Parse(delta[1], CultureInfo.InvariantCulture)));
                     break;
                 case "screen":

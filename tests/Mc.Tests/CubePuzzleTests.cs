@@ -31,7 +31,7 @@ namespace Mc.Tests
 
             // the faces nearest the camera, the way a finger meets them, until one swipe turns a layer
             var front = game.Call(() => mc.McRoot.GetComponentsInChildren<BoxCollider>().OrderBy(c => c.transform.position.z)
-                .Select(c => c.transform.parent.name + "/" + c.name).Take(6).ToList());
+                .Select(c => c.transform.parent.name + "/" + c.name).Take(12).ToList());
             foreach (string swipe in front.SelectMany(face => new[] { face + " 60 0", face + " 0 60" }))
             {
                 game.Execute("swipe " + swipe, "run 2");

@@ -4,9 +4,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 using Com.Dorvilio.Model;
+using Dorvilio.Socket;
 using Rycommon.Net;
 using Share_mc;
 using Share_mc.Protocol;
@@ -73,19 +75,74 @@ namespace Mc.Tests
                 UserRecord[] users = MakeFriends(game, "host", "guest");
                 Func<DtoFightRoom> room = () => Socket(game, s => s.Rooms.FirstOrDefault());
                 Func<int> readied = () => Socket(game, s => s.Rooms.Sum(r => s.FightReadied(r.RoomId).Count()));
-                Task<string> host = Task.Run(() => game.Play("host", Login("host").Concat(Until(() => false, 2)).Concat(new[] { "screen", "click button_room_list" }).Concat(Until(() => false, 1)).Concat(new[] { "click button_creat_room" })
+                Task<string> host = Task.Run(() => game.Play("host", Login("host").Concat(Until(() => Socket(game, s => s.Connected.Count()) == 1)).Concat(Until(() => false, 1)).Concat(new[] { "screen", "click button_room_list" }).Concat(Until(() => false, 1)).Concat(new[] { "click button_creat_room" })
                     .Concat(Until(() => room() != null)).Concat(new[] { "run 1", "screen" })
                     .Concat(Until(() => room().ReadyedUserIdList.Contains(users[1].Id))).Concat(new[] { "run 1", "screen", "click button_start" })
                     .Concat(Until(() => readied() == 2)).Concat(Until(() => false, 5)).Concat(new[] { "screen" })));
-                string guest = game.Play("guest", Until(() => room() != null).Concat(Login("guest")).Concat(Until(() => false, 2)).Concat(new[] { "click button_room_list" })
+                string guest = game.Play("guest", Until(() => room() != null).Concat(Login("guest")).Concat(Until(() => Socket(game, s => s.Connected.Count()) == 2)).Concat(Until(() => false, 1)).Concat(new[] { "click button_room_list" })
                     .Concat(Until(() => false, 1)).Concat(new[] { "click rygrid_room_list/button_room_cell" })
                     .Concat(Until(() => room().Right.Count == 1)).Concat(Until(() => false, 1)).Concat(new[] { "screen", "click button_ready" })
                     .Concat(Until(() => readied() == 2)).Concat(Until(() => false, 5)).Concat(new[] { "screen" }));
                 Assert.Contains("rygrid_room_list/button_room_cell/label_room_name = host", guest);
                 Assert.Contains("view_fight_room/rygrid_fighter/button_fighter_cell/label_fighter_name = guest", guest);
+                // the host's room, drawn empty when created, is redrawn with the guest who entered
+                Assert.Contains("view_fight_room/rygrid_fighter/button_fighter_cell/label_fighter_name = guest", host.Result);
                 Assert.Contains("view_socket_fight_mc_playing/label_time", host.Result);
                 Assert.Contains("view_socket_fight_mc_playing/label_time", guest);
                 Assert.DoesNotContain("Exception", host.Result + guest);
+            }
+        }
+
+        /// <summary>
+        /// In a started room one player solves the shared scramble with swipes; the room's other player, still playing, is told who
+        /// finished and in what time, after seeing each of that player's turns. The host is a second client here speaking the
+        /// socket as the host's client does, so that the scramble it submits is a known single turn of tip A.
+        /// </summary>
+        [Fact]
+        public void OnePlayerSolvesTheSharedScrambleAndTheOtherPlayerSeesTheTurnsAndTheFinish()
+        {
+            using (var game = new GameSession())
+            {
+                string config = Path.Combine(game.ResourcesPath, "LocalData", "Txt", "U3dRuntimeConfig.txt");
+                File.WriteAllText(config, File.ReadAllText(config).Replace("bool_IsLauncherSocket=False", "bool_IsLauncherSocket=True"));
+                UserRecord[] users = MakeFriends(game, "host", "solver", "watcher");
+                lock (game.Server.Sync)
+                {
+                    game.Server.State.NewSession(users[0]);
+                }
+                using (var host = new SocketClient(game.Server.SocketPort))
+                {
+                    host.Send(McLogicCode.RuntimeFight_CreateRoom, null);
+                    Func<DtoFightRoom> room = () => Socket(game, s => s.Rooms.FirstOrDefault());
+                    Task hostSide = Task.Run(() =>
+                    {
+                        Wait(() => room() != null && room().Right.Count == 2 && room().Right.All(u => room().ReadyedUserIdList.Contains(u.Id)));
+                        host.Send(McLogicCode.RuntimeFight_StartFightByHost, new DtoHostSelectStart { RoomId = room().RoomId });
+                        host.Send(McLogicCode.RuntimeFight_SubmitInitPath, new DtoSubmitMcInitRandom
+                            { RoomId = room().RoomId, PathList = { new DtoPathOfMc { CornerName = "A", Rotation = 120 } } });
+                        Wait(() => Socket(game, s => s.FightReadied(room().RoomId).Count() == 2));
+                        host.Send(McLogicCode.RuntimeFight_FightReadyed, new DtoFightReadyde { RoomId = room().RoomId });
+                    });
+                    Func<bool> fighting = () => host.Received(McLogicCode.RuntimeFight_FightStart).Any();
+                    Func<bool> over = () => host.Received(McLogicCode.RuntimeFight_FightOver).Any();
+                    Func<string, int, IEnumerable<string>> enter = (name, before) => Until(() => room() != null && room().Right.Count == before)
+                        .Concat(Login(name)).Concat(Until(() => Socket(game, s => s.Connected.Count()) == before + 2)).Concat(Until(() => false, 1))
+                        .Concat(new[] { "click button_room_list" }).Concat(Until(() => false, 1))
+                        .Concat(new[] { "click rygrid_room_list/button_room_cell" }).Concat(Until(() => room().Right.Count == before + 1)).Concat(Until(() => false, 1))
+                        .Concat(new[] { "click button_ready" }).Concat(Until(fighting)).Concat(Until(() => false, 1));
+                    Task<string> watcher = Task.Run(() => game.Play("watcher", enter("watcher", 1).Concat(Until(over)).Concat(Until(() => false, 1)).Concat(new[] { "screen" })));
+                    string solver = game.Play("solver", enter("solver", 0).Concat(new[] { "swipe a_son_base 40 0", "run 1", "swipe a_son_base 40 0", "run 1", "screen" })
+                        .Concat(Until(over)));
+                    hostSide.Wait();
+                    // the tip turned twice more by 120 is back home: the puzzle is finished at the second swipe
+                    const string finished = "view_dialog/label_message = 恭喜完成魔方，用时";
+                    Assert.Contains(finished, solver);
+                    string time = solver.Substring(solver.IndexOf(finished) + finished.Length, 8);
+                    string turn = string.Format("玩家{0}对魔方进行了A转动120度的操作", users[1].Id);
+                    Assert.Equal(2, watcher.Result.Split('\n').Count(line => line.Trim() == turn));
+                    Assert.Contains(string.Format("挑战者 solver (ID:{0}) 完成了魔方，用时:{1}", users[1].Id, time), watcher.Result);
+                    Assert.Equal(users[1].Id, McProtobufSerializer.DeSerialize<DtoHasUserCompletedMc>(host.Received(McLogicCode.RuntimeFight_FightOver).Single().MessageBytes).UserId);
+                }
             }
         }
 
@@ -200,6 +257,78 @@ namespace Mc.Tests
             var complex = new Dto_Complex { bodyMessage = McProtobufSerializer.Serialize(dto) };
             byte[] req = RyNetModelEncoder.Instance.Encode(new HttpReq(0, McLogicCode.Fight_Sponsor.Value, McProtobufSerializer.Serialize(complex)));
             return RyNetModelEncoder.Instance.GetResp(game.Server.Handle(req, token, out token)).ErrorCode;
+        }
+
+        /// <summary>Waits in real time until the condition holds (at most 60 s).</summary>
+        private static void Wait(Func<bool> condition)
+        {
+            for (int i = 0; i < 600 && !condition(); i++)
+            {
+                Thread.Sleep(100);
+            }
+        }
+
+        /// <summary>A fight-socket client: sends as the game's socket module sends and keeps every frame it is sent.</summary>
+        private sealed class SocketClient : IDisposable
+        {
+            private readonly TcpClient client;
+            private readonly List<SocketModel> received = new List<SocketModel>();
+
+            public SocketClient(int port)
+            {
+                client = new TcpClient("127.0.0.1", port);
+                Task.Run(() =>
+                {
+                    var cache = new List<byte>();
+                    var buffer = new byte[1024];
+                    int count;
+                    while ((count = Read(buffer)) > 0)
+                    {
+                        cache.AddRange(buffer.Take(count));
+                        for (SocketModel model; (model = SocketModelEncoder.Decode(ref cache)) != null;)
+                        {
+                            lock (received)
+                            {
+                                received.Add(model);
+                            }
+                        }
+                    }
+                });
+            }
+
+            public List<SocketModel> All
+            {
+                get { lock (received) { return received.ToList(); } }
+            }
+
+            public IEnumerable<SocketModel> Received(McLogicCode code)
+            {
+                return All.Where(m => m.LogicCode == code.Value);
+            }
+
+            public void Send(McLogicCode code, object body)
+            {
+                byte[] frame = SocketModelEncoder.Encode(new SocketModel(McModuleCode.RuntimeFightPrepare.Value, 0, code.Value, 0,
+                    body == null ? null : McProtobufSerializer.Serialize(body)));
+                client.GetStream().Write(frame, 0, frame.Length);
+            }
+
+            private int Read(byte[] buffer)
+            {
+                try
+                {
+                    return client.GetStream().Read(buffer, 0, buffer.Length);
+                }
+                catch (Exception)
+                {
+                    return 0;
+                }
+            }
+
+            public void Dispose()
+            {
+                client.Close();
+            }
         }
 
         /// <summary>Runs an action when the command sequence reaches it (the player has been handed the commands before it).</summary>

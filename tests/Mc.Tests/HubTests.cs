@@ -188,6 +188,39 @@ namespace Mc.Tests
             }
         }
 
+        /// <summary>
+        /// The main guide's own play: its first level of the double triangle is entered, the corner it points at is turned with a swipe,
+        /// the puzzle is turned round by a swipe beside it, help solves it, restart scrambles it, and and leaving it for the main screen tells the server the guide is done.
+        /// </summary>
+        [Fact]
+        public void MainGuidePlaysTheDoubleTriangleThroughTurnHelpAndRestart()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord user = MakeUser(game, "hub6");
+                lock (game.Server.Sync)
+                {
+                    user.GuideMain = "false";
+                    user.IsGetGuideAward = false;
+                }
+                string output = game.Play("phone", Login("hub6",
+                    "click button_next_guide", "run 0.5", "click button_main_second_guide", "run 0.5", "click button_main_third_guide", "run 0.5",
+                    "click button_main_forth_guide", "run 0.5", "click button_click_enter_dare_guide", "run 3", "click button_click_select_mc_guide", "run 3",
+                    "click button_click_select_level_guide", "run 8", "click button_click_start_play_guide", "run 3", "swipe c_son_base 40 0", "run 3", "screen",
+                    "swipe - 200 100", "run 3", "click button_click_help_guide", "run 8", "screen", "click button_click_restart_guide", "run 8", "screen",
+                    "click button_backto_main_guide", "run 4"));
+                Assert.Contains("view_play_classic/label_steps_num = 1", output);
+                Assert.Contains("view_guide/widget_enter_blank_rotate/label_blank_rotate_tip", output);
+                Assert.Contains("view_guide/widget_click_restart/button_click_restart_guide", output);
+                Assert.Contains("view_guide/widget_main_over/label_over_title = 恭喜完成新手指引", output);
+                lock (game.Server.Sync)
+                {
+                    Assert.Equal("true", user.GuideMain);
+                    Assert.True(user.IsGetGuideAward);
+                }
+            }
+        }
+
         [Fact]
         public void NoticesPopUpAfterLoginAndTheRuntimeNoticeScrollsOnTheBar()
         {

@@ -120,13 +120,14 @@ namespace Mc.Tests
                 }
                 RyAbsFrame.StaticIssueEvent(EventCode.Scene_EnterPlay, new McLevelDataInfo(mcName, PassLevelType.Classisc, level));
                 player.Execute("run 8");
-                if (Player.Find("view_play_target/button_return") != null)
-                {
-                    player.Execute("click view_play_target/button_return");
-                }
                 Func<string> places = () => string.Join(";", McRotateManager.Instance.McRotateDictionary.Values.Select(c => c.Corner.transform.position));
-                for (string was = null; was != places();)
+                for (string was = null; was != places() || Player.Find("view_play_target/button_return") != null;)
                 {
+                    // the level's target opens once its data has come, and no turn is taken while it is open
+                    if (Player.Find("view_play_target/button_return") != null)
+                    {
+                        player.Execute("click view_play_target/button_return");
+                    }
                     was = places();
                     player.Execute("run 0.5");
                 }

@@ -63,6 +63,7 @@ namespace Implement.Mc.AbsBaseClass
         {
             var path = RyAbsFrame.GetRyData<ExtraData>().GetData<List<DtoPathOfMc>>(SOCKET_INIT_PATH);      //这是根据接受到的PATH计算出来的序列，
             InitPath_list = path;
+            path.ForEach(p => { AddRotationByName(p); irRotateCorner.CheckIfOtherRember(p); });   // 打乱计入转动记录，同经典关卡的初始打乱
             CurrentSocketFightRoom = RyAbsFrame.GetRyData<ExtraData>().GetData<DtoFightRoom>("SOCKET_CURRENT_SELECT_ROOM");
             userExtend = RyAbsFrame.GetRyData<AbsUserData>().DtoUserExtend;
             if (CurrentSocketFightRoom.Left.Id == userExtend.Id)         //主控方和客户端进行不同的创建管理

@@ -128,7 +128,7 @@ namespace Implement
 		{
 			LoopCount++;
 			bool isNotice = !(LoopCount%3 == 0);
-			RyAbsProtocol.Init(McLogicCode.Loop_Update).Reset().AppendData("isUserNotice", isNotice)
+			RyAbsProtocol.Init(McLogicCode.Loop_Update).Reset(true).AppendData("isUserNotice", isNotice)
 				.SendProtocol(p =>
 				   {
 				       p.ErrorCode.Swith(p).Case(((RyUshortEnum) RyErrorCode.Common_Success).Value, s =>

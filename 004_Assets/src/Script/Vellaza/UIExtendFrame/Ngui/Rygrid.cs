@@ -119,6 +119,14 @@ namespace Velmelor.UIExtendFrame.Ngui
             return cellList;
         }
 
+        /// <summary>
+        /// 预制体中未激活的子节点即模板：载入时取出，视图按子节点清空列表时不会毁掉模板
+        /// </summary>
+        private void Awake()
+        {
+            GetChildList().FindAll(child => !child.gameObject.activeSelf).ForEach(child => GetTemplate(child.name));
+        }
+
         private GameObject GetTemplate(string templateName)
         {
             GameObject template;

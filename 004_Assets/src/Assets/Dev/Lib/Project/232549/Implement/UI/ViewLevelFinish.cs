@@ -246,6 +246,7 @@ namespace Implement
         protected override void InitData()
         {
             mcLevelManager = RyAbsFrame.GetRyManager<McLevelManager>();
+            ShowWidgetStack = new Stack<UIWidget>();
             RyEventData data = this.Data as RyEventData;
             if (data != null)
             {

@@ -1,0 +1,144 @@
+extern alias server;
+
+using System.Linq;
+using Implement;
+using Implement.Mc.AbsBaseClass;
+using Rycommon.Event;
+using server::GameServer;
+using UnityEngine;
+using Velmelor.Frame;
+using Xunit;
+
+namespace Mc.Tests
+{
+    /// <summary>
+    /// Archives (J12): the free-play level of a puzzle is saved into a slot from the play view (ViewSaveSlot) and loaded back
+    /// from the level view's slot list (ViewLoadSlot); slots beyond the free ones are bought with gold.
+    /// </summary>
+    [Collection("Frame")]
+    public class ArchiveTests
+    {
+        private const string Cell = "rygrid_load_slot/button_load_slot_cell#";
+
+        /// <summary>An account made on the server beforehand logs in and opens the double triangle's level view.</summary>
+        private static string[] ToLevels(string name, params string[] then)
+        {
+            return new[]
+            {
+                "run 6", "click button_own", "run 1", "click button_exit_guide", "run 0.5", "input input_user_name " + name,
+                "input input_user_password pass123", "click button_login", "run 6", "tap cube_classic", "run 3",
+                "tap mc_double_triangle_ice_level_select", "run 3"
+            }.Concat(then).ToArray();
+        }
+
+        private static UserRecord MakeUser(GameSession game, string name, int gold)
+        {
+            lock (game.Server.Sync)
+            {
+                UserRecord user = game.Server.State.CreateUser(name, "pass123", null);
+                user.LastCheckInYear = System.DateTime.Now.Year;
+                user.LastCheckInDay = System.DateTime.Now.DayOfYear;
+                user.Stamina = 60;
+                user.Gold = gold;
+                return user;
+            }
+        }
+
+        [Fact]
+        public void AGameSavedInASlotAsksBeforeOverwritingAndIsLoadedBackWithItsStepsAndTime()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord user = MakeUser(game, "arc1", 50);
+                string output = game.Play("phone", ToLevels("arc1", "click button_max_level", "run 5", "click view_play_target/button_return", "run 2",
+                    "swipe a_son_base 40 0", "run 1", "swipe a_son_base 40 0", "run 1", "click button_save_slot", "run 2", "click " + Cell + "1", "run 1", "screen",
+                    "click button_ok", "run 1", "click " + Cell + "1", "run 1", "screen", "click button_ok", "run 1", "click button_ok", "run 1",
+                    "click view_load_slot/widget_root", "run 1", "screen"));
+                Assert.Contains("view_dialog/label_message = 存档已保存", output);
+                Assert.Contains("view_dialog/label_message = 是否覆盖存档", output);
+                Assert.DoesNotContain("view_load_slot", output.Substring(output.LastIndexOf("[ui_root]")));   // a tap beside the slots closes them
+                int costTime;
+                lock (game.Server.Sync)
+                {
+                    var archive = user.Archives["mc_double_triangle"].Single();
+                    Assert.Equal(0, archive.SlotIndex);
+                    Assert.Equal(2, archive.Step);
+                    Assert.True(archive.PathList.Count > 2);   // the scramble, then the two turns
+                    costTime = archive.CostTime;
+                }
+
+                output = game.Play("pad", ToLevels("arc1", "click button_load_slot", "run 3", "screen", "click " + Cell + "1", "run 6", "screen"));
+                Assert.Contains("button_load_slot_cell/widget_slot/label_steps = 2", output);
+                Assert.Contains("view_play_classic/label_steps_num = 2", output);
+                Assert.Contains("view_play_classic/label_time_num = " + McUsing.ChangeToStringTime(costTime), output);
+                Assert.Contains("读档", output);
+            }
+        }
+
+        [Fact]
+        public void ASlotIsBoughtForAHundredGoldAndRefusedWhenShort()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord user = MakeUser(game, "arc2", 50);
+                string[] buy = { "click button_max_level", "run 5", "click view_play_target/button_return", "run 2", "click button_save_slot", "run 2",
+                    "click " + Cell + "4", "run 1", "screen", "click button_ok", "run 1", "screen" };
+                string output = game.Play("phone", ToLevels("arc2", buy));
+                Assert.Contains("view_dialog/label_message = 是否花费100金币购买存档槽", output);
+                Assert.Contains("view_dialog/label_message = 金币不足", output);
+                lock (game.Server.Sync)
+                {
+                    Assert.Empty(user.ArchiveSlots);
+                    user.Gold = 150;
+                }
+
+                output = game.Play("pad", ToLevels("arc2", buy));
+                Assert.Contains(Cell.Split('#')[0] + "/widget_slot/label_slot_index = 4", output);
+                lock (game.Server.Sync)
+                {
+                    Assert.Equal(4, user.ArchiveSlots["mc_double_triangle"]);
+                    Assert.Equal(50, user.Gold);
+                }
+            }
+        }
+
+        /// <summary>The cube loaded from a slot stands as it stood when it was saved (live puzzle in-process).</summary>
+        [Fact]
+        public void ALoadedSlotRestoresTheSavedCube()
+        {
+            var game = PuzzleEngine.Instance;
+            int max = game.Call(() => RyAbsFrame.GetRyData<StaticClassicLevelData>().GetMaxLevelIndex("mc_double_triangle"));
+            game.Enter("mc_double_triangle", max);
+            game.Swipe("a_son_base", 40, 0, "A", 2);
+            Vector3[] saved = game.Call(Snap);
+            int played = game.Call(() => McRotateManager.Instance.PathOfPlay_list.Count);
+            Assert.True(played > 0);
+            game.Call(() =>
+            {
+                McLevelManager.Instance.currentMcName = "mc_double_triangle";   // as the level view's scene sets it
+                RyAbsFrame.StaticIssueEvent(EventCode.View_OpenSavedSlot);      // what the play view's save button issues
+                return 0;
+            });
+            game.Execute("run 2", "click " + Cell + "1", "run 2", "click view_dialog/button_ok", "run 1", "click view_load_slot/widget_root", "run 1");
+
+            game.Call(() =>
+            {
+                RyAbsFrame.StaticIssueEvent(RyEventCode.Scene_Close, ScenePyraminx.Instance);
+                McLevelManager.Instance.SelectMaxLevel("mc_double_triangle");   // the level view's free-play button
+                return 0;
+            });
+            game.Execute("run 2", "click view_dialog/button_ok", "run 8");   // "发现1个存档，是否读取?" -> 读取
+            Assert.True(game.Call(() => McLevelManager.Instance.isLevelLoad));
+            Assert.Equal(played, game.Call(() => McRotateManager.Instance.PathOfPlay_list.Count));
+            Vector3[] loaded = game.Call(Snap);
+            Assert.True(saved.Zip(loaded, Vector3.Distance).All(d => d < 0.5f));
+        }
+
+        /// <summary>Every part's place and the ends of its up and forward axes.</summary>
+        private static Vector3[] Snap()
+        {
+            return McRotateManager.Instance.McRotateDictionary.Values.OrderBy(c => c.Corner.name).Select(c => c.Corner.transform)
+                .SelectMany(t => new[] { t.position, t.position + t.up * 10, t.position + t.forward * 10 }).ToArray();
+        }
+    }
+}
