@@ -65,6 +65,48 @@ namespace Mc.Tests
             }
         }
 
+        /// <summary>
+        /// The sponsor's own part, played in this process where the scramble can be read: a friend and a puzzle are picked in the fight
+        /// view, the scramble is undone with swipes, and the solved challenge reaches the server with its scramble and steps for one intellect.
+        /// </summary>
+        [Fact]
+        public void TheSponsorSolvesTheChallengePuzzleAndTheChallengeReachesTheServer()
+        {
+            var game = PuzzleEngine.Instance;
+            UserRecord sponsor;
+            lock (game.Session.Server.Sync)
+            {
+                sponsor = game.Session.Server.State.FindByName("triangles");
+                UserRecord friend = game.Session.Server.State.CreateUser("carol", "pass123", null);
+                sponsor.Friends.Add(friend.Id);
+                friend.Friends.Add(sponsor.Id);
+                sponsor.Intellect = 10;
+            }
+            game.LeavePlay();
+            game.Call(() =>
+            {
+                Velmelor.Frame.RyAbsFrame.StaticIssueEvent(EventCode.Scene_EnterMain, null);
+                return 0;
+            });
+            // the loop update brings the new friend
+            game.Execute("run 22", "tap fight_collider", "run 2", "click rygrid_friend/button_friend_cell", "run 0.5", "click rygrid_mc/button_mc_cell", "run 6",
+                "click view_play_target_fight/button_return", "run 3", "click button_start", "run 1");
+            game.Reverse(c => c.ToLower() + "_son_base", null);
+            game.Execute("run 3");
+
+            Assert.Equal("等待应战", game.Call(() => UnityPlayer.Player.Find("view_fight_sponsor/label_fight_sponsor_title").GetComponent<UILabel>().text));
+            int steps = game.Call(() => Implement.Mc.AbsBaseClass.McRotateManager.Instance.PathOfPlay_list.Count);
+            lock (game.Session.Server.Sync)
+            {
+                DtoFightSponsor challenge = game.Session.Server.State.Fights.Single().Sponsor;
+                Assert.Equal("mc_double_triangle", challenge.McName);
+                Assert.NotEmpty(challenge.InitPathList);
+                Assert.Equal(steps, challenge.SponsorSpendStep);
+                Assert.Equal(9, sponsor.Intellect);
+            }
+            game.Execute("click view_fight_sponsor/button_ensure", "run 2");
+        }
+
         [Fact]
         public void RealTimeRoomIsCreatedEnteredReadiedAndStartedWithOneScrambleForBoth()
         {

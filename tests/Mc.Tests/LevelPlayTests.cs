@@ -169,19 +169,6 @@ namespace Mc.Tests
         /// </summary>
         private static void Enter(PuzzleEngine game)
         {
-            game.Execute("run 3");
-            game.Call(() =>
-            {
-                if (Player.Find("view_level_finish") != null)
-                {
-                    RyAbsFrame.StaticIssueEvent(EventCode.View_LevelFinishReturn, ViewLevelFinish.Instance);
-                }
-                if (Player.Find("view_play_classic") != null)
-                {
-                    RyAbsFrame.StaticIssueEvent(EventCode.View_PlayClassicReturn, ViewPlayClassic.Instance);
-                }
-                return 0;
-            });
             game.Enter("mc_double_triangle", 0);
             Assert.Equal("关卡：0", Label(game, "view_play_classic/label_level_index"));
             Assert.Equal("mc_double_triangle", game.Call(() => ViewPlayClassic.Instance.mcLevelDataInfo.McAssetName));

@@ -109,15 +109,37 @@ namespace Mc.Tests
             });
         }
 
-        /// <summary>Enters a classic level of the puzzle and waits until its scramble has been shown (no part moves any more).</summary>
-        public void Enter(string mcName, int level = 0)
+        /// <summary>
+        /// Leaves a level as its return buttons do: the finish view and the play view close (a play view left open is not drawn anew
+        /// for the next level), and the play scene closes.
+        /// </summary>
+        public void LeavePlay()
         {
+            Execute("run 3");
             Call(() =>
             {
+                if (Player.Find("view_level_finish") != null)
+                {
+                    RyAbsFrame.StaticIssueEvent(EventCode.View_LevelFinishReturn, ViewLevelFinish.Instance);
+                }
+                if (Player.Find("view_play_classic") != null)
+                {
+                    RyAbsFrame.StaticIssueEvent(EventCode.View_PlayClassicReturn, ViewPlayClassic.Instance);
+                }
                 if (ScenePyraminx.Instance.Root != null)
                 {
                     RyAbsFrame.StaticIssueEvent(RyEventCode.Scene_Close, ScenePyraminx.Instance);
                 }
+                return 0;
+            });
+        }
+
+        /// <summary>Enters a classic level of the puzzle and waits until its scramble has been shown (no part moves any more).</summary>
+        public void Enter(string mcName, int level = 0)
+        {
+            LeavePlay();
+            Call(() =>
+            {
                 RyAbsFrame.StaticIssueEvent(EventCode.Scene_EnterPlay, new McLevelDataInfo(mcName, PassLevelType.Classisc, level));
                 player.Execute("run 8");
                 Func<string> places = () => string.Join(";", McRotateManager.Instance.McRotateDictionary.Values.Select(c => c.Corner.transform.position));
