@@ -251,7 +251,7 @@ namespace Mc.Tests
             using (var game = new GameSession())
             {
                 User(game, "bag3");
-                string output = game.Play("phone", Login("bag3", "click button_backpack", "run 2", "click button_mc_cell", "run 3", "screen"));
+                string output = game.Play("phone", Login("bag3", "click button_backpack", "run 2", "click rygrid_mc/button_mc_cell#4", "run 3", "screen"));
 
                 Assert.DoesNotContain("mc_double_cube加载失败", output);
                 Assert.Contains("view_item_show/label_self_desc = 先还原底层，再还原顶层", output);
