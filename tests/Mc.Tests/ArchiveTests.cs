@@ -23,12 +23,7 @@ namespace Mc.Tests
         /// <summary>An account made on the server beforehand logs in and opens the double triangle's level view.</summary>
         private static string[] ToLevels(string name, params string[] then)
         {
-            return new[]
-            {
-                "run 6", "click button_own", "run 1", "click button_exit_guide", "run 0.5", "input input_user_name " + name,
-                "input input_user_password pass123", "click button_login", "run 6", "tap cube_classic", "run 3",
-                "tap mc_double_triangle_ice_level_select", "run 3"
-            }.Concat(then).ToArray();
+            return GameSession.Login(name, new[] { "tap cube_classic", "run 3", "tap mc_double_triangle_ice_level_select", "run 3" }.Concat(then).ToArray());
         }
 
         private static UserRecord MakeUser(GameSession game, string name, int gold)

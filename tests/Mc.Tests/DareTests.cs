@@ -25,23 +25,7 @@ namespace Mc.Tests
         /// <summary>An account made on the server beforehand logs in and taps the dare building.</summary>
         private static string[] ToDareMap(string name, params string[] then)
         {
-            return new[]
-            {
-                "run 6", "click button_own", "run 1", "click button_exit_guide", "run 0.5", "input input_user_name " + name,
-                "input input_user_password pass123", "click button_login", "run 6", "tap cube_dare", "run 3"
-            }.Concat(then).ToArray();
-        }
-
-        private static UserRecord MakeUser(GameSession game, string name)
-        {
-            lock (game.Server.Sync)
-            {
-                UserRecord user = game.Server.State.CreateUser(name, "pass123", null);
-                user.UserItems.Clear();
-                user.LastCheckInYear = System.DateTime.Now.Year;
-                user.LastCheckInDay = System.DateTime.Now.DayOfYear;
-                return user;
-            }
+            return GameSession.Login(name, new[] { "tap cube_dare", "run 3" }.Concat(then).ToArray());
         }
 
         [Fact]
@@ -49,7 +33,7 @@ namespace Mc.Tests
         {
             using (var game = new GameSession())
             {
-                UserRecord user = MakeUser(game, "dare1");
+                UserRecord user = game.CreateUser("dare1");
                 string output = game.Play("phone", RunOutTwice(game, user));
                 Assert.Contains("view_play_classic/label_level_type = 挑战模式", output);
                 Assert.Contains("view_play_classic/label_level_index = 难度：容易", output);
@@ -150,8 +134,8 @@ namespace Mc.Tests
         {
             using (var game = new GameSession())
             {
-                UserRecord mate = MakeUser(game, "mate1");
-                UserRecord user = MakeUser(game, "dare2");
+                UserRecord mate = game.CreateUser("mate1");
+                UserRecord user = game.CreateUser("dare2");
                 lock (game.Server.Sync)
                 {
                     mate.Stat("mc_double_triangle").SelfBest = 4000;

@@ -27,23 +27,16 @@ namespace Mc.Tests
         /// <summary>An account made on the server (a friend of the other, signed in today, gift taken) logs in from a fresh phone.</summary>
         private static IEnumerable<string> Login(string name, params string[] then)
         {
-            return new[]
-            {
-                "run 6", "click button_own", "run 1", "click button_exit_guide", "run 0.5",
-                "input input_user_name " + name, "input input_user_password pass123", "click button_login", "run 6"
-            }.Concat(then);
+            return GameSession.Login(name, then);
         }
 
         private static UserRecord[] MakeFriends(GameSession game, params string[] names)
         {
+            UserRecord[] users = names.Select(game.CreateUser).ToArray();
             lock (game.Server.Sync)
             {
-                UserRecord[] users = names.Select(name => game.Server.State.CreateUser(name, "pass123", null)).ToArray();
                 foreach (UserRecord user in users)
                 {
-                    user.UserItems.Clear();
-                    user.LastCheckInYear = DateTime.Now.Year;
-                    user.LastCheckInDay = DateTime.Now.DayOfYear;
                     user.Friends.UnionWith(users.Where(u => u != user).Select(u => u.Id));
                 }
                 return users;

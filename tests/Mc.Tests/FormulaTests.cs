@@ -31,23 +31,19 @@ namespace Mc.Tests
         {
             string table = Path.Combine(game.ResourcesPath, "localdataList", "LD_McDetailTable.txt");
             File.WriteAllLines(table, File.ReadAllLines(table).Select(l => l.StartsWith("4=mc_double_cube=") ? l.Substring(0, l.LastIndexOf('=')) + "=0" : l));
-            return new[]
+            return GameSession.Login("ann", new[]
             {
-                "run 6", "click button_own", "run 1", "click button_exit_guide", "run 0.5", "input input_user_name ann",
-                "input input_user_password pass123", "click button_login", "run 6", "click button_much_more", "run 0.5",
-                "click button_custom_formula_depot", "run 3", "click button_change_mc", "run 1", "click rygrid_mc_list/button_mc_cell", "run 3"
-            }.Concat(then).ToArray();
+                "click button_much_more", "run 0.5", "click button_custom_formula_depot", "run 3", "click button_change_mc", "run 1",
+                "click rygrid_mc_list/button_mc_cell", "run 3"
+            }.Concat(then).ToArray());
         }
 
         private static UserRecord MakeUser(GameSession game, string name, int freeCount = 3)
         {
+            UserRecord user = game.CreateUser(name);
             lock (game.Server.Sync)
             {
                 game.Server.State.LoopUpdateGap = 600;
-                UserRecord user = game.Server.State.CreateUser(name, "pass123", null);
-                user.UserItems.Clear();
-                user.LastCheckInYear = DateTime.Now.Year;
-                user.LastCheckInDay = DateTime.Now.DayOfYear;
                 user.FreeTranscribeCount = freeCount;
                 return user;
             }

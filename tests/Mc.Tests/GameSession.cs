@@ -51,6 +51,29 @@ namespace Mc.Tests
 
         public McServer Server { get; private set; }
 
+        /// <summary>The player's commands on a fresh phone: the login screen, an account's log-in, then the given commands.</summary>
+        public static string[] Login(string name, params string[] then)
+        {
+            return new[]
+            {
+                "run 6", "click button_own", "run 1", "click button_exit_guide", "run 0.5", "input input_user_name " + name,
+                "input input_user_password pass123", "click button_login", "run 6"
+            }.Concat(then).ToArray();
+        }
+
+        /// <summary>An account made on the server beforehand (password pass123): signed in today, so no sign-in popup, and without the new player's items.</summary>
+        public UserRecord CreateUser(string name)
+        {
+            lock (Server.Sync)
+            {
+                UserRecord user = Server.State.CreateUser(name, "pass123", null);
+                user.UserItems.Clear();
+                user.LastCheckInYear = DateTime.Now.Year;
+                user.LastCheckInDay = DateTime.Now.DayOfYear;
+                return user;
+            }
+        }
+
         public string ResourcesPath { get; private set; }
 
         /// <summary>

@@ -31,28 +31,13 @@ namespace Mc.Tests
         /// <summary>An account made on the server beforehand logs in (no sign-in popup handling).</summary>
         private static string[] Login(string name, params string[] then)
         {
-            return ToLogin.Concat(new[]
-            {
-                "input input_user_name " + name, "input input_user_password pass123", "click button_login", "run 6", "screen"
-            }).Concat(then).ToArray();
+            return GameSession.Login(name, new[] { "screen" }.Concat(then).ToArray());
         }
 
         /// <summary>The same phone starts again and logs in with the last account.</summary>
         private static string[] Again(params string[] then)
         {
             return new[] { "run 6", "click button_last_login", "run 6", "screen" }.Concat(then).ToArray();
-        }
-
-        private static UserRecord MakeUser(GameSession game, string name)
-        {
-            lock (game.Server.Sync)
-            {
-                UserRecord user = game.Server.State.CreateUser(name, "pass123", null);
-                user.UserItems.Clear();
-                user.LastCheckInYear = System.DateTime.Now.Year;
-                user.LastCheckInDay = System.DateTime.Now.DayOfYear;
-                return user;
-            }
         }
 
         /// <summary>Opens a view with a click, prints the screen and closes it again.</summary>
@@ -163,7 +148,7 @@ namespace Mc.Tests
         {
             using (var game = new GameSession())
             {
-                UserRecord user = MakeUser(game, "hub4");
+                UserRecord user = game.CreateUser("hub4");
                 lock (game.Server.Sync)
                 {
                     user.GuideMain = user.GuideBillboard = user.GuideFriend = "false";
@@ -197,7 +182,7 @@ namespace Mc.Tests
         {
             using (var game = new GameSession())
             {
-                UserRecord user = MakeUser(game, "hub6");
+                UserRecord user = game.CreateUser("hub6");
                 lock (game.Server.Sync)
                 {
                     user.GuideMain = "false";
@@ -226,7 +211,7 @@ namespace Mc.Tests
         {
             using (var game = new GameSession())
             {
-                MakeUser(game, "hub5");
+                game.CreateUser("hub5");
                 string output = game.Play("phone", Login("hub5", "click view_notice_in_main/widget_root", "run 1", "screen"));
                 Assert.Contains("view_notice_in_main/label_title = 春季活动", output);
                 Assert.Contains("view_notice_in_main/label_title = 新魔方上线", output);

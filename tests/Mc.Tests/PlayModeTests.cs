@@ -17,30 +17,17 @@ namespace Mc.Tests
     [Collection("Frame")]
     public class PlayModeTests
     {
-        /// <summary>An account made on the server beforehand logs in.</summary>
-        private static string[] Login(string name, params string[] then)
-        {
-            return new[]
-            {
-                "run 6", "click button_own", "run 1", "click button_exit_guide", "run 0.5", "input input_user_name " + name,
-                "input input_user_password pass123", "click button_login", "run 6"
-            }.Concat(then).ToArray();
-        }
-
-        /// <summary>... and taps the classic building.</summary>
+        /// <summary>An account made on the server beforehand logs in and taps the classic building.</summary>
         private static string[] ToMap(string name, params string[] then)
         {
-            return Login(name, new[] { "tap cube_classic", "run 3" }.Concat(then).ToArray());
+            return GameSession.Login(name, new[] { "tap cube_classic", "run 3" }.Concat(then).ToArray());
         }
 
         private static UserRecord MakeUser(GameSession game, string name, int intellect = 100, int stamina = 60)
         {
+            UserRecord user = game.CreateUser(name);
             lock (game.Server.Sync)
             {
-                UserRecord user = game.Server.State.CreateUser(name, "pass123", null);
-                user.UserItems.Clear();
-                user.LastCheckInYear = System.DateTime.Now.Year;
-                user.LastCheckInDay = System.DateTime.Now.DayOfYear;
                 user.Intellect = intellect;
                 user.Stamina = stamina;
                 return user;
@@ -121,7 +108,7 @@ namespace Mc.Tests
                 }
                 int gold = user.Gold;
                 string[] open = { "run 6", "click button_last_login", "run 6", "click button_activity", "run 2", "click button_activity_cell", "run 1", "screen" };
-                string output = game.Play("phone", Login("act1", open.Skip(3).Concat(new[] { "click button_ensure", "run 2", "screen" }).ToArray()));
+                string output = game.Play("phone", GameSession.Login("act1", open.Skip(3).Concat(new[] { "click button_ensure", "run 2", "screen" }).ToArray()));
                 Assert.Contains("button_activity_quest_cell/label_desc = 分享活动魔方", output);
                 Assert.Contains("button_activity_quest_cell/button_ensure/label_ensure = 领取", output);
                 Assert.Contains("rygrid_quest_award_show/button_quest_award_single_cell/label_award_num = x 40", output);

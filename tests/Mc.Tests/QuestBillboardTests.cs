@@ -18,15 +18,6 @@ namespace Mc.Tests
         private const string Board = "ui_root/view_normal_root_publish/view_billboard";
 
         /// <summary>From the start to the main screen as an existing user (the sign-in popup closed if it opened).</summary>
-        private static string[] Login(string name, params string[] then)
-        {
-            return new[]
-            {
-                "run 6", "click button_own", "run 1", "click button_exit_guide", "run 0.5", "input input_user_name " + name,
-                "input input_user_password pass123", "click button_login", "run 6"
-            }.Concat(then).ToArray();
-        }
-
         private static UserRecord User(GameSession game, string name, int exp = 0, string nationality = "China")
         {
             lock (game.Server.Sync)
@@ -71,7 +62,7 @@ namespace Mc.Tests
                     alice.LastCheckInDay = System.DateTime.Now.DayOfYear;
                     alice.LastCheckInYear = System.DateTime.Now.Year;
                 }
-                string output = game.Play("phone", Login("alice",
+                string output = game.Play("phone", GameSession.Login("alice",
                     "click button_routine", "run 0.5", "click button_task", "run 2", "screen",
                     "click rygrid_daily_quest/button_daily_quest_cell/button_ensure", "run 2", "screen",
                     "click rygrid_billboard_world/button_world_billboard_cell/button_head", "run 2", "click view_visiting_card/button_return", "run 1",
@@ -116,7 +107,7 @@ namespace Mc.Tests
             using (var game = new GameSession())
             {
                 UserRecord alice = User(game, "alice");
-                string output = game.Play("phone", Login("alice", "screen", "click rygrid_signup_up/button_day_cell", "run 0.5", "screen",
+                string output = game.Play("phone", GameSession.Login("alice", "screen", "click rygrid_signup_up/button_day_cell", "run 0.5", "screen",
                     "run 3", "click rygrid_signup_up/button_day_cell", "run 0.5", "screen"));
 
                 Assert.Contains("view_signup/rygrid_signup_up/button_day_cell/label_day = 第一天", output);
@@ -144,7 +135,7 @@ namespace Mc.Tests
                     alice.LastCheckInDay = carol.LastCheckInDay = System.DateTime.Now.DayOfYear;
                     alice.LastCheckInYear = carol.LastCheckInYear = System.DateTime.Now.Year;
                 }
-                string output = game.Play("phone", Login("alice",
+                string output = game.Play("phone", GameSession.Login("alice",
                     "click button_puzzlers", "run 0.5", "click button_billboard", "run 2", "click button_mc_position", "run 1",
                     "click rygrid_billboard_mc/button_mc_cell", "run 2", "screen", "click toggle_is_nationality", "run 2", "screen"));
 

@@ -18,15 +18,6 @@ namespace Mc.Tests
     /// </summary>
     public class ShopBagTests
     {
-        private static string[] Login(string name, params string[] then)
-        {
-            return new[]
-            {
-                "run 6", "click button_own", "run 1", "click button_exit_guide", "run 0.5", "input input_user_name " + name,
-                "input input_user_password pass123", "click button_login", "run 6"
-            }.Concat(then).ToArray();
-        }
-
         /// <summary>An account made on the server (checked in today: no sign-in popup; no notices; no new-player gift unless kept).</summary>
         private static UserRecord User(GameSession game, string name, Action<UserRecord> setup = null, bool gift = false)
         {
@@ -73,7 +64,7 @@ namespace Mc.Tests
             using (var game = new GameSession())
             {
                 UserRecord user = User(game, "shop1");
-                string output = game.Play("phone", Login("shop1", new[] { "click button_shop", "run 2" }.Concat(BuyGold).Concat(BuyGold).Concat(new[] { "screen" }).ToArray()));
+                string output = game.Play("phone", GameSession.Login("shop1", new[] { "click button_shop", "run 2" }.Concat(BuyGold).Concat(BuyGold).Concat(new[] { "screen" }).ToArray()));
 
                 Assert.Contains("label_message = 兑换成功", output);
                 Assert.Equal(new[] { 1200, 80 }, new[] { user.Gold, user.Intellect });
@@ -88,7 +79,7 @@ namespace Mc.Tests
             using (var game = new GameSession())
             {
                 UserRecord user = User(game, "shop2", u => u.Intellect = 5);
-                string output = game.Play("phone", Login("shop2", "click button_shop", "run 2", "click button_buy_gold_cell", "run 0.5", "click button_ok", "run 1", "screen"));
+                string output = game.Play("phone", GameSession.Login("shop2", "click button_shop", "run 2", "click button_buy_gold_cell", "run 0.5", "click button_ok", "run 1", "screen"));
 
                 Assert.Contains("label_message = 智力不足", output);
                 Assert.Equal(McErrorCode.Shop_IntellectNotEnough.Value, Send(game, user, McLogicCode.Shop_Exchange, "id", "1"));
@@ -102,7 +93,7 @@ namespace Mc.Tests
             using (var game = new GameSession())
             {
                 UserRecord user = User(game, "shop3");
-                string output = game.Play("phone", Login("shop3", "click button_shop", "run 2", "click button_buy_intellect_cell", "run 0.5", "screen",
+                string output = game.Play("phone", GameSession.Login("shop3", "click button_shop", "run 2", "click button_buy_intellect_cell", "run 0.5", "screen",
                     "click button_ok", "run 0.2", "screen"));
 
                 Assert.Contains("label_message = 将使用0.06 人民币兑换60 智力，您确定要兑换吗？", output);
@@ -126,7 +117,7 @@ namespace Mc.Tests
                 Assert.Equal(RyErrorCode.Common_Success.Value, Send(game, user, McLogicCode.WxPay_RequestVerifyOrder, "PrepayId", "p1", "PayStageCode", "true"));
                 Assert.Single(user.GoodsToSee);
 
-                string output = game.Play("phone", Login("shop4", "run 25", "click button_intellect_add", "run 1", "screen", "click button_ensure", "run 2"));
+                string output = game.Play("phone", GameSession.Login("shop4", "run 25", "click button_intellect_add", "run 1", "screen", "click button_ensure", "run 2"));
 
                 Assert.Contains("label_title = 购买成功", output);
                 Assert.Contains("label_left = x 60", output);
@@ -141,9 +132,9 @@ namespace Mc.Tests
             using (var game = new GameSession())
             {
                 UserRecord user = User(game, "gift1", u => u.LastCheckInDay = -1, true);
-                string first = game.Play("phone", Login("gift1", "screen", "click button_ensure", "run 1", "click view_signup/button_return", "run 1",
+                string first = game.Play("phone", GameSession.Login("gift1", "screen", "click button_ensure", "run 1", "click view_signup/button_return", "run 1",
                     "click button_first_pay", "run 1", "screen", "click view_first_pay/button_ok", "run 2", "screen"));
-                string second = game.Play("phone2", Login("gift1", "screen"));
+                string second = game.Play("phone2", GameSession.Login("gift1", "screen"));
 
                 Assert.Contains("label_title = 新手礼包", first);
                 Assert.Equal(1500, user.Gold);
@@ -161,7 +152,7 @@ namespace Mc.Tests
             using (var game = new GameSession())
             {
                 UserRecord user = User(game, "bag1");
-                string output = game.Play("phone", Login("bag1", "click button_backpack", "run 2", "screen", "click " + HeadCell + "2", "run 1", "screen",
+                string output = game.Play("phone", GameSession.Login("bag1", "click button_backpack", "run 2", "screen", "click " + HeadCell + "2", "run 1", "screen",
                     "click button_action_cell", "run 2", "screen", "click button_action_cell", "run 0.2", "screen"));
 
                 Assert.Contains("label_head_name = 蓝色头像", output);
@@ -186,7 +177,7 @@ namespace Mc.Tests
                     u.Items.Add(new DtoItem { Id = 900, ItemID = 60000001, Count = 1, TimeLimit = "" });
                     u.OwnSkins.Add(new DtoOwnMcSkinItem { Id = 901, SkinID = 1, McName = "mc_double_triangle", isRealOwn = true, TimeLimitLine = "" });
                 });
-                string output = game.Play("phone", Login("bag2", "click button_backpack", "run 2", "click " + HeadCell + "2", "run 1", "click button_action_cell", "run 0.2", "screen",
+                string output = game.Play("phone", GameSession.Login("bag2", "click button_backpack", "run 2", "click " + HeadCell + "2", "run 1", "click button_action_cell", "run 0.2", "screen",
                     "run 2", "click button_experience_card_cell", "run 1", "screen", "click button_action_cell", "run 2", "screen"));
 
                 Assert.Contains("label_item_name = 双三角皮肤体验卡", output);
@@ -205,7 +196,7 @@ namespace Mc.Tests
             using (var game = new GameSession())
             {
                 UserRecord user = User(game, "bag4");
-                string output = game.Play("phone", Login("bag4", "click button_backpack", "run 2", "click view_bag/rygrid_skin/button_skin_cell#2", "run 3", "screen",
+                string output = game.Play("phone", GameSession.Login("bag4", "click button_backpack", "run 2", "click view_bag/rygrid_skin/button_skin_cell#2", "run 3", "screen",
                     "click view_item_show/rygrid_button/button_cell#1", "run 2", "click view_item_show/rygrid_button/button_cell#1", "run 2", "screen",
                     "click view_item_dialog/rygrid_signup_bottom/button_action_cell#1", "run 6", "click button_max_level", "run 8", "screen"));
 
@@ -218,7 +209,7 @@ namespace Mc.Tests
                 // 三立方换上皮肤：目标图为皮肤的展示图
                 Assert.Contains("view_play_classic/button_target/texture_target = 201", output);
                 // 另一台手机登录：当前皮肤随进入游戏下发，三立方仍穿着它
-                string other = game.Play("phone2", Login("bag4", "click button_backpack", "run 2", "click view_bag/rygrid_mc/button_mc_cell#3", "run 3",
+                string other = game.Play("phone2", GameSession.Login("bag4", "click button_backpack", "run 2", "click view_bag/rygrid_mc/button_mc_cell#3", "run 3",
                     "click view_item_show/rygrid_button/button_cell#1", "run 6", "click button_max_level", "run 8", "screen"));
                 Assert.Contains("view_play_classic/button_target/texture_target = 201", other);
                 Assert.Equal(McErrorCode.Item_DontExit.Value, Send(game, user, McLogicCode.Item_UseInvisibleItem, "itemID", "999", "itemType", "McSkin", "mcId", "3"));
@@ -232,7 +223,7 @@ namespace Mc.Tests
             using (var game = new GameSession())
             {
                 UserRecord user = User(game, "bag5");
-                string output = game.Play("phone", Login("bag5", "click button_backpack", "run 2", "click " + HeadCell + "3", "run 1", "screen",
+                string output = game.Play("phone", GameSession.Login("bag5", "click button_backpack", "run 2", "click " + HeadCell + "3", "run 1", "screen",
                     "click button_action_cell", "run 2", "click button_action_cell", "run 0.3", "screen"));
 
                 Assert.Contains("label_title = 金色头像框", output);
@@ -251,7 +242,7 @@ namespace Mc.Tests
             using (var game = new GameSession())
             {
                 User(game, "bag3");
-                string output = game.Play("phone", Login("bag3", "click button_backpack", "run 2", "click rygrid_mc/button_mc_cell#4", "run 3", "screen"));
+                string output = game.Play("phone", GameSession.Login("bag3", "click button_backpack", "run 2", "click rygrid_mc/button_mc_cell#4", "run 3", "screen"));
 
                 Assert.DoesNotContain("mc_double_cube加载失败", output);
                 Assert.Contains("view_item_show/label_self_desc = 先还原底层，再还原顶层", output);

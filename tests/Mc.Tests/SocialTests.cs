@@ -19,23 +19,11 @@ namespace Mc.Tests
         private static readonly string[] OpenMail = { "click view_pay/button_mail", "run 1" };
 
         /// <summary>An account made on the server (signed in today, gift taken, no notices) logs in from a fresh phone.</summary>
-        private static IEnumerable<string> Login(string name)
-        {
-            return new[]
-            {
-                "run 6", "click button_own", "run 1", "click button_exit_guide", "run 0.5",
-                "input input_user_name " + name, "input input_user_password pass123", "click button_login", "run 6"
-            };
-        }
-
         private static UserRecord MakeUser(GameSession game, string name)
         {
+            UserRecord user = game.CreateUser(name);
             lock (game.Server.Sync)
             {
-                UserRecord user = game.Server.State.CreateUser(name, "pass123", null);
-                user.UserItems.Clear();
-                user.LastCheckInYear = DateTime.Now.Year;
-                user.LastCheckInDay = DateTime.Now.DayOfYear;
                 game.Server.State.Notices.Clear();
                 return user;
             }
@@ -94,7 +82,7 @@ namespace Mc.Tests
             using (var game = new GameSession())
             {
                 UserRecord alice = MakeUser(game, "alice"), bob = MakeUser(game, "bob");
-                string asked = game.Play("alice", Login("alice").Concat(OpenFriends)
+                string asked = game.Play("alice", GameSession.Login("alice").Concat(OpenFriends)
                     .Concat(new[] { "input input_friend_search nobody" }).Concat(Tip("click button_friend_search_search"))
                     .Concat(new[] { "input input_friend_search bob", "click button_friend_search_search", "run 1", "screen" })
                     .Concat(new[] { "click button_friend_search_cell/button_add", "run 0.5" }).Concat(Tip("click button_ok"))
@@ -106,7 +94,7 @@ namespace Mc.Tests
                 Assert.Contains("label_float_tip = 您已经发送过好友申请了。", asked);
                 Assert.Equal(new[] { alice.Id }, bob.FriendApplies);
 
-                string accepted = game.Play("bob", Login("bob").Concat(OpenFriends).Concat(new[] { "screen", "click button_friend_request_cell", "run 1", "screen" })
+                string accepted = game.Play("bob", GameSession.Login("bob").Concat(OpenFriends).Concat(new[] { "screen", "click button_friend_request_cell", "run 1", "screen" })
                     .Concat(Tip("click button_ensure")));
 
                 Assert.Contains("label_apply_red_num = 1", accepted);
@@ -140,7 +128,7 @@ namespace Mc.Tests
                 }
                 IEnumerable<string> Steps()
                 {
-                    foreach (string step in Login("alice").Concat(OpenFriends).Concat(new[] { "click button_friend_recommend", "run 1", "screen" })
+                    foreach (string step in GameSession.Login("alice").Concat(OpenFriends).Concat(new[] { "click button_friend_recommend", "run 1", "screen" })
                         .Concat(new[] { "click button_friend_recommend_cell/button_add", "run 0.5" }).Concat(Tip("click button_ok")))
                     {
                         yield return step;
@@ -185,7 +173,7 @@ namespace Mc.Tests
                     alice.SystemMails.Add(new DtoSystemMail { Id = 911, Title = Il8n("欢迎"), Desc = Il8n("礼物"), GoldAward = 100, ExpAward = 30, ExtraAward = "None", Status = 1, CreatTime = "2024-05-01 10:00:00" });
                     alice.SystemMails.Add(new DtoSystemMail { Id = 912, Title = Il8n("公告"), Desc = Il8n("新闻"), ExtraAward = "None", Status = 1, CreatTime = "2024-05-02 10:00:00" });
                 }
-                string output = game.Play("alice", Login("alice").Concat(OpenMail).Concat(new[]
+                string output = game.Play("alice", GameSession.Login("alice").Concat(OpenMail).Concat(new[]
                 {
                     "screen", "click rygrid_mail_list/button_mail_cell", "run 1", "screen", "click view_mail_content/widget_root", "run 0.5",
                     "click button_auto_get", "run 1", "screen", "click button_close_widget_gift_total", "run 0.3",
@@ -224,14 +212,14 @@ namespace Mc.Tests
                 string sent = null;
                 IEnumerable<string> BobSteps()
                 {
-                    foreach (string step in Login("bob").Concat(OpenMail).Concat(new[] { "screen" }))
+                    foreach (string step in GameSession.Login("bob").Concat(OpenMail).Concat(new[] { "screen" }))
                     {
                         yield return step;
                     }
                     // bob's inbox stays open while alice, on her phone, gives a coin and writes
                     WaitFor(game, () => game.Server.State.Sessions.ContainsValue(bob.Id));
                     System.Threading.Thread.Sleep(3000);
-                    sent = game.Play("alice", Login("alice").Concat(OpenFriends).Concat(Tip("click button_friend_cell/button_gift_gold")).Concat(new[]
+                    sent = game.Play("alice", GameSession.Login("alice").Concat(OpenFriends).Concat(Tip("click button_friend_cell/button_gift_gold")).Concat(new[]
                     {
                         "run 1", "click button_friend_cell/button_send_message", "run 1", "input input_mail_title hi bob",
                         "input input_mail_content meet at the cube", "click button_ok", "run 0.3", "screen"
