@@ -315,6 +315,11 @@ public class UIPopupList : MonoBehaviour
     public List<string> items = new List<string>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
+    /// <summary>
+    /// 显示选中项的标签（未指定时取子物体上的标签）
+    /// </summary>
+    public UILabel textLabel;
+
     [SerializeField] private string mSelectedItem;
 
     public string value
@@ -330,6 +335,14 @@ public class UIPopupList : MonoBehaviour
             if (value == null)
             {
                 return;
+            }
+            if (textLabel == null)
+            {
+                textLabel = GetComponentInChildren<UILabel>(true);
+            }
+            if (textLabel != null)
+            {
+                textLabel.text = value;
             }
             UIPopupList old = current;
             current = this;
