@@ -365,6 +365,26 @@ namespace Mc.Tests
         }
 
         [Fact]
+        public void SexAndAgeAreSubmittedAndShownAfterANewSignIn()
+        {
+            using (var game = new GameSession())
+            {
+                string[] profile = { "click view_pay/button_head", "run 2", "click view_visiting_card/button_user_info", "run 1" };
+                string output = game.Play("phone", Register("prof3").Concat(profile).Concat(new[]
+                {
+                    "select popuplist_sex 女", "input input_age 27", "click button_submit", "run 1", "screen", "click button_ok", "run 1"
+                }));
+                string other = game.Play("pad", GameSession.Login("prof3", profile.Concat(new[] { "screen" }).ToArray()));
+                UserRecord user = User(game, "prof3");
+
+                Assert.Contains("label_message = 资料提交成功", output);
+                Assert.Equal(new[] { "Woman", "27" }, new[] { user.Sex, user.Age });
+                Assert.Contains("view_user_detail_info/popuplist_sex/label_popuplist_sex = 女", other);
+                Assert.Contains("view_user_detail_info/input_age = 27", other);
+            }
+        }
+
+        [Fact]
         public void ProfileRefusesATakenNicknameABadMailAndTheCurrentHead()
         {
             using (var game = new GameSession())

@@ -120,6 +120,25 @@ namespace Mc.Tests
         }
 
         [Fact]
+        public void WithNoActivityRunningTheActivityViewShowsItsEmptyStateBesideTheNotices()
+        {
+            using (var game = new GameSession())
+            {
+                game.CreateUser("alice");
+                string output = game.Play("phone", GameSession.Login("alice", "click button_activity", "run 2", "screen",
+                    "click rygrid_notice/button_notice_cell#2", "run 1", "screen"));
+                string notice = "view_activity/widget_notice_detail/";
+
+                Assert.Contains("view_activity/widget_no_activity/label_no_activity = 当前没有活动", output);
+                Assert.Contains(notice + "rygrid_notice/button_notice_cell/label_notice_title = 新魔方上线", output);
+                Assert.Contains(notice + "widget_notice_texture/texture_notice = notice_new_mc_chn", output.Substring(output.LastIndexOf("[ui_root]")));
+                Assert.DoesNotContain("label_no_notice", output);
+                Assert.DoesNotContain("button_ranking", output);
+                Assert.DoesNotContain("Exception", output);
+            }
+        }
+
+        [Fact]
         public void PuzzleBoardListsTimesInOrderAndFiltersByCountry()
         {
             using (var game = new GameSession())

@@ -1,6 +1,7 @@
 extern alias server;
 
 using System;
+using System.IO;
 using System.Linq;
 using Com.Dorvilio.Model;
 using Rycommon.BaseType.InheritEnum;
@@ -237,15 +238,34 @@ namespace Mc.Tests
         }
 
         [Fact]
-        public void PuzzlePreviewOpensItsModelFromTheBag()
+        public void EveryPuzzleOfTheBagIsPreviewedAndOneIsBoughtFromThePreview()
         {
             using (var game = new GameSession())
             {
-                User(game, "bag3");
-                string output = game.Play("phone", GameSession.Login("bag3", "click button_backpack", "run 2", "click rygrid_mc/button_mc_cell#4", "run 3", "screen"));
+                UserRecord user = User(game, "bag3");
+                int puzzles = File.ReadAllLines(Path.Combine(game.ResourcesPath, "localdataList", "LD_StaticItemTable.txt")).Count(row => row.Split('=')[1] == "McItem");
+                var steps = new[] { "click button_backpack", "run 2" }.ToList();
+                for (int i = 1; i <= puzzles; i++)
+                {
+                    steps.AddRange(new[] { "click rygrid_mc/button_mc_cell#" + i, "run 3", "screen", "click view_item_show/button_back", "run 4" });
+                }
+                steps.AddRange(new[] { "click rygrid_mc/button_mc_cell#6", "run 3", "click view_item_show/rygrid_button/button_cell#1", "run 2", "screen" });
+                string output = game.Play("phone", GameSession.Login("bag3", steps.ToArray()));
 
                 Assert.DoesNotContain("mc_double_cube加载失败", output);
+                Assert.DoesNotContain("Exception", output);
                 Assert.Contains("view_item_show/label_self_desc = 先还原底层，再还原顶层", output);
+                string previews = output.Substring(0, output.LastIndexOf("[ui_root]")), bought = output.Substring(output.LastIndexOf("[ui_root]"));
+                Assert.Equal(puzzles, previews.Split("ui_root/view_normal_root_publish/view_item_show/label_self_desc = ").Length - 1);
+                // 四阶立方：预览中购买后按钮变为经典教学与挑战升级
+                Assert.Contains("view_item_show/label_desc = 购买需要花费：智力 30", output);
+                Assert.Contains("view_item_show/label_title = 四阶立方", bought);
+                Assert.Contains("view_item_show/rygrid_button/button_cell/label = 挑战升级", bought);
+                lock (game.Server.Sync)
+                {
+                    Assert.Contains("mc_4x4_cube", user.OwnedMc);
+                    Assert.Equal(70, user.Intellect);
+                }
             }
         }
     }
