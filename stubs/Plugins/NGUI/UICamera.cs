@@ -33,12 +33,18 @@ public class UICamera : MonoBehaviour
 public static class NguiHost
 {
     /// <summary>
-    /// 像 UICamera 一样点击一个 UI 物体：物体须在层级中激活；依次向它的组件发送 OnPress(true)、OnPress(false)、OnClick。
+    /// 像 UICamera 一样点击一个 UI 物体：物体须在层级中激活、按钮须启用；依次向它的组件发送 OnPress(true)、OnPress(false)、OnClick。
     /// UIButton 执行 onClick，UIToggle 切换 value，其他组件自己的 OnClick 方法也会被调用。返回是否发出了点击。
     /// </summary>
     public static bool Click(GameObject go)
     {
         if (go == null || !go.activeInHierarchy)
+        {
+            return false;
+        }
+        // NGUI 不向禁用的按钮发点击
+        UIButton button = go.GetComponent<UIButton>();
+        if (button != null && !button.isEnabled)
         {
             return false;
         }

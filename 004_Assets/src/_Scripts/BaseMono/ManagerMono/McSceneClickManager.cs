@@ -481,6 +481,7 @@ namespace Manager
 	                    // 这一局打的是小关卡
 	                    RyAbsFrame.GetRyData<AbsUserData>().DtoUserExtend = dto;
 	                    mcLevelManager.isDarePvP = false;
+	                    mcLevelManager.currentMcName = mcName;
 	                    RyAbsFrame.StaticIssueEvent(RyEventCode.View_CreateLoading);
 	                    RyAbsFrame.StaticIssueEvent(EventCode.Scene_EnterPlay, mcLevelInfo);
 	                });

@@ -335,7 +335,8 @@ namespace Implement
         {
             if (mcRotateManager.IsAllowHelp())
             {
-                MonoLooplabel.Stop();
+                if (MonoLooplabel != null)
+                    MonoLooplabel.Stop();
                 SendHelpProtocol();
                 ScenePyraminx.Instance.IsAllowFreeView = true;
             }

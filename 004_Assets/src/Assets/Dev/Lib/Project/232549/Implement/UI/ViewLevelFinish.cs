@@ -113,6 +113,7 @@ namespace Implement
         void OnClickReturnToMap()
         {
             RyAbsFrame.StaticIssueEvent(EventCode.View_LevelFinishReturn, this);
+            RyAbsFrame.StaticIssueEvent(EventCode.View_PlayClassicReturn, ViewPlayClassic.Instance);
             RyAbsFrame.StaticIssueEvent(RyEventCode.View_CreateLoading);
             this.ExIssueEvent(EventCode.Scene_Enter_Mc_Select);
         }
