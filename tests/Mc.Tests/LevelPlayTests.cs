@@ -22,18 +22,24 @@ namespace Mc.Tests
     public class LevelPlayTests
     {
         [Fact]
-        public void ASolvedLevelIsAwardedByTheServerAndCanBeRetriedOrFollowedByTheNextLevel()
+        public void ALevelBeforeTheLastIsAwardedByTheServerRetriedFollowedByTheNextLevelAndLeftForTheMap()
         {
             var game = PuzzleEngine.Instance;
             UserRecord user = Reset(game);
             int gold, exp, stamina;
             lock (game.Session.Server.Sync)
             {
+                user.Levels.Remove("mc_double_triangle#0");
                 gold = user.Gold;
                 exp = user.Exp;
                 stamina = user.Stamina;
             }
-            Enter(game);
+            // the classic map, the double triangle's level wheel on its first level, whose plane enters it
+            game.ToMap("cube_classic");
+            game.Execute("tap mc_double_triangle_ice_level_select", "run 3");
+            Assert.Equal("1", Label(game, "view_mc_select/widget_level_detail/label_level_index"));
+            EnterOnTheWheel(game);
+            Assert.Equal("关卡：1", Label(game, "view_play_classic/label_level_index"));
             Solve(game);
             // level 1 of the server's counting: 10 + 2 gold, 5 + 1 exp, no intellect
             Assert.Equal("x12", Label(game, "view_level_finish/sprite_gold_award/label_gold_award"));
@@ -51,24 +57,33 @@ namespace Mc.Tests
             // retry: the same level is entered again (stamina paid) and scrambled anew
             game.Execute("click view_level_finish/widget_level_win/button_restart_win", "run 3");
             Assert.Null(game.Call(() => Player.Find("view_level_finish")));
-            Assert.Equal("关卡：0", Label(game, "view_play_classic/label_level_index"));
+            Assert.Equal("关卡：1", Label(game, "view_play_classic/label_level_index"));
             Assert.Equal("0", Label(game, "view_play_classic/label_steps_num"));
             Assert.False(game.Call(() => McRotateManager.Instance.isFinish));
             lock (game.Session.Server.Sync)
             {
-                Assert.Equal(stamina - 2, user.Stamina);
+                Assert.Equal(stamina - 4, user.Stamina);
             }
 
-            // next level: solved again, "return" goes to the level map on the next level, whose plane enters it
+            // next level: solved again, the finish view goes to the level wheel on the next level, whose plane enters it
             Solve(game);
             Assert.Equal("剩余次数:18", Label(game, "view_level_finish/sprite_gold_award/label_gold_award_count"));
             game.Execute("click view_level_finish/button_return", "run 5");
-            Assert.Equal("1", Label(game, "view_mc_select/widget_level_detail/label_level_index"));
-            game.Execute("tap level_index_plane_0", "run 5", "click view_play_target/button_return", "run 2");
-            Assert.Equal("关卡：1", Label(game, "view_play_classic/label_level_index"));
+            Assert.Equal("2", Label(game, "view_mc_select/widget_level_detail/label_level_index"));
+            EnterOnTheWheel(game);
+            Assert.Equal("关卡：2", Label(game, "view_play_classic/label_level_index"));
+
+            // solved, the finish view goes back to the map; another puzzle entered from there is played in a play view of its own
+            Solve(game);
+            Assert.Equal("x14", Label(game, "view_level_finish/sprite_gold_award/label_gold_award"));
+            game.Execute("click view_level_finish/button_return_to_map", "run 5", "tap mc_triple_triangle_ice_level_select", "run 3");
+            EnterOnTheWheel(game);
+            Assert.Equal("三三角", Label(game, "view_play_classic/label_mc_name"));
+            Assert.Equal("mc_triple_triangle", game.Call(() => ViewPlayClassic.Instance.mcLevelDataInfo.McAssetName));
             lock (game.Session.Server.Sync)
             {
-                Assert.Equal(stamina - 4, user.Stamina);
+                Assert.Equal(stamina - 8, user.Stamina);
+                Assert.Equal(3, user.Progress("mc_double_triangle", 0).Current);
             }
         }
 
@@ -89,9 +104,13 @@ namespace Mc.Tests
                     }
                 };
             }
-            // from the play view back to the level map, and the level on show is entered from there
-            Enter(game);
-            game.Execute("click view_play_classic/button_return", "run 1", "click view_dialog/button_ok", "run 5", "tap level_index_plane_0", "run 5");
+            // the double triangle's level wheel on its first level, whose plane enters it
+            lock (game.Session.Server.Sync)
+            {
+                user.Levels.Remove("mc_double_triangle#0");
+            }
+            game.ToMap("cube_classic");
+            game.Execute("tap mc_double_triangle_ice_level_select", "run 3", "tap level_index_plane_0", "run 5");
             Assert.NotNull(game.Call(() => Player.Find("view_play_target/widget_classic/rygrid_formula/button_formula_cell")));
             game.Execute("click view_play_target/button_return", "run 2");
             Assert.Equal("关卡：1", Label(game, "view_play_classic/label_level_index"));
@@ -132,7 +151,14 @@ namespace Mc.Tests
                 Assert.Equal(ServerState.MaxStamina - 4, user.Stamina);
             }
 
-            // the skin list of this puzzle opens over the play view and closes again
+            // back on the level wheel, its free play (the last level, a new game) has the skin list of this puzzle over the play view
+            game.Execute("click view_play_classic/button_return", "run 1", "click view_dialog/button_ok", "run 5", "click view_mc_select/button_max_level", "run 3");
+            if (game.Call(() => Player.Find("view_dialog/button_cancel")) != null)
+            {
+                game.Execute("click view_dialog/button_cancel", "run 3");   // "新开局" when a game of it was saved
+            }
+            game.Execute("click view_play_target/button_return", "run 2");
+            Assert.Equal("关卡：4", Label(game, "view_play_classic/label_level_index"));
             game.Execute("click view_play_classic/button_skin", "run 1");
             Assert.NotNull(game.Call(() => Player.Find("view_skin_list/scroll_view_mc_list/rygrid_skin_list/button_skin_cell")));
             game.Execute("click view_skin_list/button_return", "run 1");
@@ -172,6 +198,12 @@ namespace Mc.Tests
             game.Enter("mc_double_triangle", 0);
             Assert.Equal("关卡：0", Label(game, "view_play_classic/label_level_index"));
             Assert.Equal("mc_double_triangle", game.Call(() => ViewPlayClassic.Instance.mcLevelDataInfo.McAssetName));
+        }
+
+        /// <summary>Taps the level on show on the level wheel and closes the level's target once it has opened.</summary>
+        private static void EnterOnTheWheel(PuzzleEngine game)
+        {
+            game.Execute("tap level_index_plane_0", "run 5", "click view_play_target/button_return", "run 2");
         }
 
         /// <summary>Undoes the scramble with swipes and waits for the server's answer to the finish.</summary>

@@ -134,6 +134,40 @@ namespace Mc.Tests
             });
         }
 
+        /// <summary>
+        /// Leaves the level on show by its return buttons (a finished level goes back to its level wheel, a level in play asks first),
+        /// goes back to the main scene by the level map's return buttons and taps one of its buildings.
+        /// </summary>
+        public void ToMap(string building)
+        {
+            Execute("run 3");
+            Call(() =>
+            {
+                if (Player.Find("view_level_finish/button_return") != null)
+                {
+                    player.Execute("click view_level_finish/button_return");
+                }
+                else if (Player.Find("view_play_classic/button_return") != null)
+                {
+                    player.Execute("click view_play_classic/button_return");
+                    player.Execute("run 1");
+                    if (Player.Find("view_dialog/button_ok") != null)
+                    {
+                        player.Execute("click view_dialog/button_ok");
+                    }
+                }
+                player.Execute("run 5");
+                while (Player.Find("view_mc_select/button_return") != null)
+                {
+                    player.Execute("click view_mc_select/button_return");
+                    player.Execute("run 3");
+                }
+                player.Execute("tap " + building);
+                player.Execute("run 3");
+                return 0;
+            });
+        }
+
         /// <summary>Enters a classic level of the puzzle and waits until its scramble has been shown (no part moves any more).</summary>
         public void Enter(string mcName, int level = 0)
         {
