@@ -53,8 +53,7 @@ namespace Mc.Tests
         }
 
         /// <summary>
-        /// In the in-process game: a dare level entered the way the level map enters it (Pass_EnterLevel, then Scene_EnterPlay with
-        /// the limits), the time runs out and 30 s are bought; the puzzle solved afterwards is passed by Pass_DarePassAfterBuy.
+        /// In the in-process game: a dare level entered from the dare map's level wheel, the time runs out and 30 s are bought; the puzzle solved afterwards is passed by Pass_DarePassAfterBuy.
         /// </summary>
         [Fact]
         public void DareLevelSolvedAfterBuyingIsPassedWithTheBoughtTimeShown()
@@ -67,30 +66,12 @@ namespace Mc.Tests
                 user = game.Session.Server.State.FindByName("triangles");
                 gold = user.Gold;
             }
-            game.Call(() =>
+            lock (game.Session.Server.Sync)
             {
-                // leave an earlier level the way the finish view's return does: its views first, then the play scene
-                if (ViewLevelFinish.Instance.ViewRoot != null && ViewLevelFinish.Instance.ViewRoot.activeInHierarchy)
-                {
-                    RyAbsFrame.StaticIssueEvent(EventCode.View_LevelFinishReturn, ViewLevelFinish.Instance);
-                }
-                if (ViewPlayClassic.Instance.ViewRoot != null && ViewPlayClassic.Instance.ViewRoot.activeInHierarchy)
-                {
-                    RyAbsFrame.StaticIssueEvent(EventCode.View_PlayClassicReturn, ViewPlayClassic.Instance);
-                }
-                if (ScenePyraminx.Instance.Root != null)
-                {
-                    RyAbsFrame.StaticIssueEvent(RyEventCode.Scene_Close, ScenePyraminx.Instance);
-                }
-                var pass = new DtoPass { McName = "mc_double_triangle", PassLevelType = PassLevelType.Dare, LevelIndex = 1 };
-                McLevelManager.Instance.SendStaminaProtocol(pass, s =>
-                {
-                    McCountDownManager.Instance.SetDareRoof(s.GetMessage<DtoEnterDare>().DareAward);
-                    McLevelManager.Instance.isDarePvP = false;
-                    RyAbsFrame.StaticIssueEvent(EventCode.Scene_EnterPlay, new McLevelDataInfo("mc_double_triangle", PassLevelType.Dare, 1, McLoadType.Normal));
-                });
-                return 0;
-            });
+                user.Levels.Remove("mc_double_triangle#1");
+            }
+            game.ToMap("cube_dare");
+            game.Execute("tap mc_double_triangle_fire_level_select", "run 3", "tap level_index_plane_0");
             game.Execute("run 12", "click view_play_target_short/button_return", "run 1");
             Assert.Equal("01:00.00", game.Call(() => Player.Find("view_play_classic/label_time_num").GetComponent<UILabel>().text));
             game.Execute("click button_start", "run 62");
@@ -123,6 +104,26 @@ namespace Mc.Tests
                 Assert.Equal(1, user.Stat("mc_double_triangle").DareVictoryCount);
                 Assert.Equal(gold - spent + award, user.Gold);
             }
+        }
+
+        /// <summary>Help in a dare level entered from the dare map solves the puzzle by itself.</summary>
+        [Fact]
+        public void HelpSolvesADareLevel()
+        {
+            var game = PuzzleEngine.Instance;
+            lock (game.Session.Server.Sync)
+            {
+                game.Session.Server.State.FindByName("triangles").Stamina = ServerState.MaxStamina;
+            }
+            game.ToMap("cube_dare");
+            game.Execute("tap mc_double_triangle_fire_level_select", "run 3", "tap level_index_plane_0", "run 12",
+                "click view_play_target_short/button_return", "run 1", "click view_play_classic/button_help");
+            for (int i = 0; i < 60 && !game.Call(() => McRotateManager.Instance.isFinish); i++)
+            {
+                game.Execute("run 1");
+            }
+            Assert.True(game.Call(() => McRotateManager.Instance.isFinish && McRotateManager.Instance.isHelp));
+            Assert.NotNull(game.Call(() => Player.Find("view_play_classic/widget_help")));
         }
 
         /// <summary>
