@@ -27,6 +27,11 @@ namespace Mc.Tests
         {
             var game = PuzzleEngine.Instance;
             game.Enter(mcName);
+            // the scramble's turns are shown one by one: wait until each is recorded and play may start
+            for (int i = 0; i < 120 && !game.Call(() => mc.IsAllowStart && mc.ActuallyInitPathList.Count == mc.InitPath_list.Count); i++)
+            {
+                game.Execute("run 0.5");
+            }
             Vector3[] scrambled = game.Call(Snap);
 
             // the faces nearest the camera, the way a finger meets them, until one swipe turns a layer
@@ -69,7 +74,10 @@ namespace Mc.Tests
                 }
                 return 0;
             });
-            game.Execute("run 3");   // the ghost cube first turns its odd layers square
+            for (int i = 0; i < 20 && !game.Call(() => mc.isFinish); i++)
+            {
+                game.Execute("run 0.5");   // the ghost cube first turns its odd layers square
+            }
             Assert.True(game.Call(() => mc.isFinish));
         }
 
