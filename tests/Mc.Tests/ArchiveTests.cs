@@ -3,10 +3,8 @@ extern alias server;
 using System.Linq;
 using Implement;
 using Implement.Mc.AbsBaseClass;
-using Rycommon.Event;
 using server::GameServer;
 using UnityEngine;
-using Velmelor.Frame;
 using Xunit;
 
 namespace Mc.Tests
@@ -97,36 +95,60 @@ namespace Mc.Tests
             }
         }
 
-        /// <summary>The cube loaded from a slot stands as it stood when it was saved (live puzzle in-process).</summary>
+        /// <summary>
+        /// A puzzle bought on the map opens straight to play; a game saved there goes into that puzzle's slots, and loaded from its
+        /// level wheel the puzzle stands as it stood when it was saved (live puzzle in-process).
+        /// </summary>
         [Fact]
-        public void ALoadedSlotRestoresTheSavedCube()
+        public void AGameSavedInABoughtPuzzleIsLoadedBackOntoThatPuzzle()
         {
             var game = PuzzleEngine.Instance;
-            int max = game.Call(() => RyAbsFrame.GetRyData<StaticClassicLevelData>().GetMaxLevelIndex("mc_double_triangle"));
-            game.Enter("mc_double_triangle", max);
-            game.Swipe("a_son_base", 40, 0, "A", 2);
+            UserRecord user;
+            lock (game.Session.Server.Sync)
+            {
+                user = game.Session.Server.State.FindByName("triangles");
+                user.Intellect = 100;
+                user.Stamina = ServerState.MaxStamina;
+                user.OwnedMc.Remove("mc_4x4_triangle");
+                user.Archives.Remove("mc_4x4_triangle");
+            }
+            // the double triangle's level wheel is looked at first, then left for the map
+            game.ToMap("cube_classic");
+            game.Execute("tap mc_double_triangle_ice_level_select", "run 3", "click view_mc_select/button_return", "run 3");
+            game.Execute("tap mc_4x4_triangle", "run 2", "click view_buy_mc_dialog/button_ok", "run 1", "click button_action_cell", "run 5",
+                "click view_play_target/button_return", "run 2");
+            Scrambled(game);
+            Assert.Equal("mc_4x4_triangle", game.Call(() => ViewPlayClassic.Instance.mcLevelDataInfo.McAssetName));
+            game.Swipe("cornerb_son_base", 40, 0, "CornerB", 2);
             Vector3[] saved = game.Call(Snap);
             int played = game.Call(() => McRotateManager.Instance.PathOfPlay_list.Count);
             Assert.True(played > 0);
-            game.Call(() =>
+            game.Execute("click view_play_classic/button_save_slot", "run 2", "click " + Cell + "1", "run 2", "click view_dialog/button_ok", "run 1",
+                "click view_load_slot/widget_root", "run 1");
+            lock (game.Session.Server.Sync)
             {
-                McLevelManager.Instance.currentMcName = "mc_double_triangle";   // as the level view's scene sets it
-                RyAbsFrame.StaticIssueEvent(EventCode.View_OpenSavedSlot);      // what the play view's save button issues
-                return 0;
-            });
-            game.Execute("run 2", "click " + Cell + "1", "run 2", "click view_dialog/button_ok", "run 1", "click view_load_slot/widget_root", "run 1");
+                Assert.Equal(played, user.Archives["mc_4x4_triangle"].Single().Step);
+            }
 
-            game.Call(() =>
-            {
-                RyAbsFrame.StaticIssueEvent(RyEventCode.Scene_Close, ScenePyraminx.Instance);
-                McLevelManager.Instance.SelectMaxLevel("mc_double_triangle");   // the level view's free-play button
-                return 0;
-            });
-            game.Execute("run 2", "click view_dialog/button_ok", "run 8");   // "发现1个存档，是否读取?" -> 读取
+            // back on the puzzle's level wheel, its slot list loads the game
+            game.Execute("click view_play_classic/button_return", "run 1", "click view_dialog/button_ok", "run 5",
+                "click view_mc_select/button_load_slot", "run 3", "click " + Cell + "1", "run 2");
+            Scrambled(game);
             Assert.True(game.Call(() => McLevelManager.Instance.isLevelLoad));
+            Assert.Equal("mc_4x4_triangle", game.Call(() => ViewPlayClassic.Instance.mcLevelDataInfo.McAssetName));
             Assert.Equal(played, game.Call(() => McRotateManager.Instance.PathOfPlay_list.Count));
             Vector3[] loaded = game.Call(Snap);
             Assert.True(saved.Zip(loaded, Vector3.Distance).All(d => d < 0.5f));
+        }
+
+        /// <summary>Waits until every turn of the scramble has been shown and play may start.</summary>
+        private static void Scrambled(PuzzleEngine game)
+        {
+            for (int i = 0; i < 120 && !game.Call(() => McRotateManager.Instance.IsAllowStart
+                && McRotateManager.Instance.ActuallyInitPathList.Count == McRotateManager.Instance.InitPath_list.Count); i++)
+            {
+                game.Execute("run 0.5");
+            }
         }
 
         /// <summary>Every part's place and the ends of its up and forward axes.</summary>
