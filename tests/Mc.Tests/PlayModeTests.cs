@@ -35,7 +35,7 @@ namespace Mc.Tests
         }
 
         [Fact]
-        public void UnownedPuzzleIsBoughtWithIntellectRefusedWhenShortAndSkewbShareStaysLocked()
+        public void UnownedPuzzleIsBoughtWithIntellectPlayedAndLeftRefusedWhenShortAndSkewbShareStaysLocked()
         {
             using (var game = new GameSession())
             {
@@ -53,13 +53,55 @@ namespace Mc.Tests
                     user.Intellect = 100;
                 }
 
+                // bought, it opens straight to play (help stays off there); left, it goes to its level wheel and from there to the map,
+                // whose skewb cube is unlocked with intellect too
                 output = game.Play("pad", ToMap("map1", "click button_go_left", "run 2", "tap mc_double_cube", "run 2", "click view_buy_mc_dialog/button_ok", "run 1",
+                    "click button_action_cell", "run 4", "click view_play_classic/button_help", "run 2", "screen",
+                    "click view_play_classic/button_return", "run 1", "click view_dialog/button_ok", "run 5", "screen", "click view_mc_select/button_return", "run 3",
+                    "click button_go_right", "run 2", "click button_go_right", "run 2", "tap mc_skewb_cube", "run 2", "click view_buy_mc_dialog/button_ok", "run 1",
                     "click button_action_cell", "run 4", "screen"));
-                Assert.Contains("view_play_classic/label_mc_name = 二阶立方", output);
+                string[] screens = output.Split("[ui_root]");
+                Assert.Contains("view_play_classic/label_mc_name = 二阶立方", screens[1]);
+                Assert.DoesNotContain("widget_help", screens[1]);
+                Assert.Contains("view_mc_select/label_mc_name = 二阶立方", screens[2]);
+                Assert.DoesNotContain("view_play_classic", screens[2]);
+                Assert.Contains("view_play_classic/label_mc_name = 斜转立方", screens[3]);
+                Assert.DoesNotContain("Exception", output);
                 lock (game.Server.Sync)
                 {
                     Assert.Contains("mc_double_cube", user.OwnedMc);
-                    Assert.Equal(70, user.Intellect);
+                    Assert.Contains("mc_skewb_cube", user.OwnedMc);
+                    Assert.Equal(40, user.Intellect);
+                }
+            }
+        }
+
+        [Fact]
+        public void APuzzleBoughtOnTheDareMapAndTheGhostCubeArePlayedFromTheirLevelWheels()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord user = MakeUser(game, "map2");
+                string output = game.Play("phone", GameSession.Login("map2", "tap cube_dare", "run 3", "click button_go_left", "run 2",
+                    "tap mc_double_cube_fire_level_select", "run 2", "click view_buy_mc_dialog/button_ok", "run 1", "click button_action_cell", "run 4",
+                    "tap level_index_plane_0", "run 5", "click view_play_target_short/button_return", "run 1", "screen",
+                    "click view_play_classic/button_return", "run 1", "click view_dialog/button_ok", "run 5", "click view_mc_select/button_return", "run 3",
+                    "click view_mc_select/button_return", "run 3", "tap cube_classic", "run 3", "click button_go_left", "run 2",
+                    "tap mc_3x3_ghost_cube_ice_level_select", "run 3", "click button_solve_idea", "run 2", "screen",
+                    "click view_classic_level_detail/button_return", "run 1", "tap level_index_plane_0", "run 5", "click view_play_target/button_return", "run 2", "screen"));
+                string[] screens = output.Split("[ui_root]");
+                Assert.Contains("view_play_classic/label_mc_name = 二阶立方", screens[1]);
+                Assert.Contains("view_play_classic/label_level_index = 难度：容易", screens[1]);
+                // the level detail (破解进度) lists the ghost cube's levels, the last one its free play
+                Assert.Contains("button_classic_level_solve_idea_cell/label_level_num = 关卡：4", screens[2]);
+                Assert.Contains("button_classic_level_solve_idea_cell/label_desc = 自由还原三阶鬼魔方", screens[2]);
+                Assert.Contains("view_play_classic/label_mc_name = 三阶鬼魔方", screens[3]);
+                Assert.Contains("view_play_classic/label_level_index = 关卡：1", screens[3]);
+                Assert.DoesNotContain("Exception", output);
+                lock (game.Server.Sync)
+                {
+                    Assert.Contains("mc_double_cube", user.OwnedMc);
+                    Assert.Equal(ServerState.MaxStamina - 5, user.Stamina);
                 }
             }
         }
