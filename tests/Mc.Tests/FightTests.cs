@@ -44,17 +44,21 @@ namespace Mc.Tests
         }
 
         [Fact]
-        public void FriendAndPuzzleArePickedInTheFightViewAndTheChallengePlayStartsWithItsCost()
+        public void FriendAndPuzzleArePickedInTheFightViewTheChallengePlayStartsWithItsCostAndHelpSolvesIt()
         {
             using (var game = new GameSession())
             {
                 MakeFriends(game, "alice", "bob");
                 string sponsor = game.Play("alice", Login("alice", "tap fight_collider", "run 2", "screen",
-                    "click rygrid_friend/button_friend_cell", "run 0.5", "click rygrid_mc/button_mc_cell", "run 6", "screen").ToArray());
+                    "click rygrid_friend/button_friend_cell", "run 0.5", "click rygrid_mc/button_mc_cell", "run 6", "screen",
+                    "click view_play_target_fight/button_return", "run 3", "click view_play_classic/button_help", "run 20").ToArray());
                 Assert.Contains("view_fight/widget_no_fight_accepter/label_no_fight_accepter = 没有人向您发起对战", sponsor);
                 Assert.Contains("rygrid_friend/button_friend_cell/label_friend_name = bob", sponsor);
                 Assert.Contains("view_play_classic/label_level_type = 对战模式", sponsor);
                 Assert.Contains("view_play_target_fight/label_desc = 发起该局对战，你将花费1智力", sponsor);
+                // help solves the challenge puzzle by itself
+                Assert.Contains("HELP完成", sponsor);
+                Assert.DoesNotContain("Exception", sponsor);
             }
         }
 
