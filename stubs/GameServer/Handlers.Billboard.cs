@@ -37,9 +37,9 @@ namespace GameServer
                 List<UserRecord> ranked = ByNation(c.State, c.Str("Nationality")).Where(u => time(u) > 0).OrderBy(time).ThenBy(u => u.Id).ToList();
                 List<DtoMcBillboard> rows = ranked.Take(BillboardSize).Select(row).ToList();
                 int mine = ranked.IndexOf(c.User);
-                if (mine >= BillboardSize)
+                if (mine >= 0)
                 {
-                    // 榜外：自己接在最后（没有成绩则不列出）
+                    // 客户端读法：自己的一行总是接在最后（榜内的自己仍在原位）；没有成绩则不列出
                     rows.Add(row(c.User, mine));
                 }
                 c.Ok(rows);

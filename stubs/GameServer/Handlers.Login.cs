@@ -165,6 +165,7 @@ namespace GameServer
 
         internal static DtoLoopUpdate LoopUpdate(ServerState s, UserRecord u)
         {
+            s.RefreshQuests(u);
             return new DtoLoopUpdate
             {
                 FriendData = { u.Friends.Select(s.Find).Where(f => f != null).Select(s.Friend) },
@@ -187,7 +188,7 @@ namespace GameServer
                 GrowUpQuestReachLevel = { ReachLevel(u) },
                 ActivityInfoList = { s.Activities.Select(a => new DtoActivityInfo
                 {
-                    McName = a.McName, BeginTime = a.BeginTime, EndTime = a.EndTime, ActivityID = a.ActivityID, ActivityTexture = a.ActivityTexture,
+                    ActivityName = a.ActivityName, ActivityDeac = a.ActivityDeac, McName = a.McName, BeginTime = a.BeginTime, EndTime = a.EndTime, ActivityID = a.ActivityID, ActivityTexture = a.ActivityTexture,
                     ActivityQuestList = { u.ActivityQuests.Where(q => q.ActivityID == a.ActivityID) }
                 }) },
                 SystemMailList = new DtoSystemMailList { SystemMails = { u.SystemMails } },

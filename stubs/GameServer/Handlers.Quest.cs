@@ -169,6 +169,7 @@ namespace GameServer
             On(McLogicCode.Quest_RequestGetGrowUpAboutMc, c =>
             {
                 DtoMcGrowUpInfo dto = c.Body<DtoMcGrowUpInfo>();
+                c.State.RefreshQuests(c.User);
                 DtoMcGrowUpInfo q = dto == null ? null : c.User.GrowUpQuests.FirstOrDefault(x => x.Id == dto.Id);
                 if (ClaimQuest(c, q == null ? (QuestStatus?)null : q.Status, McErrorCode.Quest_DailyDontExit))
                 {
@@ -213,6 +214,7 @@ namespace GameServer
             On(McLogicCode.Activity_RequestGetAward, c =>
             {
                 DtoActivityQuestInfo dto = c.Body<DtoActivityQuestInfo>();
+                c.State.RefreshQuests(c.User);
                 DtoActivityQuestInfo q = dto == null ? null : c.User.ActivityQuests.FirstOrDefault(x => x.RecordID == dto.RecordID);
                 if (q == null || q.Status != QuestStatus.Finish)
                 {
@@ -220,7 +222,8 @@ namespace GameServer
                     return;
                 }
                 q.Status = QuestStatus.GotAward;
-                Award(c.User, 0, q.GoldAward, q.IntellectAward, q.StaminaAward);
+                Award(c.User, 0, Math.Max(0, q.GoldAward), q.IntellectAward, q.StaminaAward);
+                c.State.GiveItems(c.User, q.ItemAwardList);
                 c.Ok(c.State.Extend(c.User));
             });
             On(McLogicCode.Activity_GetDareRankMatcingRanking, c =>
@@ -288,7 +291,7 @@ namespace GameServer
             change(formula);
         }
 
-        /// <summary>某个魔方的公式：系统公式、我的（未删除）与他人公开的；IsGoodMark 按查看者计算</summary>
+        /// <summary>某个魔方的公式：系统公式、我的（未删除）与他人公开且已审核通过（Status 1）的；IsGoodMark 按查看者计算</summary>
         internal static DtoCustomFormulaQuery FormulaQuery(ServerState s, UserRecord u, string mc)
         {
             Func<int, bool> marked = id => s.FormulaGoodMarks.ContainsKey(id) && s.FormulaGoodMarks[id].Contains(u.Id);
@@ -303,7 +306,7 @@ namespace GameServer
             {
                 SystemFormula = { s.SystemFormulas.Where(f => f.McName == mc && f.Status != -1) },
                 MyFormula = { live.Where(f => f.UserID == u.Id).Select(view) },
-                OtherFormula = { live.Where(f => f.UserID != u.Id && f.FormulaRecord.FormulaRecord.isOpen).Select(view) },
+                OtherFormula = { live.Where(f => f.UserID != u.Id && f.FormulaRecord.FormulaRecord.isOpen && f.FormulaRecord.Status == 1).Select(view) },
                 McName = mc,
                 CustomFormulaFreeContent = FreeContent(u)
             };

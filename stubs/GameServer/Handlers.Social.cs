@@ -109,7 +109,7 @@ namespace GameServer
             {
                 SystemMail(c, m =>
                 {
-                    TakeSystemMail(c.User, m);
+                    TakeSystemMail(c.State, c.User, m);
                     c.Ok(c.State.Extend(c.User));
                 });
             });
@@ -117,7 +117,7 @@ namespace GameServer
             {
                 foreach (DtoSystemMail m in c.User.SystemMails.Where(m => m.Status == SystemMailUnRead))
                 {
-                    TakeSystemMail(c.User, m);
+                    TakeSystemMail(c.State, c.User, m);
                 }
                 c.Ok(c.State.Extend(c.User));
             });
@@ -361,7 +361,7 @@ namespace GameServer
             mail.GetStatus = 1;
         }
 
-        private static void TakeSystemMail(UserRecord u, DtoSystemMail m)
+        private static void TakeSystemMail(ServerState s, UserRecord u, DtoSystemMail m)
         {
             if (m.Status != SystemMailUnRead)
             {
@@ -371,6 +371,7 @@ namespace GameServer
             u.Gold += m.GoldAward;
             u.Intellect += m.IntellectAward;
             u.Stamina += m.StaminaAward;
+            s.GiveItems(u, ServerState.ItemAwards(m.ExtraAward));
             m.Status = SystemMailBeenRead;
         }
 

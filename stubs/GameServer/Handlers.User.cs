@@ -11,7 +11,7 @@ namespace GameServer
 {
     public partial class McServer
     {
-        /// <summary>重置密码的验证码：userId -> (code, 发出时间)；没有邮件服务，测试从这里读取</summary>
+        /// <summary>重置密码的验证码：userId -> (code, 发出时间)</summary>
         public readonly Dictionary<int, KeyValuePair<string, DateTime>> ResetCodes = new Dictionary<int, KeyValuePair<string, DateTime>>();
 
         private void RegisterUser()
@@ -39,6 +39,8 @@ namespace GameServer
                     return;
                 }
                 ResetCodes[user.Id] = new KeyValuePair<string, DateTime>(new Random().Next(100000, 999999).ToString(), DateTime.Now);
+                // 没有邮件服务：把要发出的邮件写到服务器的控制台
+                Out.WriteLine("[GameServer] mail to " + user.Email + " for " + user.UserName + ": reset code " + ResetCodes[user.Id].Key);
                 c.Pair("username", user.UserName);
             });
             OnAnonymous(McLogicCode.User_ResetPassword, c =>

@@ -39,6 +39,8 @@ namespace GameServer
         public SocketServer Socket { get { return socketServer; } }
         /// <summary>WxPay_RequestVerifyOrder 与人民币兑换的答复；测试可设置</summary>
         public PayAnswer PayAnswer { get; set; }
+        /// <summary>服务器的控制台（没有邮件服务，要发的邮件写在这里）</summary>
+        public TextWriter Out { get; set; } = Console.Out;
         /// <summary>所有状态读写都持有这把锁</summary>
         public readonly object Sync = new object();
 

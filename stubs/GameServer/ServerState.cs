@@ -114,7 +114,7 @@ namespace GameServer
     }
 
     /// <summary>服务器的全部内存状态；测试可直接读取</summary>
-    public class ServerState
+    public partial class ServerState
     {
         public const int MaxStamina = 60;
         public const int StaminaSeconds = 300;
@@ -232,6 +232,7 @@ namespace GameServer
             ExchangeRecords.Add(new DtoExchangeRecord { Id = 2, SourceCount = 10, TargetCount = 20, ExchangeType = ExchangeType.IntellectToStamina.ToString() });
             ExchangeRecords.Add(new DtoExchangeRecord { Id = 3, SourceCount = 6, TargetCount = 60, ExchangeType = ExchangeType.RmbToIntellect.ToString() });
             ExchangeRecords.Add(new DtoExchangeRecord { Id = 4, SourceCount = 6, TargetCount = 60, ExchangeType = ExchangeType.RmbToStamina.ToString() });
+            LoadOperatorData();
         }
 
         /// <summary>一条登录前公告：标题为多语言 JSON，图片在 ServerUrl/Notice/ 下（中文=英文）</summary>
@@ -324,6 +325,7 @@ namespace GameServer
             }
             user.TaskDays.Add(new DtoTaskDay { TaskId = 1, CompleteCount = 0, GetStatus = 0, IsCompleted = 0, Desc = "通过3个关卡", NeedCompleteCount = 3, GoldRewardCount = 100 });
             user.UserItems.Add(new DtoUserItem { ItemName = "NewPlayerGift", GetDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), OverDate = "", IsOverAble = 0, AdditionalRemark = "" });
+            GiveOperatorContent(user);
             Users[user.Id] = user;
             return user;
         }
@@ -394,10 +396,25 @@ namespace GameServer
 
         public DtoResp_UserInfoStatistics Statistics(UserRecord u)
         {
+            foreach (DtoResp_UserMcStat stat in u.McStats.Values)
+            {
+                stat.WorldRanking = Ranking(u, stat.McName, false, false);
+                stat.CountryRanking = Ranking(u, stat.McName, false, true);
+                stat.AverageWorldRanking = Ranking(u, stat.McName, true, false);
+                stat.AverageCountryRanking = Ranking(u, stat.McName, true, true);
+            }
             return new DtoResp_UserInfoStatistics
             {
                 UserName = u.UserName, LevelSocre = u.LevelScore, Level = LevelTitle(u.LevelScore), UserMcStatList = { u.McStats.Values }
             };
+        }
+
+        /// <summary>世界/国家排名（从 1 起，没有成绩为 0），与魔方排行榜同样的排序</summary>
+        private int Ranking(UserRecord u, string mc, bool average, bool country)
+        {
+            Func<UserRecord, int> time = x => !x.McStats.ContainsKey(mc) ? 0 : average ? x.McStats[mc].AverageBest : x.McStats[mc].SelfBest;
+            return time(u) <= 0 ? 0 : Users.Values.Where(x => time(x) > 0 && (!country || x.Nationality == u.Nationality)).OrderBy(time).ThenBy(x => x.Id)
+                .ToList().IndexOf(u) + 1;
         }
     }
 }

@@ -155,14 +155,19 @@ namespace Mc.Tests
             }
         }
 
-        private static string Code(GameSession game, string name)
+        /// <summary>The reset code as the user reads it: the server has no mail service and writes the mail it would send to its console.</summary>
+        private static string Code(GameSession game, StringWriter console, string name)
         {
-            int id = User(game, name).Id;
-            Until(game, s => game.Server.ResetCodes.ContainsKey(id));
-            lock (game.Server.Sync)
-            {
-                return game.Server.ResetCodes[id].Key;
-            }
+            string mail = null;
+            Until(game, s => (mail = console.ToString().Split('\n').LastOrDefault(l => l.Contains("mail to " + name + "@example.com for " + name + ": reset code "))) != null);
+            return mail.Trim().Split(' ').Last();
+        }
+
+        private static StringWriter ServerConsole(GameSession game)
+        {
+            var console = new StringWriter();
+            game.Server.Out = console;
+            return console;
         }
 
         [Fact]
@@ -172,6 +177,7 @@ namespace Mc.Tests
             {
                 game.Play("phone", Register("reset1"));
                 User(game, "reset1").Email = "reset1@example.com";
+                StringWriter console = ServerConsole(game);
 
                 IEnumerable<string> Steps()
                 {
@@ -183,7 +189,7 @@ namespace Mc.Tests
                     {
                         yield return step;
                     }
-                    yield return "input input_verify " + Code(game, "reset1");
+                    yield return "input input_verify " + Code(game, console, "reset1");
                     foreach (string step in new[]
                     {
                         "input input_new_password newpw99", "click button_submit", "run 1", "screen", "click button_ok",
@@ -210,6 +216,7 @@ namespace Mc.Tests
             {
                 game.Play("phone", Register("reset2"));
                 User(game, "reset2").Email = "reset2@example.com";
+                StringWriter console = ServerConsole(game);
 
                 IEnumerable<string> Steps()
                 {
@@ -222,7 +229,7 @@ namespace Mc.Tests
                     {
                         yield return step;
                     }
-                    string code = Code(game, "reset2");
+                    string code = Code(game, console, "reset2");
                     foreach (string step in new[] { "input input_verify 000000", "input input_new_password newpw99", "click button_submit", "run 1", "screen", "click button_ok" })
                     {
                         yield return step;

@@ -196,8 +196,11 @@ namespace Implement {
                     } else {
                         int index = dtoMcBillboardList.FindIndex(m => m.UserId == UserData.DtoUserExtend.Id);
                         DtoMcBillboard mcBillboard = index == -1 ? null : dtoMcBillboardList[index];
-                        if(index==dtoMcBillboardList.Count-1&&index!=-1) {
+                        if(index!=-1&&dtoMcBillboardList[dtoMcBillboardList.Count-1].UserId==UserData.DtoUserExtend.Id&&dtoMcBillboardList[dtoMcBillboardList.Count-1].SpendTime!=0) {
+                            //服务器把自己的一行接在最后：去掉它，榜内的自己留在原位
+                            mcBillboard = dtoMcBillboardList[dtoMcBillboardList.Count-1];
                             dtoMcBillboardList.RemoveAt(dtoMcBillboardList.Count-1);
+                            index = index == dtoMcBillboardList.Count ? -1 : index;
                         } else if(index==0&&dtoMcBillboardList[0].SpendTime==0) {
                             dtoMcBillboardList.RemoveAt(0);
                             mcBillboard = null;

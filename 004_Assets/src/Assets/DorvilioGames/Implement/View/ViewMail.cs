@@ -382,6 +382,10 @@ namespace Implement
                 for (int i = 0; i < dtoSystemMailList.SystemMails.Count; i++)
                 {
                     DtoSystemMail dtoSystemMail = dtoSystemMailList.SystemMails[i];
+                    if (dtoSystemMail.Status != 1)
+                    {
+                        continue;
+                    }
                     if (!(dtoSystemMail.ExtraAward.Equals("None")))
                     {
                         DtoItemAwardList dtoItemAwardList = McUsing.FromJson<DtoItemAwardList>(dtoSystemMail.ExtraAward);
@@ -399,7 +403,7 @@ namespace Implement
 
         private void OnAutoGetPlayerMail()
         {
-            if (dtoMail_list == null || dtoMail_list.Count == 0 || dtoMail_list.All(mail => mail.GoldCount == 0 && mail.StaminaCount == 0 && mail.IntellectCount == 0))
+            if (dtoMail_list == null || dtoMail_list.Count == 0 || dtoMail_list.All(mail => mail.GoldCount == 0 && mail.StaminaCount == 0 && mail.IntellectCount == 0 || mail.GetStatus == 1))
             {
                 this.ExIssueEvent(EventCode.View_CreateFloatTip, "您没有邮件可以领取");
                 return;
@@ -415,7 +419,7 @@ namespace Implement
                 for (int i = 0; i < count; i++)
                 {
                     DtoMail dtoMail = dtoMail_list[i];
-                    if (dtoMail.GoldCount != 0 || dtoMail.StaminaCount != 0 || 0 != dtoMail.IntellectCount)
+                    if ((dtoMail.GoldCount != 0 || dtoMail.StaminaCount != 0 || 0 != dtoMail.IntellectCount) && dtoMail.GetStatus != 1)
                     {
                         dtoMail.GetStatus = 1;
                         staminaCount += dtoMail.StaminaCount;
