@@ -167,25 +167,39 @@ namespace Mc.Tests
         }
 
         [Fact]
-        public void CardForAnOwnedSkinIsSoldAndAHeadWithoutEnoughGoldIsRefused()
+        public void CardsOfTheWelcomeMailAreUsedOrSoldInTheBagAndAHeadWithoutEnoughGoldIsRefused()
         {
             using (var game = new GameSession())
             {
                 UserRecord user = User(game, "bag2", u =>
                 {
                     u.Gold = 50;
-                    u.Items.Add(new DtoItem { Id = 900, ItemID = 60000001, Count = 1, TimeLimit = "" });
                     u.OwnSkins.Add(new DtoOwnMcSkinItem { Id = 901, SkinID = 1, McName = "mc_double_triangle", isRealOwn = true, TimeLimitLine = "" });
                 });
-                string output = game.Play("phone", GameSession.Login("bag2", "click button_backpack", "run 2", "click " + HeadCell + "2", "run 1", "click button_action_cell", "run 0.2", "screen",
-                    "run 2", "click button_experience_card_cell", "run 1", "screen", "click button_action_cell", "run 2", "screen"));
-
-                Assert.Contains("label_item_name = 双三角皮肤体验卡", output);
-                Assert.Contains("你已经拥有该皮肤，使用该体验卡获得10金币", output);
+                string[] relogin = { "run 6", "click button_last_login", "run 6" };
+                string output = game.Play("phone", GameSession.Login("bag2", "click button_backpack", "run 2", "click " + HeadCell + "2", "run 1", "click button_action_cell", "run 0.2", "screen"));
                 Assert.Contains("label_float_tip = 金币不足", output);
-                Assert.Empty(user.Items);
-                Assert.Equal(60, user.Gold);
                 Assert.Empty(user.OwnHeads);
+
+                // the operator's welcome mail brings gold and three trial cards
+                output = game.Play("phone", relogin.Concat(new[] { "click view_pay/button_mail", "run 1", "click button_system_mail", "run 0.3", "click button_auto_get", "run 1", "screen" }).ToArray());
+                const string Card = "click view_bag/rygrid_experience_card/button_experience_card_cell#1";
+                const string Action = "click view_item_dialog/rygrid_signup_bottom/button_action_cell#";
+                string[] cards = relogin.Concat(new[] { "click button_backpack", "run 2", "click button_experience_card", "run 1", "screen" }).ToArray();
+                output = game.Play("phone", cards.Concat(new[] { Card, "run 1", Action + "2", "run 2", "screen" }).ToArray());
+                // the puzzle's trial dialog stays open: the next card is taken on another visit to the bag
+                output += game.Play("phone", cards.Concat(new[] { Card, "run 1", Action + "1", "run 0.5", "screen", "click button_ok", "run 0.5", "screen", "run 2",
+                    Card, "run 1", Action + "2", "run 2", "screen" }).ToArray());
+
+                Assert.Contains("button_experience_card_cell/label_item_name = 口袋魔方体验卡", output);
+                Assert.Contains("button_experience_card_cell/label_count = 2", output);
+                Assert.Contains("label_desc = 成功使用魔方体验卡，是否立即体验？", output);
+                Assert.Contains("label_float_tip = 出售成功", output);
+                Assert.Contains("button_experience_card_cell/label_item_name = 双三角皮肤体验卡", output);
+                Assert.Contains("你已经拥有该皮肤，使用该体验卡获得10金币", output);
+                Assert.Contains("mc_pocket_cube", user.OwnedMc);
+                Assert.Empty(user.Items);
+                Assert.Equal(170, user.Gold);
                 Assert.Equal(McErrorCode.Item_SellNoItem.Value, Send(game, user, McLogicCode.Item_SellToSystem, "ItemID", "60000001"));
             }
         }

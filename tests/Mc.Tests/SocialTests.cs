@@ -63,13 +63,6 @@ namespace Mc.Tests
             throw new TimeoutException();
         }
 
-        /// <summary>System mail titles and texts are multi-language JSON.</summary>
-        private static string Il8n(string chinese)
-        {
-            return "{\"PurposeDesc\":\"SystemMail\",\"Il8NNodeList\":[{\"Il8nType\":\"Chinese\",\"Il8nContent\":\"" + chinese
-                + "\"},{\"Il8nType\":\"English\",\"Il8nContent\":\"" + chinese + "\"}]}";
-        }
-
         private static string[] Tip(string command)
         {
             // the tip closes itself after a moment: wait for it before the next view opens
@@ -160,7 +153,7 @@ namespace Mc.Tests
         }
 
         [Fact]
-        public void InboxReadsClaimsAllDeletesReadAndSystemMailAwardsAreClaimed()
+        public void InboxReadsClaimsAllOnceDeletesReadAndTheOperatorsSystemMailAwardsAreClaimedOnce()
         {
             using (var game = new GameSession())
             {
@@ -170,16 +163,19 @@ namespace Mc.Tests
                     alice.Mails.Add(Mail(901, bob, 0, 0, "hello"));
                     alice.Mails.Add(Mail(902, bob, 5, 0, "coins"));
                     alice.Mails.Add(Mail(903, bob, 0, 2, "brains"));
-                    alice.SystemMails.Add(new DtoSystemMail { Id = 911, Title = Il8n("欢迎"), Desc = Il8n("礼物"), GoldAward = 100, ExpAward = 30, ExtraAward = "None", Status = 1, CreatTime = "2024-05-01 10:00:00" });
-                    alice.SystemMails.Add(new DtoSystemMail { Id = 912, Title = Il8n("公告"), Desc = Il8n("新闻"), ExtraAward = "None", Status = 1, CreatTime = "2024-05-02 10:00:00" });
                 }
                 string output = game.Play("alice", GameSession.Login("alice").Concat(OpenMail).Concat(new[]
                 {
                     "screen", "click rygrid_mail_list/button_mail_cell", "run 1", "screen", "click view_mail_content/widget_root", "run 0.5",
-                    "click button_auto_get", "run 1", "screen", "click button_close_widget_gift_total", "run 0.3",
+                    "click button_auto_get", "run 1", "screen", "click button_close_widget_gift_total", "run 0.3"
+                }).Concat(Tip("click button_auto_get")).Concat(new[]
+                {
                     "click button_auto_delete_been_read", "run 0.5", "click button_ok", "run 1", "screen",
-                    "click button_system_mail", "run 0.3", "click rygrid_system_mail_list/button_system_mail_cell", "run 1", "screen",
-                    "click view_mail_content/button_ensure", "run 1", "click button_system_mail_cell", "run 1", "click view_mail_content/button_close", "run 0.5",
+                    "click button_system_mail", "run 0.3", "screen", "click button_auto_get", "run 1", "screen", "click button_close_widget_gift_total", "run 0.3"
+                }).Concat(Tip("click button_auto_get")).Concat(new[]
+                {
+                    "click rygrid_system_mail_list/button_system_mail_cell", "run 1", "screen", "click view_mail_content/button_close", "run 0.5",
+                    "click button_system_mail_cell", "run 1", "click view_mail_content/button_close", "run 0.5",
                     "click button_auto_delete_been_read", "run 0.5", "click button_ok", "run 1", "screen"
                 }));
 
@@ -190,8 +186,9 @@ namespace Mc.Tests
                 Assert.Contains("button_gift_cell/label_gift_count = x 5", output);
                 Assert.Contains("button_gift_cell/label_gift_count = x 2", output);
                 Assert.Contains("view_mail/label_no_mail = 目前没有邮件", output);
-                Assert.Contains("view_mail_content/label_mail_title = 欢迎", output);
-                Assert.Contains("button_ensure/label_ensure = 领取", output);
+                Assert.Contains("button_gift_cell/label_gift_count = x 100", output);
+                Assert.Equal(2, output.Split("label_float_tip = 您没有邮件可以领取").Length - 1);
+                Assert.Contains("view_mail_content/label_mail_title = 欢迎来到魔方世界", output);
                 Assert.Contains("view_mail/label_no_system_mail = 目前没有邮件", output);
                 Assert.Contains("view_pay/label_gold_value = 1105", output);
                 Assert.Empty(alice.Mails);
@@ -199,6 +196,7 @@ namespace Mc.Tests
                 Assert.Equal(1105, alice.Gold);
                 Assert.Equal(102, alice.Intellect);
                 Assert.Equal(30, alice.Exp);
+                Assert.Equal(new[] { (40000001, 2), (60000001, 1) }, alice.Items.Select(i => (i.ItemID, i.Count)).OrderBy(i => i.Item1));
             }
         }
 
