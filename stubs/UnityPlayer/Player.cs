@@ -103,12 +103,19 @@ namespace UnityPlayer
 
         /// <summary>
         /// An active object by name, or by path below a root ("root/child/leaf"); the newest when several match.
-        /// "PATH#N": the Nth active child (from 1) named as the path's last part, e.g. the cells of a grid.
+        /// "PATH#N": the Nth active child (from 1) named as the path's last part, e.g. the cells of a grid; "PATH#N/CHILD" a child of that one.
         /// </summary>
         public static GameObject Find(string nameOrPath)
         {
             int hash = nameOrPath.LastIndexOf('#');
             int slash = nameOrPath.LastIndexOf('/');
+            if (hash > 0 && hash < slash)
+            {
+                // "PATH#N/CHILD": a child below the Nth cell
+                int next = nameOrPath.IndexOf('/', hash);
+                Transform below = Find(nameOrPath.Substring(0, next))?.transform.Find(nameOrPath.Substring(next + 1));
+                return below != null && below.gameObject.activeInHierarchy ? below.gameObject : null;
+            }
             if (hash > slash && slash > 0)
             {
                 string name = nameOrPath.Substring(slash + 1, hash - slash - 1);

@@ -92,35 +92,46 @@ namespace Mc.Tests
         }
 
         [Fact]
-        public void AFinishedActivityQuestIsClaimedOnceAndAnUnfinishedOneGoesToItsPuzzle()
+        public void TheOperatorsActivitiesAQuestDoneByUseIsClaimedOnceAnUnfinishedOneGoesToItsPuzzleAndTheRankedMatchHasItsBoard()
         {
             using (var game = new GameSession())
             {
+                UserRecord rival = MakeUser(game, "act0");
                 UserRecord user = MakeUser(game, "act1");
-                DtoActivityQuestInfo share = Quest(71, ActivityType.ShareMc, QuestStatus.Finish);
+                // the rival's solve of the ranked match's puzzle, as the rival's client reports it
+                Assert.Equal(McErrorCode.Pass_SendAward.Value, Send(game, rival, McLogicCode.Pass_Over,
+                    new DtoPass { McName = "mc_double_triangle", LevelIndex = 1, SpendTime = 900, SpendStep = 9 }).ErrorCode);
+                // unlocking the double cube on the map does the double cube week's first quest
+                game.Play("phone", ToMap("act1", "click button_go_left", "run 2", "tap mc_double_cube", "run 2", "click view_buy_mc_dialog/button_ok", "run 1", "click button_action_cell", "run 2"));
+                int gold;
                 lock (game.Server.Sync)
                 {
-                    game.Server.State.Activities.Add(new DtoActivityInfo
-                    {
-                        ActivityID = 7, McName = "mc_double_triangle", BeginTime = "2024-01-01", EndTime = "2099-01-01", ActivityTexture = "NULL"
-                    });
-                    user.ActivityQuests.Add(share);
+                    gold = user.Gold;
                 }
-                int gold = user.Gold;
-                string[] open = { "run 6", "click button_last_login", "run 6", "click button_activity", "run 2", "click button_activity_cell", "run 1", "screen" };
-                string output = game.Play("phone", GameSession.Login("act1", open.Skip(3).Concat(new[] { "click button_ensure", "run 2", "screen" }).ToArray()));
-                Assert.Contains("button_activity_quest_cell/label_desc = 分享活动魔方", output);
+                const string Activity = "click view_activity/rygrid_activity/button_activity_cell#";
+                const string Quest = "view_activity/rygrid_activity_quest/button_activity_quest_cell#";
+                string[] open = { "run 6", "click button_last_login", "run 6", "click button_activity", "run 2" };
+                string output = game.Play("phone", open.Concat(new[] { "screen", Activity + "3", "run 1", "screen", "click " + Quest + "1/button_ensure", "run 2", "screen" }).ToArray());
+                Assert.Contains("view_activity/label_activity_title = 二阶立方解锁周", output);
+                Assert.Contains("button_activity_quest_cell/label_desc = 解锁活动魔方", output);
                 Assert.Contains("button_activity_quest_cell/button_ensure/label_ensure = 领取", output);
                 Assert.Contains("rygrid_quest_award_show/button_quest_award_single_cell/label_award_num = x 40", output);
-
+                Assert.Contains("label_activity_red_point_num = 1", output);
                 lock (game.Server.Sync)
                 {
                     Assert.Equal(gold + 40, user.Gold);
-                    Assert.Equal(QuestStatus.GotAward, share.Status);
-                    user.ActivityQuests.Add(Quest(72, ActivityType.FinishMcAllDareLevel, QuestStatus.NotFinish));
+                    Assert.Equal(QuestStatus.GotAward, user.ActivityQuests.Single(q => q.RecordID == 201).Status);
                 }
-                output = game.Play("phone", open.Concat(new[] { "click button_ensure", "run 4", "screen" }).ToArray());
-                Assert.Contains("button_activity_quest_cell/button_ensure/label_ensure = 前往", output);
+
+                output = game.Play("phone", open.Concat(new[] { Activity + "3", "run 1", "screen", Activity + "5", "run 1", "screen",
+                    "click view_activity/button_ranking_billboard", "run 2", "screen" }).ToArray());
+                Assert.DoesNotContain("button_ensure/label_ensure = 领取", output);
+                Assert.Contains("view_activity/label_activity_title = 双三角排位赛", output);
+                Assert.Contains("button_ranking_match_cell/label_ranking = 排名：1", output);
+                Assert.Contains("rygrid_dare_ranking/button_dare_ranking_cell/label_user_name = act0", output);
+
+                output = game.Play("phone", open.Concat(new[] { Activity + "2", "run 1", "screen", "click " + Quest + "2/button_ensure", "run 4", "screen" }).ToArray());
+                Assert.Contains("button_activity_quest_cell/label_desc = 通过活动魔方的全部挑战关卡", output);
                 Assert.Contains("view_mc_select/label_level_type = 挑战模式", output);
                 Assert.Contains("view_mc_select/label_mc_name = 双三角", output);
                 lock (game.Server.Sync)
@@ -128,15 +139,6 @@ namespace Mc.Tests
                     Assert.Equal(gold + 40, user.Gold);
                 }
             }
-        }
-
-        private static DtoActivityQuestInfo Quest(int id, ActivityType type, QuestStatus status)
-        {
-            return new DtoActivityQuestInfo
-            {
-                RecordID = id, ActivityID = 7, ActivityQuestEnumNum = (int)type, Status = status, GoldAward = 40, TargetNum = 1,
-                Progess = status == QuestStatus.NotFinish ? 0 : 1, ExtraData = ""
-            };
         }
 
         [Fact]
@@ -149,7 +151,6 @@ namespace Mc.Tests
                 lock (game.Server.Sync)
                 {
                     other.Stat("mc_double_triangle").AverageBest = 900;
-                    game.Server.State.Activities.Add(new DtoActivityInfo { ActivityID = 9, McName = "mc_double_triangle", ActivityTexture = "NULL" });
                 }
                 IHttpResp resp = null;
                 foreach (int time in new[] { 1000, 2000, 600, 600, 600, 600, 600 })
@@ -162,7 +163,8 @@ namespace Mc.Tests
                 Assert.Equal(600, user.Stat("mc_double_triangle").SelfBest);
                 Assert.Equal("true", Pair(resp, "breakWorldAverageBest"));
 
-                resp = Send(game, user, McLogicCode.Activity_GetDareRankMatcingRanking, null, "activityID", "9");
+                // the operator's ranked match on the double triangle
+                resp = Send(game, user, McLogicCode.Activity_GetDareRankMatcingRanking, null, "activityID", "4");
                 var board = McProtobufSerializer.DeSerialize<Dto_Complex>(resp.MessageBytes).GetMessage<System.Collections.Generic.List<Dto_DareRankMatchBillboard>>();
                 Assert.Equal(new[] { "avg1", "avg0" }, board.Select(b => b.UserName));
                 Assert.Equal(600, board[0].AverageTime);

@@ -127,18 +127,22 @@ namespace Mc.Tests
         }
 
         [Fact]
-        public void NewPlayerGiftIsClaimedOnceAndFirstPayLeadsToTheShop()
+        public void NewPlayerGiftIsClaimedOnceAndFirstPayLeadsThroughThePayActivityToTheShop()
         {
             using (var game = new GameSession())
             {
                 UserRecord user = User(game, "gift1", u => u.LastCheckInDay = -1, true);
                 string first = game.Play("phone", GameSession.Login("gift1", "screen", "click button_ensure", "run 1", "click view_signup/button_return", "run 1",
-                    "click button_first_pay", "run 1", "screen", "click view_first_pay/button_ok", "run 2", "screen"));
+                    "click button_first_pay", "run 1", "screen", "click view_pay_activity_notice/button_ok", "run 2", "screen",
+                    "click button_activity_quest_cell/button_ensure", "run 2", "screen"));
                 string second = game.Play("phone2", GameSession.Login("gift1", "screen"));
 
                 Assert.Contains("label_title = 新手礼包", first);
                 Assert.Equal(1500, user.Gold);
-                Assert.Contains("label_title = 首次充值翻倍奖励", first);
+                // the operator's first-pay activity: 首充 shows its note, which leads to the activity and its quest to the shop
+                Assert.Contains("view_pay_activity_notice/label_title = 充值活动", first);
+                Assert.Contains("view_activity/label_activity_title = 首充有礼", first);
+                Assert.Contains("button_activity_quest_cell/label_desc = 首次充值智力，买1送1", first);
                 Assert.Contains("view_shop/label_shop_title = 商城", first);
                 Assert.DoesNotContain("view_new_player_gift", second);
                 Assert.Equal(McErrorCode.USER_UnGetNewPlayerGift_DontExists.Value, Send(game, user, McLogicCode.User_GetNewPlayerGift));
