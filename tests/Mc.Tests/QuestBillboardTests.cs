@@ -147,6 +147,20 @@ namespace Mc.Tests
                 Assert.Contains(names + "carol", country);
                 Assert.DoesNotContain(names + "bob", country);
                 Assert.Contains("label_player_time_mc_time_my_pos = 我的单次记录: 00:30.00  地区排行", country);
+
+                // the slowest player's own row stays in its place, last, once; another's card shows his world and country ranks
+                output = game.Play("pad", GameSession.Login("carol",
+                    "click button_puzzlers", "run 0.5", "click button_billboard", "run 2", "click button_mc_position", "run 1",
+                    "click rygrid_billboard_mc/button_mc_cell", "run 2", "screen", "click rygrid_mc_time_rank/button_mc_time_billboard_cell#2/button_head", "run 2", "screen"));
+                screens = output.Split("[ui_root]");
+                world = screens[screens.Length - 2];
+                Assert.Equal(3, world.Split(names).Length - 1);
+                Assert.True(world.IndexOf(names + "bob") < world.IndexOf(names + "carol"), world);
+                Assert.Contains("label_player_rank_mc_time_my_pos = 3", world);
+                string card = screens[screens.Length - 1];
+                Assert.Contains("view_visiting_card/label_name = bob", card);
+                Assert.Contains("sprite_world_rank/label_single_world_rank = 2", card);
+                Assert.Contains("sprite_country_rank/label_single_country_rank = 1", card);
             }
         }
     }
