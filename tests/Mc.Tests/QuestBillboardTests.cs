@@ -86,6 +86,42 @@ namespace Mc.Tests
         }
 
         [Fact]
+        public void ANewPlayersGrowUpQuestsAreListedAndUnlockingAPuzzleDoesOneThatIsClaimed()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord alice = User(game, "alice");
+                lock (game.Server.Sync)
+                {
+                    alice.LastCheckInDay = System.DateTime.Now.DayOfYear;
+                    alice.LastCheckInYear = System.DateTime.Now.Year;
+                }
+                string[] growUp = { "click button_routine", "run 0.5", "click button_task", "run 2", "click button_grow_up", "run 1", "screen" };
+                string output = game.Play("phone", GameSession.Login("alice", growUp));
+                Assert.Contains("rygrid_grow_up_about_mc/button_about_mc_cell/label_desc = 解锁该魔方", output);
+                Assert.Contains("rygrid_grow_up_about_mc/button_about_mc_cell/label_desc = 通关该魔方的全部经典关卡", output);
+                Assert.DoesNotContain("恭喜你，完成了所有魔方的成长任务！", output);
+
+                // the double cube unlocked on the map: its grow-up quest is done and claimed from the list
+                game.Play("phone", new[] { "run 6", "click button_last_login", "run 6", "tap cube_classic", "run 3", "click button_go_left", "run 2", "tap mc_double_cube", "run 2",
+                    "click view_buy_mc_dialog/button_ok", "run 1", "click button_action_cell", "run 2" });
+                output = game.Play("phone", new[] { "run 6", "click button_last_login", "run 6" }.Concat(growUp)
+                    .Concat(new[] { "click rygrid_grow_up_about_mc/button_about_mc_cell#3", "run 2", "screen" }).ToArray());
+                Assert.Contains("label_red_point_grow_up = 1", output);
+                Assert.Contains("rygrid_grow_up_about_mc/button_about_mc_cell/label_status = 领取", output);
+                Assert.Contains("view_show_awards/rygrid_award/button_award_cell/label_num = x 50", output);
+                lock (game.Server.Sync)
+                {
+                    Assert.Equal(QuestStatus.GotAward, alice.GrowUpQuests.Single(q => q.McName == "mc_double_cube").Status);
+                    Assert.Equal(1050, alice.Gold);
+                    Assert.Equal(10, alice.Exp);
+                }
+                Assert.Equal(McErrorCode.Task_Already_Get.Value, Send(game, alice, McLogicCode.Quest_RequestGetGrowUpAboutMc,
+                    new DtoMcGrowUpInfo { Id = alice.GrowUpQuests.Single(q => q.McName == "mc_double_cube").Id, McName = "mc_double_cube", Status = QuestStatus.Finish, ExtraDesc = "" }));
+            }
+        }
+
+        [Fact]
         public void UnfinishedQuestsCannotBeClaimed()
         {
             using (var game = new GameSession())
