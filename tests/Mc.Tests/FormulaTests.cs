@@ -50,7 +50,8 @@ namespace Mc.Tests
         }
 
         /// <summary>A formula of two turns (top layer, then bottom layer) on the 2x2 cube with one step text, as the recorder stores it.</summary>
-        private static DtoCustomFormula Formula(GameSession game, UserRecord owner, string name, bool isOpen)
+        /// <summary>Status 1: passed the moderators' review (0: still waiting for it).</summary>
+        private static DtoCustomFormula Formula(GameSession game, UserRecord owner, string name, bool isOpen, int status = 1)
         {
             var record = new DtoCustomFormulaSubmit
             {
@@ -66,7 +67,7 @@ namespace Mc.Tests
             {
                 var formula = new DtoCustomFormula
                 {
-                    FormulaRecord = new DtoCustomFormulaRecord { Id = game.Server.State.NextId++, CreatTime = "2024-01-01 10:00:00", FormulaRecord = record },
+                    FormulaRecord = new DtoCustomFormulaRecord { Id = game.Server.State.NextId++, Status = status, CreatTime = "2024-01-01 10:00:00", FormulaRecord = record },
                     UserID = owner.Id, NickName = owner.NickName, HeadImg = "", AvatarBox = ""
                 };
                 game.Server.State.Formulas.Add(formula);
@@ -175,6 +176,27 @@ namespace Mc.Tests
                     Assert.Equal(1, bobs.GoodMarkTimes);
                     Assert.Contains(ann.Id, game.Server.State.FormulaGoodMarks[bobs.FormulaRecord.Id]);
                     Assert.Equal(-1, mine.FormulaRecord.Status);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheOperatorsSystemFormulaIsWatchedStepByStepAndAnotherPlayersPendingFormulaIsNotListed()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord ann = MakeUser(game, "ann");
+                Formula(game, MakeUser(game, "bob"), "待审核的公式", true, 0);
+                string output = game.Play("phone", ToDepot(game,
+                    "screen", "click rygrid_system_formula/button_system_formula_cell", "run 6", "screen", "click view_custom_formula/button_start", "run 1", "screen", "run 6"));
+
+                Assert.Contains("rygrid_system_formula/button_system_formula_cell/label_formula_name = 顶底双层", output);
+                Assert.Contains("view_custom_formula/label_formula_title = 顶底双层", output);
+                Assert.Contains("label_formula_step_desc = 顶层与底层各转一次", output);
+                Assert.DoesNotContain("待审核的公式", output);
+                lock (game.Server.Sync)
+                {
+                    Assert.Equal(1, game.Server.State.SystemFormulas.Single(f => f.McName == "mc_double_cube").ViewTimes);
                 }
             }
         }
