@@ -77,18 +77,7 @@ namespace Mc.Tests
         {
             var game = PuzzleEngine.Instance;
             UserRecord user = Reset(game);
-            lock (game.Session.Server.Sync)
-            {
-                // the level's extra formula, as the admin submits it: the play view shows its "look at the formulas" tip, which help stops
-                game.Session.Server.State.ExtraClassicFormulas["mc_double_triangle_1"] = new List<Dto_ExtraClassicFormula>
-                {
-                    new Dto_ExtraClassicFormula
-                    {
-                        Id = 1, McName = "mc_double_triangle", TexturePath = "", FormulaPath = { new DtoPathOfMc { CornerName = "A", Rotation = 120 } },
-                        FormulaVisual = "{\"backUpList\":[]}", FormulaPlan = "{\"visualOrDtoPathofMcList\":[]}", FormulaMaterials = "{\"formaMaterialList\":[]}",
-                    }
-                };
-            }
+            // the level's extra formulas come with the server's operator data: the play view shows its "look at the formulas" tip, which help stops
             // from the play view back to the level map, and the level on show is entered from there
             Enter(game);
             game.Execute("click view_play_classic/button_return", "run 1", "click view_dialog/button_ok", "run 5", "tap level_index_plane_0", "run 5");
