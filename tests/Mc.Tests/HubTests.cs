@@ -63,7 +63,7 @@ namespace Mc.Tests
                     ("button_billboard", "view_billboard/button_return"), ("button_shop", "view_shop/button_return"),
                     ("button_option", "view_option/button_close"),
                     ("button_stamina_add", "view_shop/button_return"), ("view_pay/button_mail", "view_mail/button_back"),
-                    ("button_first_pay", "view_first_pay/button_ok"), ("button_gold_add", "view_shop/button_return"),
+                    ("button_first_pay", "view_pay_activity_notice/button_ok"), ("run 1", "view_activity/button_return"), ("button_gold_add", "view_shop/button_return"),
                     ("view_pay/button_head", "view_visiting_card/button_return"),
                     ("view_main/button_head", "view_user_detail_info/button_back"), ("run 1", "view_visiting_card/button_return"),
                     ("button_much_more", "button_custom_formula_depot"), ("run 1", "view_custom_formula_depot/button_return")
@@ -83,7 +83,7 @@ namespace Mc.Tests
                 foreach (string view in new[]
                 {
                     "view_signup", "view_friend", "view_task", "view_mail", "view_billboard", "view_custom_formula_depot", "view_shop",
-                    "view_option", "view_feedback", "view_first_pay", "view_visiting_card", "view_user_detail_info", "view_vr_room"
+                    "view_option", "view_feedback", "view_pay_activity_notice", "view_visiting_card", "view_user_detail_info", "view_vr_room"
                 })
                 {
                     Assert.Contains("view   ui_root/view_normal_root_publish/" + view + "", output.Replace("view_top_root_publish", "view_normal_root_publish"));
