@@ -92,18 +92,7 @@ namespace Mc.Tests
         {
             var game = PuzzleEngine.Instance;
             UserRecord user = Reset(game);
-            lock (game.Session.Server.Sync)
-            {
-                // the level's extra formula, as the admin submits it: the play view shows its "look at the formulas" tip, which help stops
-                game.Session.Server.State.ExtraClassicFormulas["mc_double_triangle_1"] = new List<Dto_ExtraClassicFormula>
-                {
-                    new Dto_ExtraClassicFormula
-                    {
-                        Id = 1, McName = "mc_double_triangle", TexturePath = "", FormulaPath = { new DtoPathOfMc { CornerName = "A", Rotation = 120 } },
-                        FormulaVisual = "{\"backUpList\":[]}", FormulaPlan = "{\"visualOrDtoPathofMcList\":[]}", FormulaMaterials = "{\"formaMaterialList\":[]}",
-                    }
-                };
-            }
+            // the level's extra formulas come with the server's operator data: the play view shows its "look at the formulas" tip, which help stops
             // the double triangle's level wheel on its first level, whose plane enters it
             lock (game.Session.Server.Sync)
             {
