@@ -150,11 +150,11 @@ namespace Mc.Tests
                 {
                     gold = user.Gold;
                 }
-                const string Activity = "click view_activity/rygrid_activity/button_activity_cell#";
-                const string Quest = "view_activity/rygrid_activity_quest/button_activity_quest_cell#";
+                const string Activity = "click view_activity/scroll_view_activity/rygrid_activity/button_activity_cell#";
+                const string Quest = "view_activity/widget_bottom/scroll_view_activity_quest/rygrid_activity_quest/button_activity_quest_cell#";
                 string[] open = { "run 6", "click button_last_login", "run 6", "click button_activity", "run 2" };
                 string output = game.Play("phone", open.Concat(new[] { "screen", Activity + "3", "run 1", "screen", "click " + Quest + "1/button_ensure", "run 2", "screen" }).ToArray());
-                Assert.Contains("view_activity/label_activity_title = 二阶立方解锁周", output);
+                Assert.Contains("view_activity/widget_activity_detail/label_activity_title = 二阶立方解锁周", output);
                 Assert.Contains("button_activity_quest_cell/label_desc = 解锁活动魔方", output);
                 Assert.Contains("button_activity_quest_cell/button_ensure/label_ensure = 领取", output);
                 Assert.Contains("rygrid_quest_award_show/button_quest_award_single_cell/label_award_num = x 40", output);
@@ -166,9 +166,9 @@ namespace Mc.Tests
                 }
 
                 output = game.Play("phone", open.Concat(new[] { Activity + "3", "run 1", "screen", Activity + "5", "run 1", "screen",
-                    "click view_activity/button_ranking_billboard", "run 2", "screen" }).ToArray());
+                    "click view_activity/widget_activity_detail/widget_dare_ranking_match/button_ranking_billboard", "run 2", "screen" }).ToArray());
                 Assert.DoesNotContain("button_ensure/label_ensure = 领取", output);
-                Assert.Contains("view_activity/label_activity_title = 双三角排位赛", output);
+                Assert.Contains("view_activity/widget_activity_detail/label_activity_title = 双三角排位赛", output);
                 Assert.Contains("button_ranking_match_cell/label_ranking = 排名：1", output);
                 Assert.Contains("rygrid_dare_ranking/button_dare_ranking_cell/label_user_name = act0", output);
 

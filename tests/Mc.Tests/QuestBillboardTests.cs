@@ -160,6 +160,11 @@ namespace Mc.Tests
         {
             using (var game = new GameSession())
             {
+                lock (game.Server.Sync)
+                {
+                    // an operator who runs no activity
+                    game.Server.State.Activities.Clear();
+                }
                 game.CreateUser("alice");
                 string output = game.Play("phone", GameSession.Login("alice", "click button_activity", "run 2", "screen",
                     "click rygrid_notice/button_notice_cell#2", "run 1", "screen"));

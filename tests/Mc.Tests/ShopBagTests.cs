@@ -142,7 +142,7 @@ namespace Mc.Tests
                 Assert.Equal(1500, user.Gold);
                 // the operator's first-pay activity: 首充 shows its note, which leads to the activity and its quest to the shop
                 Assert.Contains("view_pay_activity_notice/label_title = 充值活动", first);
-                Assert.Contains("view_activity/label_activity_title = 首充有礼", first);
+                Assert.Contains("view_activity/widget_activity_detail/label_activity_title = 首充有礼", first);
                 Assert.Contains("button_activity_quest_cell/label_desc = 首次充值智力，买1送1", first);
                 Assert.Contains("view_shop/label_shop_title = 商城", first);
                 Assert.DoesNotContain("view_new_player_gift", second);
