@@ -172,6 +172,12 @@ namespace Mc.Tests
                 Assert.Contains("button_ranking_match_cell/label_ranking = 排名：1", output);
                 Assert.Contains("rygrid_dare_ranking/button_dare_ranking_cell/label_user_name = act0", output);
 
+                // 马上参与 goes to the ranked match's puzzle in dare mode
+                output = game.Play("phone", open.Concat(new[] { Activity + "5", "run 1",
+                    "click view_activity/widget_activity_detail/widget_dare_ranking_match/button_ranking_go_play", "run 4", "screen" }).ToArray());
+                Assert.Contains("view_mc_select/label_level_type = 挑战模式", output);
+                Assert.Contains("view_mc_select/label_mc_name = 双三角", output);
+
                 output = game.Play("phone", open.Concat(new[] { Activity + "2", "run 1", "screen", "click " + Quest + "2/button_ensure", "run 4", "screen" }).ToArray());
                 Assert.Contains("button_activity_quest_cell/label_desc = 通过活动魔方的全部挑战关卡", output);
                 Assert.Contains("view_mc_select/label_level_type = 挑战模式", output);
