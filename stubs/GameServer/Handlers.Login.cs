@@ -84,7 +84,7 @@ namespace GameServer
             });
             On(McLogicCode.Login_EnterGame, c => c.Ok(EnterGame(c.State, c.User)));
             On(McLogicCode.Heartbeat_Alive, c => { });
-            On(McLogicCode.Loop_Update, c => c.Ok(LoopUpdate(c.State, c.User)));
+            On(McLogicCode.Loop_Update, c => c.Ok(LoopUpdate(c.State, c.User, c.Bool("isUserNotice"))));
             On(McLogicCode.Guide_CompleteData, c => c.Ok(new DtoGuideComplete
             {
                 MainStatus = c.User.GuideMain, BillboardStatus = c.User.GuideBillboard, FriendStatus = c.User.GuideFriend
@@ -163,7 +163,7 @@ namespace GameServer
             return new DtoCustomFormulaFreeContent { FreeCountRest = u.FreeTranscribeCount, Intellect = 5, Gold = 100 };
         }
 
-        internal static DtoLoopUpdate LoopUpdate(ServerState s, UserRecord u)
+        internal static DtoLoopUpdate LoopUpdate(ServerState s, UserRecord u, bool isUserNotice)
         {
             return new DtoLoopUpdate
             {
@@ -173,7 +173,7 @@ namespace GameServer
                 TaskDayData = { u.TaskDays },
                 MailData = { u.Mails },
                 UserExtend = s.Extend(u),
-                RuntimeNotice = s.RuntimeNotice,
+                RuntimeNotice = isUserNotice ? s.RuntimeNotice : ServerState.NoNotice,
                 FriendRecommend = { Recommend(s, u).Select(s.Friend) },
                 BillboardWorldSelf = WorldSelf(s, u),
                 FightHistroy = { FightHistory(s, u) },

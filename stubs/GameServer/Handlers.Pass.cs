@@ -463,6 +463,14 @@ namespace GameServer
             if (breakWorld)
             {
                 stat.BreakWorldRecord++;
+                // 玩家动态：打破世界纪录即成为该魔方排行榜第一名，其他玩家在下一次循环更新时看到
+                string name = "$%" + u.NickName;
+                s.RuntimeNotice = new DtoRuntimeNotice
+                {
+                    Title = "Chinese~{0}打破了世界纪录" + name + "##English~{0} broke a world record" + name,
+                    Content = "Chinese~{0}成为了魔方排行榜的第一名" + name + "##English~{0} took first place on the puzzle ranking" + name,
+                    UserId = u.Id, UserName = u.UserName, NickName = u.NickName, HeadImage = u.HeadImage, PngHeadMd5 = ""
+                };
             }
             if (breakCountry)
             {

@@ -71,10 +71,10 @@ namespace GameServer
         public int LastCheckInDay = -1;
         public int LastCheckInYear;
         public int CheckInCount;
-        public string GuideMain = "true";
-        public string GuideBillboard = "true";
-        public string GuideFriend = "true";
-        public bool IsGetGuideAward = true;
+        public string GuideMain = "false";
+        public string GuideBillboard = "false";
+        public string GuideFriend = "false";
+        public bool IsGetGuideAward;
         public int FreeTranscribeCount = 3;
         public int ChargeTranscribeCount;
         public bool BeenLifeFirstPay;
@@ -143,8 +143,9 @@ namespace GameServer
         public readonly Dictionary<string, int[]> McGrowUpAwards = new Dictionary<string, int[]>();
         public readonly Dictionary<int, int[]> TitleAwards = new Dictionary<int, int[]>();
         public readonly List<DtoNotice> Notices = new List<DtoNotice>();
-        /// <summary>实时公告：循环更新总会带上（空标题即无公告，游戏界面据此隐藏滚动条）</summary>
-        public DtoRuntimeNotice RuntimeNotice = new DtoRuntimeNotice { Title = "", Content = "", PngHeadMd5 = "", HeadImage = "", NickName = "", UserName = "" };
+        /// <summary>实时公告（玩家动态）：最近一位打破世界纪录的玩家，循环更新在 isUserNotice 时带上（空标题即无公告，游戏界面据此隐藏滚动条）</summary>
+        public DtoRuntimeNotice RuntimeNotice = NoNotice;
+        public static readonly DtoRuntimeNotice NoNotice = new DtoRuntimeNotice { Title = "", Content = "", PngHeadMd5 = "", HeadImage = "", NickName = "", UserName = "" };
         /// <summary>客户端循环更新的间隔（秒），由 Login_ConfigByServer 下发</summary>
         public int LoopUpdateGap = 20;
         /// <summary>是否开放 QQ/微信 登录（Login_ConfigByServer 下发）</summary>

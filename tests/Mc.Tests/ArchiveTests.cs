@@ -28,11 +28,9 @@ namespace Mc.Tests
 
         private static UserRecord MakeUser(GameSession game, string name, int gold)
         {
+            UserRecord user = game.CreateUser(name);
             lock (game.Server.Sync)
             {
-                UserRecord user = game.Server.State.CreateUser(name, "pass123", null);
-                user.LastCheckInYear = System.DateTime.Now.Year;
-                user.LastCheckInDay = System.DateTime.Now.DayOfYear;
                 user.Stamina = 60;
                 user.Gold = gold;
                 return user;

@@ -61,7 +61,8 @@ namespace Mc.Tests
             }.Concat(then).ToArray();
         }
 
-        /// <summary>An account made on the server beforehand (password pass123): signed in today, so no sign-in popup, and without the new player's items.</summary>
+        /// <summary>An account made on the server beforehand (password pass123): signed in today, so no sign-in popup, without the new player's items,
+        /// and with its guides done and the guide's reward taken, as a returning user has them.</summary>
         public UserRecord CreateUser(string name)
         {
             lock (Server.Sync)
@@ -70,6 +71,8 @@ namespace Mc.Tests
                 user.UserItems.Clear();
                 user.LastCheckInYear = DateTime.Now.Year;
                 user.LastCheckInDay = DateTime.Now.DayOfYear;
+                user.GuideMain = user.GuideBillboard = user.GuideFriend = "true";
+                user.IsGetGuideAward = true;
                 return user;
             }
         }

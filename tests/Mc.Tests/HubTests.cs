@@ -34,12 +34,6 @@ namespace Mc.Tests
             return GameSession.Login(name, new[] { "screen" }.Concat(then).ToArray());
         }
 
-        /// <summary>The same phone starts again and logs in with the last account.</summary>
-        private static string[] Again(params string[] then)
-        {
-            return new[] { "run 6", "click button_last_login", "run 6", "screen" }.Concat(then).ToArray();
-        }
-
         /// <summary>Opens a view with a click, prints the screen and closes it again.</summary>
         private static IEnumerable<string> OpenAndClose(string button, string close)
         {
@@ -55,7 +49,11 @@ namespace Mc.Tests
                 {
                     game.Server.State.LoopUpdateGap = 600;
                 }
-                var steps = new List<string>();
+                // 登录后的公告依次点过，之后打开的活动视图关闭
+                var steps = new List<string>
+                {
+                    "click view_notice_in_main/widget_root", "run 1", "click view_notice_in_main/widget_root", "run 3", "click view_activity/button_return", "run 2"
+                };
                 var pairs = new[]
                 {
                     ("button_friend", "view_friend/button_back"), ("button_task", "view_task/button_return"),
@@ -78,7 +76,8 @@ namespace Mc.Tests
                     "screen", "tap spring_building", "run 0.1", "screen", "run 2", "tap cube_vr_room", "run 3", "screen", "click view_vr_room/button_return", "run 3",
                     "click button_feedback", "run 1", "click button_sign_up", "run 1", "click button_backpack", "run 2", "click button_activity", "run 2", "screen"
                 });
-                string output = game.Play("phone", NewUser("hub1", steps.ToArray()));
+                game.CreateUser("hub1");
+                string output = game.Play("phone", Login("hub1", steps.ToArray()));
 
                 foreach (string view in new[]
                 {
@@ -143,94 +142,80 @@ namespace Mc.Tests
             }
         }
 
+        /// <summary>
+        /// A new user registers as README's example does (the login guide left open): after the new-player gift and the check-in popup
+        /// (closed by a tap beside it) the main guide starts and leads into the double triangle's first level: the corner it points at is
+        /// turned with a swipe, the puzzle is turned round by a swipe beside it, help solves it, restart scrambles it, and leaving it for
+        /// the main screen tells the server the guide is done; 设置 → 指引 plays it again.
+        /// </summary>
         [Fact]
-        public void GuideStepsShowInOrderAndCompletedKeysReachTheServer()
+        public void ANewUserGetsTheMainGuideAfterCheckInPlaysItThroughTheFirstLevelAndReplaysIt()
         {
             using (var game = new GameSession())
             {
-                UserRecord user = game.CreateUser("hub4");
+                string output = game.Play("phone", "run 5", "click button_own", "run 1", "input input_user_name hub6", "input input_user_password secret1",
+                    "click button_register", "run 3", "click button_ok", "run 5", "click button_ensure", "run 0.5", "click view_signup/widget_root", "run 1", "screen",
+                    "click button_next_guide", "run 0.5", "click button_main_second_guide", "run 0.5", "click button_main_third_guide", "run 0.5",
+                    "click button_main_forth_guide", "run 0.5", "screen", "click button_click_enter_dare_guide", "run 3", "click button_click_select_mc_guide", "run 3",
+                    "click button_click_select_level_guide", "run 8", "click button_click_start_play_guide", "run 3", "swipe c_son_base 40 0", "run 3", "screen",
+                    "swipe - 200 100", "run 3", "click button_click_help_guide", "run 8", "screen", "click button_click_restart_guide", "run 8", "screen",
+                    "click button_backto_main_guide", "run 4", "click view_notice_in_main/widget_root", "run 1", "click view_notice_in_main/widget_root", "run 2",
+                    "screen", "click button_system", "run 0.5", "click button_option", "run 1", "click button_reset_guide", "run 3", "screen");
+                string[] screens = output.Split("[ui_root]");
+                Assert.Contains("view_guide/widget_main_first", screens[1]);
+                Assert.Contains("view_guide/widget_enter_dare", screens[2]);
+                Assert.Contains("view_play_classic/label_steps_num = 1", screens[3]);
+                Assert.Contains("view_guide/widget_enter_blank_rotate/label_blank_rotate_tip", screens[3]);
+                Assert.Contains("view_guide/widget_click_restart/button_click_restart_guide", screens[4]);
+                Assert.Contains("view_guide/widget_main_over/label_over_title = 恭喜完成新手指引", screens[5]);
+                Assert.Contains("view_normal_root_publish/view_main", screens[6]);
+                Assert.DoesNotContain("view_guide", screens[6]);
+                Assert.DoesNotContain("view_mc_select", screens[6]);
+                Assert.Contains("view_guide/widget_main_first", screens[7]);
                 lock (game.Server.Sync)
                 {
-                    user.GuideMain = user.GuideBillboard = user.GuideFriend = "false";
+                    UserRecord user = game.Server.State.FindByName("hub6");
+                    Assert.True(user.IsGetGuideAward);
+                    Assert.Equal("false", user.GuideMain);
                 }
-                string output = game.Play("phone", Login("hub4",
-                    "click button_next_guide", "run 0.5", "screen", "click button_main_second_guide", "run 0.5", "click button_main_third_guide", "run 0.5",
-                    "click button_main_forth_guide", "run 0.5", "screen"));
-                Assert.Contains("view_guide/widget_main_first", output);
-                Assert.Contains("view_guide/widget_main_second", output);
-                Assert.Contains("view_guide/widget_enter_dare", output);
+            }
+        }
 
-                output = game.Play("phone", Again(
-                    "click button_exit_guide", "run 0.5", "click button_billboard", "run 2", "screen",
-                    "click button_billboard_first_guide", "click button_billboard_second_guide", "click button_billboard_third_guide",
-                    "click button_billboard_forth_guide", "click button_billboard_fifth_guide", "run 2"));
+        /// <summary>A new user who leaves the main guide gets the billboard's own guide on opening the billboard, and its end reaches the server.</summary>
+        [Fact]
+        public void BillboardGuideStepsShowInOrderAndItsKeyReachesTheServer()
+        {
+            using (var game = new GameSession())
+            {
+                string output = game.Play("phone", ToLogin.Concat(new[]
+                {
+                    "input input_user_name hub4", "input input_user_password pass123", "click button_register", "run 2", "click button_ok", "run 6",
+                    "click button_ensure", "run 0.5", "click view_signup/widget_root", "run 1", "click button_exit_guide", "run 0.5",
+                    "click button_billboard", "run 2", "screen", "click button_billboard_first_guide", "click button_billboard_second_guide",
+                    "click button_billboard_third_guide", "click button_billboard_forth_guide", "click button_billboard_fifth_guide", "run 2"
+                }));
                 Assert.Contains("view_guide/widget_billboard_first", output);
                 lock (game.Server.Sync)
                 {
+                    UserRecord user = game.Server.State.FindByName("hub4");
                     Assert.Equal("true", user.GuideBillboard);
                     Assert.Equal("false", user.GuideMain);
                 }
             }
         }
 
-        /// <summary>
-        /// The main guide's own play: its first level of the double triangle is entered, the corner it points at is turned with a swipe,
-        /// the puzzle is turned round by a swipe beside it, help solves it, restart scrambles it, and and leaving it for the main screen tells the server the guide is done.
-        /// </summary>
         [Fact]
-        public void MainGuidePlaysTheDoubleTriangleThroughTurnHelpAndRestart()
-        {
-            using (var game = new GameSession())
-            {
-                UserRecord user = game.CreateUser("hub6");
-                lock (game.Server.Sync)
-                {
-                    user.GuideMain = "false";
-                    user.IsGetGuideAward = false;
-                }
-                string output = game.Play("phone", Login("hub6",
-                    "click button_next_guide", "run 0.5", "click button_main_second_guide", "run 0.5", "click button_main_third_guide", "run 0.5",
-                    "click button_main_forth_guide", "run 0.5", "click button_click_enter_dare_guide", "run 3", "click button_click_select_mc_guide", "run 3",
-                    "click button_click_select_level_guide", "run 8", "click button_click_start_play_guide", "run 3", "swipe c_son_base 40 0", "run 3", "screen",
-                    "swipe - 200 100", "run 3", "click button_click_help_guide", "run 8", "screen", "click button_click_restart_guide", "run 8", "screen",
-                    "click button_backto_main_guide", "run 4"));
-                Assert.Contains("view_play_classic/label_steps_num = 1", output);
-                Assert.Contains("view_guide/widget_enter_blank_rotate/label_blank_rotate_tip", output);
-                Assert.Contains("view_guide/widget_click_restart/button_click_restart_guide", output);
-                Assert.Contains("view_guide/widget_main_over/label_over_title = 恭喜完成新手指引", output);
-                lock (game.Server.Sync)
-                {
-                    Assert.Equal("true", user.GuideMain);
-                    Assert.True(user.IsGetGuideAward);
-                }
-            }
-        }
-
-        [Fact]
-        public void NoticesPopUpAfterLoginAndTheRuntimeNoticeScrollsOnTheBar()
+        public void NoticesPopUpAfterLoginAndTheBarStaysHiddenWithoutAPlayersNotice()
         {
             using (var game = new GameSession())
             {
                 game.CreateUser("hub5");
-                string output = game.Play("phone", Login("hub5", "click view_notice_in_main/widget_root", "run 1", "screen"));
+                string output = game.Play("phone", Login("hub5", "click view_notice_in_main/widget_root", "run 1", "screen",
+                    "click view_notice_in_main/widget_root", "run 2", "run 21", "screen"));
                 Assert.Contains("view_notice_in_main/label_title = 春季活动", output);
                 Assert.Contains("view_notice_in_main/label_title = 新魔方上线", output);
-
-                lock (game.Server.Sync)
-                {
-                    game.Server.State.Notices.Clear();
-                    game.Server.State.RuntimeNotice = new DtoRuntimeNotice
-                    {
-                        Title = "Chinese~{0}拼出了新图案$%hub5##English~{0} made a new pattern$%hub5",
-                        Content = "Chinese~快去公式库看看{0}的作品$%hub5##English~See the work of {0} in the depot$%hub5",
-                        NickName = "hub5", HeadImage = "head_000", PngHeadMd5 = "", UserId = 1
-                    };
-                }
-                output = game.Play("pad", Login("hub5", "click sprite_loop_notice_rect", "run 1", "screen"));
-                Assert.DoesNotContain("view_notice_in_main", output);
-                Assert.Contains("label_notice = hub5拼出了新图案", output);
-                Assert.Contains("view_loop_notice", output);
-                Assert.Contains("快去公式库看看hub5的作品", output);
+                Assert.Contains("view_fixed_root_publish/view_pay", output);
+                Assert.DoesNotContain("sprite_loop_notice_rect", output);
             }
         }
 

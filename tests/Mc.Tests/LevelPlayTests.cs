@@ -139,6 +139,28 @@ namespace Mc.Tests
             Assert.Null(game.Call(() => Player.Find("view_skin_list")));
         }
 
+        /// <summary>
+        /// The first solve of a puzzle holds its world record: the server makes it the players' notice, and another player's bar
+        /// scrolls it after that player's next loop update.
+        /// </summary>
+        [Fact]
+        public void ABrokenWorldRecordScrollsOnAnotherPlayersBar()
+        {
+            var game = PuzzleEngine.Instance;
+            Reset(game);
+            Enter(game);
+            Solve(game);
+            game.Session.CreateUser("watcher");
+            string output = game.Session.Play("watcher", GameSession.Login("watcher",
+                "click view_notice_in_main/widget_root", "run 1", "click view_notice_in_main/widget_root", "run 2", "screen",
+                "run 21", "click sprite_loop_notice_rect", "run 1", "screen"));
+            string[] screens = output.Split("[ui_root]");
+            Assert.DoesNotContain("label_notice = triangles", screens[1]);
+            Assert.Contains("label_notice = triangles打破了世界纪录", screens[2]);
+            Assert.Contains("view_loop_notice", screens[2]);
+            Assert.Contains("triangles成为了魔方排行榜的第一名", screens[2]);
+        }
+
         [Fact]
         public void StepBackWithNothingToUndoOnlySaysSo()
         {

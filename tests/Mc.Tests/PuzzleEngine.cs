@@ -44,9 +44,20 @@ namespace Mc.Tests
                 foreach (string command in new[]
                 {
                     "run 6", "click button_own", "run 1", "click button_exit_guide", "run 0.5", "input input_user_name triangles",
-                    "input input_user_password pass123", "click button_register", "run 2", "click button_ok", "run 6"
+                    "input input_user_password pass123", "click button_register", "run 2", "guide done", "click button_ok", "run 6"
                 })
                 {
+                    if (command == "guide done")
+                    {
+                        // the puzzles are played by a user past the new-player guide, as a returning user is
+                        lock (session.Server.Sync)
+                        {
+                            var user = session.Server.State.FindByName("triangles");
+                            user.GuideMain = user.GuideBillboard = user.GuideFriend = "true";
+                            user.IsGetGuideAward = true;
+                        }
+                        continue;
+                    }
                     player.Execute(command);
                 }
                 RyApp.Status = RyAppStatus.Running;

@@ -283,6 +283,11 @@ namespace Implement
                 absProtocol.ErrorCode.Swith(absProtocol)
                     .Case((ushort)RyErrorCode.Common_Success, pro =>
                     {
+                        //登录成功：关闭登录指引，之后的指引才能打开
+                        if ((McViewGuide.Instance.ViewRoot != null) && McViewGuide.Instance.ViewRoot.activeInHierarchy)
+                        {
+                            this.ExIssueEvent(RyEventCode.View_Close);
+                        }
                         SaveLoginType(default(Com.Dorvilio.Model.McProtobufMessage.ThirdChanelType));
                         SeveTempTokenAndSendEnterGame(pro);
                     })

@@ -633,6 +633,8 @@ namespace Implement
                 RyAbsFrame.GetRyData<AbsUserData>().DtoUserExtend = enterDare.UserExtend;
                 FightManager.Instance.SaveDareRule(enterDare.DareAward);
                 McLevelDataInfo levelDataInfo = new McLevelDataInfo("mc_double_triangle", PassLevelType.Classisc, 1, McLoadType.Normal);
+                //先关闭选魔方界面上的指引，再关闭选魔方界面（关卡内会重新打开指引）
+                CloseAndReturn();
                 this.ExIssueEvent(RyEventCode.View_Close, ViewMcSelect.Instance);
                 RyAbsFrame.StaticIssueEvent(RyEventCode.View_CreateLoading);
                 RyAbsFrame.StaticIssueEvent(EventCode.Scene_EnterPlay, levelDataInfo);
