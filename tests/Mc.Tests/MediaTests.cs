@@ -57,17 +57,19 @@ namespace Mc.Tests
         }
 
         [Fact]
-        public void LoginGreetingIsSpokenAndTheOptionLanguagePicksTheVoice()
+        public void LoginGreetingIsSpokenAndTheOptionLanguagePicksTheVoiceUntilAVoiceIsChosen()
         {
             using (var game = new GameSession())
             {
                 string output = game.Play("phone", NewUser("listener",
                     "click button_option", "run 1", "click button_voice_test", "run 0.5",
-                    "select popuplist_language English", "run 1", "click button_voice_test", "run 0.5"));
+                    "select popuplist_language English", "run 1", "click button_voice_test", "run 0.5",
+                    "select popuplist_voice_option Hazel_963_16000", "run 0.5", "click button_voice_test", "run 0.5"));
 
                 Assert.Contains("RTVoice: speak \"欢迎来到魔方时空\" voice=Microsoft Huihui Desktop", output);
                 Assert.Contains("RTVoice: speak \"hello world 123 \" voice=Microsoft Huihui Desktop", output);
                 Assert.Contains("RTVoice: speak \"hello world 123 \" voice=Microsoft Zira Desktop", output);
+                Assert.Contains("RTVoice: speak \"hello world 123 \" voice=Microsoft Hazel Desktop", output);
             }
         }
     }

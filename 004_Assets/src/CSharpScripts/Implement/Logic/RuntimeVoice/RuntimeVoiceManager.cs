@@ -81,6 +81,11 @@ namespace Implement
         /// </summary>
         private Voice Voice_Eng;
 
+        /// <summary>
+        /// 设置中选择的声音角色（未选择时按语言）
+        /// </summary>
+        private Voice Voice_Chosen;
+
         #endregion
 
         #region 委托
@@ -97,6 +102,7 @@ namespace Implement
             RyAbsFrame.StaticWatchEvent(EventCode.Logic_RemoveRuntimVoice, OnRemove);
             RyAbsFrame.StaticWatchEvent(EventCode.Logic_StopRuntimVoice, OnStop);
             RyAbsFrame.StaticWatchEvent(EventCode.Logic_RequestRuntimVoice, OnRequest);
+            RyAbsFrame.StaticWatchEvent(EventCode.Logic_ChangeVoiceCharacter, OnChangeVoiceCharacter);
             //初始化引擎
             InitTwoVoice();
 
@@ -143,9 +149,20 @@ namespace Implement
             RyIl8nVersion version = RyAbsFrame.GetRyModule<RyAbsIl8NModule>().CurrentVersion;
 
             Speaker.Speak(requestInfo.Text, null,
-                version == default(RyIl8nVersion) ? Voice_Chn : Voice_Eng,
+                Voice_Chosen ?? (version == default(RyIl8nVersion) ? Voice_Chn : Voice_Eng),
                  true, requestInfo.Rate, requestInfo.Volume, string.Empty, 1f);
         }
+        /// <summary>
+        /// 变更声音角色（David / Hazel / Zira）
+        /// </summary>
+        /// <param name="eventData"></param>
+        private void OnChangeVoiceCharacter(RyEventData eventData)
+        {
+            string name = eventData.Data as string;
+            Voice_Chosen = CreatSingleVoice("Microsoft " + name + " Desktop", "Microsoft " + name + " Desktop - English",
+                name == "David" ? "Male" : "Female", "Adult", name == "Hazel" ? "en-GB" : "en-US");
+        }
+
         /// <summary>
         /// 停止朗读
         /// </summary>
