@@ -136,9 +136,19 @@ namespace Mc.Tests
                 Assert.Contains("float_MusicVolume=0.3", config);
                 Assert.Contains("float_SoundEffectVolume=0.6", config);
 
-                // 语言设置保存在手机上：再次启动后登录视图是英文
-                string again = game.Play("phone", "run 6", "screen");
+                Assert.Contains("label_tab_about = About", output);
+                Assert.Contains("label_reset_guide = Guide", output);
+
+                // 语言设置保存在手机上：再次启动后登录视图是英文，英文用户登录后商城、背包、任务都是英文
+                string again = game.Play("phone", "run 6", "screen", "click button_last_login", "run 8", "click view_signup/button_return", "run 1", "screen",
+                    "click button_shop", "run 2", "screen", "click view_shop/button_return", "run 1", "click button_backpack", "run 2", "screen",
+                    "click view_bag/button_return", "run 1", "click button_task", "run 2", "screen");
                 Assert.Contains("label_last_login = Start", again);
+                Assert.DoesNotContain("KeyNotFoundException", again);
+                Assert.Contains("view_shop/label_buy_gold = Buy gold", again);
+                Assert.Contains("view_bag/rygrid_mc/button_mc_cell/label_bot = Double Triangle", again);
+                Assert.Contains("button_daily_quest_cell/label_quest_desc = Share the game 1 time(s)", again);
+                Assert.DoesNotMatch(@"label .* = .*\p{IsCJKUnifiedIdeographs}", again);
             }
         }
 
