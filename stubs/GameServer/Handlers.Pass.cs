@@ -166,7 +166,7 @@ namespace GameServer
                 }
                 else if (type == "McSkin" || type == "McSkinExperienceCard")
                 {
-                    // 皮肤体验卡的 ItemExtra 为 "魔方,皮肤ID"
+                    // 皮肤体验卡的 ItemExtra 为 "时长,皮肤ID"
                     int skinId = int.Parse(row[2].Split(',').Last());
                     if (c.User.OwnSkins.Any(s => s.SkinID == skinId))
                     {
