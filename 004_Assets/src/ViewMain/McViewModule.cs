@@ -213,8 +213,8 @@ namespace Implement
         /// </summary>
         private void ClosePreViewReturn(RyEventData eventData)
         {
-            //销毁当前视图
-            var currentView = _noFixedViewStack.Peek();
+            //销毁事件指明的视图（在栈中时），否则销毁当前视图
+            var currentView = _noFixedViewStack.FirstOrDefault(view => view == eventData.Data) ?? _noFixedViewStack.Peek();
             Debug.LogWarning("当前即将关闭的视图为："+currentView.AssetName);
 
             Close(currentView);

@@ -291,20 +291,42 @@ namespace Velmelor.View.Ngui
             switch (viewBase.RyViewInfo.ViewType)
             {
                 case RyViewType.Normal:
-                    _noFixedViewStack.Pop().Close();
+                    PopNoFixed(viewBase).Close();
                     break;
                 case RyViewType.Fixed:
                     fixedViewStack.Pop().Close();
                     break;
                 case RyViewType.Popup:
-                    _noFixedViewStack.Pop().Close();
+                    PopNoFixed(viewBase).Close();
                     break;
                 case RyViewType.Top:
-                    _noFixedViewStack.Pop().Close();
+                    PopNoFixed(viewBase).Close();
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
             }
+        }
+
+        /// <summary>
+        /// 从栈中移出该视图（其上的视图保持原序）；不在栈中时移出栈顶视图
+        /// </summary>
+        private IRyNguiViewBase PopNoFixed(IRyNguiViewBase viewBase)
+        {
+            if (!_noFixedViewStack.Contains(viewBase))
+            {
+                return _noFixedViewStack.Pop();
+            }
+            var aboveStack = new Stack<IRyNguiViewBase>();
+            while (_noFixedViewStack.Peek() != viewBase)
+            {
+                aboveStack.Push(_noFixedViewStack.Pop());
+            }
+            _noFixedViewStack.Pop();
+            while (aboveStack.Count > 0)
+            {
+                _noFixedViewStack.Push(aboveStack.Pop());
+            }
+            return viewBase;
         }
 
         protected void ReturnPrev(RyEventData ryEventData)

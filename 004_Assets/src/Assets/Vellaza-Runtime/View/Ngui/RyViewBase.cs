@@ -354,7 +354,7 @@ namespace Velmelor.View.Ngui
 
         protected void CloseAndReturn()
         {
-            RyAbsFrame.StaticIssueEvent(RyEventCode.View_Close, null);
+            RyAbsFrame.StaticIssueEvent(RyEventCode.View_Close, this);
         }
 
         protected void AddAutoDestroyObject(IRyRecycle destroyObject)
