@@ -93,6 +93,8 @@ namespace GameServer
                     conns.Add(conn);
                     var online = new DtoOnlineUserResp { OnlineUserList = { conns.Where(c => c.User != null).Select(c => server.State.Extend(c.User)) } };
                     Send(conn, McLogicCode.RuntimeFight_Enter, online);
+                    // 进入大厅即给出房间列表：客户端的房间增删改都在这份列表上进行
+                    Send(conn, McLogicCode.RuntimeFight_FightRoomQuery, new DtoFightRoomQueryResp { FightRoomList = { rooms.Values.Select(r => r.Dto) } });
                 }
                 _ = Task.Run(() => ReadLoop(conn));
             }

@@ -239,7 +239,7 @@ namespace View.ViewScript
         }
 
         private void OnSocketFightRoomEnterSuccess(RyEventData eventData) {
-            var roomList = FightRoomQueryResp.FightRoomList;
+            var roomList = this._extraData.GetData<DtoFightRoomQueryResp>(((RyUshortEnum)EventCode.Data_SocketFightRoomQueryComplete).Literals).FightRoomList;
             var newRoom = eventData.Data as DtoFightRoom;
             if (roomList == null || roomList.Count == 0) {
                 roomList = new List<DtoFightRoom>();
