@@ -235,7 +235,7 @@ namespace GameServer
             {
                 DtoSubmitMcInitRandom dto = Body<DtoSubmitMcInitRandom>(body);
                 Room room = Find(dto?.RoomId);
-                if (room == null || room.Dto.Left.Id != conn.User.Id)
+                if (room == null || room.Dto.Left.Id != conn.User.Id || !room.Fighting)
                 {
                     return;
                 }
