@@ -29,6 +29,7 @@ namespace GameServer
             public DtoFightRoom Dto;
             public readonly HashSet<int> FightReadied = new HashSet<int>();
             public List<DtoPathOfMc> InitPath;
+            public readonly List<int> Completed = new List<int>();
             public bool Fighting;
         }
 
@@ -51,6 +52,20 @@ namespace GameServer
         {
             Room room = Find(roomId);
             return room == null ? Enumerable.Empty<int>() : room.FightReadied;
+        }
+
+        /// <summary>房主提交、房间里所有人共用的打乱步骤（开战前为空）</summary>
+        public IEnumerable<DtoPathOfMc> InitPath(int roomId)
+        {
+            Room room = Find(roomId);
+            return room == null || room.InitPath == null ? Enumerable.Empty<DtoPathOfMc>() : room.InitPath;
+        }
+
+        /// <summary>房间里完成魔方的用户，按完成先后</summary>
+        public IEnumerable<int> Completed(int roomId)
+        {
+            Room room = Find(roomId);
+            return room == null ? Enumerable.Empty<int>() : room.Completed;
         }
 
         public SocketServer(McServer server, int port)
@@ -291,6 +306,7 @@ namespace GameServer
                 {
                     return;
                 }
+                room.Completed.Add(conn.User.Id);
                 Broadcast(room, McLogicCode.RuntimeFight_FightOver, new DtoHasUserCompletedMc { UserId = conn.User.Id, UserCostTime = dto.CostTime });
             }
             else if (code == McLogicCode.RuntimeFight_RequireMatch.Value)

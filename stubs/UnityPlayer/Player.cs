@@ -88,6 +88,11 @@ namespace UnityPlayer
                     EasyTouchHost.Swipe(swiped, swiped == null ? Vector2.zero : ScreenPoint(swiped), new Vector2(
                         float.Parse(delta[0], CultureInfo.InvariantCulture), float.Parse(delta[1], CultureInfo.InvariantCulture)));
                     break;
+                case "drag":
+                    // a swipe from one 3D object onto the screen point of another, as a finger drags one part onto the next
+                    GameObject dragged = Require(arg);
+                    EasyTouchHost.Swipe(dragged, ScreenPoint(dragged), ScreenPoint(Require(rest)) - ScreenPoint(dragged));
+                    break;
                 case "screen":
                     PrintScreen();
                     break;

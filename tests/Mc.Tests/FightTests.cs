@@ -100,31 +100,98 @@ namespace Mc.Tests
             game.Execute("click view_fight_sponsor/button_ensure", "run 2");
         }
 
+        /// <summary>A new user registers on a fresh phone and signs in from the registration dialog.</summary>
+        private static IEnumerable<string> Register(string name)
+        {
+            return new[]
+            {
+                "run 6", "click button_own", "run 1", "click button_exit_guide", "run 0.5", "input input_user_name " + name,
+                "input input_user_password pass123", "click button_register", "run 2", "click button_ok", "run 8"
+            };
+        }
+
+        /// <summary>The start-up pop-ups of a new user's first sign-in closed as a user does, the newest first: new player's gift, check-in.</summary>
+        private static readonly string[] ClosePopups = { "click view_new_player_gift/button_ensure", "run 2", "click view_signup/button_return", "run 1" };
+
+        /// <summary>
+        /// The player's turns that undo the room's scramble, last step first: a tip is swiped, a layer dragged onto the edge next to it;
+        /// each swipe or drag turns its part by the given angle, repeated until the step's turn is cancelled.
+        /// </summary>
+        private static IEnumerable<string> Undo(IEnumerable<DtoPathOfMc> scramble)
+        {
+            var turns = new Dictionary<string, KeyValuePair<string, int>>
+            {
+                { "A", new KeyValuePair<string, int>("swipe a_son_base 40 0", 120) }, { "B", new KeyValuePair<string, int>("swipe b_son_base 40 0", 120) },
+                { "C", new KeyValuePair<string, int>("swipe c_son_base 40 0", 120) }, { "D", new KeyValuePair<string, int>("swipe d_son_base 40 0", -120) },
+                { "A2", new KeyValuePair<string, int>("drag a2_son_base lab_p", 120) }, { "B2", new KeyValuePair<string, int>("drag b2_son_base lbd_p", 120) },
+                { "C2", new KeyValuePair<string, int>("drag c2_son_base lcd_p", -120) }, { "D2", new KeyValuePair<string, int>("drag d2_son_base lad_p", -120) }
+            };
+            foreach (DtoPathOfMc step in scramble.Reverse())
+            {
+                KeyValuePair<string, int> turn = turns[step.CornerName];
+                for (int done = step.Rotation; done % 360 != 0; done += turn.Value)
+                {
+                    yield return turn.Key;
+                    yield return "run 1";
+                }
+            }
+        }
+
+        /// <summary>
+        /// Two new users on two phones with the fight socket on: both sign in and close the start-up pop-ups, over the room list that
+        /// opened by itself; the host creates a room at once, the guest opens the room list, sees it and enters; the host sees the guest;
+        /// the guest readies and the host starts; both play the one scramble, the guest undoes it and the host sees who finished.
+        /// </summary>
         [Fact]
-        public void RealTimeRoomIsCreatedEnteredReadiedAndStartedWithOneScrambleForBoth()
+        public void RealTimeRoomIsCreatedEnteredReadiedAndStartedWithOneScrambleForBothAndTheFinishIsSeen()
         {
             using (var game = new GameSession())
             {
                 string config = Path.Combine(game.ResourcesPath, "LocalData", "Txt", "U3dRuntimeConfig.txt");
                 File.WriteAllText(config, File.ReadAllText(config).Replace("bool_IsLauncherSocket=False", "bool_IsLauncherSocket=True"));
-                UserRecord[] users = MakeFriends(game, "host", "guest");
-                Func<DtoFightRoom> room = () => Socket(game, s => s.Rooms.FirstOrDefault());
-                Func<int> readied = () => Socket(game, s => s.Rooms.Sum(r => s.FightReadied(r.RoomId).Count()));
-                Task<string> host = Task.Run(() => game.Play("host", Login("host").Concat(Until(() => Socket(game, s => s.Connected.Count()) == 1)).Concat(Until(() => false, 1)).Concat(new[] { "screen", "click button_room_list" }).Concat(Until(() => false, 1)).Concat(new[] { "click button_creat_room" })
-                    .Concat(Until(() => room() != null)).Concat(new[] { "run 1", "screen" })
-                    .Concat(Until(() => room().ReadyedUserIdList.Contains(users[1].Id))).Concat(new[] { "run 1", "screen", "click button_start" })
-                    .Concat(Until(() => readied() == 2)).Concat(Until(() => false, 5)).Concat(new[] { "screen" })));
-                string guest = game.Play("guest", Until(() => room() != null).Concat(Login("guest")).Concat(Until(() => Socket(game, s => s.Connected.Count()) == 2)).Concat(Until(() => false, 1)).Concat(new[] { "click button_room_list" })
-                    .Concat(Until(() => false, 1)).Concat(new[] { "click rygrid_room_list/button_room_cell" })
+                Func<string, bool> connected = name => Socket(game, s => s.Connected.Contains(game.Server.State.FindByName(name)?.Id ?? 0));
+                DtoFightRoom created = null;
+                Func<DtoFightRoom> room = () => created ?? (created = Socket(game, s => s.Rooms.FirstOrDefault()));
+                Func<int> guestId = () => Socket(game, s => game.Server.State.FindByName("guest").Id);
+                Func<bool> readied = () => Socket(game, s => s.FightReadied(room().RoomId).Count() == 2);
+                Func<bool> over = () => Socket(game, s => s.Completed(room().RoomId).Any());
+                Task<string> host = Task.Run(() => game.Play("host", Register("host").Concat(Until(() => connected("host"))).Concat(Until(() => false, 1))
+                    .Concat(new[] { "screen" }).Concat(ClosePopups).Concat(new[] { "screen" })
+                    .Concat(Until(() => connected("guest"))).Concat(Until(() => false, 2)).Concat(new[] { "click button_creat_room" })
+                    .Concat(Until(() => room() != null && room().Right.Count == 1)).Concat(Until(() => false, 1)).Concat(new[] { "screen" })
+                    .Concat(Until(() => room().ReadyedUserIdList.Contains(guestId()))).Concat(Until(() => false, 1)).Concat(new[] { "click button_start" })
+                    .Concat(Until(readied)).Concat(Until(over)).Concat(Until(() => false, 1)).Concat(new[] { "screen" })));
+                string guest = game.Play("guest", Until(() => connected("host")).Concat(Register("guest")).Concat(Until(() => connected("guest")))
+                    .Concat(Until(() => false, 1)).Concat(ClosePopups).Concat(Until(() => room() != null)).Concat(Until(() => false, 1))
+                    .Concat(new[] { "click button_room_list" }).Concat(Until(() => false, 1)).Concat(new[] { "screen", "click rygrid_room_list/button_room_cell" })
                     .Concat(Until(() => room().Right.Count == 1)).Concat(Until(() => false, 1)).Concat(new[] { "screen", "click button_ready" })
-                    .Concat(Until(() => readied() == 2)).Concat(Until(() => false, 5)).Concat(new[] { "screen" }));
+                    .Concat(Until(readied)).Concat(Until(() => false, 5)).Concat(new[] { "screen" })
+                    .Concat(UndoScramble(game, room)).Concat(new[] { "run 1", "screen" }).Concat(Until(over)));
+                string hostOut = host.Result;
+                // the room list opened at sign-in under the start-up pop-ups, and is still there when they are closed
+                string[] screens = hostOut.Split("[ui_root]");
+                Assert.Contains("view_fight_room_list/button_creat_room", screens[1]);
+                Assert.Contains("view_signup/button_return", screens[1]);
+                Assert.Contains("view_fight_room_list/button_creat_room", screens[2]);
+                Assert.DoesNotContain("view_signup", screens[2]);
                 Assert.Contains("rygrid_room_list/button_room_cell/label_room_name = host", guest);
                 Assert.Contains("view_fight_room/rygrid_fighter/button_fighter_cell/label_fighter_name = guest", guest);
                 // the host's room, drawn empty when created, is redrawn with the guest who entered
-                Assert.Contains("view_fight_room/rygrid_fighter/button_fighter_cell/label_fighter_name = guest", host.Result);
-                Assert.Contains("view_socket_fight_mc_playing/label_time", host.Result);
+                Assert.Contains("view_fight_room/rygrid_fighter/button_fighter_cell/label_fighter_name = guest", hostOut);
+                Assert.Contains("view_socket_fight_mc_playing/label_time", hostOut);
                 Assert.Contains("view_socket_fight_mc_playing/label_time", guest);
-                Assert.DoesNotContain("Exception", host.Result + guest);
+                Assert.Contains("view_dialog/label_message = 恭喜完成魔方，用时", guest);
+                Assert.Contains(string.Format("挑战者 guest (ID:{0}) 完成了魔方，用时", guestId()), hostOut);
+                Assert.DoesNotContain("Exception", hostOut + guest);
+            }
+        }
+
+        /// <summary>The guest's turns, read when the player reaches them: by then the host's scramble is on the server.</summary>
+        private static IEnumerable<string> UndoScramble(GameSession game, Func<DtoFightRoom> room)
+        {
+            foreach (string command in Undo(Socket(game, s => s.InitPath(room().RoomId).ToList())))
+            {
+                yield return command;
             }
         }
 
@@ -149,6 +216,15 @@ namespace Mc.Tests
                 {
                     host.Send(McLogicCode.RuntimeFight_CreateRoom, null);
                     Func<DtoFightRoom> room = () => Socket(game, s => s.Rooms.FirstOrDefault());
+                    // 开始 before anyone is ready is refused, and the scramble the host's client sends with it is not taken
+                    Wait(() => room() != null);
+                    host.Send(McLogicCode.RuntimeFight_StartFightByHost, new DtoHostSelectStart { RoomId = room().RoomId });
+                    host.Send(McLogicCode.RuntimeFight_SubmitInitPath, new DtoSubmitMcInitRandom
+                        { RoomId = room().RoomId, PathList = { new DtoPathOfMc { CornerName = "B", Rotation = 120 } } });
+                    host.Send(McLogicCode.RuntimeFight_FightRoomQuery, null);
+                    Wait(() => host.Received(McLogicCode.RuntimeFight_FightRoomQuery).Count() == 2);
+                    Assert.Equal((int)McErrorCode.RuntimeFight_SomeoneNoReady.Value, (int)host.Received(McLogicCode.RuntimeFight_StartFightByHost).Single().StateCode);
+                    Assert.Empty(host.Received(McLogicCode.RuntimeFight_SubmitInitPath));
                     Task hostSide = Task.Run(() =>
                     {
                         Wait(() => room() != null && room().Right.Count == 2 && room().Right.All(u => room().ReadyedUserIdList.Contains(u.Id)));
