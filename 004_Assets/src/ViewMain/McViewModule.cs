@@ -213,8 +213,8 @@ namespace Implement
         /// </summary>
         private void ClosePreViewReturn(RyEventData eventData)
         {
-            //销毁事件指明的视图（在栈中时），否则销毁当前视图
-            var currentView = _noFixedViewStack.FirstOrDefault(view => view == eventData.Data) ?? _noFixedViewStack.Peek();
+            //事件指明的弹出视图（非常规视图，其上可能已压入常规视图）关闭它自己，否则销毁当前视图
+            var currentView = _noFixedViewStack.FirstOrDefault(view => view == eventData.Data && view.RyViewInfo.ViewType != RyViewType.Normal) ?? _noFixedViewStack.Peek();
             Debug.LogWarning("当前即将关闭的视图为："+currentView.AssetName);
 
             Close(currentView);
