@@ -153,18 +153,18 @@ namespace Mc.Tests
                 DtoFightRoom created = null;
                 Func<DtoFightRoom> room = () => created ?? (created = Socket(game, s => s.Rooms.FirstOrDefault()));
                 Func<int> guestId = () => Socket(game, s => game.Server.State.FindByName("guest").Id);
-                Func<bool> readied = () => Socket(game, s => s.FightReadied(room().RoomId).Count() == 2);
-                Func<bool> over = () => Socket(game, s => s.Completed(room().RoomId).Any());
+                Func<bool> readied = () => room() != null && Socket(game, s => s.FightReadied(room().RoomId).Count() == 2);
+                Func<bool> over = () => room() != null && Socket(game, s => s.Completed(room().RoomId).Any());
                 Task<string> host = Task.Run(() => game.Play("host", Register("host").Concat(Until(() => connected("host"))).Concat(Until(() => false, 1))
                     .Concat(new[] { "screen" }).Concat(ClosePopups).Concat(new[] { "screen" })
                     .Concat(Until(() => connected("guest"))).Concat(Until(() => false, 2)).Concat(new[] { "click button_creat_room" })
                     .Concat(Until(() => room() != null && room().Right.Count == 1)).Concat(Until(() => false, 1)).Concat(new[] { "screen" })
-                    .Concat(Until(() => room().ReadyedUserIdList.Contains(guestId()))).Concat(Until(() => false, 1)).Concat(new[] { "click button_start" })
+                    .Concat(Until(() => room()?.ReadyedUserIdList.Contains(guestId()) == true)).Concat(Until(() => false, 1)).Concat(new[] { "click button_start" })
                     .Concat(Until(readied)).Concat(Until(over)).Concat(Until(() => false, 1)).Concat(new[] { "screen" })));
                 string guest = game.Play("guest", Until(() => connected("host")).Concat(Register("guest")).Concat(Until(() => connected("guest")))
                     .Concat(Until(() => false, 1)).Concat(ClosePopups).Concat(Until(() => room() != null)).Concat(Until(() => false, 1))
                     .Concat(new[] { "click button_room_list" }).Concat(Until(() => false, 1)).Concat(new[] { "screen", "click rygrid_room_list/button_room_cell" })
-                    .Concat(Until(() => room().Right.Count == 1)).Concat(Until(() => false, 1)).Concat(new[] { "screen", "click button_ready" })
+                    .Concat(Until(() => room()?.Right.Count == 1)).Concat(Until(() => false, 1)).Concat(new[] { "screen", "click button_ready" })
                     .Concat(Until(readied)).Concat(Until(() => false, 5)).Concat(new[] { "screen" })
                     .Concat(UndoScramble(game, room)).Concat(new[] { "run 1", "screen" }).Concat(Until(over)));
                 string hostOut = host.Result;
@@ -189,7 +189,7 @@ namespace Mc.Tests
         /// <summary>The guest's turns, read when the player reaches them: by then the host's scramble is on the server.</summary>
         private static IEnumerable<string> UndoScramble(GameSession game, Func<DtoFightRoom> room)
         {
-            foreach (string command in Undo(Socket(game, s => s.InitPath(room().RoomId).ToList())))
+            foreach (string command in room() == null ? new string[0] : Undo(Socket(game, s => s.InitPath(room().RoomId).ToList())))
             {
                 yield return command;
             }
