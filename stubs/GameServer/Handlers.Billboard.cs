@@ -27,14 +27,14 @@ namespace GameServer
             {
                 string mc = c.Str("mcname") ?? "";
                 bool average = c.Bool("isAverageTime");
-                Func<UserRecord, int> time = u => !u.McStats.ContainsKey(mc) ? 0 : average ? u.McStats[mc].AverageBest : u.McStats[mc].SelfBest;
+                Func<UserRecord, int> time = u => ServerState.McTime(u, mc, average);
                 Func<UserRecord, int, DtoMcBillboard> row = (u, rank) => new DtoMcBillboard
                 {
                     Exp = u.Exp, NickName = u.NickName, SpendTime = time(u), HeadImage = u.HeadImage, UserId = u.Id, ExpLevel = u.ExpLevel,
                     Sex = u.Sex, Nationality = u.Nationality, LevelScore = u.LevelScore, LevelTitle = ServerState.LevelTitle(u.LevelScore),
                     AvatarBox = u.AvatarBox, Rank = rank
                 };
-                List<UserRecord> ranked = ByNation(c.State, c.Str("Nationality")).Where(u => time(u) > 0).OrderBy(time).ThenBy(u => u.Id).ToList();
+                List<UserRecord> ranked = ServerState.McRanked(ByNation(c.State, c.Str("Nationality")), mc, average);
                 List<DtoMcBillboard> rows = ranked.Take(BillboardSize).Select(row).ToList();
                 int mine = ranked.IndexOf(c.User);
                 if (mine >= 0)

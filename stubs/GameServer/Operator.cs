@@ -81,7 +81,7 @@ namespace GameServer
                 quest.ItemAwardList.AddRange(q.ItemAwardList.Select(i => new DtoItemAward { ItemID = i.ItemID, Count = i.Count }));
                 u.ActivityQuests.Add(quest);
             }
-            foreach (string[] row in ReadTable("localdataList/LD_StaticGrowUpAboutMcRuleTable"))
+            foreach (string[] row in GrowUpRules)
             {
                 u.GrowUpQuests.Add(new DtoMcGrowUpInfo { Id = int.Parse(row[0]), McName = row[1], EnumNum = int.Parse(row[2]), Status = QuestStatus.NotFinish, Progess = 0, ExtraDesc = "" });
             }

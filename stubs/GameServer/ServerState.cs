@@ -141,6 +141,8 @@ namespace GameServer
         /// <summary>任务奖励 (Exp, Gold, Intellect, Stamina)：限时任务按 QuestId，成长任务按魔方名，等级奖励按等级（LD_StaticFlashQuestTable / LD_StaticGrowUpAboutMcRuleTable / LD_McTitleTable）</summary>
         public readonly Dictionary<int, int[]> FlashAwards = new Dictionary<int, int[]>();
         public readonly Dictionary<string, int[]> McGrowUpAwards = new Dictionary<string, int[]>();
+        /// <summary>LD_StaticGrowUpAboutMcRuleTable 的行：每个新账号各得一个成长任务</summary>
+        private readonly List<string[]> GrowUpRules = new List<string[]>();
         public readonly Dictionary<int, int[]> TitleAwards = new Dictionary<int, int[]>();
         public readonly List<DtoNotice> Notices = new List<DtoNotice>();
         /// <summary>实时公告（玩家动态）：最近一位打破世界纪录的玩家，循环更新在 isUserNotice 时带上（空标题即无公告，游戏界面据此隐藏滚动条）</summary>
@@ -212,7 +214,8 @@ namespace GameServer
             {
                 FlashAwards[int.Parse(row[0])] = row.Skip(3).Take(4).Select(int.Parse).ToArray();
             }
-            foreach (string[] row in ReadTable("localdataList/LD_StaticGrowUpAboutMcRuleTable"))
+            GrowUpRules.AddRange(ReadTable("localdataList/LD_StaticGrowUpAboutMcRuleTable"));
+            foreach (string[] row in GrowUpRules)
             {
                 McGrowUpAwards[row[1]] = row.Skip(3).Take(4).Select(int.Parse).ToArray();
             }
@@ -413,9 +416,19 @@ namespace GameServer
         /// <summary>世界/国家排名（从 1 起，没有成绩为 0），与魔方排行榜同样的排序</summary>
         private int Ranking(UserRecord u, string mc, bool average, bool country)
         {
-            Func<UserRecord, int> time = x => !x.McStats.ContainsKey(mc) ? 0 : average ? x.McStats[mc].AverageBest : x.McStats[mc].SelfBest;
-            return time(u) <= 0 ? 0 : Users.Values.Where(x => time(x) > 0 && (!country || x.Nationality == u.Nationality)).OrderBy(time).ThenBy(x => x.Id)
-                .ToList().IndexOf(u) + 1;
+            return McRanked(Users.Values.Where(x => !country || x.Nationality == u.Nationality), mc, average).IndexOf(u) + 1;
+        }
+
+        /// <summary>某魔方的成绩：最好时间或最近五次平均（没有成绩为 0）</summary>
+        public static int McTime(UserRecord u, string mc, bool average)
+        {
+            return !u.McStats.ContainsKey(mc) ? 0 : average ? u.McStats[mc].AverageBest : u.McStats[mc].SelfBest;
+        }
+
+        /// <summary>魔方排行榜的排序：有成绩的玩家按时间，再按 Id</summary>
+        public static List<UserRecord> McRanked(IEnumerable<UserRecord> users, string mc, bool average)
+        {
+            return users.Where(x => McTime(x, mc, average) > 0).OrderBy(x => McTime(x, mc, average)).ThenBy(x => x.Id).ToList();
         }
     }
 }

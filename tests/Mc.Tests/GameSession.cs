@@ -71,10 +71,16 @@ namespace Mc.Tests
                 user.UserItems.Clear();
                 user.LastCheckInYear = DateTime.Now.Year;
                 user.LastCheckInDay = DateTime.Now.DayOfYear;
-                user.GuideMain = user.GuideBillboard = user.GuideFriend = "true";
-                user.IsGetGuideAward = true;
+                PastGuides(user);
                 return user;
             }
+        }
+
+        /// <summary>An account past the new-player guides, with the guide's reward taken, as a returning user has it (call holding Server.Sync).</summary>
+        public static void PastGuides(UserRecord user)
+        {
+            user.GuideMain = user.GuideBillboard = user.GuideFriend = "true";
+            user.IsGetGuideAward = true;
         }
 
         public string ResourcesPath { get; private set; }

@@ -52,9 +52,7 @@ namespace Mc.Tests
                         // the puzzles are played by a user past the new-player guide, as a returning user is
                         lock (session.Server.Sync)
                         {
-                            var user = session.Server.State.FindByName("triangles");
-                            user.GuideMain = user.GuideBillboard = user.GuideFriend = "true";
-                            user.IsGetGuideAward = true;
+                            GameSession.PastGuides(session.Server.State.FindByName("triangles"));
                         }
                         continue;
                     }

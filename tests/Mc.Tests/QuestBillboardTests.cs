@@ -25,8 +25,7 @@ namespace Mc.Tests
                 UserRecord user = game.Server.State.CreateUser(name, "pass123", null);
                 user.Exp = exp;
                 user.Nationality = nationality;
-                // a returning player, past the new-player guides
-                user.GuideMain = user.GuideBillboard = user.GuideFriend = "true";
+                GameSession.PastGuides(user);
                 return user;
             }
         }
