@@ -291,7 +291,7 @@ namespace GameServer
             change(formula);
         }
 
-        /// <summary>某个魔方的公式：系统公式、我的（未删除）与他人公开且已审核通过（Status 1）的；IsGoodMark 按查看者计算</summary>
+        /// <summary>某个魔方的公式：系统公式、我的（未删除）与他人公开且未删除、未被拒（Status 0 等待审核或 1 已通过：本服务没有审核人）的；IsGoodMark 按查看者计算</summary>
         internal static DtoCustomFormulaQuery FormulaQuery(ServerState s, UserRecord u, string mc)
         {
             Func<int, bool> marked = id => s.FormulaGoodMarks.ContainsKey(id) && s.FormulaGoodMarks[id].Contains(u.Id);
@@ -306,7 +306,7 @@ namespace GameServer
             {
                 SystemFormula = { s.SystemFormulas.Where(f => f.McName == mc && f.Status != -1) },
                 MyFormula = { live.Where(f => f.UserID == u.Id).Select(view) },
-                OtherFormula = { live.Where(f => f.UserID != u.Id && f.FormulaRecord.FormulaRecord.isOpen && f.FormulaRecord.Status == 1).Select(view) },
+                OtherFormula = { live.Where(f => f.UserID != u.Id && f.FormulaRecord.FormulaRecord.isOpen && (f.FormulaRecord.Status == 0 || f.FormulaRecord.Status == 1)).Select(view) },
                 McName = mc,
                 CustomFormulaFreeContent = FreeContent(u)
             };

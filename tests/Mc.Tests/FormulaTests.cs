@@ -29,9 +29,14 @@ namespace Mc.Tests
         /// </summary>
         private static string[] ToDepot(GameSession game, params string[] then)
         {
+            return ToDepotAs(game, "ann", then);
+        }
+
+        private static string[] ToDepotAs(GameSession game, string user, params string[] then)
+        {
             string table = Path.Combine(game.ResourcesPath, "localdataList", "LD_McDetailTable.txt");
             File.WriteAllLines(table, File.ReadAllLines(table).Select(l => l.StartsWith("4=mc_double_cube=") ? l.Substring(0, l.LastIndexOf('=')) + "=0" : l));
-            return GameSession.Login("ann", new[]
+            return GameSession.Login(user, new[]
             {
                 "click button_much_more", "run 0.5", "click button_custom_formula_depot", "run 3", "click button_change_mc", "run 1",
                 "click rygrid_mc_list/button_mc_cell", "run 3"
@@ -49,9 +54,9 @@ namespace Mc.Tests
             }
         }
 
-        /// <summary>A formula of two turns (top layer, then bottom layer) on the 2x2 cube with one step text, as the recorder stores it.</summary>
-        /// <summary>Status 1: passed the moderators' review (0: still waiting for it).</summary>
-        private static DtoCustomFormula Formula(GameSession game, UserRecord owner, string name, bool isOpen, int status = 1)
+        /// <summary>A formula of two turns (top layer, then bottom layer) on the 2x2 cube with one step text, submitted by its owner
+        /// as the recorder submits it (CustomFormula_Submit); returns it as the server keeps it.</summary>
+        private static DtoCustomFormula Formula(GameSession game, UserRecord owner, string name, bool isOpen)
         {
             var record = new DtoCustomFormulaSubmit
             {
@@ -63,15 +68,10 @@ namespace Mc.Tests
             };
             record.FormulaPath.Add(new DtoPathOfMc { CornerName = "top33~(0.0, 43.6, 0.0)", Rotation = -90 });
             record.FormulaPath.Add(new DtoPathOfMc { CornerName = "bot33~(0.0, 43.6, 0.0)", Rotation = -90 });
+            Assert.Equal(RyErrorCode.Common_Success.Value, Send(game, owner, McLogicCode.CustomFormula_Submit, record).ErrorCode);
             lock (game.Server.Sync)
             {
-                var formula = new DtoCustomFormula
-                {
-                    FormulaRecord = new DtoCustomFormulaRecord { Id = game.Server.State.NextId++, Status = status, CreatTime = "2024-01-01 10:00:00", FormulaRecord = record },
-                    UserID = owner.Id, NickName = owner.NickName, HeadImg = "", AvatarBox = ""
-                };
-                game.Server.State.Formulas.Add(formula);
-                return formula;
+                return game.Server.State.Formulas.Last();
             }
         }
 
@@ -150,24 +150,32 @@ namespace Mc.Tests
         }
 
         [Fact]
-        public void DepotReplaysAFormulaStepByStepWithItsTextThenLikesAnotherAndDeletesMine()
+        public void AnotherPlayersPublicFormulaIsListedWhilePendingWatchedStepByStepAndLikedUntilItsOwnerMakesItPrivate()
         {
             using (var game = new GameSession())
             {
                 UserRecord ann = MakeUser(game, "ann");
-                DtoCustomFormula bobs = Formula(game, MakeUser(game, "bob"), "鲍勃的公式", true);
+                UserRecord bob = MakeUser(game, "bob");
+                DtoCustomFormula bobs = Formula(game, bob, "鲍勃的公式", true);
+                Formula(game, bob, "鲍勃的私藏公式", false);
                 DtoCustomFormula mine = Formula(game, ann, "我的公式一", false);
                 const string other = "rygrid_other_formula/button_other_formula_cell";
+                const string play = "click view_custom_formula/button_go_";
                 string output = game.Play("phone", ToDepot(game,
-                    "screen", "click " + other, "run 6", "screen", "click view_custom_formula/button_start", "run 1", "screen", "run 6",
+                    "click button_other_formula", "run 1", "screen", "click " + other, "run 6",
+                    play + "back", "run 0.2", "screen", "run 2", play + "front", "run 3", "screen", play + "front", "run 3", play + "front", "run 0.2", "screen", "run 3",
                     "click view_custom_formula/button_return", "run 4", "click " + other + "/toggle_good_mark", "run 1",
-                    "click " + Cell + "/button_delete", "run 1", "screen"));
+                    "click button_my_formula", "run 1", "click " + Cell + "/button_delete", "run 1", "screen"));
 
                 Assert.Contains(other + "/label_player_name = bob", output);
-                Assert.Contains(Cell + "/label_formula_name = 我的公式一", output);
+                Assert.Contains(other + "/label_formula_name = 鲍勃的公式", output);
+                Assert.DoesNotContain("鲍勃的私藏公式", output);
                 Assert.Contains("view_custom_formula/label_formula_title = 鲍勃的公式", output);
+                Assert.Contains("label_float_tip = 没有上一步了", output);
                 Assert.Contains("label_formula_step_desc = 先转顶层", output);
                 Assert.Contains("RTVoice: speak \"先转顶层\"", output);
+                Assert.Contains("当前：2", output);
+                Assert.Contains("label_float_tip = 没有下一步了", output);
                 Assert.Contains(other + "/toggle_good_mark/label_good_mark = 1", output);
                 Assert.Contains("label_no_my_formula = 没有数据", output);
                 lock (game.Server.Sync)
@@ -177,23 +185,30 @@ namespace Mc.Tests
                     Assert.Contains(ann.Id, game.Server.State.FormulaGoodMarks[bobs.FormulaRecord.Id]);
                     Assert.Equal(-1, mine.FormulaRecord.Status);
                 }
+
+                output = game.Play("bob", ToDepotAs(game, "bob", "click button_my_formula", "run 1", "screen", "click " + Cell + "#1/toggle_is_open", "run 1"));
+                Assert.Contains(Cell + "/toggle_good_mark/label_good_mark = 1", output);
+                Assert.Contains(Cell + "/sprite_view_times/label_view_times = 1", output);
+                Assert.Contains(Cell + "/label_status = 等待审核", output);
+
+                output = game.Play("tablet", ToDepot(game, "click button_other_formula", "run 1", "screen"));
+                Assert.Contains("label_no_other_formula = 没有数据", output);
+                Assert.DoesNotContain("鲍勃的公式", output);
             }
         }
 
         [Fact]
-        public void TheOperatorsSystemFormulaIsWatchedStepByStepAndAnotherPlayersPendingFormulaIsNotListed()
+        public void TheOperatorsSystemFormulaIsWatchedStepByStep()
         {
             using (var game = new GameSession())
             {
-                UserRecord ann = MakeUser(game, "ann");
-                Formula(game, MakeUser(game, "bob"), "待审核的公式", true, 0);
+                MakeUser(game, "ann");
                 string output = game.Play("phone", ToDepot(game,
                     "screen", "click rygrid_system_formula/button_system_formula_cell", "run 6", "screen", "click view_custom_formula/button_start", "run 1", "screen", "run 6"));
 
                 Assert.Contains("rygrid_system_formula/button_system_formula_cell/label_formula_name = 顶底双层", output);
                 Assert.Contains("view_custom_formula/label_formula_title = 顶底双层", output);
                 Assert.Contains("label_formula_step_desc = 顶层与底层各转一次", output);
-                Assert.DoesNotContain("待审核的公式", output);
                 lock (game.Server.Sync)
                 {
                     Assert.Equal(1, game.Server.State.SystemFormulas.Single(f => f.McName == "mc_double_cube").ViewTimes);
@@ -222,7 +237,7 @@ namespace Mc.Tests
         }
 
         [Fact]
-        public void ServerCountsFreeAndBoughtRecordingsAndOnlyTheOwnerChangesAFormula()
+        public void ServerCountsFreeAndBoughtRecordingsOnlyTheOwnerChangesAFormulaAndOthersSeeItWhileOpenAndNotDeleted()
         {
             using (var game = new GameSession())
             {
@@ -252,7 +267,12 @@ namespace Mc.Tests
                 Assert.Equal(McErrorCode.CustomFormula_CanNotFound.Value, Send(game, bob, McLogicCode.CustomFormula_ChangeStatus, null, "ID", id, "Status", "-1").ErrorCode);
                 Assert.Equal(McErrorCode.CustomFormula_CanNotFound.Value, Send(game, bob, McLogicCode.CustomFormula_ChangeOpen, null, "ID", id, "IsOpen", "true").ErrorCode);
                 Assert.Equal(0, formula.FormulaRecord.Status);
-                Assert.Empty(Body<DtoCustomFormulaQuery>(Send(game, bob, McLogicCode.CustomFormula_Query, null, "McName", "mc_double_cube")).OtherFormula);
+                Func<int> listedForBob = () => Body<DtoCustomFormulaQuery>(Send(game, bob, McLogicCode.CustomFormula_Query, null, "McName", "mc_double_cube")).OtherFormula.Count;
+                Assert.Equal(0, listedForBob());
+                Send(game, ann, McLogicCode.CustomFormula_ChangeOpen, null, "ID", id, "IsOpen", "true");
+                Assert.Equal(1, listedForBob());
+                Send(game, ann, McLogicCode.CustomFormula_ChangeStatus, null, "ID", id, "Status", "-1");
+                Assert.Equal(0, listedForBob());
             }
         }
     }
