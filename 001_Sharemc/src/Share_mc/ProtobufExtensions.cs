@@ -143,7 +143,7 @@ namespace Share_mc
                 return null;
 
             //SystemConfig系统配置，配置表中float转string为“已0.”,convert方法解析时会报错，所以这里改为parse
-            float result = Single.Parse(pair.value);
+            float result = Single.Parse(pair.value, CultureInfo.InvariantCulture);
 
             return result;
         }
@@ -155,7 +155,7 @@ namespace Share_mc
                 return null;
 
             //Convert方法在double类型时 是按照当前机器进行转换的
-            double result = Double.Parse(pair.value);
+            double result = Double.Parse(pair.value, CultureInfo.InvariantCulture);
 
             return result;
         }
