@@ -584,6 +584,10 @@ public abstract class AbsFreeViewBallCube : AbsMcFreeViewBase
     private static bool CheckSingleFaceInPrism(List<AbsFreeViewBallCube.FaceAndSonP> list)
     {
         Transform standP = list[0].SonP;
+        if (list.Count < 2)
+        {
+            return true;
+        }
         //用来表示忽略方向
         Vector3Direction notEqualDirection = Vector3Direction.None;
         Vector3 tempPos = list[1].SonP.position;
