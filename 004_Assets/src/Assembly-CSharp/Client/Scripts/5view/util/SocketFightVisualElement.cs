@@ -21,6 +21,7 @@ public class SocketFightVisualElement
         this.OwnCamera = obj.AddComponent<Camera>();
         this.VisualBall = new GameObject("VisualBall_" + this.UserID);
         this.VisualBall.transform.position = new Vector3((1000 * (this.Index + 1)), 0, 0);
+        this.OwnCamera.transform.SetParent(this.VisualBall.transform, false);
         this.OwnCamera.transform.localPosition = new Vector3(0, 0, this.Distance);
     }
 }
