@@ -272,7 +272,7 @@ public class CustomFormula
             var v3 = formulaVisualList[fristVisual.Index].ToVector3();
             if (fristVisual != null)
             {
-                if (lastvisual.IsTooClose(v3, 1))
+                if (lastvisual.IsTooClose(v3, 1) && IsThisVisualList.Last().isVisual == false)
                 {
                     var visualOrDtopath = IsThisVisualList.Last();
                     var dtopath = DtoPathOfMcList[visualOrDtopath.Index];
