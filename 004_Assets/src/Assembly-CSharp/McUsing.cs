@@ -609,6 +609,13 @@ public static class McUsing
         else
             gap = maxRange + gap;
 
+        var starParent = sprite.transform.parent;
+        for (int c = starParent.childCount - 1; c >= 0; c--)
+        {
+            var child = starParent.GetChild(c);
+            if (child.name.StartsWith(sprite.name + "_Clone_"))
+                UnityEngine.Object.Destroy(child.gameObject);
+        }
         if (count == 1)
             return;
         var localPos = sprite.transform.localPosition;
@@ -1412,6 +1419,8 @@ public static class McUsing
         var num = list.Count;
         if (predicate != null)
         {
+            if (!list.Exists(predicate))
+                return default(T);
             T re = default(T);
             do
             {
@@ -1430,6 +1439,8 @@ public static class McUsing
         var num = list.Count;
         if (predicate != null)
         {
+            if (!list.Exists(predicate))
+                return -1;
             var re = -1;
             do
             {
