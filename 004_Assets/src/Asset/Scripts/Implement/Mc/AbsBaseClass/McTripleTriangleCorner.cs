@@ -92,7 +92,7 @@ namespace Implement.Mc.AbsBaseClass
                     pickGo = go;
                     currentEffective = CurrentEffective.Pick;//记录鼠标或手指最先拾取到的初始物体为Pick
                 }
-                FindSonBaseMeshRednerer(pickGo);
+                if (pickGo != null) FindSonBaseMeshRednerer(pickGo);
             }
         }
 
