@@ -26,6 +26,7 @@ using UnityEngine;
 		public LD_McAllPartsTable CreateEntity(List<string> row)
 		{
 		 return new LD_McAllPartsTable(){
+       id= Convert.ToInt32(row[0]),
        McName= row[1],
        DragRotatePart= row[2],
        PositionPart= row[3],
@@ -57,6 +58,7 @@ using UnityEngine;
 		public string ToTxt()
 		{
 			string txt = string.Empty;
+			txt += id+"=";
 			txt += McName+"=";
 			txt += DragRotatePart+"=";
 			txt += PositionPart+"=";
