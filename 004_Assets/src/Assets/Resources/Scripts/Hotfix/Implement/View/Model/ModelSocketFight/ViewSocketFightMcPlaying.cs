@@ -133,6 +133,11 @@ public class ViewSocketFightMcPlaying : RyViewBase
         if (isCreatRunTimer)
         {
             RyAbsFrame.RyMonoAssist.EventUpdate -= OnLabelUpdate;
+            RyAbsFrame.StaticIssueEvent(RyEventCode.Timer_Destroy, runtimeTimerInfo);
+        }
+        if (countDownTimerInfo != null)
+        {
+            RyAbsFrame.StaticIssueEvent(RyEventCode.Timer_Destroy, countDownTimerInfo);
         }
         isCreatRunTimer = false;
         this.ExRemoveEvent(EventCode.Logic_SocketFight_Fake_CountDown, OnFakeCountDown);
