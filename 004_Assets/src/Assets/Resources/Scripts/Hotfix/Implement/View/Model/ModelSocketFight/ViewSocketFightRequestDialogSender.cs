@@ -95,6 +95,7 @@ public class ViewSocketFightRequestDialogSender : RyViewBase
                   Velmelor.Enum.RyTimerType.ONCE
                   );
 
+        index = TimeCountDownNum;
         ryTimer = new RyTimer(timeCountDownInfo);
         RyAbsFrame.StaticIssueEvent(Rycommon.Event.RyEventCode.Timer_Create, ryTimer.TimerInfo);
         RyAbsFrame.RyMonoAssist.EventUpdate += OnlabelTimeUpdate;
