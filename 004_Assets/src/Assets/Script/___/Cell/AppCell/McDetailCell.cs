@@ -243,6 +243,7 @@ namespace Implement
         private void OnExperienceCardOverTime()
         {
             DestroyTimer();
+            widget_experience_card.gameObject.SetActive(false);
             JudgeMcStatus();
         }
         /// <summary>
