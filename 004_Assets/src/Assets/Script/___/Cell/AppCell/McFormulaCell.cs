@@ -156,6 +156,7 @@ namespace Implement
                 }
                 else
                 {
+                    this.ExIssueEvent(RyEventCode.View_Close, null, null);
                     OnRequestDownLoadFormula();
                 }
             }
