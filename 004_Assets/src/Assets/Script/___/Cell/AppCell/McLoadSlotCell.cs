@@ -97,6 +97,13 @@ public class McLoadSlotCell : RyCell
     /// </summary>
     private void OnUnLock()
     {
+        sprite_buy_slot.gameObject.SetActive(false);
+        label_slot_index.gameObject.SetActive(true);
+        bool isEmpty = _cellData.McArchive == null;
+        label_empty_slot.gameObject.SetActive(isEmpty);
+        label_creat_time.gameObject.SetActive(!isEmpty);
+        label_steps.gameObject.SetActive(!isEmpty);
+        label_times.gameObject.SetActive(!isEmpty);
         if (_cellData.McArchive == null)
         {
             label_empty_slot.text = McUsing.GetIl8N("空");
