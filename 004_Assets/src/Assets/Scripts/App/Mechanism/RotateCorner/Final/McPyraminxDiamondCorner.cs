@@ -127,6 +127,12 @@ public class McPyraminxDiamondCorner : AbsRotateCorner
             }
         }
     }
+    protected override void OnTouchUp(RyEventData eventData)
+    {
+        base.OnTouchUp(eventData);
+        isDrag = false;
+        isPickOnce = false;
+    }
     public override void OnPick(RyEventData eventData)
     {
         GameObject go = eventData.Data as GameObject;
