@@ -355,6 +355,12 @@ namespace Velmelor.Asset
                             requestInfo.PushProgess(ab, (int)assetwww.bytesDownloaded);
                             yield return new WaitForSeconds(0.2f);
                         }
+                        if (!assetwww.error.IsNullOrEmpty())
+                        {
+                            RyDebuger.Log("下载AB包出错：" + ab + "，www错误：" + assetwww.error);
+                            requestInfo.OnFinish();
+                            yield break;
+                        }
                         requestInfo.PushProgess(ab, assetwww.bytes.Length);
                         WriteToSandBoxAssetBundle(ab, assetwww.bytes);
                     }
