@@ -572,6 +572,7 @@ namespace Implement
             base.InitCompleted();
             button_load_slot.gameObject.SetActive(false);
             button_max_level.gameObject.SetActive(false);
+            InitAnimData();
             RyAbsFrame.GetRyManager<McGuideManager>().TryStartGuide(RyViewId.Literals);
             this.mono_loop_tips_label = McUsing.CreatMonoLoopTipsLabel(label_loop_tips, ImplViewId.ViewMcSelect.Literals);
             AddAutoDestroyObject(this.mono_loop_tips_label);
@@ -664,6 +665,8 @@ namespace Implement
 
         private void InitAnimData()
         {
+            isMatchingWidgetIn = false;
+            isAnimPlaying = false;
             int halfWidth = Screen.width / 2;
             widget_matching.transform.localPosition = new Vector3(-halfWidth, 0, 0);
             Vector3 SlideInPos = new Vector3(sprite_matching_background.width / 2f, 0, 0);
