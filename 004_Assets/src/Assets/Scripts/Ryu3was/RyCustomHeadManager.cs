@@ -170,7 +170,13 @@ namespace Velmelor.Manager
         {
             requestAction = action;
             toServerList = CreateHeadRequestListInt(requestList);
-            GetButong(toServerList, Hebing);
+            List<int> locals = localList;
+            GetButong(toServerList, heads =>
+            {
+                localList = locals;
+                requestAction = action;
+                Hebing(heads);
+            });
         }
 
         private void Hebing(List<Response_CustomHeadInfo> serverHeads)
