@@ -158,6 +158,7 @@ namespace View.ViewScript
         protected override void CloseClean() {
             this.ExRemoveEvent(EventCode.Data_SocketFightRoomQueryComplete, this.OnFightRoomQueryComplete);
             this.ExRemoveEvent(EventCode.Data_SocketFightRoomChanged, this.OnFightRoomReDraw);
+            this.ExRemoveEvent(EventCode.Data_SocketFightRoomEnterSuccess, this.OnSocketFightRoomEnterSuccess);
             this.ExRemoveEvent(EventCode.Data_SocketFightRoomRecycled, this.OnRoomRecycled);
         }
 
@@ -231,6 +232,9 @@ namespace View.ViewScript
             List<DtoFightRoom> roomList = fightRoomQueryResp.FightRoomList;
             var oldRoom = roomList.Find(room => room.RoomId == changedRoom.RoomId);
             var index = roomList.IndexOf(oldRoom);
+            if (index == -1) {
+                return;
+            }
             roomList[index] = changedRoom;
             if (this.rygrid_room_list.transform.childCount > index)
             {
@@ -252,8 +256,7 @@ namespace View.ViewScript
                 else {
                     var index = roomList.FindIndex(room => room.RoomId > newRoom.RoomId);
                     if (index == -1) {
-                        roomList = new List<DtoFightRoom>();
-                        roomList.Add(newRoom);
+                        roomList[roomList.Count - 1] = newRoom;
                     }
                     else {
                         roomList.Insert(index, newRoom);
