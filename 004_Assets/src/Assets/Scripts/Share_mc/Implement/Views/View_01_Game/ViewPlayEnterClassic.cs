@@ -1431,6 +1431,7 @@ namespace Implement
 
         private void TimmerCompletedCallBack(RyTimer timer)
         {
+            RyAbsFrame.RyMonoAssist.EventUpdate -= labelTimeUpdate;
             IsCreatTimer = false;
         }
 
