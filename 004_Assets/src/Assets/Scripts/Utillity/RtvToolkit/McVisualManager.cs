@@ -56,6 +56,7 @@ public class McVisualManager :RyAbsManager
     void SF_init(List<DtoUserExtend> userList, float distance)
     {
         int index = 0;
+        visualElementDic.Clear();
         userList.ForEach(user =>
         {
             SocketFightVisualElement temp = new SocketFightVisualElement(user.Id, index, distance);
