@@ -90,6 +90,10 @@ public class MonoLoopTipsLabel : MonoBehaviour, IRyRecycle
     {
         if (this.staticShowDesc.IsNullOrEmpty())
         {
+            if (tipsInfo == null)
+            {
+                return;
+            }
             var il8n = RyAbsFrame.GetRyModule<RyAbsIl8NModule>().CurrentVersion;
             label.text = McUsing.TryGetContent(tipsInfo.TipDesc, il8n);
         }
