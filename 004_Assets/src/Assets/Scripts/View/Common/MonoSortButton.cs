@@ -114,7 +114,10 @@ public class MonoSortButton : MonoBehaviour, IRyRecycle
     public void CleanDataButNotAction()
     {
         CurrDirection = SortDirection.None;
-        sprite.gameObject.SetActive(false);
+        if (sprite != null)
+        {
+            sprite.gameObject.SetActive(false);
+        }
     }
 
     public void ReSortCurrent()
