@@ -138,10 +138,14 @@ namespace Implement
             {
                 OnLocalHead();
             }
-            else if (!isRegistedThridHead)
+            else
             {
-                RyAbsFrame.StaticWatchEvent(EventCode.Data_GetThridHeadSuccess, OnThridHead);
-                isRegistedThridHead = true;
+                if (!isRegistedThridHead)
+                {
+                    RyAbsFrame.StaticWatchEvent(EventCode.Data_GetThridHeadSuccess, OnThridHead);
+                    isRegistedThridHead = true;
+                }
+                OnThridHead(null);
             }
         }
 
