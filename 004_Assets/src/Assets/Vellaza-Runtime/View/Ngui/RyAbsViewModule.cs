@@ -157,6 +157,7 @@ namespace Velmelor.View.Ngui
                 && !_noFixedViewStack.Peek().RyViewInfo.IsMainView)
             {
                 normalTempViewBase = _noFixedViewStack.Pop();
+                ReduceDepth(normalTempViewBase);
             }
             InsertViewAndSetDepth(viewBase);
             _noFixedViewStack.Push(viewBase);
@@ -233,7 +234,6 @@ namespace Velmelor.View.Ngui
                 return;
             }
             string closeViewTemp = normalTempViewBase.AssetName;
-            ReduceDepth(normalTempViewBase);
             normalTempViewBase.Close();
             _viewDictionary.Remove(normalTempViewBase.RyViewInfo.ViewId);
             normalTempViewBase = null;
@@ -345,7 +345,12 @@ namespace Velmelor.View.Ngui
         /// <returns></returns>
         public IRyNguiViewBase GetCurrentViewBase()
         {
-            return _viewDictionary[CurrentView];
+            IRyNguiViewBase currentViewBase;
+            if (_viewDictionary.TryGetValue(CurrentView, out currentViewBase))
+            {
+                return currentViewBase;
+            }
+            return _noFixedViewStack.Count > 0 ? _noFixedViewStack.Peek() : null;
         }
 
         /// <summary>
