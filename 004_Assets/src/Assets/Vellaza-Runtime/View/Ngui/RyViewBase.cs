@@ -215,11 +215,13 @@ namespace Velmelor.View.Ngui
             AddEvent();
             DrawView();
             RyAbsFrame.StaticIssueEvent(RyEventCode.View_Mount, this);
+            CallLifeEventHandler(RyViewLifeEventType.Init);
             InitCompleted();
         }
         private void RegisterBaseEvent()
         {
-            _widgetRootButton = ViewRoot.transform.FindChild("widget_root").GetComponent<RyUEButton>();
+            Transform widgetRoot = ViewRoot.transform.FindChild("widget_root");
+            _widgetRootButton = widgetRoot != null ? widgetRoot.GetComponent<RyUEButton>() : null;
             if (_widgetRootButton != null)
             {
                 _widgetRootButton.OnClicked = OnClickWidgetRoot;
