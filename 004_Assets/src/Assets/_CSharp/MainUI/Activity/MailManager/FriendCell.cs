@@ -108,6 +108,7 @@ public class FriendCell : RyCell {
                 RyAbsFrame.StaticWatchEvent(EventCode.Data_GetThridHeadSuccess, OnThridHeadSuccess, null);
                 isRegistedThridHead = true;
             }
+            OnThridHeadSuccess(null);
         }
     }
     void OnLocalHead() {
