@@ -1,6 +1,7 @@
 using static Com.Dorvilio.Model.McProtobufMessage;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Implement;
@@ -35,7 +36,7 @@ public abstract class AbsBallCubeCorner : Mc.AbsBaseClass.AbsRotateCorner
             CurrentRotation = rotation;
             string[] SplitPattern = new string[] { "(", ")", "," };
             string[] axisSplitList = newDesc.Split(SplitPattern, StringSplitOptions.RemoveEmptyEntries);
-            CurrentAxis = new Vector3(float.Parse(axisSplitList[0]), float.Parse(axisSplitList[1]), float.Parse(axisSplitList[2]));
+            CurrentAxis = new Vector3(float.Parse(axisSplitList[0], CultureInfo.InvariantCulture), float.Parse(axisSplitList[1], CultureInfo.InvariantCulture), float.Parse(axisSplitList[2], CultureInfo.InvariantCulture));
             CurrentAxis = CheckAndReviseAxis(CurrentAxis);
         }
         else if (exDesc.Contains("~"))
@@ -46,7 +47,7 @@ public abstract class AbsBallCubeCorner : Mc.AbsBaseClass.AbsRotateCorner
             string newDesc = items[1];
             string[] SplitPattern = new string[] { "(", ")", "," };
             string[] axisSplitList = newDesc.Split(SplitPattern, StringSplitOptions.RemoveEmptyEntries);
-            CurrentAxis = new Vector3(float.Parse(axisSplitList[0]), float.Parse(axisSplitList[1]), float.Parse(axisSplitList[2]));
+            CurrentAxis = new Vector3(float.Parse(axisSplitList[0], CultureInfo.InvariantCulture), float.Parse(axisSplitList[1], CultureInfo.InvariantCulture), float.Parse(axisSplitList[2], CultureInfo.InvariantCulture));
             CurrentAxis = CheckAndReviseAxis(CurrentAxis);
         }
 
