@@ -379,9 +379,12 @@ namespace Mc.AbsBaseClass
                         return;
                     }
 
-                    SetCurrRotate();
+                    if (!isRotating)
+                    {
+                        SetCurrRotate();
 
-                    this.AttachChildrens();
+                        this.AttachChildrens();
+                    }
                     CalculateBeforeUpdate();
                     isDrag = false;
                     if (!mcRotateManager.IsAllowStart || mcRotateManager.IsAllPause || mcRotateManager.isPausePlay)
