@@ -257,7 +257,7 @@ public class ViewSocketFightRoom : RyViewBase
             int childCount = rygrid_fighter.transform.childCount;
             for (int i = 0; i < childCount; i++)
             {
-                UnityEngine.Object.Destroy(rygrid_fighter.GetChild(0).gameObject);
+                UnityEngine.Object.Destroy(rygrid_fighter.GetChild(i).gameObject);
             }
         }
         else
