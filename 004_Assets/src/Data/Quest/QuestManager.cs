@@ -239,9 +239,9 @@ namespace Implement {
             if (DailyQuestDictionary.Count == 0) {
                 CreatNewAop(loopUpdate);
             }
-            else {
+            else if (daily.Count > 0) {
                 QuestTargetType type = (QuestTargetType)Enum.Parse(typeof(QuestTargetType), daily[0].DailyQuestType);
-                bool isNew = !DailyQuestDictionary[type].Exists(da => da.Id == daily[0].Id);
+                bool isNew = !DailyQuestDictionary.ContainsKey(type) || !DailyQuestDictionary[type].Exists(da => da.Id == daily[0].Id);
                 if (isNew) {
                     CreatNewAop(loopUpdate);
                 }
