@@ -225,7 +225,7 @@ namespace Implement
             if (dtoGrowUpReachLevelInfo.TitleTabelIndex == TitleTable.Index)
             {
                 questInfo = dtoGrowUpReachLevelInfo;
-                ItemBase.data = questInfo;
+                ItemBase.data = TitleTable;
                 AboutDraw();
             }
         }
