@@ -178,6 +178,7 @@ namespace Implement
                             }
                             else
                             {
+                                ShowSpriteOrTexture(false);
                                 texture_head.mainTexture = tempList[0].CustomHead;
                                 uiButton.tweenTarget = texture_head.gameObject;
                                 uiButton.normalSprite = texture_head.mainTexture.name;
