@@ -182,6 +182,7 @@ namespace Implement
         public void Start(PacketTData data)
         {
             isEnterEndLess = true;
+            CurrentIndex = 0;
 
             var mcRotateManager = RyAbsFrame.GetRyManager<McRotateManager>();
             mcRotateManager.IsAllowStart = false;
