@@ -398,6 +398,7 @@ public class McLevelManager : RyAbsManager
 							 .Default(d =>
 							 {
 								 RyDebuger.LogError(string.Format("体能协议返回的是：{0}", ((RyErrorCode)d.ErrorCode).TypeName));
+								 RyAbsFrame.GetRyModule<RyAbsHttpModule>().ForceClose();
 								 if (OnOther != null)
 								 {
 									 OnOther.Invoke();
@@ -512,6 +513,10 @@ public class McLevelManager : RyAbsManager
 						 else
 						 {
 							 RyAbsFrame.GetRyModule<RyAbsHttpModule>().ForceClose();
+							 if (onFinish != null)
+							 {
+								 onFinish();
+							 }
 						 }
 
 
