@@ -1451,7 +1451,7 @@ namespace Implement.Mc.AbsBaseClass
                 {
                     bindingEvent.Excute();
                 }
-                else if (!updateL.isRotating)
+                else if (updateL.isRotating)
                 {
                     updateL.BindingOnStepEndEvent(bindingEvent);
                 }

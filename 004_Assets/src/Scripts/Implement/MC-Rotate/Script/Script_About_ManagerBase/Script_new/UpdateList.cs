@@ -307,12 +307,14 @@ public class UpdateList
                     else
                         executeType = ExecuteType.Finish;
                     isRotating = false;
+                    ExcuteOutSideBinding();
                     return;
                 }
 
                 if (indexNow < 0)
                 {
                     executeType = ExecuteType.Finish;
+                    ExcuteOutSideBinding();
                     return;
                 }
 
