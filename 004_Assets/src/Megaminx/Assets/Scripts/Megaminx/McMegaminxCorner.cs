@@ -198,6 +198,12 @@ public class McMegaminxCorner : Mc.AbsBaseClass.AbsRotateCorner
         mcRotateManager.CoreCell.SendGestrue();
     }
 
+    protected override void OnTouchUp(RyEventData eventData)
+    {
+        base.OnTouchUp(eventData);
+        IsPicked = false;
+    }
+
     /// <summary>
     /// 选中
     /// </summary>
