@@ -232,6 +232,11 @@ public class FreeView_3x3GhostCube : AbsMcFreeViewBase
     {
         if (PrivateLevelFinishJudgeFunc())
         {
+            if (!CheckIsWholeMcFinish())
+            {
+                LevelFinishAndIssueEvent(true);
+                return;
+            }
             bool isPositive = McUsing.GetDirection(SDElementDic["top22center"].SonPGo.transform.position,
                 FinishDirection) > 0;
             var axisTop = (isPositive ? "+" : "-") + FinishDirection;
