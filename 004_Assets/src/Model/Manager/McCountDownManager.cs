@@ -126,11 +126,11 @@ public class McCountDownManager : RyAbsManager
                 RyAbsFrame.StaticStartCoroutine(NextAsk());
             }, () =>
             {
+                WaitDareBuyDialog = null;
                 if (WaitDareBuyDialog == null) 
                 {
                     isAskingBuy = false;
                 }
-                WaitDareBuyDialog = null;
                 dareBuyDialogInfo.OnCancel();
             }));
             isAskingBuy = true;
@@ -154,6 +154,8 @@ public class McCountDownManager : RyAbsManager
         if (McRotateManager.Instance.isFinish)
         {
             Rycommon.Debug.RyDebuger.LogError("魔方完成不再询问");
+            isAskingBuy = false;
+            WaitDareBuyDialog = null;
             return;
         }
         this.ExIssueEvent(EventCode.View_OpenDareBuyDialog, new DareBuyDialogInfo(WaitDareBuyDialog.isBuyTime, () =>
