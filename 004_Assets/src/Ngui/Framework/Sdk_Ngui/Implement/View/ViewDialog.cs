@@ -116,7 +116,7 @@ namespace Velmelor.View.Ngui
             {
                 HasOkButton = true;
                 ButtonOK.OnClicked = CloseAndReturn;
-                ButtonOK.OnClicked = DialogInfo.OkDelegate;
+                ButtonOK.OnClicked += DialogInfo.OkDelegate;
             }
             else
             {
