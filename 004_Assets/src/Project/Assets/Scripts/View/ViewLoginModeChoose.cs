@@ -462,6 +462,7 @@ public class ViewLoginModeChoose : RyViewBase
         else if (state == cn.sharesdk.unity3d.ResponseState.Fail)
         {
             RyDebuger.LogError("获取用户信息失败");
+            RyAbsFrame.StaticIssueEvent(RyEventCode.View_Close);
         }
         else if (state == cn.sharesdk.unity3d.ResponseState.Cancel)
         {
