@@ -50,11 +50,11 @@ public class LD_McSceneBackgroundTable : IRyDeepCopyLocalData<LD_McSceneBackgrou
 			id = Convert.ToInt32(row[0]),
 			SceneId = Convert.ToInt32(row[1]),
 			AssetName = row[2],
-			pX = float.Parse(row[3].ToString()),
-			pY = float.Parse(row[4].ToString()),
-			pZ = float.Parse(row[5].ToString()),
-			scaleX = float.Parse(row[6].ToString()),
-			scaleY = float.Parse(row[7].ToString()),
+			pX = float.Parse(row[3].ToString(), System.Globalization.CultureInfo.InvariantCulture),
+			pY = float.Parse(row[4].ToString(), System.Globalization.CultureInfo.InvariantCulture),
+			pZ = float.Parse(row[5].ToString(), System.Globalization.CultureInfo.InvariantCulture),
+			scaleX = float.Parse(row[6].ToString(), System.Globalization.CultureInfo.InvariantCulture),
+			scaleY = float.Parse(row[7].ToString(), System.Globalization.CultureInfo.InvariantCulture),
 			BackGroundTexture = row[8],
         };
 
