@@ -325,15 +325,15 @@ public class FreeView_SkewbDiamond : AbsMcFreeViewBase
             }
             else
             {
-                    for (var i = 0; i < 3; i++)
+                    for (var i = 0; i < pair.Value.Count; i++)
                     {
                         var v1 = pair.Value[i].SonPGo.transform.position;
-                        //i == 2的时候判断i + 1 = 0 
-                        var v2 = pair.Value[(i + 1) == 3 ? 0 : i + 1].SonPGo.transform.position;
+                        //i为最后一个的时候判断i + 1 = 0 
+                        var v2 = pair.Value[(i + 1) % pair.Value.Count].SonPGo.transform.position;
                         if (!McUsing.JudgeVector3DistanceTo(v1, v2, CORNER_TO_CORNER_SHORT_DISTANCE, 2f))
                         {
                             var stName = pair.Value[i].SonPGo.transform.parent.parent.name + "_" + pair.Value[i].SonPGo.transform.parent.name;
-                            var edName = pair.Value[(i + 1) == 3 ? 0 : i + 1].SonPGo.transform.parent.parent.name + "_" + pair.Value[(i + 1) == 3 ? 0 : i + 1].SonPGo.transform.parent.name;
+                            var edName = pair.Value[(i + 1) % pair.Value.Count].SonPGo.transform.parent.parent.name + "_" + pair.Value[(i + 1) % pair.Value.Count].SonPGo.transform.parent.name;
                             var dis = Vector3.Distance(v1, v2);
                             RyDebuger.LogError(string.Format("其他面判错，【{0}】,【{1}=>{2}】距离【{3}】，标准【{4}】", pair.Key,stName, edName, dis, CORNER_TO_CORNER_SHORT_DISTANCE));
                             return false;
