@@ -71,6 +71,13 @@ public abstract class RyAbsSocketModule : RyAbsModule
         {
             int receiveCount = _socket.EndReceive(asyncResult);
 
+            if (receiveCount == 0)
+            {
+                _socket.Close();
+                _isConnect = false;
+                return;
+            }
+
             var bytes = new byte[receiveCount];
 
             Buffer.BlockCopy(_readBuff, 0, bytes, 0, receiveCount);
@@ -91,6 +98,8 @@ public abstract class RyAbsSocketModule : RyAbsModule
             Debug.Log(e.Message);
 
             _socket.Close();
+
+            _isConnect = false;
         }
     }
 
