@@ -351,7 +351,8 @@ namespace Implement {
                         = s.GetMessage< List<DtoUserLevelBillboard>>();
                     RyDebuger.LogError(userLevelBillboardList == null ? "这个是空的" :
                         $"数量为{userLevelBillboardList.Count}");
-                    OnGetUserLevelBillboardDataSuccess(userLevelBillboardList, null);
+                    if(userLevelBillboardList != null)
+                        OnGetUserLevelBillboardDataSuccess(userLevelBillboardList, null);
                 }).Default();
             });
         }
@@ -377,7 +378,8 @@ namespace Implement {
             });
 
             SetRankGrid(list);
-            DrawRankMyPos(scoreRankMyPos, nationality);
+            if(scoreRankMyPos != null)
+                DrawRankMyPos(scoreRankMyPos, nationality);
             RyAbsFrame.StaticStartCoroutine(ReSetScrollViewOffset(scroll_view_rank_billboard));
             RyAbsFrame.GetRyManager<RyCustomHeadManager>().GetHeads(TList, OnThridHeadSuccess);
         }
@@ -564,15 +566,15 @@ namespace Implement {
                         List<DtoBillboard> list = protocol.GetMessage<List<DtoBillboard>>();
                         int index = list.FindIndex(item =>
                             item.UserId == RyAbsFrame.GetRyData<AbsUserData>().DtoUserExtend.Id);
-                        DtoBillboard worldMyPos = list[index];
+                        DtoBillboard worldMyPos = index == -1 ? null : list[index];
                         if(index == 0 && worldMyPos.Rank == -1) {
                             list.RemoveAt(0);
                         }
                         billboard_world_list = list;
                         GetWorldThridHead();
-                        if(isNationlity) {
+                        if(worldMyPos != null && isNationlity) {
                             DrawWorldWithNationlity(worldMyPos);
-                        } else {
+                        } else if(worldMyPos != null) {
                             DrawWorldNoNationlity(worldMyPos);
                         }
                         RyAbsFrame.StaticStartCoroutine(ReSetScrollViewOffset(scroll_view_world_billboard));
