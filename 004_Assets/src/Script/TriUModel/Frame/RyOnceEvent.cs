@@ -41,7 +41,7 @@ namespace Velmelor.Frame
 			//计数器逻辑 - 执行事件
 			if(_actionDictionary.Count > 0)
 			{
-				foreach(var removeAction in _actionDictionary.Values){
+				foreach(var removeAction in new List<System.Action>(_actionDictionary.Values)){
 				    removeAction();
 				}
 			}
@@ -60,6 +60,7 @@ namespace Velmelor.Frame
 			_removeActionNameList.Clear();
 			
 			//计数器逻辑 - 最后一个监听者取消了监听
+			if(_actionDictionary.Count==0) isExecuteAdd = false;
 			if(_actionDictionary.Count==0 && _afterRemoveAction != null) _afterRemoveAction();
 			
         }
