@@ -420,11 +420,11 @@ public class ViewActivity : RyViewBase
 
     void SetActivityQuestCell(List<DtoActivityQuestInfo> questList)
     {
+        questList = new List<DtoActivityQuestInfo>(questList);
         if (questList.Count(quest => quest.ActivityQuestEnumNum == (int)ActivityType.AddUpPay) > 1)
         {
             var item = questList.First(quest => quest.ActivityQuestEnumNum == (int)ActivityType.AddUpPay);
-            item.GoldAward = -1;
-            questList.RemoveAll(quest => quest.ActivityQuestEnumNum == (int)ActivityType.AddUpPay && quest.GoldAward != -1);
+            questList.RemoveAll(quest => quest.ActivityQuestEnumNum == (int)ActivityType.AddUpPay && quest != item);
         }
         SortList(ref questList);
         rygrid_activity_quest.SetTemplate(questList, "button_activity_quest_cell", "button_activity_quest_cell");
