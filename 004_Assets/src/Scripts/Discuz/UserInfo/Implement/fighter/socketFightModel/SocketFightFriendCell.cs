@@ -112,6 +112,7 @@ namespace Implement {
 
 			if(userExtendAndHead.Head != null) {
 				texture_friend_head.gameObject.SetActive(true);
+				texture_friend_head.mainTexture = userExtendAndHead.Head;
 
 				button_uiButton.tweenTarget = texture_friend_head.gameObject;
 				button_uiButton.normalSprite = texture_friend_head.mainTexture.name;
