@@ -49,6 +49,7 @@ public class StaticRotateUpdate : RyMonoSingleton<StaticRotateUpdate>
             if (pa.executeType == ExecuteType.Playing)
             {
                 EventFixedUpdate += pa.FixedUpdate;
+                _updateLists.Add(pa);
                 NeedToRemoveUpdateList.Add(pa);
             }
         });
