@@ -201,10 +201,11 @@ public class UpdateList
             return;
         }
          RyDebuger.LogError("请求暂停 From UUUUU");
+        bool isOneStep = executeType == ExecuteType.OneStep;
         executeType = ExecuteType.RequestPause;
         if (!isNeedToChangeIndex)
             return;
-        if (executeType != ExecuteType.OneStep)
+        if (!isOneStep)
         {
             if (indexNow != 0)
             {
@@ -324,8 +325,6 @@ public class UpdateList
                     if (PauseBeforeSingleRotateFinish != null)
                         PauseBeforeSingleRotateFinish();
                 }
-                if (EachRotateStart != null)
-                    EachRotateStart(rotateElement);
 
                 ExcuteOutSideBinding();
 
@@ -347,6 +346,8 @@ public class UpdateList
                 }
 
                 NextSetp();
+                if (EachRotateStart != null)
+                    EachRotateStart(rotateElement);
 
                 Direction = Rotation / Mathf.Abs(Rotation);
             }
@@ -440,7 +441,7 @@ public class UpdateList
                 if (PathOfMcList == null)
                     return;
                 ListCount = PathOfMcList.Count;
-                indexNow = ListCount;
+                indexNow = ListCount - 1;
                 isDefaultData = true;
             }
 
