@@ -201,11 +201,11 @@ namespace Implement.Mc.AbsBaseClass
         //碰撞开始事件，用来判断起始转面
         public override void OnPick(RyEventData eventData)
         {
-            CurrentRotatePart = eventData.Data as GameObject;
+            GameObject picked = eventData.Data as GameObject;
 
-            if (CurrentRotatePart != null && !IsPickOnce && !CurrentRotatePart.name.Equals("Empty_Collider"))
+            if (picked != null && !IsPickOnce && !picked.name.Equals("Empty_Collider"))
             {
-                CurrentRotatePart = CurrentRotatePart.transform.parent.gameObject;
+                CurrentRotatePart = picked.transform.parent.gameObject;
                 IsPickOnce = true;
                 IsDrag = true;
                 FindSonBaseMeshRednerer(CurrentRotatePart);
