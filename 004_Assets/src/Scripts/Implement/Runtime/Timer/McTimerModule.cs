@@ -22,7 +22,7 @@ namespace Implement
 
         public static void SetToFrame()
         {
-            if (!RyAbsFrame.IsSetService<RyAbsSceneModule>())
+            if (!RyAbsFrame.IsSetService<RyAbsTimerModule>())
             {
                 RyAbsTimerModule guidModule = McTimerModule.Instance;
                 guidModule.Init();
