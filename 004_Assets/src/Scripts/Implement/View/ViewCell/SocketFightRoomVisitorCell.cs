@@ -43,6 +43,8 @@ namespace Implement
     {
      Dictionary<int,UnityEngine.Texture> dictTexture = RyAbsFrame.GetRyData<ExtraData>().GetData<Dictionary<int, UnityEngine.Texture>>("SOCKET_FIGHT_ROOM_THRID_HEAD");
 
+     label_viewer_name.text = dtoUserExtend.NickName;
+
      if (dtoUserExtend.HeadImage.IsNullOrEmpty())
      {
        if (dictTexture.ContainsKey(dtoUserExtend.Id))
@@ -63,6 +65,7 @@ namespace Implement
      {
        sprite_viewer_head.gameObject.SetActive(true);
        texture_viewer_head.gameObject.SetActive(false);
+       sprite_viewer_head.spriteName = dtoUserExtend.HeadImage;
        button.tweenTarget = sprite_viewer_head.gameObject;
        button.normalSprite = sprite_viewer_head.spriteName;
      }
