@@ -553,8 +553,8 @@ public class FreeView_TripleCube : AbsMcFreeViewBase, IMcSocketFight
         switch (LevelId)
         {
             case -1:
-                SetAllRotate();
                 ClearAllPath();
+                SetAllRotate();
                 this.mcRotateManager.Fight_InitMC(this.McName);
 
                 HelpCoverList.Add(MoveBlueToTop);
@@ -3534,16 +3534,25 @@ public class FreeView_TripleCube : AbsMcFreeViewBase, IMcSocketFight
                 {
                     isRotating = false;
                     ShowRotate_list.Clear();
-                    ShowStartOrStop(true);
+                    if (ShowStartOrStop != null)
+                    {
+                        ShowStartOrStop(true);
+                    }
                     DoNextHelp();
                 })
                 .SetPauseAction(() => {
-                    ShowStartOrStop(false);
+                    if (ShowStartOrStop != null)
+                    {
+                        ShowStartOrStop(false);
+                    }
                     isRotating = true;
                 }, () => {
                     isRotating = false;
                     ShowRotate_list.Clear();
-                    ShowStartOrStop(true);
+                    if (ShowStartOrStop != null)
+                    {
+                        ShowStartOrStop(true);
+                    }
                     Debug.LogError("这个是暂停");
                 })
                 .Init();
