@@ -177,6 +177,12 @@ public class Mc3x3GhostCubeCorner:AbsRotateCorner
 
                     dto.Rotation = 90;
                 }
+                else
+                {
+                    HoverElement = null;
+                    _currentEffective = CurrentEffective.None;
+                    return;
+                }
             }
 
 
