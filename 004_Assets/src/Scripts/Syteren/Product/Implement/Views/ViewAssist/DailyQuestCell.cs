@@ -92,6 +92,7 @@ namespace Implement
 
 
             sprite_tick.gameObject.SetActive(false);
+            button_ensure.gameObject.SetActive(true);
 
             switch ((QuestStatus)dailyQuest.Status)
             {
