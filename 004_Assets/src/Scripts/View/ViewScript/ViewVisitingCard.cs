@@ -350,8 +350,9 @@ namespace View.ViewScript
 
             var version = RyAbsFrame.GetRyModule<Velmelor.Il8n.RyAbsIl8NModule>().CurrentVersion;
 
-            label_current_activity.text = RyAppDataModel.CurrentPeriod.PeriodIl8nList.Il8NNodeList.Find(
-                d => d.Il8nType.Equals(version.ToString())).Il8nContent;
+            var periodNode = RyAppDataModel.CurrentPeriod.PeriodIl8nList.Il8NNodeList.Find(
+                d => d.Il8nType.Equals(version.ToString()));
+            label_current_activity.text = periodNode == null ? string.Empty : periodNode.Il8nContent;
 
             label_cycle_time.text = RyAppDataModel.CurrentPeriod.StartDesc + " - " + RyAppDataModel.CurrentPeriod.EndDesc;
             label_no_statistics.SetActive(false);
