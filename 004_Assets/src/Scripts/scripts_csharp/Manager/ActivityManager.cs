@@ -219,12 +219,17 @@ namespace Implement
                 return;
             }
 
+            int remaining = LocalActivityTextureList.Count;
             LocalActivityTextureList.ForEach(lat =>
             {
                 RyAbsFrame.StaticStartCoroutine(GetActivityLittleTexture(lat, texture =>
                 {
                     lat.texture = texture;
-                }, onFinish));
+                }, () =>
+                {
+                    if (--remaining == 0 && onFinish != null)
+                        onFinish();
+                }));
             });
 
 
@@ -279,7 +284,7 @@ namespace Implement
                 onGetTexture(loadTexture);
             }
 
-            if (LocalActivityTextureList.All(loa => loa.texture != null) && onAllFinish != null)
+            if (onAllFinish != null)
             {
                 onAllFinish();
             }
