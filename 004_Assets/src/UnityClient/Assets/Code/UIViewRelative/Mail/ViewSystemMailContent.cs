@@ -83,6 +83,7 @@ public class ViewSystemMailContent : RyViewBase
         label_ensure = GetElement<UILabel>("label_ensure");
         sprite_background = GetElement<UISprite>("sprite_background");
         sprite_left = GetElement<UISprite>("sprite_left");
+        sprite_background_out_line = GetElement<UISprite>("sprite_background_out_line");
         button_close = GetElement<RyUEButton>("button_close");
         button_ensure = GetElement<RyUEButton>("button_ensure");
         button_reply = GetElement<RyUEButton>("button_reply");
