@@ -157,6 +157,10 @@ public class CustomFormula
 
     public void ChangeDesc(string desc)
     {
+        if (descDetailList.Count > 0)
+        {
+            descDetailList[descDetailList.Count - 1].Desc = desc;
+        }
     }
 
     public Vector3 GetLastVisual(int index = 0)

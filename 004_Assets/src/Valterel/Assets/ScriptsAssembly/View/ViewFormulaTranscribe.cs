@@ -540,10 +540,10 @@ namespace Com.Dorvilio.Game
 
         private void DrawInputDesc(string desc = null)
         {
-            input_desc.value = string.Empty;
+            input_desc.value = desc ?? string.Empty;
             input_desc.defaultText = McUsing.GetIl8N("输入公式提示");
             widget_input_desc.gameObject.SetActive(true);
-            isEnsureInputDesc = true;
+            isEnsureInputDesc = desc == null;
             button_end_desc.gameObject.SetActive(true);
             button_insert_desc.gameObject.SetActive(false);
         }
