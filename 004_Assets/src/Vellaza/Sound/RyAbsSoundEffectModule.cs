@@ -38,7 +38,7 @@ namespace Velmelor.Sound
 
         private void OpenSound(RyEventData eventData)
         {
-            rySoundEffcetSupportComponent.AudioSource.volume = 1;
+            rySoundEffcetSupportComponent.AudioSource.volume = currentVolume;
         }
 
         private void CloseSound(RyEventData eventData)
