@@ -233,7 +233,7 @@ namespace Implement
             {
                 var judge =
                     _noFixedViewStack.ToList()
-                        .Last(view => view.HasFixed != ViewHasFixedType.Ignore);
+                        .First(view => view.HasFixed != ViewHasFixedType.Ignore);
                 JudgeHaveFixedView(checkFixed,judge.HasFixed);
             }
             else
