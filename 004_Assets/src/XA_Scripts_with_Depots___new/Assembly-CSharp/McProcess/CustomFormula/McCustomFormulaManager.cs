@@ -250,7 +250,10 @@ public class McCustomFormulaManager : RyAbsManager
         }
         else
         {
-            return;
+            if (onPauseSuccess!=null)
+            {
+                onPauseSuccess();
+            }
         }
     }
 
@@ -430,7 +433,7 @@ public class McCustomFormulaManager : RyAbsManager
                 if (mn.Contains("skin_"))
                 {
                     var skinMat=RyAbsFrame.GetRyManager<McSkinManager>().GetFormulaSkinMaterial(CurrentCustomFormula.McName,mn);
-                    MaterialDic.Add(mn,skinMat);
+                    MaterialDic[mn] = skinMat;
                     mrList.Add(skinMat);
                 }
 
@@ -443,7 +446,7 @@ public class McCustomFormulaManager : RyAbsManager
                     return;
                 }
 
-                if (MaterialDic.ContainsKey(trimMN))
+                if (!mn.Contains("skin_") && MaterialDic.ContainsKey(trimMN))
                 {
                     mrList.Add(MaterialDic[trimMN]);
                 }
