@@ -234,12 +234,12 @@ namespace Implement
 			this.sprite_nationality.spriteName = dtoBillboard.Nationality.IsNullOrEmpty() ? "Other" : dtoBillboard.Nationality;
 			this.sprite_honor.spriteName 	   = dtoBillboard.LevelType;
 
-			LD_McTitleTable title = RyAbsFrame.GetRyData<StaticMcTitleData>().McTitleList.First(delegate(LD_McTitleTable item)
+			LD_McTitleTable title = RyAbsFrame.GetRyData<StaticMcTitleData>().McTitleList.FirstOrDefault(delegate(LD_McTitleTable item)
 			{
 				return item.RequireExp >= dtoBillboard.Exp;
 			});
 
-			this.label_exp_level.text = string.Format("Lv.[FFF001FF]{0}[-]", title.Index == 0 ? 0 : (title.Index - 1));	            
+			this.label_exp_level.text = string.Format("Lv.[FFF001FF]{0}[-]", title == null ? RyAbsFrame.GetRyData<StaticMcTitleData>().McTitleList.Last().Index : title.Index == 0 ? 0 : (title.Index - 1));	            
 			
 			this.label_billboard_score.text = McUsing.GetIl8N("Exp:[FFFFFFFF]{0}[-]", dtoBillboard.Exp.ToString());
 
