@@ -23,7 +23,7 @@ using UnityEngine;
 		 return new LD_GradeTable(){
        Id= Convert.ToInt32(row[0]),
        Grade= row[1],
-       ScaleRange= float.Parse(row[2].ToString()),
+       ScaleRange= float.Parse(row[2].ToString(), System.Globalization.CultureInfo.InvariantCulture),
        DoorSill= Convert.ToInt32(row[3])
 		 };
 		}//CreateEntity

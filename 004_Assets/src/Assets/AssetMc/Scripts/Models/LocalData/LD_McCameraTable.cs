@@ -31,13 +31,13 @@ using UnityEngine;
        id= Convert.ToInt32(row[0]),
        SceneId= Convert.ToInt32(row[1]),
        McName= row[2],
-       pX= float.Parse(row[3].ToString()),
-       pY= float.Parse(row[4].ToString()),
-       pZ= float.Parse(row[5].ToString()),
-       rX= float.Parse(row[6].ToString()),
-       rY= float.Parse(row[7].ToString()),
-       rZ= float.Parse(row[8].ToString()),
-       Size= float.Parse(row[9].ToString()),
+       pX= float.Parse(row[3].ToString(), System.Globalization.CultureInfo.InvariantCulture),
+       pY= float.Parse(row[4].ToString(), System.Globalization.CultureInfo.InvariantCulture),
+       pZ= float.Parse(row[5].ToString(), System.Globalization.CultureInfo.InvariantCulture),
+       rX= float.Parse(row[6].ToString(), System.Globalization.CultureInfo.InvariantCulture),
+       rY= float.Parse(row[7].ToString(), System.Globalization.CultureInfo.InvariantCulture),
+       rZ= float.Parse(row[8].ToString(), System.Globalization.CultureInfo.InvariantCulture),
+       Size= float.Parse(row[9].ToString(), System.Globalization.CultureInfo.InvariantCulture),
        IsCameraOrthographic= Convert.ToInt32(row[10])
 		 };
 		}//CreateEntity

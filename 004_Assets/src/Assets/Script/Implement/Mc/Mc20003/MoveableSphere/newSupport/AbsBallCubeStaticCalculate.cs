@@ -108,7 +108,7 @@ public abstract class AbsBallCubeStaticCalculate : AbsStaticCalculate
 
             var axis = arrays[1];
             var axisXyz = axis.Split(new[] { "(", ")", "," }, System.StringSplitOptions.RemoveEmptyEntries);
-            CurrentAxis = new Vector3(float.Parse(axisXyz[0]), float.Parse(axisXyz[1]), float.Parse(axisXyz[2]));
+            CurrentAxis = new Vector3(float.Parse(axisXyz[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(axisXyz[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(axisXyz[2], System.Globalization.CultureInfo.InvariantCulture));
             CurrentAxis = CheckAndReviseAxis(CurrentAxis);
         }
         else if (dtoPathOfMc.CornerName.Contains("~"))
@@ -118,7 +118,7 @@ public abstract class AbsBallCubeStaticCalculate : AbsStaticCalculate
 
             var axis = arrays[1];
             var axisXyz = axis.Split(new[] { "(", ")", "," }, System.StringSplitOptions.RemoveEmptyEntries);
-            CurrentAxis = new Vector3(float.Parse(axisXyz[0]), float.Parse(axisXyz[1]), float.Parse(axisXyz[2]));
+            CurrentAxis = new Vector3(float.Parse(axisXyz[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(axisXyz[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(axisXyz[2], System.Globalization.CultureInfo.InvariantCulture));
             CurrentAxis = CheckAndReviseAxis(CurrentAxis);
         }
         Attach();

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using static Com.Dorvilio.Model.McProtobufMessage;
@@ -429,7 +430,7 @@ namespace Mc.AbsBaseClass
                 CurrentRotation = rotation;
 
                 string[] str = cornerStr[1].Split(new char[] { '(', ')', ',' }, StringSplitOptions.RemoveEmptyEntries);
-                CurrentAxis = new Vector3(float.Parse(str[0]), float.Parse(str[1]), float.Parse(str[2]));
+                CurrentAxis = new Vector3(float.Parse(str[0], CultureInfo.InvariantCulture), float.Parse(str[1], CultureInfo.InvariantCulture), float.Parse(str[2], CultureInfo.InvariantCulture));
 
                 CurrentAxis = CheckAndReviseAxis(CurrentAxis);
 
@@ -443,7 +444,7 @@ namespace Mc.AbsBaseClass
                 CurrentRotation = rotation;
 
                 string[] str = cornerStr[1].Split(new char[] { '(', ')', ',' }, StringSplitOptions.RemoveEmptyEntries);
-                CurrentAxis = new Vector3(float.Parse(str[0]), float.Parse(str[1]), float.Parse(str[2]));
+                CurrentAxis = new Vector3(float.Parse(str[0], CultureInfo.InvariantCulture), float.Parse(str[1], CultureInfo.InvariantCulture), float.Parse(str[2], CultureInfo.InvariantCulture));
 
                 CurrentAxis = CheckAndReviseAxis(CurrentAxis);
 
