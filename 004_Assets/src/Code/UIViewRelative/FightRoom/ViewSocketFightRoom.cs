@@ -201,6 +201,7 @@ public class ViewSocketFightRoom : RyViewBase
         this.ExRemoveEvent(EventCode.Data_SocketFightRoomEnterSuccess, OnEnterFightRoomEnterSuccess);
 
         this.ExRemoveEvent(EventCode.Data_SocketFightRoomChanged,OnRoomRedraw);
+        this.ExRemoveEvent(EventCode.Logic_SocketFightRoom_OnAllReady, OnAllReady);
     }
 
     #region 绘图
