@@ -211,9 +211,9 @@ namespace View.ViewScript
             SetRyLabelForIl8n("label_share", "分享");
             SetRyLabelForIl8n("label_rank_socre", UserStat.UserInfoStat.LevelSocre.ToString());
             var il8N = Velmelor.Frame.RyAbsFrame.GetRyModule<RyAbsIl8NModule>().CurrentVersion;
-            label_current_activity.text =
-                RyAppDataModel.CurrentPeriod.PeriodIl8nList.Il8NNodeList.Find(
-                    d => { return d.Il8nType.Equals(il8N.ToString()); }).Il8nContent;
+            var periodNode = RyAppDataModel.CurrentPeriod.PeriodIl8nList.Il8NNodeList.Find(
+                    d => { return d.Il8nType.Equals(il8N.ToString()); });
+            label_current_activity.text = periodNode == null ? string.Empty : periodNode.Il8nContent;
             label_cycle_time.text = RyAppDataModel.CurrentPeriod.StartDesc + " - " + RyAppDataModel.CurrentPeriod.EndDesc;
             label_no_statistics = SetRyLabelForIl8n("label_no_statistics", "英雄，还没有战绩，请先到挑战模式或对战模式战斗！");
             label_no_statistics.SetActive(false);
