@@ -63,6 +63,13 @@ namespace Mc.Tests
                 Assert.Contains("view_play_classic/label_steps_num = 2", output);
                 Assert.Contains("view_play_classic/label_time_num = " + McUsing.ChangeToStringTime(costTime), output);
                 Assert.Contains("读档", output);
+
+                // entering the level offers the saved game; taking it closes the offer and plays on from it
+                output = game.Play("tablet", ToLevels("arc1", "click button_max_level", "run 5", "screen", "click button_ok", "run 6", "screen"));
+                Assert.Contains("view_dialog/label_message = 发现1个存档，是否读取?", output);
+                string played = output.Substring(output.LastIndexOf("[ui_root]"));
+                Assert.DoesNotContain("view_dialog", played);
+                Assert.Contains("view_play_classic/label_steps_num = 2", played);
             }
         }
 

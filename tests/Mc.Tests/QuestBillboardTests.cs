@@ -181,6 +181,28 @@ namespace Mc.Tests
         }
 
         [Fact]
+        public void ExperienceBoardShowsAPlayerPastTheLastTitleAtTheTopLevelAndStillDrawsTheRowsBelow()
+        {
+            using (var game = new GameSession())
+            {
+                UserRecord alice = User(game, "alice", 9950);
+                User(game, "bob", 50);
+                lock (game.Server.Sync)
+                {
+                    alice.LastCheckInDay = System.DateTime.Now.DayOfYear;
+                    alice.LastCheckInYear = System.DateTime.Now.Year;
+                }
+                string board = game.Play("phone", GameSession.Login("alice",
+                    "click button_puzzlers", "run 0.5", "click button_billboard", "run 2", "screen"));
+
+                string cell = "rygrid_billboard_world/button_world_billboard_cell/";
+                Assert.Contains(cell + "label_exp_level = Lv.[FFF001FF]100[-]", board);
+                Assert.Contains(cell + "label_billboard_name = bob", board);
+                Assert.Contains(cell + "label_exp_level = Lv.[FFF001FF]1[-]", board);
+            }
+        }
+
+        [Fact]
         public void PuzzleBoardListsTimesInOrderAndFiltersByCountry()
         {
             using (var game = new GameSession())

@@ -131,7 +131,15 @@ namespace Mc.Tests
             game.Drag("Edge15/face3", "Corner12/face3", "Center1");
             Assert.Equal("face9", game.Call(() => mc.PathOfPlay_list.Last().CornerName));
             Assert.Equal(10, Moved(before, game.Call(() => Spots())).Length);
+            var turn = game.Call(() => mc.PathOfPlay_list.Last().Rotation);
             TurnUntil(game, before, () => game.Drag("Edge15/face3", "Corner12/face3", "Center1"));
+
+            // a sticker let go where it was picked holds no pick: the next drag turns as it does alone
+            EnterSolved(game, "mc_megaminx");
+            game.Swipe("Corner12/face3", 1, 0, "Center1");
+            Assert.Empty(game.Call(() => mc.PathOfPlay_list));
+            game.Drag("Edge15/face3", "Corner12/face3", "Center1");
+            Assert.Equal("face9 " + turn, game.Call(() => mc.PathOfPlay_list.Last().CornerName + " " + mc.PathOfPlay_list.Last().Rotation));
         }
 
         [Fact]
