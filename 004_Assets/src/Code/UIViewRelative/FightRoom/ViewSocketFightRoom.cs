@@ -201,6 +201,7 @@ public class ViewSocketFightRoom : RyViewBase
         this.ExRemoveEvent(EventCode.Data_SocketFightRoomEnterSuccess, OnEnterFightRoomEnterSuccess);
 
         this.ExRemoveEvent(EventCode.Data_SocketFightRoomChanged,OnRoomRedraw);
+        this.ExRemoveEvent(EventCode.Logic_SocketFightRoom_OnAllReady, OnAllReady);
     }
 
     #region 绘图
@@ -257,7 +258,7 @@ public class ViewSocketFightRoom : RyViewBase
             int childCount = rygrid_fighter.transform.childCount;
             for (int i = 0; i < childCount; i++)
             {
-                UnityEngine.Object.Destroy(rygrid_fighter.GetChild(0).gameObject);
+                UnityEngine.Object.Destroy(rygrid_fighter.GetChild(i).gameObject);
             }
         }
         else

@@ -157,6 +157,10 @@ public class CustomFormula
 
     public void ChangeDesc(string desc)
     {
+        if (descDetailList.Count > 0)
+        {
+            descDetailList[descDetailList.Count - 1].Desc = desc;
+        }
     }
 
     public Vector3 GetLastVisual(int index = 0)
@@ -272,7 +276,7 @@ public class CustomFormula
             var v3 = formulaVisualList[fristVisual.Index].ToVector3();
             if (fristVisual != null)
             {
-                if (lastvisual.IsTooClose(v3, 1))
+                if (lastvisual.IsTooClose(v3, 1) && IsThisVisualList.Last().isVisual == false)
                 {
                     var visualOrDtopath = IsThisVisualList.Last();
                     var dtopath = DtoPathOfMcList[visualOrDtopath.Index];
