@@ -127,10 +127,7 @@ public class McCountDownManager : RyAbsManager
             }, () =>
             {
                 WaitDareBuyDialog = null;
-                if (WaitDareBuyDialog == null) 
-                {
-                    isAskingBuy = false;
-                }
+                isAskingBuy = false;
                 dareBuyDialogInfo.OnCancel();
             }));
             isAskingBuy = true;

@@ -225,7 +225,6 @@ namespace Implement
             if (dtoGrowUpReachLevelInfo.TitleTabelIndex == TitleTable.Index)
             {
                 questInfo = dtoGrowUpReachLevelInfo;
-                ItemBase.data = TitleTable;
                 AboutDraw();
             }
         }
