@@ -19,7 +19,7 @@ public abstract class RyAbsSocketModule : RyAbsModule
     private readonly byte[] _readBuff = new byte[1024];
     private List<byte> _cacheData = new List<byte>();
 
-    private readonly Stack<SocketModel> messageStack = new Stack<SocketModel>();
+    private readonly Queue<SocketModel> messageStack = new Queue<SocketModel>();
 
     protected RyAbsSocketModule()
     {
@@ -128,12 +128,12 @@ public abstract class RyAbsSocketModule : RyAbsModule
             return;
         }
 
-        messageStack.Push(socketModel);
+        messageStack.Enqueue(socketModel);
 
         OnDataReceive();
     }
 
-    public Stack<SocketModel> MessageStack
+    public Queue<SocketModel> MessageStack
     {
         get { return messageStack; }
     }

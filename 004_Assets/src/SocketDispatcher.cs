@@ -27,7 +27,7 @@ public class SocketDispatcher
         while (socketModule.MessageStack.Count > 0)
         {
 
-            SocketModel socketModel = socketModule.MessageStack.Pop();
+            SocketModel socketModel = socketModule.MessageStack.Dequeue();
             ProcessSocketMessage(socketModel);
         }
     }

@@ -190,6 +190,48 @@ namespace Mc.Tests
             }
         }
 
+        /// <summary>
+        /// Quick match with no room waiting opens a new room for the player. Two guests then enter it while the player's game is
+        /// between frames; the room changes are taken in the order the server sent them, so the room is drawn with both guests.
+        /// </summary>
+        [Fact]
+        public void QuickMatchOpensANewRoomAndRoomChangesAreTakenInTheOrderSent()
+        {
+            using (var game = new GameSession())
+            {
+                string config = Path.Combine(game.ResourcesPath, "LocalData", "Txt", "U3dRuntimeConfig.txt");
+                File.WriteAllText(config, File.ReadAllText(config).Replace("bool_IsLauncherSocket=False", "bool_IsLauncherSocket=True"));
+                Func<DtoFightRoom> room = () => Socket(game, s => s.Rooms.FirstOrDefault());
+                UserRecord[] guests = { game.CreateUser("guest1"), game.CreateUser("guest2") };
+                var clients = new List<SocketClient>();
+                Action enter = () =>
+                {
+                    foreach (UserRecord guest in guests)
+                    {
+                        lock (game.Server.Sync)
+                        {
+                            game.Server.State.NewSession(guest);
+                        }
+                        var client = new SocketClient(game.Server.SocketPort);
+                        clients.Add(client);
+                        Wait(() => Socket(game, s => s.Connected.Contains(guest.Id)));
+                        client.Send(McLogicCode.RuntimeFight_EnterRoom, room().RoomId);
+                        Wait(() => room().Right.Any(u => u.Id == guest.Id));
+                    }
+                };
+                string output = game.Play("solo", Register("solo").Concat(Until(() => Socket(game, s => s.Connected.Any()))).Concat(Until(() => false, 1))
+                    .Concat(ClosePopups).Concat(new[] { "click button_quick_mate" }).Concat(Until(() => room() != null)).Concat(Until(() => false, 1))
+                    .Concat(new[] { "screen" }).Concat(Lazy(enter)).Concat(new[] { "run 1", "screen" }));
+                clients.ForEach(c => c.Dispose());
+
+                string[] screens = output.Split("[ui_root]");
+                Assert.Contains("view_fight_room/button_host/label_host_name = solo", screens[1]);
+                Assert.Contains("view_fight_room/rygrid_fighter/button_fighter_cell/label_fighter_name = guest1", screens[2]);
+                Assert.Contains("view_fight_room/rygrid_fighter/button_fighter_cell/label_fighter_name = guest2", screens[2]);
+                Assert.DoesNotContain("Exception", output);
+            }
+        }
+
         /// <summary>The guest's turns, read when the player reaches them: by then the host's scramble is on the server.</summary>
         private static IEnumerable<string> UndoScramble(GameSession game, Func<DtoFightRoom> room)
         {

@@ -34,6 +34,17 @@ namespace Mc.Tests
             Assert.Null(next.MessageBytes);
             Assert.Empty(cache);
         }
+
+        [Fact]
+        public void DecodeRefusesAFrameWhoseLengthIsNegativeOrPastTheLimit()
+        {
+            foreach (int length in new[] { -1, 1024 * 1024 + 1 })
+            {
+                var cache = new List<byte>(System.BitConverter.GetBytes(length));
+                cache.AddRange(new byte[20]);
+                Assert.Throws<InvalidDataException>(() => SocketModelEncoder.Decode(ref cache));
+            }
+        }
     }
 
     [Collection("Frame")]

@@ -14,6 +14,12 @@ namespace Dorvilio.Socket
         /// </summary>
         private const int LengthSize = 4;
 
+        /// <summary>
+        /// 帧体长度的范围：不短于模块码、区、逻辑码、状态码与消息长度，不长于1M
+        /// </summary>
+        private const int MinBodyLength = 14;
+        private const int MaxBodyLength = 1024 * 1024;
+
         public static byte[] Encode(SocketModel socketModel)
         {
             using (MemoryStream frame = new MemoryStream())
@@ -41,7 +47,7 @@ namespace Dorvilio.Socket
         }
 
         /// <summary>
-        /// 从缓存中取出一帧，不足一帧时返回null
+        /// 从缓存中取出一帧，不足一帧时返回null；帧头长度不在范围内时流已错乱，抛出异常
         /// </summary>
         public static SocketModel Decode(ref List<byte> cache)
         {
@@ -50,6 +56,10 @@ namespace Dorvilio.Socket
                 return null;
             }
             int bodyLength = BinaryPrimitives.ReadInt32LittleEndian(cache.GetRange(0, LengthSize).ToArray());
+            if (bodyLength < MinBodyLength || bodyLength > MaxBodyLength)
+            {
+                throw new InvalidDataException(string.Format("socket帧长度{0}无效", bodyLength));
+            }
             if (cache.Count < LengthSize + bodyLength)
             {
                 return null;

@@ -74,6 +74,7 @@ namespace View.ViewScript
         protected override void InitData() {
             var data = this.Data as RyEventData;
             this.OnlineUserList = data.Data as List<DtoUserExtend>;
+            this.userExtend = RyAbsFrame.GetRyData<AbsUserData>().DtoUserExtend;
         }
 
         protected override void InitExternalUiElement() {
@@ -87,6 +88,7 @@ namespace View.ViewScript
             rygrid_friend_list = GetElement<Rygrid>("rygrid_friend_list");
             rygrid_room_list = GetElement<Rygrid>("rygrid_room_list");
             label_no_friend_online = GetElement<UILabel>("label_no_friend_online");
+            widget_on_matching = GetElement<UIWidget>("widget_on_matching");
         }
 
         protected override void InitDynamicElement() {
