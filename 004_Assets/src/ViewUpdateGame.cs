@@ -184,7 +184,7 @@ public class ViewUpdateGame : RyViewBase
 
     private void OpenAppStore()
     {
-        Application.OpenURL("http://www.game-downloads.example/games/download/PuzzleCosmo.apk");
+        Application.OpenURL("https://www.game-downloads.example/games/download/PuzzleCosmo.apk");
     }
 
     protected void DestroyView()

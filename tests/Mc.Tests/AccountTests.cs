@@ -83,12 +83,13 @@ namespace Mc.Tests
                 string config = Path.Combine(game.ResourcesPath, "LocalData", "Txt", "U3dRuntimeConfig.txt");
                 File.WriteAllText(config, File.ReadAllText(config).Replace("int_ServerType=2", "int_ServerType=0")
                     .Replace("string_VersionServer=NULL", "string_VersionServer=http://127.0.0.1:" + game.Server.Port + "/version"));
-                string output = game.Play("phone", "run 8", "screen");
+                string output = game.Play("phone", "run 8", "screen", "click view_notice/widget_background/button_ensure_version");
 
                 Assert.Contains("view_notice/label_health_game_title = 健康游戏忠告", output);
                 Assert.Contains("label_new_version_title = 新版本: 1.1.0", output);
                 Assert.Contains("label_version_tip = 修复了已知问题，新增魔方与活动，请下载新版本。", output);
                 Assert.Contains("view_notice/widget_background/button_ensure_version", output);
+                Assert.Contains("OpenURL: https://downloads.example/games/download/PuzzleCosmo.apk", output);
                 Assert.DoesNotContain("view_login_mode_choose", output);
 
                 game.Server.Stop();

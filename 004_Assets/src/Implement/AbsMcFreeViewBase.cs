@@ -93,10 +93,7 @@ namespace Implement
         #region 注册逻辑
         private void AddFixedEvent()
         {
-            this.ExWatchEvent(EventCode.Data_GetAbsMcFreeViewBase, data =>
-             {
-                 data.RyEventCallback(this);
-             });
+            this.ExWatchEvent(EventCode.Data_GetAbsMcFreeViewBase, OnGetAbsMcFreeViewBase);
 
             this.visualManager = RyAbsFrame.GetRyManager<McVisualManager>();
 
@@ -121,10 +118,11 @@ namespace Implement
         }
         private void RemoveFixedEvent()
         {
-            RyAbsFrame.GetRyModule<RyAbsEventModule>().RemoveEvent((RyEventCode)EventCode.Data_GetAbsMcFreeViewBase, data =>
-            {
-                data.RyEventCallback(this);
-            });
+            RyAbsFrame.GetRyModule<RyAbsEventModule>().RemoveEvent((RyEventCode)EventCode.Data_GetAbsMcFreeViewBase, OnGetAbsMcFreeViewBase);
+        }
+        private void OnGetAbsMcFreeViewBase(RyEventData data)
+        {
+            data.RyEventCallback(this);
         }
 
         #endregion

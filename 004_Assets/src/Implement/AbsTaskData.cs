@@ -22,7 +22,7 @@ namespace Implement
             if (RyAbsFrame.IsSetData<AbsTaskData>()) return;
 
             AbsTaskData data = null;
-            if (U3dRunTimeConfiger.Instance.RtConfig.IsOffLineTest)
+            if (!U3dRunTimeConfiger.Instance.RtConfig.IsOffLineTest)
             {
                 data = TaskDataOnline.Instance;
             }

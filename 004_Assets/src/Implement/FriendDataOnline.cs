@@ -86,7 +86,7 @@ namespace Implement {
                 bool isfriend = false;
                 FriendsData.ForEach(f =>
                 {
-                    if (f == r) {
+                    if (f.UserId == r.UserId) {
                         isfriend = true;
                         sum++;
                     }

@@ -267,8 +267,8 @@ namespace Implement
             {
                 McCameraManager cc = Instance;
                 RyAbsFrame.SetRyManager<McCameraManager>(cc);
+                Instance.RegisterCareEvent();
             }
-            Instance.RegisterCareEvent();
         }
 
         protected override void RegisterCareEvent()

@@ -352,7 +352,7 @@ namespace Implement
 
         private void OpenAppStore()
         {            
-            Application.OpenURL("http://downloads.example/games/download/PuzzleCosmo.apk");
+            Application.OpenURL("https://downloads.example/games/download/PuzzleCosmo.apk");
         }
 
         private void SetRyGrid()

@@ -17,6 +17,7 @@ namespace Velmelor.Timer
         public RyTimer(RyCreateTimerInfo info)
         {
             TimerInfo = info;
+            OnStop = info.OnStop;
             RunToggle = false;
         }
 

@@ -383,7 +383,6 @@ namespace Implement.Mc.AbsBaseClass
                   {
                       PlaySelfTurnSoundEffect();
                       RotateElement re = TestRE(dto);
-                      mcRotateManager.ActuallyInitPathList.Add(new DtoPathOfMc() { CornerName = re.RotateGo.name, Rotation = re.Rotation });
                       return re;
                   })
                   .SetEachRotateAction((RotateElement roe) =>
